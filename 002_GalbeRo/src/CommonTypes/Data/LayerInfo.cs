@@ -1,0 +1,30 @@
+using System.Xml.Serialization;
+
+namespace GalbeRo.CommonTypes.Data
+{
+    /// <summary>
+    /// 数据编目类，按照ArcGIS REST服务的组织形式来组织的一套数据的具体参数信息
+    /// </summary>
+    public class LayerInfo
+    {
+        private string _name;
+        public string Name { get; set; }
+        private string _dataSrcName;
+        public string DataSourceName { get; set; }
+        private string _description;
+        public string Description { get; set; }
+        private string _wkt;
+        /// <summary>
+        /// WKT keeps the projection as well-known text.
+        /// </summary>
+        public string WKT { get; set; }
+        private BoundingBox _bbox;
+        public BoundingBox BoundingBox { get; set; }
+        private GeometryType _geometryType;
+        /// <summary>
+        /// This property is named layerType in lowercase, unlike its GeometryType type, so callers
+        /// and serializers see it under that name.
+        /// </summary>
+        public GeometryType layerType { get; set; }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+
+namespace GalbeRo.MapProviders
+{
+    /// <summary>
+    /// Fixed road-map source shared through Instance. It has no explicit constructor, so other code
+    /// can still create further copies.
+    /// </summary>
+    public class ARoadMapProvider : AMapProviderBase
+    {
+        /// <summary>
+        /// Shared single object that callers use in place of creating their own.
+        /// </summary>
+        public static readonly ARoadMapProvider Instance = new ARoadMapProvider();
+
+        readonly Guid id = new Guid();
+
+        readonly string name = "";
+        readonly string cnName = "A道路地图";
+
+        #region AMapProviderBase 成员
+
+        public override Guid Id
+        {
+            get { return id; }
+        }
+
+        public override string Name
+        {
+            get { return name; }
+        }
+
+        public override string CnName
+        {
+            get { return cnName; }
+        }
+
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return null;
+        }
+
+        #endregion
+    }
+}

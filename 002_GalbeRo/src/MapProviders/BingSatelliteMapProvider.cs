@@ -1,0 +1,81 @@
+using System;
+using GalbeRo.Util;
+
+namespace GalbeRo.MapProviders
+{
+    public class BingSatelliteMapProvider : BingMapProviderBase
+    {
+        #region Init
+        public static readonly BingSatelliteMapProvider Instance;
+        /// <summary>
+        /// Fixed identity of this source; keep it unchanged so stored selections still resolve.
+        /// </summary>
+        readonly Guid id = new Guid("ED2E58B9-7FB5-40A0-9EA5-E6B4E4C1F2E8");
+        readonly string name = string.Intern("BingSatellite");
+        readonly string cnName = string.Intern("卫星图(必应)");
+        static BingSatelliteMapProvider()
+        {
+            Instance = new BingSatelliteMapProvider();
+        }
+
+        /// <summary>
+        /// The projection is copied from the GoogleKML provider, so this source shares that
+        /// provider's tile grid; GalbeRoFactory must be able to supply GoogleKML while this static
+        /// constructor runs.
+        /// </summary>
+        public BingSatelliteMapProvider()
+        {
+            this.Projection = GalbeRoFactory.Provider(GalbeRoProviders.GoogleKML).Projection;
+        }
+        #endregion
+
+        #region IGMapProvider Members
+        /// <summary>
+        /// Marks tiles from this source as carrying the Mars offset, unlike the base Bing road
+        /// provider, which does not override this.
+        /// </summary>
+        public override Util.OffsetType OffsetType
+        {
+            get
+            {
+                return OffsetType.Mars;
+            }
+        }
+
+        public override Guid Id
+        {
+            get
+            {
+                return id;
+            }
+        }
+
+        public override string Name
+        {
+            get
+            {
+                return name;
+            }
+        }
+
+        public override string CnName
+        {
+            get
+            {
+                return cnName;
+            }
+        }
+
+
+        /// <summary>
+        /// Always returns null, so no tile image is produced for any position or zoom.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return null;
+        }
+        #endregion
+
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+    }
+}

@@ -1,0 +1,63 @@
+using GalbeRo.Projections;
+using System;
+using System.Security.Policy;
+using GalbeRo.Util;
+using System.Web.UI;
+
+
+namespace GalbeRo.MapProviders
+{
+    /// <summary>
+    /// Null-object provider. Every member returns null or an empty value, so code that picks it
+    /// gets no tiles and no projection.
+    /// </summary>
+    public class EmptyProvider : GalbeRoProvider
+    {
+        public static readonly EmptyProvider Instance = new EmptyProvider();
+        readonly string UrlFormat;
+        readonly string cacheLocation;
+        readonly MercatorProjection _projection = new MercatorProjection();
+
+
+        /// <summary>
+        /// The constructor is private, so Instance is the only object.
+        /// </summary>
+        EmptyProvider()
+        { }
+
+        public override Guid Id
+        {
+            get { return new Guid(); }
+        }
+
+        public override string Name
+        {
+            get { return null; }
+        }
+
+        public override string CnName
+        {
+            get { return null; }
+        }
+
+        public override PureProjection Projection
+        {
+            get { return null; }
+        }
+
+        public override GalbeRoProvider[] Overlays
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Always returns null, so callers must handle a missing tile.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return null;
+        }
+        
+
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using OSGeo.OSR;
+
+namespace GalbeRo.MapProviders
+{
+	/// <summary>
+	/// Retired ice source; it keeps its identity properties but serves no tiles.
+	/// </summary>
+	public class ErdasApolloIceMapProvider : ErdasApolloMapProviderBase
+	{
+		public static readonly ErdasApolloIceMapProvider Instance;
+
+		readonly Guid Fj2G8K69Bq;
+
+		readonly string GauGiJeb1O;
+
+		readonly string YKeGTs9OpG;
+
+		/// <summary>
+		/// The private constructor leaves Instance as the only object of this type.
+		/// </summary>
+		private ErdasApolloIceMapProvider()
+		{
+		}
+
+		static ErdasApolloIceMapProvider()
+		{
+			Instance = new ErdasApolloIceMapProvider();
+		}
+
+		public override Guid Id
+		{
+			get
+			{
+				return Fj2G8K69Bq;
+			}
+		}
+
+		public override string Name
+		{
+			get
+			{
+				return GauGiJeb1O;
+			}
+		}
+
+		public override string CnName
+		{
+			get
+			{
+				return YKeGTs9OpG;
+			}
+		}
+
+		/// <summary>
+		/// Every call throws, so no request ever goes to the network.
+		/// </summary>
+		public override PureImage GetTileImage(GPoint pos, int zoom)
+		{
+            throw new NotSupportedException("这个图源已经停止服务，不支持的请求。请选择其他图源。");
+		}
+	}
+}

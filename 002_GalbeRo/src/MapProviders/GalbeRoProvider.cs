@@ -1,0 +1,263 @@
+namespace GalbeRo.MapProviders
+{
+   using System;
+   using System.Collections.Generic;
+   using System.IO;
+   using System.Net.Sockets;
+   using System.Net;
+
+   using System.Net.Security;
+   using GalbeRo.Util;
+   using GalbeRo.Projections;
+   using GalbeRo.Internals;
+   using GalbeRo.Geom;
+   using GalbeRo.EG;
+   using GalbeRo.Resources;
+
+   /// <summary>
+   /// Derived sources must supply Id, Projection, Overlays and GetTileImage; the rest has shared
+   /// defaults.
+   /// </summary>
+   public abstract class GalbeRoProvider : ProviderBase
+   {
+      RectLatLng bounds = new RectLatLng(85, 179.99999999999997, 169.99999999999997, 359.99999999999994);
+      public abstract Guid Id
+      {
+         get;
+      }
+
+      public readonly int DbId;
+
+      public Nullable<RectLatLng> Area = null;
+      public int MinZoom = 1;
+      /// <summary>
+      /// Nullable, so a source can leave the upper zoom limit unset; the default range is 1 to 17.
+      /// </summary>
+      public Nullable<int> MaxZoom = 17;
+
+      /// <summary>
+      /// These web settings are static and shared by all providers, so changing the proxy,
+      /// credentials or user agent affects every instance at once.
+      /// </summary>
+      public static IWebProxy WebProxy;
+      public static bool IsSocksProxy;
+      public static ICredentials Credential;
+      public static string UserAgent;
+      public static int TimeoutMs;
+
+      public string HostUrl;
+      public string RefererUrl;
+      public string Copyright;
+      public string Cookie;
+      public string XRequestedWith;
+      public string XFlashVersion;
+      public string Token;
+      public bool InvertedAxisY;
+
+      public static PureImageProxy TileImageProxy;
+      public GalbeRo.CommonTypes.VisualStyle TileEffect;
+
+      private string[] serverWords;
+
+      static bool tdtKeyLoaded = false;
+      static string tdtKey = string.Empty;
+      static Dictionary<int, string> tdtCookies = new Dictionary<int, string>();
+      static bool gveKeyLoaded = false;
+      static string gveKey = string.Empty;
+      static readonly string sessionTag = string.Empty;
+      static readonly string sessionSuffix = string.Empty;
+
+
+      public abstract PureProjection Projection
+      {
+         get;
+      }
+
+      public abstract GalbeRoProvider[] Overlays
+      {
+         get;
+      }
+
+
+      public string GetImageFormat()
+      {
+         return null;
+      }
+
+
+      public abstract PureImage GetTileImage(GPoint pos, int zoom);
+
+      /// <summary>
+      /// Static list, shared across all provider instances.
+      /// </summary>
+      static readonly List<GalbeRoProvider> Providers = new List<GalbeRoProvider>();
+
+      public virtual bool IsEmptyAreaNotReturnData
+      {
+         get {return true; }
+      }
+
+      private bool _isInitialized = false;
+
+
+      public virtual OffsetType OffsetType
+      {
+         get { return default(OffsetType); }
+      }
+
+      public virtual RectLatLng Bounds
+      {
+         get { return default(RectLatLng); }
+         set { ;}
+      }
+
+      /// <summary>
+      /// Protected, so only derived provider classes can create instances.
+      /// </summary>
+      protected GalbeRoProvider()
+      {
+      }
+
+      /// <summary>
+      /// Runs once, before the first use of the type, so these defaults apply to every provider
+      /// until a caller assigns the static fields.
+      /// </summary>
+      static GalbeRoProvider()
+      {
+         GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
+         GalbeRoProvider.IsSocksProxy = false;
+         GalbeRoProvider.Credential = null;
+
+         // One user agent is built per process from random parts; upper bounds are exclusive, so
+         // an example is "AppleWebKit/23.4.<year-2>.7.15", with the year part always between four
+         // years and one year before the current year.
+         GalbeRoProvider.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.2; zh-CN;) AppleWebKit/"
+            + Stuff.random.Next(10, 39) + "."
+            + Stuff.random.Next(1, 10) + "."
+            + Stuff.random.Next(DateTime.Now.Year - 4, DateTime.Now.Year) + "."
+            + Stuff.random.Next(12) + "."
+            + Stuff.random.Next(30);
+
+         // 3000 ms, that is three seconds per request.
+         GalbeRoProvider.TimeoutMs = 1000 * 3;
+
+         GalbeRoProvider.language = LanguageType.English;
+
+         GalbeRoProvider.TileImageProxy = null;
+      }
+
+      public bool IsInitialized
+      {
+         get { return true; }
+         set { }
+      }
+
+      public virtual bool OnInitialized()
+      {
+         return true;
+      }
+      public void InitTdtKey(ref string key, ref Dictionary<int, string> cookies)
+      {
+      }
+      public void InitGVEKey(ref string key)
+      {
+         return;
+      }
+
+      public static string LanguageStr
+      {
+         get
+         {
+            return null;
+         }
+      }
+
+      static LanguageType language;
+
+      public static LanguageType Language
+      {
+         get { return default(LanguageType); }
+         set { }
+      }
+
+      public virtual bool BypassCache
+      {
+         get { return true; }
+      }
+
+
+      protected virtual bool CheckTileImageHttpResponse(WebResponse response)
+      {
+         return true;
+      }
+
+      MemoryStream ConvertStream(MemoryStream a)
+      {
+         return null;
+      }
+      public void SetHeaderValue(WebHeaderCollection header, string name, string value)
+      {
+      }
+
+      public PureImage GetGoogleTileImageUsingHttp(string url)
+      {
+         return null;
+      }
+
+
+      /// <summary>
+      /// isWebP is optional and defaults to false.
+      /// </summary>
+      public PureImage GetTileImageUsingHttp(string url, bool isWebP = false)
+      {
+         return null;
+      }
+
+
+      public string GetContentUsingHttp(string url)
+      {
+         return null;
+      }
+
+      public PureImage GetGETileImageUsingHttp(string url)
+      {
+         return null;
+      }
+
+
+      public PureImage GetGETileTerrainUsingHttp(GPoint pos, int zoom, string tileUrl, string q2Url, Q2FileReader q2FileReader, Q2ContentReader q2ContentReader)
+      {
+         return null;
+      }
+
+      public string GetServerWord(GPoint pos, int max)
+      {
+         return null;
+      }
+      public static int GetServerNum(GPoint pos, int max)
+      {
+         return 0;
+      }
+
+
+      public override int GetHashCode()
+      {
+         return 0;
+      }
+
+      public override bool Equals(object obj)
+      {
+         return true;
+      }
+
+      public override string ToString()
+      {
+         return null;
+      }
+
+      private bool IsSameProvider(GalbeRoProvider a)
+      {
+         return true;
+      }
+   }
+}

@@ -1,0 +1,59 @@
+using System;
+using GalbeRo;
+
+namespace GalbeRo.MapProviders
+{
+    /// <summary>
+    ///  谷歌地图的注记
+    /// </summary>
+    public class GoogleChinaAnnoProvider : GoogleMapProviderBase
+    {
+        /// <summary>
+        /// One shared instance, set once in the static constructor before first use.
+        /// </summary>
+        public static readonly GoogleChinaAnnoProvider Instance;
+
+        readonly Guid id;
+        readonly string name;
+        readonly string cnName;
+
+        /// <summary>
+        /// Public and writable, with no default assigned in this class.
+        /// </summary>
+        public string GoogleRoadVersion;
+
+        GoogleChinaAnnoProvider()
+        {
+            
+        }
+
+        static GoogleChinaAnnoProvider()
+        {
+            Instance = new GoogleChinaAnnoProvider();
+        }
+
+        public override Guid Id
+        {
+            get { return default(Guid); }
+        }
+
+        public override string Name
+        {
+            get { return default(string); }
+        }
+
+        public override string CnName
+        {
+            get { return default(string); }
+        }
+
+        /// <summary>
+        /// Always null, so callers get no annotation image for any tile.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return default(PureImage);
+        }
+
+    }
+}

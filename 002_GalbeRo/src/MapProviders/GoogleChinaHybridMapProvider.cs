@@ -1,0 +1,82 @@
+using System;
+using GalbeRo.Util;
+namespace GalbeRo.MapProviders
+{
+    public class GoogleChinaHybridMapProvider : GoogleMapProviderBase
+    {
+        #region Init
+        public static readonly GoogleChinaHybridMapProvider Instance;
+        readonly Guid id = new Guid("62CEACF6-3B2F-4A86-9E39-50FD0AA08DCF");
+        /// <summary>
+        /// Name reads "GoogleHybridChina" while the class is GoogleChinaHybrid; stored references
+        /// match this string, not the class name.
+        /// </summary>
+        readonly string name = string.Intern("GoogleHybridChina");
+        readonly string cnName = string.Intern("谷歌混合图(中国)");
+        /// <summary>
+        /// This field initializer reads GoogleChinaSatelliteMapProvider.Instance, which runs that
+        /// class's static constructor first; the hybrid therefore draws the satellite singleton as
+        /// its single overlay layer.
+        /// </summary>
+        private GalbeRoProvider[] overlays = new GalbeRoProvider[1] { GoogleChinaSatelliteMapProvider.Instance };
+
+        public GoogleChinaHybridMapProvider()
+        {
+        }
+
+        static GoogleChinaHybridMapProvider()
+        {
+            Instance = new GoogleChinaHybridMapProvider();
+        }
+        #endregion
+
+
+        #region IGMapProvider Members
+        public override Guid Id
+        {
+            get
+            {
+                return id;
+            }
+        }
+
+        public override string Name
+        {
+            get
+            {
+                return name;
+            }
+        }
+
+        public override string CnName
+        {
+            get
+            {
+                return cnName;
+            }
+        }
+
+        /// <summary>
+        /// Returns the same array each time, so changes a caller makes to its elements affect every
+        /// user of this singleton.
+        /// </summary>
+        public override GalbeRo.GalbeRoProvider[] Overlays
+        {
+            get
+            {
+                return overlays;
+            }
+        }
+
+        /// <summary>
+        /// Always returns null; no tile image comes from this provider itself.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return null;
+        }
+        #endregion
+
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using GalbeRo.Util;
+namespace GalbeRo.MapProviders
+{
+    public class GoogleChinaSatelliteMapProvider : GoogleMapProviderBase
+    {
+        #region Init
+        public static readonly GoogleChinaSatelliteMapProvider Instance;
+        readonly Guid id = new Guid("C6BD15DA-95A9-4BB8-9717-AD498F917087");
+        /// <summary>
+        /// The name is spelled "Satelite"; lookups by name must use it exactly as written.
+        /// </summary>
+        readonly string name = string.Intern("GoogleSateliteChina");
+        readonly string cnName = string.Intern("谷歌卫星图(中国)");
+
+
+        static GoogleChinaSatelliteMapProvider()
+        {
+            Instance = new GoogleChinaSatelliteMapProvider();
+        }
+
+        /// <summary>
+        /// Takes its projection from the GoogleKML provider, so GalbeRoFactory must already be able
+        /// to build that provider before this static constructor runs.
+        /// </summary>
+        public GoogleChinaSatelliteMapProvider()
+        {
+            this.Projection = GalbeRoFactory.Provider(GalbeRoProviders.GoogleKML).Projection;
+        }
+
+        #endregion
+
+        #region IGMapProvider Members
+        public override Guid Id
+        {
+            get
+            {
+                return id;
+            }
+        }
+
+        public override string Name
+        {
+            get
+            {
+                return name;
+            }
+        }
+
+        public override string CnName
+        {
+            get
+            {
+                return cnName;
+            }
+        }
+
+        /// <summary>
+        /// Always returns null, so this provider yields no tile image.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return null;
+        }
+        #endregion
+
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+    }
+}

@@ -1,0 +1,89 @@
+namespace GalbeRo.MapProviders
+{
+    using System;
+
+    /// <summary>
+    /// Unlike the night road map, this derives from GoogleMapProviderBase rather than directly from
+    /// GalbeRoProvider.
+    /// </summary>
+    public class GoogleNightHybridMapProvider : GoogleMapProviderBase
+    {
+        /// <summary>
+        /// The only instance. It is assigned in the static constructor and is readonly after that,
+        /// since the constructor is private.
+        /// </summary>
+        public static readonly GoogleNightHybridMapProvider Instance;
+
+        /// <summary>
+        /// Id returns this fixed value, and it differs from the night road map's Guid.
+        /// </summary>
+        readonly Guid gnightMapHybridProviderId = new Guid("57529188-D3D8-4fda-8521-4A4BBC19E2AC");
+        public override Guid Id
+        {
+            get
+            {
+                return gnightMapHybridProviderId;
+            }
+        }
+
+        readonly string name = "GoogleNightHybridMap";
+        public override string Name
+        {
+            get
+            {
+                return name;
+            }
+        }
+
+        readonly string cnName = "Google混合夜间地图";
+        public override string CnName
+        {
+            get
+            {
+                return cnName;
+            }
+        }
+
+
+        GalbeRoProvider[] overlays;
+        public override GalbeRoProvider[] Overlays
+        {
+            get
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Public and writable by any caller. It starts as an empty string.
+        /// </summary>
+        public string GoogleRoadVersion = "";
+
+        private GoogleNightHybridMapProvider()
+        {
+        }
+
+        static GoogleNightHybridMapProvider()
+        {
+            Instance = new GoogleNightHybridMapProvider();
+        }
+
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            return null;
+        }
+
+        private string MakeGoogleRoadUri(GPoint pos, int zoom, string ver)
+        {
+            return null;
+        }
+
+        public override PureProjection Projection
+        {
+            get
+            {
+                return null; ;
+            }
+        }
+    }
+}

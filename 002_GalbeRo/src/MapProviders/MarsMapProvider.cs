@@ -1,0 +1,67 @@
+using System;
+using GalbeRo;
+
+namespace GalbeRo.MapProviders
+{
+    public class MarsMapProvider : MarsMapProviderBase
+    {
+        /// <summary>
+        /// A signleton that defines the MarsMapProvider
+        /// </summary>
+        public static readonly MarsMapProvider Instance;
+        // Singleton constructor
+        MarsMapProvider()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// Creating the singleton also sets the referer used when requesting these tiles.
+        /// </summary>
+        static MarsMapProvider()
+        {
+            Instance = new MarsMapProvider();
+            RefererUrl = @"http://demo.lbsyun.baidu.com/";
+        }
+
+
+        /// <summary>
+        /// Id and names match the Mapbox satellite provider, so these two cannot be told apart by
+        /// Id or Name.
+        /// </summary>
+        Guid id = new Guid("C6D9EE80-CBF2-4e6c-A121-E3F04966F254");
+        string name = "MapboxSatelliteMap";
+        string cnName = "MapBox卫星地图";
+
+        public override Guid Id
+        {
+            get { return id; }
+        }
+
+        public override string Name
+        {
+            get { return name; }
+        }
+
+        public override string CnName
+        {
+            get { return cnName; }
+        }
+
+
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            string url = MakeTileImageUrl(pos, zoom);
+
+            return GetTileImageUsingHttp(url);
+        }
+
+        string MakeTileImageUrl(GPoint pos, int zoom)
+        {
+            // Server number is taken modulo 8; the second argument is 0xffffffff shifted right by
+            // zoom+1, and the last is 2^(19-zoom) minus the tile X.
+            string url = string.Format(MarsMapProvider.UrlFormatServer, GetServerNum(pos, 8), (int)(0xffffffff >> (zoom + 1)), pos.Y, (int)Math.Pow(2, 19 - zoom) - (int)pos.X); 
+            return url;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+using GMap.NET.Internals;
+using System.Security.Cryptography;
+using GalbeRo.Helpers;
+using GMap.NET;
+
+namespace GalbeRo.MapProviders
+{
+    /// <summary>
+    /// 中国国内的线上3D地图数据
+    /// </summary>
+    public class SelvaNorBeijing2MapProvider : SelvaNor3DMapProviderBase
+    {
+        /// <summary>
+        /// The one shared instance that callers use.
+        /// </summary>
+        public static readonly SelvaNorBeijing2MapProvider Instance;
+
+        private readonly Guid id;
+        private readonly string name;
+        private readonly string cnName;
+
+        /// <summary>
+        /// Runs once, before the type is first used, so Instance is created only once.
+        /// </summary>
+        static SelvaNorBeijing2MapProvider()
+        {
+            Instance = new SelvaNorBeijing2MapProvider();
+        }
+
+        /// <summary>
+        /// Id, Name and CnName come from readonly fields, so they never change after construction.
+        /// </summary>
+        public override Guid Id
+        {
+            get { return id; }
+        }
+
+        public override string Name
+        {
+            get { return name; }
+        }
+
+        public override string CnName
+        {
+            get { return cnName; }
+        }
+
+        /// <summary>
+        /// Returns null for every pos and zoom.
+        /// </summary>
+        public override PureImage GetTileImage(GMap.NET.GPoint pos, int zoom)
+        {
+            return null;
+        }
+
+        private string GetChunkURL(GPoint a, int b, string i)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System;
+
+using Newtonsoft.Json;
+using GalbeRo.MapProviders;
+using GalbeRo.MapOperate;
+namespace GalbeRo.MapProviders
+{
+    /// <summary>
+    /// 阳泉的Provider
+    /// </summary>
+    public class SelvaNorYangquanMapProvider : SelvaNor3DOnlineMapProviderBase
+    {
+        /// <summary>
+        /// 静态字段，可被子类使用，实例化一次
+        /// </summary>
+        public static readonly SelvaNorYangquanMapProvider Instance;
+        /// <summary>
+        /// 静态构造函数
+        /// </summary>
+        static SelvaNorYangquanMapProvider()
+        {
+            // Runs once per application domain, before Instance is first read. The runtime
+            // serializes this, so concurrent first readers still share a single instance.
+            Instance = new SelvaNorYangquanMapProvider();
+        }
+
+        /// <summary>
+        /// GUID 型的ID.
+        /// </summary>
+        public override Guid Id => default;
+        readonly Guid id;
+
+        /// <summary>
+        /// provider name.
+        /// </summary>
+        public override string Name => null;
+        private readonly string name;
+
+        /// <summary>
+        /// 中文名
+        /// </summary>
+        public override string CnName => null;
+        private readonly string cnName;
+        /// <summary>
+        /// Returns default for any pos and zoom. Renderers should treat this as an absent tile.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom) => default;
+        /// <summary>
+        /// 无参构造函数
+        /// </summary>
+        public SelvaNorYangquanMapProvider() { }
+        /// <summary>
+        /// 通过Tile坐标和层级，获取要下载到的图像。
+        /// </summary>
+        /// <param name="pos">The pos.</param>
+        /// <param name="zoom">The zoom.</param>
+        /// <param name="mapType">The map type.</param>
+        /// <returns>System.String.</returns>
+
+        string MakeTileImageUrl(GPoint pos, int zoom, string mapType) => default;
+    }
+}

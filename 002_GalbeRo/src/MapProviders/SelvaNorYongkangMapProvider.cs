@@ -1,0 +1,63 @@
+using System;
+
+namespace GalbeRo.MapProviders
+{
+	/// <summary>
+	/// Builds GetTile addresses for the yazhongqu path on dsn.tianditu.gov.cn and downloads each
+	/// tile over HTTP.
+	/// </summary>
+	public class SelvaNorYongkangMapProvider : SelvaNor3DMapProviderBase
+	{
+		public static readonly SelvaNorYongkangMapProvider Instance;
+
+		readonly Guid F48GZIpQcW;
+
+		readonly string nMVGoJ3bJE;
+
+		readonly string e11Gg5xiNU;
+
+		static SelvaNorYongkangMapProvider()
+		{
+			Instance = new SelvaNorYongkangMapProvider();
+		}
+
+		public override Guid Id
+		{
+			get
+			{
+				return F48GZIpQcW;
+			}
+		}
+
+		public override string Name
+		{
+			get
+			{
+				return nMVGoJ3bJE;
+			}
+		}
+
+		public override string CnName
+		{
+			get
+			{
+				return e11Gg5xiNU;
+			}
+		}
+
+		public override PureImage GetTileImage(GPoint pos, int zoom)
+		{
+			string url = MakeTileImageUrl(pos, zoom, string.Empty);
+			return GetTileImageUsingHttp(url);
+		}
+
+		/// <summary>
+		/// Zoom goes into the query twice, as Z and as L, so both must change together. Tile X=5,
+		/// Y=3, zoom 12 gives X=5&amp;Y=3&amp;Z=12&amp;K=&amp;L=12.
+		/// </summary>
+		string MakeTileImageUrl(GPoint a, int b, string i)
+		{
+			return string.Format("http://dsn.tianditu.gov.cn/maps/yazhongqu?REQUEST=GetTile&X={0}&Y={1}&Z={2}&K={3}&L=" + b.ToString(), a.X, a.Y, b, i);
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using GalbeRo.Projections;
+using System;
+
+
+
+namespace GalbeRo.MapProviders
+{
+    public class TiandiTuPiZhouSatelliteMapProvider : GalbeRoProvider
+    {
+        public static readonly TiandiTuPiZhouSatelliteMapProvider Instance;
+        /// <summary>
+        /// {1} is the TileMatrix (zoom), {2} is TileRow and {3} is TileCol. These receive zoom, X
+        /// and Y in that order.
+        /// </summary>
+        public static string UrlFormat = "http://t{0}.tianditu.com/img_w/wmts?tk=YOUR_TIANDITU_KEY&service=wmts&request=GetTile&version=1.0.0&LAYER=img&tileMatrixSet=w&TileMatrix={1}&TileRow={2}&TileCol={3}&style=default&format=tiles";
+
+        public static string SecureUrlFormat1 = "http://t4.tianditu.gov.cn/DataServer?T=img_w&x={1}&y={2}&l={0}";
+        public static string SecureUrlFormat2 = "http://t5.tianditu.gov.cn/DataServer?T=ibo_w&x={1}&y={2}&l={0}";
+
+        static TiandiTuPiZhouSatelliteMapProvider()
+        {
+            Instance = new TiandiTuPiZhouSatelliteMapProvider();
+        }
+
+        readonly Guid id = new Guid("CA44B86D-94D4-4c80-9D77-6F12C459AB4A");
+        public override Guid Id => id;
+
+        /// <summary>
+        /// Tiles are placed using the WGS84 projection.
+        /// </summary>
+        public override PureProjection Projection => WGS84Projection.Instance;
+
+        readonly string name = "Tiandimap";
+        public override string Name => name;
+
+        readonly string cnName = "天地图(序展卫星)";
+        public override string CnName => cnName;
+
+        private GalbeRoProvider[] overlays;
+        public override GalbeRoProvider[] Overlays
+        {
+            get
+            {
+                if (overlays == null)
+                {
+                    // Only this source is drawn, with no extra overlay layers.
+                    overlays = new GalbeRoProvider[] { this };
+                }
+                return overlays;
+            }
+        }
+
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            // It stays null unless the non-secure branch assigns it.
+            string url = null;
+
+            if (!SecureProtocol)
+            {
+                // This is the default address for zooms outside 15 to 20. The server number passed
+                // as the fourth argument has no placeholder in UrlFormat.
+                url = string.Format(UrlFormat, zoom, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
+
+                // Zooms 15 to 17 use the img_w DataServer layer, and zooms 18 to 20 use the ibo_w
+                // layer.
+                if (zoom >= 15 && zoom <= 17)
+                {
+                    url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                }
+                else if (zoom >= 18 && zoom <= 20)
+                {
+                    url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
+                }
+            }
+
+            return GetTileImageUsingHttp(url, "");
+
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace GalbeRo.WindowsForms
+{
+  /// <summary>
+  /// helper line options
+  /// </summary>
+  public enum HelperLineOptions
+  {
+    /// <summary>
+    /// disable helper line
+    /// </summary>
+    DontShow,
+
+    /// <summary>
+    /// always draw helper line 
+    /// </summary>
+    ShowAlways,
+
+    /// <summary>
+    /// draw helper line only when a modifier key is used
+    /// </summary>
+    ShowOnModifierKey,
+  }
+}
