@@ -18,7 +18,7 @@ namespace GalbeRo.MapProviders
    /// Derived sources must supply Id, Projection, Overlays and GetTileImage; the rest has shared
    /// defaults.
    /// </summary>
-   public abstract class GalbeRoProvider : ProviderBase
+   public abstract partial class GalbeRoProvider : ProviderBase
    {
       RectLatLng bounds = new RectLatLng(85, 179.99999999999997, 169.99999999999997, 359.99999999999994);
       public abstract Guid Id

@@ -1,0 +1,70 @@
+using System;
+using System.Globalization;
+
+namespace GalbeRo
+{
+    /// <summary>
+    /// A geographic point in degrees.
+    /// </summary>
+    [Serializable]
+    public struct PointLatLng
+    {
+        public static readonly PointLatLng Empty = new PointLatLng();
+
+        private double lat;
+        private double lng;
+        private bool notEmpty;
+
+        public PointLatLng(double lat, double lng)
+        {
+            this.lat = lat;
+            this.lng = lng;
+            notEmpty = true;
+        }
+
+        /// <summary>
+        /// True until a coordinate is given.
+        /// </summary>
+        public bool IsEmpty
+        {
+            get { return !notEmpty; }
+        }
+
+        public double Lat
+        {
+            get { return lat; }
+            set { lat = value; notEmpty = true; }
+        }
+
+        public double Lng
+        {
+            get { return lng; }
+            set { lng = value; notEmpty = true; }
+        }
+
+        public static bool operator ==(PointLatLng left, PointLatLng right)
+        {
+            return left.lat == right.lat && left.lng == right.lng && left.notEmpty == right.notEmpty;
+        }
+
+        public static bool operator !=(PointLatLng left, PointLatLng right)
+        {
+            return !(left == right);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is PointLatLng && this == (PointLatLng)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return lat.GetHashCode() ^ lng.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.CurrentCulture, "{{Lat={0}, Lng={1}}}", lat, lng);
+        }
+    }
+}
