@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
-using GalbeRo.Security;
 using MySql.Data.MySqlClient;
 using System.Collections.Generic;
 

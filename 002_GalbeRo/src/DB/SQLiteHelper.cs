@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.Windows.Forms;
 using System.Data;
 using System.Threading;
-using GalbeRo.Security;
 
 
 namespace GalbeRo.DB

@@ -1,6 +1,5 @@
 using GalbeRo.CommonTypes;
 using System;
-using GalbeRo.Analyst;
 
 namespace GalbeRo.GridSet
 {

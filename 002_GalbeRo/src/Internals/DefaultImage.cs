@@ -1,5 +1,3 @@
-using System.Windows.Ink;
-using System.Windows.Media;
 
 namespace GalbeRo.Internals
 {

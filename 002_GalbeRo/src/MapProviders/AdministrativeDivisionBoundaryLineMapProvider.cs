@@ -1,5 +1,3 @@
-using GalbeRo.Entity;
-using SharedUtils;
 using System;
 
 namespace GalbeRo.MapProviders

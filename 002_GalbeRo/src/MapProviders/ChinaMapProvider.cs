@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using GalbeRo.Util;
-using Utility.ProgressBar;
 
 
 namespace GalbeRo.MapProviders

@@ -2,7 +2,6 @@ using System;
 using GalbeRo;
 using GalbeRo.Projections;
 using GalbeRo.Util;
-using GalbeRo.Compatibility;
 
 namespace GalbeRo.MapProviders
 {

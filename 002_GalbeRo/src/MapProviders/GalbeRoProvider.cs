@@ -10,9 +10,7 @@ namespace GalbeRo.MapProviders
    using GalbeRo.Util;
    using GalbeRo.Projections;
    using GalbeRo.Internals;
-   using GalbeRo.Geom;
    using GalbeRo.EG;
-   using GalbeRo.Resources;
 
    /// <summary>
    /// Derived sources must supply Id, Projection, Overlays and GetTileImage; the rest has shared

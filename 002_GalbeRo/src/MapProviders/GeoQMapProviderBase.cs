@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using GalbeRo.Util.DataSource;
 using GalbeRo.Util;
 
 namespace GalbeRo.MapProviders

@@ -1,7 +1,6 @@
 using System;
 
 using GalbeRo.Internals;
-using GalbeRo.Symbols.CoordinateSystem;
 
 namespace GalbeRo.MapProviders
 {

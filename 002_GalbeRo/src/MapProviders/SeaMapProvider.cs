@@ -1,7 +1,6 @@
 using System;
 using GalbeRo;
 using GalbeRo.Util;
-using GalbeRo.Compatibility;
 
 namespace GalbeRo.MapProviders
 {

@@ -1,7 +1,6 @@
 using GalbeRo;
 using GalbeRo.Projections;
 using GalbeRo.Util;
-using GalbeRo.Compatibility;
 
 namespace GalbeRo.MapProviders
 {

@@ -2,7 +2,6 @@ using System;
 
 
 
-using GalbeRo.Providers;
 
 namespace GalbeRo.MapProviders
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using GalbeRo.Providers;
 
 namespace GalbeRo.MapProviders
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using GalbeRo.Util.DataSource;
 using GalbeRo.Util;
 
 namespace GalbeRo.MapProviders

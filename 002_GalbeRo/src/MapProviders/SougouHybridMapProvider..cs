@@ -1,4 +1,3 @@
-using GalbeRoProvider.Helper;
 using System;
 
 namespace GalbeRo.MapProviders

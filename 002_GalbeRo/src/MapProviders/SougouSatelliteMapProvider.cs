@@ -1,6 +1,5 @@
 using System;
 using System.Security.Cryptography;
-using GalbeRoProvider.Helper;
 
 namespace GalbeRo.MapProviders
 {

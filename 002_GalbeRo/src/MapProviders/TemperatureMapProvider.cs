@@ -1,6 +1,4 @@
 using System;
-using GalbeRo.MapObjects;
-using GalbeRo.Providers;
 
 namespace GalbeRo.MapProviders
 {

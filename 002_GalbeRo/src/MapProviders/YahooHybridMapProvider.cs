@@ -1,7 +1,4 @@
 using System;
-using GalbeRo.Geocoding;
-using GalbeRo.MapObjects;
-using GalbeRo.Providers;
 using GalbeRo.Util;
 
 namespace GalbeRo.MapProviders

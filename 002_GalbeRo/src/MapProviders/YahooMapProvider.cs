@@ -1,8 +1,5 @@
 using System;
-using GalbeRo.Geocoding;
-using GalbeRo.MapObjects;
 using GalbeRo.Projections;
-using GalbeRo.Providers;
 using GalbeRo.Util;
 
 namespace GalbeRo.MapProviders

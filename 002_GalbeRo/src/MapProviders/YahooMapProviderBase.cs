@@ -1,7 +1,5 @@
 using System;
-using GalbeRo.MapObjects;
 using GalbeRo.Projections;
-using GalbeRo.Providers;
 using GalbeRo.Util;
 
 namespace GalbeRo.MapProviders

@@ -1,5 +1,4 @@
 using System;
-using GalbeRo.NetProviders;
 
 namespace GalbeRo.MapProviders
 {

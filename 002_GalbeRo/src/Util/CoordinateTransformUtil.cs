@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using GalbeRo.CommonTypes;
-using GMap.NET;
 using OSGeo.OSR;
 
 using Newtonsoft.Json.Linq;
-using Utilities;
 using System.IO;
 
 namespace GalbeRo.Util

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GalbeRo.Controls;
 
 namespace GalbeRo.Util
 {

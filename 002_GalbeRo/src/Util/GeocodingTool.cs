@@ -1,4 +1,3 @@
-using GalbeRo.Core;
 using GalbeRo.Internals;
 using GalbeRo.Util;
 using Newtonsoft.Json;

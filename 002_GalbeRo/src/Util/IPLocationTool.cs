@@ -8,7 +8,6 @@ using System.Web;
 using System.Text.RegularExpressions;
 using System.Data;
 using Newtonsoft.Json.Linq;
-using GalbeRo.Cache;
 using GalbeRo.Internals;
 
 namespace GalbeRo.Util

@@ -1,5 +1,4 @@
 using GalbeRo.CommonTypes;
-using GalbeRo.Map.GDALWrapper;
 using OSGeo.OSR;
 using System;
 using System.Linq;

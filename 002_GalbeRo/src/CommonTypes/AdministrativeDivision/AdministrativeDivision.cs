@@ -1,5 +1,3 @@
-using GalbeRo.CommonTypes.AztecProject;
-using GalbeRo.CommonTypes.Maps;
 
 namespace GalbeRo.CommonTypes.AdministrativeDivision
 {

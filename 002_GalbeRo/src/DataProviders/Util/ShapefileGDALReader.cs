@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using GalbeRo.CommonTypes;
 using OSGeo.OGR;
 using OSGeo.OSR;
-using GalbeRo.SpatialAnalysis;
 using System.Runtime.CompilerServices;
 using Geometry = GalbeRo.CommonTypes.Geometry;
 namespace GalbeRo.DataProviders.Util

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using GalbeRo.Conversion;
-using GalbeRo.Extensions;
 
 namespace GalbeRo.CommonTypes.OGC.WMTS
 {
