@@ -114,6 +114,9 @@ namespace GalbeRo.MapProviders
       /// </summary>
       protected GalbeRoProvider()
       {
+         // The tile caches key each source's tiles by this number, so it follows from the Id,
+         // which derived sources set in their field initializers, before this body runs.
+         DbId = Math.Abs(Id.GetHashCode());
       }
 
       /// <summary>
@@ -146,8 +149,8 @@ namespace GalbeRo.MapProviders
 
       public bool IsInitialized
       {
-         get { return true; }
-         set { }
+         get { return _isInitialized; }
+         set { _isInitialized = value; }
       }
 
       public virtual bool OnInitialized()
@@ -166,7 +169,12 @@ namespace GalbeRo.MapProviders
       {
          get
          {
-            return null;
+            switch (language)
+            {
+               case LanguageType.English:
+               default:
+                  return "en";
+            }
          }
       }
 
@@ -174,8 +182,8 @@ namespace GalbeRo.MapProviders
 
       public static LanguageType Language
       {
-         get { return default(LanguageType); }
-         set { }
+         get { return language; }
+         set { language = value; }
       }
 
       public virtual bool BypassCache
@@ -228,34 +236,43 @@ namespace GalbeRo.MapProviders
          return null;
       }
 
+      /// <summary>
+      /// The part of "Galileo" that some tile servers expect with each tile, as long as the
+      /// server number of the tile.
+      /// </summary>
       public string GetServerWord(GPoint pos, int max)
       {
-         return null;
+         return "Galileo".Substring(0, GetServerNum(pos, max));
       }
+
+      /// <summary>
+      /// Spreads tiles over max servers: neighbouring tiles go to different servers.
+      /// </summary>
       public static int GetServerNum(GPoint pos, int max)
       {
-         return 0;
+         return (int)(pos.X + 2 * pos.Y) % max;
       }
 
 
       public override int GetHashCode()
       {
-         return 0;
+         return DbId;
       }
 
       public override bool Equals(object obj)
       {
-         return true;
+         GalbeRoProvider other = obj as GalbeRoProvider;
+         return other != null && IsSameProvider(other);
       }
 
       public override string ToString()
       {
-         return null;
+         return Name;
       }
 
       private bool IsSameProvider(GalbeRoProvider a)
       {
-         return true;
+         return Id == a.Id;
       }
    }
 }

@@ -322,12 +322,12 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// 搜搜地图(地形图，只有3级)
         /// </summary>
-        public static readonly SoSoTerrainMapWithAnnoProvider SoSoTerrainWithAnnoMap = SoSoTerrainMapWithAnnoProvider.Instance;
+        public static readonly SoSoTerrainMapWithAnnoProvider SoSoTerrainWithAnnoMap = Hidden(() => SoSoTerrainMapWithAnnoProvider.Instance);
 
         /// <summary>
         /// 搜搜地图(地形图(无注记))
         /// </summary>
-        public static readonly SoSoTerrainMapProvider SoSoTerrainMap = SoSoTerrainMapProvider.Instance;
+        public static readonly SoSoTerrainMapProvider SoSoTerrainMap = Hidden(() => SoSoTerrainMapProvider.Instance);
 
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// AIS高级航海图
         /// </summary>
-        public static readonly AISSeniorSeaMapProvider AISSeniorSeaMap = AISSeniorSeaMapProvider.Instance;
+        public static readonly AISSeniorSeaMapProvider AISSeniorSeaMap = Hidden(() => AISSeniorSeaMapProvider.Instance);
 
         /// <summary>
         /// 船讯网图
@@ -1103,6 +1103,23 @@ namespace GalbeRo.MapProviders
         /// </summary>
         private GalbeRoProviders()
         {
+        }
+
+        /// <summary>
+        /// A source whose Guid is a hidden string can't be built where the string isn't decoded:
+        /// its type fails to initialize, and it is left out of the list instead of taking the
+        /// whole catalogue with it.
+        /// </summary>
+        static T Hidden<T>(Func<T> instance) where T : class
+        {
+            try
+            {
+                return instance();
+            }
+            catch (TypeInitializationException)
+            {
+                return null;
+            }
         }
 
         #endregion

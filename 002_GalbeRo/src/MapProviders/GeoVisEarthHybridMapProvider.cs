@@ -46,6 +46,11 @@ namespace GalbeRo.MapProviders
             Instance = new GeoVisEarthHybridMapProvider();
         }
 
+        public override System.Guid Id
+        {
+            get { return id; }
+        }
+
         public override string Name
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

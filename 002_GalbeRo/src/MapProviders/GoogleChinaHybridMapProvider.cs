@@ -60,7 +60,7 @@ namespace GalbeRo.MapProviders
         /// Returns the same array each time, so changes a caller makes to its elements affect every
         /// user of this singleton.
         /// </summary>
-        public override GalbeRo.GalbeRoProvider[] Overlays
+        public override GalbeRoProvider[] Overlays
         {
             get
             {

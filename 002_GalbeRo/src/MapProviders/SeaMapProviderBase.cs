@@ -18,7 +18,7 @@ namespace GalbeRo.MapProviders
 
     public override PureProjection Projection
     {
-      get { return null; }
+      get { return MercatorProjection.Instance; }
     }
 
     public override GalbeRoProvider[] Overlays
