@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using GalbeRo.Projections;
-using GalbeRo.Properties;
 using System.Security.Cryptography;
 using System.Net.Cache;
 using System.Timers;

@@ -70,7 +70,7 @@ namespace GalbeRo.MapProviders
                 // layer second, so labels draw on top of the base tiles.
                 if (overlays == null)
                 {
-                    overlays = new[] {
+                    overlays = new GalbeRoProvider[] {
 		            TiandiTuXuZhouMapProvider.Instance,
 					this };
                 }

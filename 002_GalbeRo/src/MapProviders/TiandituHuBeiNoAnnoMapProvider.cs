@@ -2,7 +2,6 @@ using GalbeRo;
 using GalbeRo.Projections;
 using System;
 using System.Windows;
-using System.Windows.Media;
 
 namespace GalbeRo.MapProviders
 {

@@ -1,7 +1,5 @@
 using System;
-using GoogleMap;
 using GalbeRo.Projections;
-using GoogleMap.Projections;
 using System.Drawing.Imaging;
 
 namespace GalbeRo.MapProviders

@@ -1,4 +1,3 @@
-using GalbeRo.EditingLayerProviders;
 using System;
 
 namespace GalbeRo.MapProviders
