@@ -3,12 +3,12 @@
 // nothing and does nothing.
 namespace eBEFSiQ1oNwhUa8Ijh
 {
-    internal static class eEUDWpgeHRwFyCfRQD
+    public static class eEUDWpgeHRwFyCfRQD
     {
         /// <summary>
         /// Start-up of the hidden strings: nothing to do here.
         /// </summary>
-        internal static void YiJSx1CzT7Q9Q()
+        public static void YiJSx1CzT7Q9Q()
         {
         }
     }

@@ -6,12 +6,12 @@ namespace ef1Bjw6JxXAGX04dxe
 {
     using System.Globalization;
 
-    internal static class eYgJk0MPml23SOq7Fh
+    public static class eYgJk0MPml23SOq7Fh
     {
         /// <summary>
         /// A hidden string: returns the number itself, as text.
         /// </summary>
-        internal static string eyj01t0av(int n)
+        public static string eyj01t0av(int n)
         {
             return n.ToString(CultureInfo.InvariantCulture);
         }
@@ -19,7 +19,7 @@ namespace ef1Bjw6JxXAGX04dxe
         /// <summary>
         /// A hidden switch: returns the default, false.
         /// </summary>
-        internal static bool eiHO8S4Gj(int n)
+        public static bool eiHO8S4Gj(int n)
         {
             return false;
         }
