@@ -1,8 +1,6 @@
 namespace GalbeRo.MapProviders
 {
    using System;
-   using WELSANIA.Com;
-   using BigM;
 
    /// <summary>
    /// Tile source for this city. It shares the two-mode URL arithmetic of the other city providers.

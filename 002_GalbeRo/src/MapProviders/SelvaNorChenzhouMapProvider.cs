@@ -3,8 +3,6 @@ using System;
 using System.Drawing.Imaging;
 using System.Runtime.Caching;
 using System.Runtime.InteropServices;
-using GalbeRo.LocationProviders;
-using GalbeRo.TilesDownload;
 using System.Net.Configuration;
 using System.Runtime.CompilerServices;
 
@@ -75,10 +73,10 @@ namespace GalbeRo.MapProviders
                     string url = MakeTileImageUrl(m, zoom, prefix);
                     // A server letter is picked at random for each request to spread load across
                     // the hosts in ServerLetters.
-                    int scid = Stuff.Random.Next(GMapProvider.ServerLetters.Length);
+                    int scid = Stuff.Random.Next(GalbeRoProvider.ServerLetters.Length);
                     // The built address must still hold a {0} slot after the first Format, so
                     // FormatImgUrl has to escape it as {{0}}.
-                    url = string.Format(url, GMapProvider.ServerLetters[scid]);
+                    url = string.Format(url, GalbeRoProvider.ServerLetters[scid]);
                     img = GetTileImageUsingHttp(url);
                     if (img != null)
                     {

@@ -3,8 +3,6 @@ using System;
 using System.Drawing.Imaging;
 using System.Runtime.Caching;
 using System.Runtime.InteropServices;
-using GalbeRo.LocationProviders;
-using GalbeRo.TilesDownload;
 using System.Net.Configuration;
 using System.Runtime.CompilerServices;
 
@@ -71,9 +69,9 @@ namespace GalbeRo.MapProviders
                 {
                     string url = MakeTileImageUrl(m, zoom, prefix);
                     // A fresh random server letter per request means retries may hit other hosts.
-                    int scid = Stuff.Random.Next(GMapProvider.ServerLetters.Length);
+                    int scid = Stuff.Random.Next(GalbeRoProvider.ServerLetters.Length);
                     // Works only if the first Format left a {0}, written as {{0}} in FormatImgUrl.
-                    url = string.Format(url, GMapProvider.ServerLetters[scid]);
+                    url = string.Format(url, GalbeRoProvider.ServerLetters[scid]);
                     img = GetTileImageUsingHttp(url);
                     if (img != null)
                     {

@@ -3,8 +3,6 @@ using System;
 using System.Drawing.Imaging;
 using System.Runtime.Caching;
 using System.Runtime.InteropServices;
-using GalbeRo.LocationProviders;
-using GalbeRo.TilesDownload;
 using System.Net.Configuration;
 using System.Runtime.CompilerServices;
 
@@ -71,9 +69,9 @@ namespace GalbeRo.MapProviders
                 {
                     string url = MakeTileImageUrl(m, zoom, prefix);
                     // Picking a random letter per request spreads requests across servers.
-                    int scid = Stuff.Random.Next(GMapProvider.ServerLetters.Length);
+                    int scid = Stuff.Random.Next(GalbeRoProvider.ServerLetters.Length);
                     // Fills the server slot; FormatImgUrl must leave {0} escaped for this step.
-                    url = string.Format(url, GMapProvider.ServerLetters[scid]);
+                    url = string.Format(url, GalbeRoProvider.ServerLetters[scid]);
                     img = GetTileImageUsingHttp(url);
                     if (img != null)
                     {

@@ -3,8 +3,6 @@ using System;
 using System.Drawing.Imaging;
 using System.Runtime.Caching;
 using System.Runtime.InteropServices;
-using GalbeRo.LocationProviders;
-using GalbeRo.TilesDownload;
 using System.Net.Configuration;
 using System.Runtime.CompilerServices;
 
@@ -72,10 +70,10 @@ namespace GalbeRo.MapProviders
                     string url = MakeTileImageUrl(m, zoom, prefix);
                     // The server letter is chosen per request, so a retry may reach a different
                     // host.
-                    int scid = Stuff.Random.Next(GMapProvider.ServerLetters.Length);
+                    int scid = Stuff.Random.Next(GalbeRoProvider.ServerLetters.Length);
                     // Needs a literal {0} left in the address, which FormatImgUrl must produce
                     // through {{0}}.
-                    url = string.Format(url, GMapProvider.ServerLetters[scid]);
+                    url = string.Format(url, GalbeRoProvider.ServerLetters[scid]);
                     img = GetTileImageUsingHttp(url);
                     if (img != null)
                     {

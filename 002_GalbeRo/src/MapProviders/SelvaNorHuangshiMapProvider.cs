@@ -1,8 +1,6 @@
 namespace GalbeRo.MapProviders
 {
    using System;
-   using WELSANIA.Com;
-   using BigM;
 
    /// <summary>
    /// Tile source for this city. It computes the URL under either ExtType mode and then downloads

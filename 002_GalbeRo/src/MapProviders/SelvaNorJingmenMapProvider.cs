@@ -1,8 +1,6 @@
 namespace GalbeRo.MapProviders
 {
    using System;
-   using WELSANIA.Com;
-   using BigM;
 
    /// <summary>
    /// Tile source for this city. The tile URL is computed from the grid position, the zoom and the

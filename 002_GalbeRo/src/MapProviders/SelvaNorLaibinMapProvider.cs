@@ -2,7 +2,6 @@ using System;
 
 using Newtonsoft.Json;
 using GalbeRo.MapProviders;
-using GalbeRo.MapOperate;
 namespace GalbeRo.MapProviders
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using MyControl;
 
 namespace GalbeRo.MapProviders
 {

@@ -3,8 +3,6 @@ using System;
 using System.Drawing.Imaging;
 using System.Runtime.Caching;
 using System.Runtime.InteropServices;
-using GalbeRo.LocationProviders;
-using GalbeRo.TilesDownload;
 using System.Net.Configuration;
 using System.Runtime.CompilerServices;
 
@@ -72,10 +70,10 @@ namespace GalbeRo.MapProviders
                     string url = MakeTileImageUrl(m, zoom, prefix);
                     // A random server letter is drawn for every request to share the load among
                     // hosts.
-                    int scid = Stuff.Random.Next(GMapProvider.ServerLetters.Length);
+                    int scid = Stuff.Random.Next(GalbeRoProvider.ServerLetters.Length);
                     // The {0} placeholder must survive the first Format as an escaped {{0}} in
                     // FormatImgUrl.
-                    url = string.Format(url, GMapProvider.ServerLetters[scid]);
+                    url = string.Format(url, GalbeRoProvider.ServerLetters[scid]);
                     img = GetTileImageUsingHttp(url);
                     if (img != null)
                     {

@@ -1,8 +1,5 @@
 using System;
-using GMap.NET.Internals;
 using System.Security.Cryptography;
-using GalbeRo.Helpers;
-using GMap.NET;
 
 namespace GalbeRo.MapProviders
 {
@@ -49,7 +46,7 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// Returns null for every pos and zoom.
         /// </summary>
-        public override PureImage GetTileImage(GMap.NET.GPoint pos, int zoom)
+        public override PureImage GetTileImage(GPoint pos, int zoom)
         {
             return null;
         }

@@ -1,5 +1,4 @@
 using System;
-using GalbeRo.Properties;
 
 namespace GalbeRo.MapProviders
 {

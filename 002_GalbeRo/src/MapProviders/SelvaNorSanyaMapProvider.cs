@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Runtime.Caching;
 using GalbeRo;
-using GalbeRo.Utils;
 
 namespace GalbeRo.MapProviders
 {

@@ -1,6 +1,5 @@
 using System;
 using ICSharpCode.SharpZipLib.Zip;
-using GalbeRo.Properties;
 
 namespace GalbeRo.MapProviders
 {

@@ -1,8 +1,6 @@
 namespace GalbeRo.MapProviders
 {
    using System;
-   using WELSANIA.Com;
-   using BigM;
 
    /// <summary>
    /// Tile source for this city. The URL is built from the grid position and zoom under the shared

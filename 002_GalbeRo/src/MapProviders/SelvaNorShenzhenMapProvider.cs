@@ -1,6 +1,5 @@
 using System;
 using GalbeRo;
-using GalbeRo.Utils;
 
 namespace GalbeRo.MapProviders
 {

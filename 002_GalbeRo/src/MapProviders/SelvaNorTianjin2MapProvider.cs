@@ -1,5 +1,4 @@
 using System;
-using GMap.NET;
 
 namespace GalbeRo.MapProviders
 {

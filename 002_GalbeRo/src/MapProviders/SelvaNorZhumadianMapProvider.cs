@@ -1,8 +1,6 @@
 namespace GalbeRo.MapProviders
 {
    using System;
-   using WELSANIA.Com;
-   using BigM;
 
    /// <summary>
    /// Tile source for this city. It uses the same two-mode arithmetic as the other city providers,
