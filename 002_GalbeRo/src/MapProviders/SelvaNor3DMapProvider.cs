@@ -7,7 +7,7 @@ namespace GalbeRo.MapProviders
     /// Base class for the city providers. It holds the tile service address that is shared by every
     /// subclass.
     /// </summary>
-    public abstract class SelvaNor3DOnlineMapProviderBase:GalbeRoProvider 
+    public abstract partial class SelvaNor3DOnlineMapProviderBase:GalbeRoProvider 
     {
         /// <summary>
         /// Each base class owns its own copy. Every city provider below derives from this online
