@@ -78,5 +78,14 @@ namespace GalbeRo.MapProviders
         #endregion
 
         string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+
+        /// <summary>
+        /// The Tianditu address templates are hidden strings: nothing is decoded, so each comes
+        /// back as its number.
+        /// </summary>
+        internal static string MakeTiandituProvider(int index)
+        {
+            return index.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }
