@@ -91,6 +91,14 @@ namespace GalbeRo
             return new GPoint(p.X * TileSize.Width, p.Y * TileSize.Height);
         }
 
+        /// <summary>
+        /// The top-left corner of a pixel; the same as FromPixelToLatLng.
+        /// </summary>
+        public PointLatLng PixelToLatLng(GPoint p, int zoom)
+        {
+            return FromPixelToLatLng(p, zoom);
+        }
+
         public GPoint FromLatLngToTileXY(double lat, double lng, int zoom)
         {
             return FromPixelToTileXY(FromLatLngToPixel(lat, lng, zoom));
@@ -145,6 +153,38 @@ namespace GalbeRo
         public virtual double GetLevelScale(int zoom)
         {
             return GetLevelResolution(zoom) * DPI / 0.0254;
+        }
+
+        /// <summary>
+        /// Metres per pixel at a latitude for a grid in degrees: a degree of longitude spans
+        /// pi/180 of the semi-major axis at the equator and shrinks with the cosine of the latitude.
+        /// </summary>
+        protected double CalculateGroundResolution(double degreesPerPixel, double latitude)
+        {
+            return degreesPerPixel * (Math.PI / 180) * Axis * Math.Cos(latitude * (Math.PI / 180));
+        }
+
+        /// <summary>
+        /// The projection whose tiles are cut in an EPSG code: Web Mercator for 3857 (and its old
+        /// name 900913), World Mercator for 3395, WGS84 for 4326 and CGCS2000 for 4490; null for
+        /// any other code.
+        /// </summary>
+        public static PureProjection FromEPSG(int epsgCode)
+        {
+            switch (epsgCode)
+            {
+                case 3857:
+                case 900913:
+                    return Projections.MercatorProjection.Instance;
+                case 3395:
+                    return MercatorVariantProjection.Instance;
+                case 4326:
+                    return Projections.WGS84Projection.Instance;
+                case 4490:
+                    return Projections.China2000Projection.Instance;
+                default:
+                    return null;
+            }
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace GalbeRo.MapProviders
 	using System.Data.SQLite;
 	using GalbeRo.Util;
 	using System.Xml.Serialization;
+	using GalbeRo.Projections;
 
 	/// <summary>
 	/// Reads offline tiles from a read-only SQLite file holding a metadata table (name/value) and a

@@ -5,6 +5,7 @@ using System.Net.NetworkInformation;
 using GalbeRo.CommonTypes.AGS;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Xml.Serialization;
+using GalbeRo.Projections;
 
 namespace GalbeRo.MapProviders
 {

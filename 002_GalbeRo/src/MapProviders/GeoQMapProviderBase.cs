@@ -1,6 +1,7 @@
 using System.Xml.Serialization;
 using GalbeRo.Util.DataSource;
 using GalbeRo.Util;
+using GalbeRo.Projections;
 
 namespace GalbeRo.MapProviders
 {

@@ -1,4 +1,5 @@
 using GalbeRo.Util;
+using GalbeRo.Projections;
 
 namespace GalbeRo.MapProviders
 {

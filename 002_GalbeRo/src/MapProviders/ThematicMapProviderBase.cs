@@ -33,7 +33,7 @@ namespace GalbeRo.MapProviders
         /// Tiles from this base are addressed in spherical Mercator, so tile X/Y and zoom follow
         /// that projection's grid.
         /// </summary>
-        public override GalbeRo.Projections.PureProjection Projection
+        public override PureProjection Projection
         {
             get { return GalbeRo.Projections.SphericalMercatorProjection.Instance; }
         }

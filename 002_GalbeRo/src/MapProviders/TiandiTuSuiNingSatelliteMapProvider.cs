@@ -33,7 +33,7 @@ namespace GalbeRo.MapProviders
             get { return id; }
         }
 
-        public override GalbeRo.Projections.PureProjection Projection
+        public override PureProjection Projection
         {
             get { return GalbeRo.Projections.WGS84Projection.Instance; }
         }

@@ -42,59 +42,89 @@ namespace GalbeRo.Projections
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected China2000Projection()
         {
+            tileSize = new GSize(256L, 256L);
         }
 
+        /// <summary>
+        /// The CGCS2000 ellipsoid: the WGS84 semi-major axis with flattening 1/298.257222101.
+        /// </summary>
         public override double Axis =>
-            0.0;
+            6378137.0;
 
         public override double Flattening =>
-            0.0;
+            1.0 / 298.257222101;
 
         public override PointLatLng TileOrigin =>
-            default(PointLatLng);
+            new PointLatLng(originLatitude, originLongitude);
+
+        /// <summary>
+        /// CGCS2000 geographic coordinates.
+        /// </summary>
+        public override int EpsgCode =>
+            4490;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override double GetLevelResolution(int level) => 
-            0.0;
+            GetTileMatrixResolution(level);
+
+        /// <summary>
+        /// From the metres a pixel covers at the equator, as for the other geographic grids.
+        /// </summary>
+        public override double GetLevelScale(int level) =>
+            GetGroundResolution(level, 0) * DPI / 0.0254;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override GPoint FromLatLngToPixel(double lat, double lng, int zoom)
         {
-            return default(GPoint);
+            lat = Clip(lat, MinLatitude, MaxLatitude);
+            lng = Clip(lng, MinLongitude, MaxLongitude);
+            double resolution = GetTileMatrixResolution(zoom);
+            GSize size = GetTileMatrixSizePixel(zoom);
+            // Columns grow east of lng -180 and rows south of lat 90: at zoom 1 lat 0, lng 0 is
+            // pixel (256, 128). Lat -90 and lng 180 fall on the last pixel, not past it.
+            return new GPoint((long)Clip(System.Math.Floor((lng - originLongitude) / resolution), 0, size.Width - 1),
+                (long)Clip(System.Math.Floor((originLatitude - lat) / resolution), 0, size.Height - 1));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override PointLatLng FromPixelToLatLng(long x, long y, int zoom)
         {
-            return default(PointLatLng);
+            double resolution = GetTileMatrixResolution(zoom);
+            return new PointLatLng(Clip(originLatitude - y * resolution, MinLatitude, MaxLatitude),
+                Clip(originLongitude + x * resolution, MinLongitude, MaxLongitude));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double GetTileMatrixResolution(int zoom)
         {
-            return 0.0;
+            // The Tianditu "c" levels: zoom 1 puts the world in two 256-pixel tiles side by side,
+            // 0.703125 degrees a pixel, and each zoom halves it.
+            return 360.0 / (256.0 * System.Math.Pow(2.0, zoom));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override double GetGroundResolution(int zoom, double latitude)
         {
-            return 0.0;
+            return CalculateGroundResolution(GetTileMatrixResolution(zoom), latitude);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override GSize GetTileMatrixMaxXY(int zoom)
         {
-            return default(GSize);
+            // The last tile holding part of the globe: zoom 1 gives (1, 0).
+            double span = GetTileMatrixResolution(zoom) * TileSize.Width;
+            return new GSize((long)System.Math.Ceiling((MaxLongitude - MinLongitude) / span) - 1,
+                (long)System.Math.Ceiling((MaxLatitude - MinLatitude) / span) - 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override GSize GetTileMatrixMinXY(int zoom)
         {
-            return default(GSize);
+            return new GSize(0L, 0L);
         }
 
         public override RectLatLng Bounds =>
-            default(RectLatLng);
+            RectLatLng.FromLTRB(MinLongitude, MaxLatitude, MaxLongitude, MinLatitude);
 
         public override GSize TileSize
         {

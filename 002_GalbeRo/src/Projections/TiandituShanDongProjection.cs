@@ -33,6 +33,8 @@ namespace GalbeRo.Projections
 			MaxLatitude = 39.583514903942779;
 			MinLatitude = 34.295732916813275;
 			MinLongitude = 114.78515f;
+			// Chengshan Cape, the eastern tip of Shandong, lies at about 122.71°E.
+			MaxLongitude = 122.71;
 		}
 	}
 }

@@ -7,7 +7,6 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Text;
 using GalbeRo.CommonTypes;
-using GalbeRo.Projection;
 using GalbeRo.Internals;
 using OSGeo.OGR;
 using OSGeo.OSR;
