@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using GalbeRo.Util;
+using GalbeRo.Projections;
 
 namespace GalbeRo.MapProviders
 {
