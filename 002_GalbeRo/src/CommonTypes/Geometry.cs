@@ -55,7 +55,11 @@ namespace GalbeRo.CommonTypes
         /// <summary>
         /// 集合类型
         /// </summary>
-        GeometryCollection
+        GeometryCollection,
+
+        POINT = Point,
+        POLYLINE = Polyline,
+        PolyLine = Polyline
     }
 
     /// <summary>
@@ -73,9 +77,10 @@ namespace GalbeRo.CommonTypes
 
         public string Name {
             get {
-                return null;
+                return _Name;
             }
             set {
+                _Name = value;
             }
         }
 
@@ -93,7 +98,7 @@ namespace GalbeRo.CommonTypes
 		/// 转换为高德的地理坐标系
 		/// </summary>
 		public List<PointLatLng> ToPointLatLngs() {
-			return null;
+			return Points.ToPointLatLngs();
 		}
 
 
@@ -105,7 +110,8 @@ namespace GalbeRo.CommonTypes
             // Marked JsonIgnore and XmlIgnore, so the centre is never written to JSON or XML
             // output.
             get {
-                return null;
+                BoundingBox envelope = Envelope;
+                return envelope == null ? null : envelope.Center;
             }
         }
 
@@ -116,7 +122,18 @@ namespace GalbeRo.CommonTypes
         public BoundingBox Envelope {
             // Also excluded from JSON and XML serialization, like Center.
             get {
-                return null;
+                List<Point2D> points = Points;
+                if (points == null || points.Count == 0) {
+                    return null;
+                }
+                double minX = points[0].X, minY = points[0].Y, maxX = minX, maxY = minY;
+                foreach (Point2D point in points) {
+                    if (point.X < minX) minX = point.X;
+                    if (point.X > maxX) maxX = point.X;
+                    if (point.Y < minY) minY = point.Y;
+                    if (point.Y > maxY) maxY = point.Y;
+                }
+                return new BoundingBox(minX, minY, maxX, maxY);
             }
         }
 

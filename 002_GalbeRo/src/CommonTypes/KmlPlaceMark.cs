@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NPOI.Util;
 
 namespace GalbeRo.CommonTypes
 {
@@ -22,10 +21,11 @@ namespace GalbeRo.CommonTypes
         {
             get
             {
-                return null;
+                return _name;
             }
             set
             {
+                _name = value;
             }
         }
 
@@ -33,10 +33,11 @@ namespace GalbeRo.CommonTypes
         {
             get
             {
-                return null;
+                return _styleUrl;
             }
             set
             {
+                _styleUrl = value;
             }
         }
 
@@ -44,10 +45,11 @@ namespace GalbeRo.CommonTypes
         {
             get
             {
-                return null;
+                return _description;
             }
             set
             {
+                _description = value;
             }
         }
 
@@ -55,10 +57,11 @@ namespace GalbeRo.CommonTypes
         {
             get
             {
-                return null;
+                return _Geometry;
             }
             set
             {
+                _Geometry = value;
             }
         }
 

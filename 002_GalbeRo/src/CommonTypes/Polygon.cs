@@ -29,7 +29,7 @@ namespace GalbeRo.CommonTypes
         /// </summary>
         public override List<Point2D> Points {
             get {
-                return null;
+                return _points;
             }
         }
 
@@ -38,6 +38,7 @@ namespace GalbeRo.CommonTypes
         /// </summary>
         public Polygon()
         {
+            _points = new List<Point2D>();
         }
 
         /// <summary>
@@ -46,6 +47,7 @@ namespace GalbeRo.CommonTypes
         /// <param name="points">一组构成环的顶点</param>
         public Polygon(List<Point2D> points)
         {
+            _points = points;
         }
     }
 }

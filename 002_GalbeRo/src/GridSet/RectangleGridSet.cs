@@ -21,7 +21,7 @@ namespace GalbeRo.GridSet
         {
         }
 
-        public int GetCount()
+        public override int GetCount()
         {
             return XCount() * YCount();
         }
@@ -72,7 +72,7 @@ namespace GalbeRo.GridSet
             return tempCount - yCount;
         }
 
-        public Analyst.Grid Get(int index)
+        public override Analyst.Grid Get(int index)
         {
             return gridAry[index];
         }
@@ -80,7 +80,7 @@ namespace GalbeRo.GridSet
         /// Builds the cells once from the static Analyst.Grid origin, size and bounds. Get and
         /// GetCount are only meaningful after this runs.
         /// </summary>
-        public void Init()
+        public override void Init()
         {
             double minX = Analyst.Grid.OrginPoint.X - Analyst.Grid.Size / 2;
             double minY = Analyst.Grid.OrginPoint.Y + Analyst.Grid.Size / 2;
