@@ -5,6 +5,21 @@ namespace GalbeRo
     /// </summary>
     public class ConfigUser
     {
+        /// <summary>
+        /// The kind of map product the settings belong to.
+        /// </summary>
+        public enum ProductType
+        {
+            Mercator,
+        }
+
+        /// <summary>
+        /// Settings of one product, with every value at its default until one is set.
+        /// </summary>
+        public ConfigUser(ProductType productType)
+        {
+        }
+
         #region 用户配置
 
         /// <summary>

@@ -7,9 +7,6 @@ namespace GalbeRo
     /// </summary>
     public abstract class PureProjection
     {
-        protected static readonly double HalfPi = Math.PI * 0.5;
-        protected static readonly double TwoPi = Math.PI * 2.0;
-
         /// <summary>
         /// Size of a tile in pixels.
         /// </summary>

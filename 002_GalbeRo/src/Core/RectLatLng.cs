@@ -27,11 +27,6 @@ namespace GalbeRo
             notEmpty = true;
         }
 
-        public RectLatLng(PointLatLng topLeft, double widthLng, double heightLat)
-            : this(topLeft.Lat, topLeft.Lng, widthLng, heightLat)
-        {
-        }
-
         public static RectLatLng FromLTRB(double leftLng, double topLat, double rightLng, double bottomLat)
         {
             return new RectLatLng(topLat, leftLng, rightLng - leftLng, topLat - bottomLat);
@@ -97,14 +92,17 @@ namespace GalbeRo
             get { return !notEmpty; }
         }
 
+        /// <summary>
+        /// True once the rectangle has been given its corners.
+        /// </summary>
+        public bool IsReady
+        {
+            get { return notEmpty; }
+        }
+
         public bool Contains(PointLatLng point)
         {
             return Left <= point.Lng && point.Lng < Right && Bottom < point.Lat && point.Lat <= Top;
-        }
-
-        public bool IntersectsWith(RectLatLng rect)
-        {
-            return rect.Left < Right && Left < rect.Right && rect.Bottom < Top && Bottom < rect.Top;
         }
 
         public static bool operator ==(RectLatLng left, RectLatLng right)

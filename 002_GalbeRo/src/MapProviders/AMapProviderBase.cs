@@ -32,7 +32,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return GMapProviders.EmptyProvider.Projection;
+				return GalbeRoProviders.EmptyProvider.Projection;
 			}
 		}
 

@@ -1,6 +1,7 @@
 namespace GalbeRo.MapProviders
 {
 	using System;
+	using System.IO;
 	using System.Collections.Generic;
 	using System.Text;
 	using System.Data.SQLite;
@@ -148,6 +149,14 @@ namespace GalbeRo.MapProviders
 			return null;
 		}
 		#endregion
+		/// <summary>
+		/// Reads a stored tile, as WebP when the file says so.
+		/// </summary>
+		PureImage GetImage(byte[] tile)
+		{
+			return TileImageProxy.FromStream(new MemoryStream(tile), true, IsWebP);
+		}
+
 		#region 静态方法
 		/// <summary>
 		/// 创着联机管理器

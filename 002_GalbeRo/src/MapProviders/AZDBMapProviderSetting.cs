@@ -13,6 +13,12 @@ namespace GalbeRo.MapProviders
 		/// </summary>
 		string azDBFile;//从地图数据库中加载图层集需要的地图文件路径
 
+		/// <summary>
+		/// The lowest and highest levels the file holds.
+		/// </summary>
+		public int Min { get; set; }
+		public int Max { get; set; } = 18;
+
 		public string AZDBFile
 		{
 			get

@@ -1,5 +1,4 @@
 using System;
-using PureImage = System.Drawing.Image;
 
 namespace GalbeRo.MapProviders
 {

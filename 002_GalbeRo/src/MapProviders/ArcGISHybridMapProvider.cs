@@ -82,7 +82,7 @@ namespace GalbeRo.MapProviders
 			if ( zoom >= MinZoom && zoom <= MaxZoom )
 			{
 				// Tiles outside Bounds return null before any HTTP request is made.
-				if ( !this.Bounds.Contains(pos) ) //对绘制的图层是否在区域范围内进行限制
+				if ( !this.Bounds.Contains(Projection.FromTileXYToPointLatLng(pos, zoom)) ) //对绘制的图层是否在区域范围内进行限制
 				{
 					return null;
 				}

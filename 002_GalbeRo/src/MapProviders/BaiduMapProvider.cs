@@ -1,5 +1,8 @@
 using GalbeRo.Projections;
 using System;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Runtime.Caching;
 using System.Security.Policy;
 using GalbeRo.Util;
 using System.Web.UI;
@@ -86,6 +89,69 @@ namespace GalbeRo.MapProviders
             {
                 return OffsetType.B_MC;
             }
+        }
+
+        /// <summary>
+        /// Set when the source must not go to the network: only tiles already kept are shown.
+        /// </summary>
+        protected bool CouldFetch;
+
+        /// <summary>
+        /// Tiles fetched under a key, kept in memory for the time GetImageFrom was given.
+        /// </summary>
+        static readonly MemoryCache keyedTiles = new MemoryCache("BaiduTiles");
+
+        /// <summary>
+        /// Format of the tiles as they are kept on disk.
+        /// </summary>
+        protected ImageFormat ImageFormat
+        {
+            get { return ImageFormat.Png; }
+        }
+
+        /// <summary>
+        /// Fetches a tile straight from the tile server. Baidu counts tiles from the centre of
+        /// its grid, with rows growing north, so the map's tile numbers are moved there first.
+        /// </summary>
+        protected PureImage GetTileImageNoCache(GPoint pos, int zoom)
+        {
+            long half = 1L << (zoom - 1);
+            string url = UrlFormat.Replace("{Serv}", GetServerNum(pos, maxServer).ToString())
+                .Replace("{SiteDomain}", "bdimg")
+                .Replace("{Zoom}", zoom.ToString())
+                .Replace("{X}", (pos.X - half).ToString())
+                .Replace("{Y}", (half - pos.Y - 1).ToString());
+            return GetTileImageUsingHttp(url);
+        }
+
+        /// <summary>
+        /// The tile kept under key, or null.
+        /// </summary>
+        protected PureImage FetchCache(string key, CacheType type)
+        {
+            byte[] data = keyedTiles.Get(type + ":" + key) as byte[];
+            return data == null ? null : TileImageProxy.FromStream(new MemoryStream(data));
+        }
+
+        /// <summary>
+        /// Fetches url and keeps the tile under key for the given time.
+        /// </summary>
+        protected PureImage GetImageFrom(string url, string key, CacheType type, TimeSpan keep)
+        {
+            PureImage image = GetTileImageUsingHttp(url);
+            if (image != null && image.Data != null)
+            {
+                keyedTiles.Set(type + ":" + key, image.Data.ToArray(), DateTimeOffset.Now.Add(keep));
+            }
+            return image;
+        }
+
+        /// <summary>
+        /// Where a tile is kept on disk: its parts as folders, with the format's extension.
+        /// </summary>
+        protected static string MakeImageLocalPath(string[] parts, ImageFormat format)
+        {
+            return Path.Combine(parts) + "." + format.ToString().ToLowerInvariant();
         }
 
         /// <summary>

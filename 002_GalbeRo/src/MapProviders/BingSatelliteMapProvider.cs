@@ -19,13 +19,10 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// The projection is copied from the GoogleKML provider, so this source shares that
-        /// provider's tile grid; GalbeRoFactory must be able to supply GoogleKML while this static
-        /// constructor runs.
+        /// Keeps the base's Web Mercator projection, the tile grid the Google sources share.
         /// </summary>
         public BingSatelliteMapProvider()
         {
-            this.Projection = GalbeRoFactory.Provider(GalbeRoProviders.GoogleKML).Projection;
         }
         #endregion
 

@@ -18,7 +18,7 @@ namespace GalbeRo.MapProviders
    /// </summary>
    public abstract partial class GalbeRoProvider : ProviderBase
    {
-      RectLatLng bounds = new RectLatLng(85, 179.99999999999997, 169.99999999999997, 359.99999999999994);
+      RectLatLng bounds = new RectLatLng(85, -180, 360, 170);
       public abstract Guid Id
       {
          get;
@@ -103,10 +103,13 @@ namespace GalbeRo.MapProviders
          get { return default(OffsetType); }
       }
 
+      /// <summary>
+      /// The area the source has tiles for; the Web Mercator world unless a source says less.
+      /// </summary>
       public virtual RectLatLng Bounds
       {
-         get { return default(RectLatLng); }
-         set { ;}
+         get { return bounds; }
+         set { bounds = value; }
       }
 
       /// <summary>

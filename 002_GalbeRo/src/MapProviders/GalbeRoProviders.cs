@@ -1082,19 +1082,16 @@ namespace GalbeRo.MapProviders
             // Both lookup tables are built only after the list is complete, so they always hold
             // exactly the providers in List and nothing else.
             _GUIDS = new Dictionary<Guid, GalbeRoProvider>();
-            // Dictionary.Add throws ArgumentException on a repeated key. Two providers sharing an
-            // Id make this static constructor fail, and the type then throws
-            // TypeInitializationException on every later use for the life of the process. Each
-            // provider's Id must therefore be unique across the whole catalogue.
+            // Some sources share an Id (copies of another source, and hidden sources whose Id is
+            // never set); a later one replaces an earlier one in the lookup, so lookups by Id
+            // cannot tell them apart, but they all stay in List.
             foreach (GalbeRoProvider provider in _list)
-                _GUIDS.Add(provider.Id, provider);
+                _GUIDS[provider.Id] = provider;
 
             _DbIDS = new Dictionary<int, GalbeRoProvider>();
-            // The same rule holds for DbId. A duplicate database number, for example two new
-            // providers both given 1200, stops the class from initializing at all. Check a new
-            // DbId against every existing one before adding a provider.
+            // DbId follows from the Id, so the same holds for the database numbers.
             foreach (GalbeRoProvider provider in _list)
-                _DbIDS.Add(provider.DbId, provider);
+                _DbIDS[provider.DbId] = provider;
         }
 
         /// <summary>

@@ -40,6 +40,15 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
+        /// The tile at zoom/row/column of the shared address.
+        /// </summary>
+        public override PureImage GetTileImage(GPoint pos, int zoom)
+        {
+            string path = string.Format("{0}/{1}/{2}", zoom, pos.Y, pos.X);
+            return GetTileImageUsingHttp(string.Format(UrlFormat, path));
+        }
+
+        /// <summary>
         /// Marks this source as using SmallMars offset coordinates. Points from other sources are
         /// shifted by this type before they line up with these tiles.
         /// </summary>

@@ -20,12 +20,10 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Takes its projection from the GoogleKML provider, so GalbeRoFactory must already be able
-        /// to build that provider before this static constructor runs.
+        /// Keeps the base's Web Mercator projection, the tile grid of the other Google sources.
         /// </summary>
         public GoogleChinaSatelliteMapProvider()
         {
-            this.Projection = GalbeRoFactory.Provider(GalbeRoProviders.GoogleKML).Projection;
         }
 
         #endregion

@@ -39,18 +39,9 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return GetTileImageUsingHttp(MakeTileImageUrl(this, GoogleStreetVersion, pos, zoom));
+            return GetTileImageUsingHttp(MakeTileImageUrl(GoogleStreetVersion, pos, zoom));
         }
 
-        /// <summary>
-        /// The address of a tile of one layer version, e.g. "m@385" for streets or "s@192" for
-        /// the satellite layer.
-        /// </summary>
-        internal static string MakeTileImageUrl(GoogleMapProviderBase provider, string layer, GPoint pos, int zoom)
-        {
-            return string.Format(CultureInfo.InvariantCulture, ServerChina, GetServerNum(pos, 4), provider.Api, layer, LanguageStr,
-               pos.X, pos.Y, zoom, provider.Sec1, provider.GetServerWord(pos, 8));
-        }
     }
 
     /// <summary>
@@ -84,7 +75,7 @@ namespace GalbeRo.MapProviders
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
             string layer = "s@" + GoogleMapProvider.Instance.GoogleSatelliteVersion;
-            return GetTileImageUsingHttp(GoogleMapProvider.MakeTileImageUrl(this, layer, pos, zoom));
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
     }
 
@@ -137,7 +128,7 @@ namespace GalbeRo.MapProviders
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
             string layer = "h@" + GoogleMapProvider.Instance.GoogleTerrainNameVersion;
-            return GetTileImageUsingHttp(GoogleMapProvider.MakeTileImageUrl(this, layer, pos, zoom));
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
     }
 
@@ -177,7 +168,7 @@ namespace GalbeRo.MapProviders
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
             string layer = "t@132,r@" + GoogleMapProvider.Instance.GoogleTerrainNameVersion;
-            return GetTileImageUsingHttp(GoogleMapProvider.MakeTileImageUrl(this, layer, pos, zoom));
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
     }
 }

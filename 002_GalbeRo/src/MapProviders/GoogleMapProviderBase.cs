@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using GalbeRo.Projections;
 
 namespace GalbeRo.MapProviders
@@ -24,6 +25,7 @@ namespace GalbeRo.MapProviders
         public string GoogleSatelliteVersion;
         public string GoogleStreetVersion = "m@385";
         public string GoogleTerrainNameVersion = "385";
+        public string GoogleTerrainVersion = "132";
 
         /// <summary>
         /// Whether the versions may be corrected from the server; the map tab turns it off while
@@ -38,6 +40,16 @@ namespace GalbeRo.MapProviders
         protected GoogleMapProviderBase()
         {
             GoogleSatelliteVersion = GoogleFinalSatelliteVersion;
+        }
+
+        /// <summary>
+        /// The address of a tile of one layer version, e.g. "m@385" for streets or "s@192" for
+        /// the satellite layer.
+        /// </summary>
+        protected string MakeTileImageUrl(string layer, GPoint pos, int zoom)
+        {
+            return string.Format(CultureInfo.InvariantCulture, ServerChina, GetServerNum(pos, 4), Api, layer, LanguageStr,
+               pos.X, pos.Y, zoom, Sec1, GetServerWord(pos, 8));
         }
 
         public override PureProjection Projection

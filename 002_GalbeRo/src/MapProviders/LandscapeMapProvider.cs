@@ -19,8 +19,8 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// Name and CnName read the same resource key, so both show the same localized text.
         /// </summary>
-        readonly string _name = RM.Get("LandscapeMap");
-        private readonly string _cnName = RM.Get("LandscapeMap");
+        readonly string _name = Properties.Resources.LandscapeMap;
+        private readonly string _cnName = Properties.Resources.LandscapeMap;
 
         public override Guid Id { get { return _id; } }
 

@@ -21,10 +21,15 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// The static constructor sets the shared referer header value together with the singleton.
         /// </summary>
+        /// <summary>
+        /// {0} server letter, {1} zoom, {2} x, {3} y.
+        /// </summary>
+        public static readonly string UrlFormatServer = "http://{0}.tiles.mapbox.com/v4/mapbox.satellite/{1}/{2}/{3}.png";
+
         static MapboxSatelliteMapProvider()
         {
             Instance = new MapboxSatelliteMapProvider();
-            RefererUrl = @"http://mapbox.com";
+            Instance.RefererUrl = @"http://mapbox.com";
         }
 
 

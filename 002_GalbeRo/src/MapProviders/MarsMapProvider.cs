@@ -18,10 +18,15 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// Creating the singleton also sets the referer used when requesting these tiles.
         /// </summary>
+        /// <summary>
+        /// {0} server number, {1} the level mask, {2} row, {3} the column counted from the east.
+        /// </summary>
+        public static readonly string UrlFormatServer = "http://online{0}.map.bdimg.com/tile/?qt=tile&m={1}&y={2}&x={3}";
+
         static MarsMapProvider()
         {
             Instance = new MarsMapProvider();
-            RefererUrl = @"http://demo.lbsyun.baidu.com/";
+            Instance.RefererUrl = @"http://demo.lbsyun.baidu.com/";
         }
 
 

@@ -1,4 +1,3 @@
-using PureImage = System.Drawing.Image;
 
 namespace GalbeRo.MapProviders
 {

@@ -36,7 +36,7 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            int testY = Projection.GetTileMatrixMaxXY(zoom).Y;
+            int testY = (int)Projection.GetTileMatrixMaxXY(zoom).Height;
             // The row is flipped against the largest row index at this zoom: with a maximum of 7,
             // row 2 is sent as 5.
             string url = String.Format(@"http://www.supermap.com/RealspaceDemos/ChinaMaps/Maps.aspx?map={0}_{1}_{2}", zoom, pos.X, testY - pos.Y);

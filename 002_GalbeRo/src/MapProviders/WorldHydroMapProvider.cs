@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using PureImage = System.Drawing.Image;
 
 namespace GalbeRo.MapProviders
 {

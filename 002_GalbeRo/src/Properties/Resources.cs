@@ -17,6 +17,7 @@ namespace GalbeRo.Properties
         internal const string MapGoogleHybridEn = "GoogleHybridEn";
         internal const string MapGoogleMapNoAnno = "GoogleMapNoAnno";
         internal const string MapGoogleTerrainNoAnno = "GoogleTerrainNoAnno";
+        internal const string LandscapeMap = "LandscapeMap";
 
         /// <summary>
         /// {0} server number, {1} zoom, {2} x, {3} y.
