@@ -46,7 +46,7 @@ using GalbeRo.DB;
 					ApplicationConfig.Connection = (SQLiteConnection)ApplicationConfig.CreateConnection(ApplicationConfig.GetText(1016));
 					if (ApplicationConfig.Connection != null && !ApplicationConfig.TableExists(ApplicationConfig.Connection, ApplicationConfig.GetText(1044)))
 					{
-						SQLiteHelper.ExcuteNoneQuery(ApplicationConfig.Connection, ApplicationConfig.GetText(1060), null, null);
+						SQLiteHelper.ExcuteNoneQuery(ApplicationConfig.Connection, ApplicationConfig.GetText(1060));
 					}
 				}
 			}
@@ -555,7 +555,7 @@ using GalbeRo.DB;
 				// example, O'Brien is stored as O''Brien. A null value stays null and concatenates
 				// as empty text.
 				string format = ApplicationConfig.GetText(2055) + ApplicationConfig.EscapeSql(value) + ApplicationConfig.GetText(2099) + ApplicationConfig.EscapeSql(key) + ApplicationConfig.GetText(2137);
-				SQLiteHelper.ExcuteNoneQuery(ApplicationConfig.Connection, format, null, null);
+				SQLiteHelper.ExcuteNoneQuery(ApplicationConfig.Connection, format);
 			}
 			catch (Exception e)
 			{
@@ -673,7 +673,7 @@ using GalbeRo.DB;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool TableExists(SQLiteConnection connection, string table)
 		{
-			return SQLiteHelper.JyAqNjWVT2(connection, table);
+			return SQLiteHelper.ContainTable(connection, table);
 		}
 
 		private static bool IsProxyIndex(int index)

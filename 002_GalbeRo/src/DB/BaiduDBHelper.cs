@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Collections.Generic;
 using GalbeRo.CommonTypes;
+using AdministrativeDivision = GalbeRo.CommonTypes.AdministrativeDivision;
 using System.IO.Compression;
 
 namespace GalbeRo.DB
@@ -79,9 +80,9 @@ namespace GalbeRo.DB
             // Continents have no fullname, pinyin or coordinate columns, so name and zeros are
             // aliased in to fit Data2Continent.
             string sql = "select id,key,name,name as fullname, name as Pinyin,0 as longitude,0 as latitude,0 as convertlevel from " + TABLE_CONTINENT ;
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             // Every query method closes the shared connection after reading. The next query relies
-            // on SQLiteHelper.GetDataTable to work with the connection closed.
+            // on SQLiteHelper.ExecuteDataTable to work with the connection closed.
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -107,7 +108,7 @@ namespace GalbeRo.DB
             // where id equals key are left out. Single quotes are doubled so the key stays a
             // literal inside the SQL.
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,longitude,latitude,convertlevel from " + TABLE_COUNTRY + " where key like '" + continent.Key.Replace("'", "''") + ".%' and id != key";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -130,7 +131,7 @@ namespace GalbeRo.DB
             // for every later caller.
             if (provs.Count > 0) return provs;
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_PROVINCE;
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -149,7 +150,7 @@ namespace GalbeRo.DB
         {
             if (cities0.Count > 0) return cities0;
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_MUNICIPALITY;
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -167,7 +168,7 @@ namespace GalbeRo.DB
         {
             if (cities1.Count > 0) return cities1;
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_CITY;
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -186,7 +187,7 @@ namespace GalbeRo.DB
             // This method is not cached and runs a new query on every call.
             List<AdministrativeDivision.Zone> l = new List<AdministrativeDivision.Zone>();
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,boundaryid,convertlevel,longitude,latitude from " + TABLE_ZONE;
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -209,7 +210,7 @@ namespace GalbeRo.DB
             // as long as a '.' sits on both sides. So a city whose key starts with the province
             // key is not matched.
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_CITY + " where key like '%." + province.Key.Replace("'", "''") + ".%'";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -235,7 +236,7 @@ namespace GalbeRo.DB
             List<AdministrativeDivision.Zone> l = new List<AdministrativeDivision.Zone>();
             // The zone key must begin with the full city key followed by '.'.
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_ZONE + " where key like '" + city.Key.Replace("'", "''") + ".%'";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -260,7 +261,7 @@ namespace GalbeRo.DB
             // Towns are linked through boundaryid, not through the dotted key. A zone with a null
             // Boundaryid matches rows whose boundaryid is an empty string.
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,boundaryid,convertlevel,longitude,latitude from " + TABLE_TOWN + " where boundaryid='" + (zone.Boundaryid ?? string.Empty).Replace("'", "''") + "'";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -284,7 +285,7 @@ namespace GalbeRo.DB
             // Each comma becomes ',' so "a,b" turns into the list ('a','b'). A comma inside a name
             // therefore always splits it. Spaces are kept, so "a, b" looks for " b".
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_TOWN + " where name in ('" + cityName.Replace("'", "''").Replace(",", "','") + "')";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -310,7 +311,7 @@ namespace GalbeRo.DB
             // Reads the town table like GetCityByName does, and shows no boundaryid column.
             // Data2Zone does not read boundaryid.
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,convertlevel,longitude,latitude from " + TABLE_TOWN + " where name in ('" + zoneName.Replace("'", "''").Replace(",", "','") + "')";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {
@@ -331,7 +332,7 @@ namespace GalbeRo.DB
         {
             List<AdministrativeDivision.Town> l = new List<AdministrativeDivision.Town>();
             string sql = "select id,key,name,fullname,pinyin,pinyinshortened,boundaryid,convertlevel,longitude,latitude from " + TABLE_TOWN + " where name in ('" + townName.Replace("'", "''").Replace(",", "','") + "')";
-            DataTable dt = SQLiteHelper.GetDataTable(conn, sql);
+            DataTable dt = SQLiteHelper.ExecuteDataTable(conn, sql);
             conn.Close();
             foreach (DataRow dr in dt.Rows)
             {

@@ -1,5 +1,6 @@
 namespace GalbeRo.Util
 {
+	using System;
 	using System.Collections.Generic;
 
 	using GalbeRo.CommonTypes;
@@ -182,27 +183,37 @@ namespace GalbeRo.Util
 
 		public PointLatLng WGS84ToGCJ02(PointLatLng inPoint)
 		{
-			return default(PointLatLng);
+			double x = 0, y = 0;
+			this.WGS84ToGCJ02(inPoint.Lng, inPoint.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 
 		public PointLatLng GCJ02ToWGS84(PointLatLng inPoint)
 		{
-			return default(PointLatLng);
+			double x = 0, y = 0;
+			this.GCJ02ToWGS84(inPoint.Lng, inPoint.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 
 		public PointLatLng WGS84ToBD09(PointLatLng inPoint)
 		{
-			return default(PointLatLng);
+			double x = 0, y = 0;
+			this.WGS84ToBD09(inPoint.Lng, inPoint.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 
 		public PointLatLng BD09ToWGS84(PointLatLng inPoint)
 		{
-			return default(PointLatLng);
+			double x = 0, y = 0;
+			this.BD09ToWGS84(inPoint.Lng, inPoint.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 
 		public PointLatLng BD09ToGCJ02(PointLatLng inPoint)
 		{
-			return default(PointLatLng);
+			double x = 0, y = 0;
+			this.BD09ToGCJ02(inPoint.Lng, inPoint.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 		
 		public PointLatLng ArcTilerBD09ToGCJ02(PointLatLng inPoint)
@@ -228,7 +239,9 @@ namespace GalbeRo.Util
 
 		public PointLatLng GCJ02ToBD09(PointLatLng inPoint)
 		{
-			return default(PointLatLng);
+			double x = 0, y = 0;
+			this.GCJ02ToBD09(inPoint.Lng, inPoint.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 
 
@@ -238,62 +251,152 @@ namespace GalbeRo.Util
 
 		public List<PointLatLng> WGS84ListToGCJ02(List<PointLatLng> inPoints)
 		{
-			return default(List<PointLatLng>);
+			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
+			foreach (PointLatLng p in inPoints)
+			{
+				double x = 0, y = 0;
+				this.WGS84ToGCJ02(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLng(y, x));
+			}
+			return result;
 		}
 
 		public List<PointLatLngWithProperty> WGS84ListToGCJ02(List<PointLatLngWithProperty> inPoints)
 		{
-			return default(List<PointLatLngWithProperty>);
+			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
+			foreach (PointLatLngWithProperty item in inPoints)
+			{
+				PointLatLng p = item.Point;
+				double x = 0, y = 0;
+				this.WGS84ToGCJ02(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
+			}
+			return result;
 		}
 
 		public List<PointLatLng> GCJ02ListToWGS84(List<PointLatLng> inPoints, double recX = 0, double recY = 0)
 		{
-			return default(List<PointLatLng>);
+			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
+			foreach (PointLatLng p in inPoints)
+			{
+				double x = 0, y = 0;
+				this.GCJ02ToWGS84(p.Lng, p.Lat, ref x, ref y, recX, recY);
+				result.Add(new PointLatLng(y, x));
+			}
+			return result;
 		}
 
 		public List<PointLatLngWithProperty> GCJ02ListToWGS84(List<PointLatLngWithProperty> inPoints, double recX = 0, double recY = 0)
 		{
-			return default(List<PointLatLngWithProperty>);
+			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
+			foreach (PointLatLngWithProperty item in inPoints)
+			{
+				PointLatLng p = item.Point;
+				double x = 0, y = 0;
+				this.GCJ02ToWGS84(p.Lng, p.Lat, ref x, ref y, recX, recY);
+				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
+			}
+			return result;
 		}
 
 		public List<PointLatLng> WGS84ListToBD09(List<PointLatLng> inPoints)
 		{
-			return default(List<PointLatLng>);
+			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
+			foreach (PointLatLng p in inPoints)
+			{
+				double x = 0, y = 0;
+				this.WGS84ToBD09(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLng(y, x));
+			}
+			return result;
 		}
 
 		public List<PointLatLngWithProperty> WGS84ListToBD09(List<PointLatLngWithProperty> inPoints)
 		{
-			return default(List<PointLatLngWithProperty>);
+			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
+			foreach (PointLatLngWithProperty item in inPoints)
+			{
+				PointLatLng p = item.Point;
+				double x = 0, y = 0;
+				this.WGS84ToBD09(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
+			}
+			return result;
 		}
 
 		public List<PointLatLng> BD09ListToWGS84(List<PointLatLng> inPoints)
 		{
-			return default(List<PointLatLng>);
+			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
+			foreach (PointLatLng p in inPoints)
+			{
+				double x = 0, y = 0;
+				this.BD09ToWGS84(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLng(y, x));
+			}
+			return result;
 		}
 
 		public List<PointLatLngWithProperty> BD09ListToWGS84(List<PointLatLngWithProperty> inPoints)
 		{
-			return default(List<PointLatLngWithProperty>);
+			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
+			foreach (PointLatLngWithProperty item in inPoints)
+			{
+				PointLatLng p = item.Point;
+				double x = 0, y = 0;
+				this.BD09ToWGS84(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
+			}
+			return result;
 		}
 
 		public List<PointLatLng> GCJ02ListToBD09(List<PointLatLng> inPoints)
 		{
-			return default(List<PointLatLng>);
+			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
+			foreach (PointLatLng p in inPoints)
+			{
+				double x = 0, y = 0;
+				this.GCJ02ToBD09(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLng(y, x));
+			}
+			return result;
 		}
 
 		public List<PointLatLngWithProperty> GCJ02ListToBD09(List<PointLatLngWithProperty> inPoints)
 		{
-			return default(List<PointLatLngWithProperty>);
+			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
+			foreach (PointLatLngWithProperty item in inPoints)
+			{
+				PointLatLng p = item.Point;
+				double x = 0, y = 0;
+				this.GCJ02ToBD09(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
+			}
+			return result;
 		}
 
 		public List<PointLatLng> BD09ListToGCJ02(List<PointLatLng> inPoints)
 		{
-			return default(List<PointLatLng>);
+			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
+			foreach (PointLatLng p in inPoints)
+			{
+				double x = 0, y = 0;
+				this.BD09ToGCJ02(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLng(y, x));
+			}
+			return result;
 		}
 
 		public List<PointLatLngWithProperty> BD09ListToGCJ02(List<PointLatLngWithProperty> inPoints)
 		{
-			return default(List<PointLatLngWithProperty>);
+			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
+			foreach (PointLatLngWithProperty item in inPoints)
+			{
+				PointLatLng p = item.Point;
+				double x = 0, y = 0;
+				this.BD09ToGCJ02(p.Lng, p.Lat, ref x, ref y);
+				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
+			}
+			return result;
 		}
 
 		#endregion
@@ -345,6 +448,23 @@ namespace GalbeRo.Util
 		/// <param name="yOUT"></param>
 		internal void WGS84ToGCJ02(double xIN, double yIN, ref double xOUT, ref double yOUT)
 		{
+			// Outside China the offset is not applied.
+			if (OutOfChina(xIN, yIN))
+			{
+				xOUT = xIN;
+				yOUT = yIN;
+				return;
+			}
+			double dLat = TransformLat(xIN - 105.0, yIN - 35.0);
+			double dLng = TransformLng(xIN - 105.0, yIN - 35.0);
+			double radLat = yIN / 180.0 * Math.PI;
+			double magic = Math.Sin(radLat);
+			magic = 1 - KrasovskyEE * magic * magic;
+			double sqrtMagic = Math.Sqrt(magic);
+			dLat = (dLat * 180.0) / ((KrasovskyA * (1 - KrasovskyEE)) / (magic * sqrtMagic) * Math.PI);
+			dLng = (dLng * 180.0) / (KrasovskyA / sqrtMagic * Math.Cos(radLat) * Math.PI);
+			xOUT = xIN + dLng;
+			yOUT = yIN + dLat;
 		}
 
 		/// <summary>
@@ -358,6 +478,23 @@ namespace GalbeRo.Util
 		/// <param name="recY"></param>
 		internal void GCJ02ToWGS84(double xIN, double yIN, ref double xOUT, ref double yOUT, double recX = 0, double recY = 0)
 		{
+			// The offset has no closed inverse: the WGS84 point is found by moving a guess until
+			// its GCJ-02 image lands on the input, then recX and recY shift it.
+			double x = xIN, y = yIN;
+			for (int i = 0; i < 30; i++)
+			{
+				double gx = 0, gy = 0;
+				this.WGS84ToGCJ02(x, y, ref gx, ref gy);
+				double dx = gx - xIN, dy = gy - yIN;
+				x -= dx;
+				y -= dy;
+				if (Math.Abs(dx) < 1e-10 && Math.Abs(dy) < 1e-10)
+				{
+					break;
+				}
+			}
+			xOUT = x + recX;
+			yOUT = y + recY;
 		}
 		internal int GetID(int I, int J)
 		{
@@ -373,6 +510,10 @@ namespace GalbeRo.Util
 		/// <param name="yOUT"></param>
 		internal void GCJ02ToBD09(double xIN, double yIN, ref double xOUT, ref double yOUT)
 		{
+			double z = Math.Sqrt(xIN * xIN + yIN * yIN) + 0.00002 * Math.Sin(yIN * BaiduXPi);
+			double theta = Math.Atan2(yIN, xIN) + 0.000003 * Math.Cos(xIN * BaiduXPi);
+			xOUT = z * Math.Cos(theta) + 0.0065;
+			yOUT = z * Math.Sin(theta) + 0.006;
 		}
 
 		/// <summary>
@@ -384,6 +525,11 @@ namespace GalbeRo.Util
 		/// <param name="yOUT"></param>
 		internal void BD09ToGCJ02(double xIN, double yIN, ref double xOUT, ref double yOUT)
 		{
+			double x = xIN - 0.0065, y = yIN - 0.006;
+			double z = Math.Sqrt(x * x + y * y) - 0.00002 * Math.Sin(y * BaiduXPi);
+			double theta = Math.Atan2(y, x) - 0.000003 * Math.Cos(x * BaiduXPi);
+			xOUT = z * Math.Cos(theta);
+			yOUT = z * Math.Sin(theta);
 		}
 
 		/// <summary>
@@ -395,6 +541,9 @@ namespace GalbeRo.Util
 		/// <param name="yOUT"></param>
 		internal void WGS84ToBD09(double xIN, double yIN, ref double xOUT, ref double yOUT)
 		{
+			double x = 0, y = 0;
+			this.WGS84ToGCJ02(xIN, yIN, ref x, ref y);
+			this.GCJ02ToBD09(x, y, ref xOUT, ref yOUT);
 		}
 
 		/// <summary>
@@ -406,6 +555,42 @@ namespace GalbeRo.Util
 		/// <param name="yOUT"></param>
 		internal void BD09ToWGS84(double xIN, double yIN, ref double xOUT, ref double yOUT)
 		{
+			double x = 0, y = 0;
+			this.BD09ToGCJ02(xIN, yIN, ref x, ref y);
+			this.GCJ02ToWGS84(x, y, ref xOUT, ref yOUT);
+		}
+
+		/// <summary>
+		/// The Krasovsky 1940 ellipsoid GCJ-02 is worked out on, and Baidu's angle factor.
+		/// </summary>
+		const double KrasovskyA = 6378245.0;
+		const double KrasovskyEE = 0.00669342162296594323;
+		const double BaiduXPi = Math.PI * 3000.0 / 180.0;
+
+		/// <summary>
+		/// The GCJ-02 offset covers China only.
+		/// </summary>
+		static bool OutOfChina(double lng, double lat)
+		{
+			return lng < 72.004 || lng > 137.8347 || lat < 0.8293 || lat > 55.8271;
+		}
+
+		static double TransformLat(double x, double y)
+		{
+			double ret = -100.0 + 2.0 * x + 3.0 * y + 0.2 * y * y + 0.1 * x * y + 0.2 * Math.Sqrt(Math.Abs(x));
+			ret += (20.0 * Math.Sin(6.0 * x * Math.PI) + 20.0 * Math.Sin(2.0 * x * Math.PI)) * 2.0 / 3.0;
+			ret += (20.0 * Math.Sin(y * Math.PI) + 40.0 * Math.Sin(y / 3.0 * Math.PI)) * 2.0 / 3.0;
+			ret += (160.0 * Math.Sin(y / 12.0 * Math.PI) + 320 * Math.Sin(y * Math.PI / 30.0)) * 2.0 / 3.0;
+			return ret;
+		}
+
+		static double TransformLng(double x, double y)
+		{
+			double ret = 300.0 + x + 2.0 * y + 0.1 * x * x + 0.1 * x * y + 0.1 * Math.Sqrt(Math.Abs(x));
+			ret += (20.0 * Math.Sin(6.0 * x * Math.PI) + 20.0 * Math.Sin(2.0 * x * Math.PI)) * 2.0 / 3.0;
+			ret += (20.0 * Math.Sin(x * Math.PI) + 40.0 * Math.Sin(x / 3.0 * Math.PI)) * 2.0 / 3.0;
+			ret += (150.0 * Math.Sin(x / 12.0 * Math.PI) + 300.0 * Math.Sin(x / 30.0 * Math.PI)) * 2.0 / 3.0;
+			return ret;
 		}
 
 		/// <summary>
