@@ -49,5 +49,16 @@ namespace GalbeRo.CommonTypes
         {
             _points = points;
         }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="name">名称，可为null</param>
+        /// <param name="points">一组构成环的顶点</param>
+        public Polygon(string name, List<Point2D> points)
+        {
+            Name = name;
+            _points = points;
+        }
     }
 }

@@ -173,7 +173,7 @@ namespace GalbeRo.Util
         public static Point2D LonLat2Mercator2(PointLatLng lonLat) {
             // Uses the earth radius in kilometres with longitude in radians, so results are in
             // kilometres, not the metres that LonLat2Mercator returns.
-            return new Point2D(GMapProviderEx.Google.EarthRadiusKM * (Math.PI / 180 * lonLat.Lng), GMapProviderEx.Google.EarthRadiusKM * Math.Log(Math.Tan(Math.PI / 4 + Math.PI / 180 * lonLat.Lat / 2)));
+            return new Point2D(MapProviders.GalbeRoProviders.GoogleMap.EarthRadiusKM * (Math.PI / 180 * lonLat.Lng), MapProviders.GalbeRoProviders.GoogleMap.EarthRadiusKM * Math.Log(Math.Tan(Math.PI / 4 + Math.PI / 180 * lonLat.Lat / 2)));
         }
         #endregion
 

@@ -10,7 +10,7 @@ namespace GalbeRo.Util
     /// Douglas-Peucker style thinning. Points keep their State in "pass" or "remove", and D is the
     /// perpendicular distance tolerance in the same units as the coordinates.
     /// </summary>
-    class DouglasUtil
+    partial class DouglasUtil
     {
         //定义主要变化量：
         //Points：点集合，Points存储着导入的点集合，是必须的数据。

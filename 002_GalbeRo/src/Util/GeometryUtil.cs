@@ -10,6 +10,7 @@ using GalbeRo.CommonTypes;
 using GalbeRo.Internals;
 using OSGeo.OGR;
 using OSGeo.OSR;
+using Geometry = OSGeo.OGR.Geometry;
 using PixelFormat = System.Drawing.Imaging.PixelFormat;
 
 namespace GalbeRo.Util

@@ -68,7 +68,7 @@ namespace GalbeRo.Util
                         }
                         return false;
                     });
-                    retWKT = sFirst.ToString();
+                    retWKT = ((XElement)sFirst).Value;
                 }
                 // Null results are not cached, so a missing code is loaded again on every call.
                 if (retWKT != null)

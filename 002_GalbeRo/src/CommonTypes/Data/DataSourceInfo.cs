@@ -20,5 +20,13 @@ namespace GalbeRo.CommonTypes.Data
         /// list.
         /// </summary>
         public List<string> Layers { get; set; }
+        /// <summary>
+        /// 数据源名称（文件路径），即Name
+        /// </summary>
+        public string DataSourceName { get { return Name; } set { Name = value; } }
+        /// <summary>
+        /// 打开数据源的参数
+        /// </summary>
+        public string Param { get; set; }
     }
 }

@@ -26,5 +26,13 @@ namespace GalbeRo.CommonTypes.Data
         /// and serializers see it under that name.
         /// </summary>
         public GeometryType layerType { get; set; }
+        /// <summary>
+        /// The same values under the names the data providers use: LayerName is Name, CRS is WKT,
+        /// Bounding is BoundingBox and GeometryType is layerType.
+        /// </summary>
+        public string LayerName { get { return Name; } set { Name = value; } }
+        public string CRS { get { return WKT; } set { WKT = value; } }
+        public BoundingBox Bounding { get { return BoundingBox; } set { BoundingBox = value; } }
+        public GeometryType GeometryType { get { return layerType; } set { layerType = value; } }
     }
 }

@@ -18,5 +18,10 @@ namespace GalbeRo.DataProviders.Shapefile
             [MethodImpl(MethodImplOptions.NoInlining)]
             set { filePath = value; }
         }
+
+        /// <summary>
+        /// 查询条件
+        /// </summary>
+        public QueryCriterion QueryCriterion { get; set; }
     }
 }

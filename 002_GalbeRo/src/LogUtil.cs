@@ -1,0 +1,19 @@
+using System;
+using System.Diagnostics;
+
+namespace GalbeRo
+{
+    /// <summary>
+    /// Writes the errors the program goes on from to the trace log, as LogHelper does.
+    /// </summary>
+    public static class LogUtil
+    {
+        /// <summary>
+        /// An error with a note on where it happened (may be empty).
+        /// </summary>
+        public static void Log(string message, Exception ex)
+        {
+            Trace.TraceError(message + Environment.NewLine + ex);
+        }
+    }
+}
