@@ -13,7 +13,7 @@ namespace OSGeo.GDAL
             Native.GDALAllRegister();
         }
 
-        /// <summary>From now on failed GDAL calls throw instead of returning an error code.</summary>
+        /// <summary>From now on failed GDAL calls throw instead of returning an error code (none of the calls here can fail).</summary>
         public static void UseExceptions()
         {
             exceptions = true;
