@@ -19,6 +19,22 @@ using System.Runtime.CompilerServices;
 
 		public PointLatLng Point;
 
+		/// <summary>
+		/// Latitude of Point.
+		/// </summary>
+		public double Lat
+		{
+			get { return Point.Lat; }
+		}
+
+		/// <summary>
+		/// Longitude of Point.
+		/// </summary>
+		public double Lng
+		{
+			get { return Point.Lng; }
+		}
+
 		public Dictionary<string, string>? Properties;
 	}
 }

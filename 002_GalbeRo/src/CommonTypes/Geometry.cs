@@ -59,13 +59,45 @@ namespace GalbeRo.CommonTypes
 
         POINT = Point,
         POLYLINE = Polyline,
-        PolyLine = Polyline
+        PolyLine = Polyline,
+        MARKERPT = Point
+    }
+
+    /// <summary>
+    /// 标识字段的含义
+    /// </summary>
+    public enum IdentifyType {
+        /// <summary>
+        /// 田块名
+        /// </summary>
+        FIRST_PAR,
+        /// <summary>
+        /// 农户名
+        /// </summary>
+        FARMER,
+        /// <summary>
+        /// 地类
+        /// </summary>
+        LAND_CATEGORY
+    }
+
+    /// <summary>
+    /// The field that identifies a geometry: its label and its value.
+    /// </summary>
+    public class IdentifyField {
+        public string Name { get; set; }
+
+        public string Value { get; private set; }
+
+        public void SetValue(string value) {
+            Value = value;
+        }
     }
 
     /// <summary>
     /// 几何实体基类
     /// </summary>
-    public abstract class Geometry {
+    public class Geometry {
         /// <summary>
         /// 几何地图名称
         /// </summary>
@@ -87,12 +119,66 @@ namespace GalbeRo.CommonTypes
         /// <summary>
         /// 由几何形状中的点集合
         /// </summary>
-        public abstract List<Point2D> Points { get; }
+        public virtual List<Point2D> Points {
+            get {
+                List<Point2D> points = new List<Point2D>();
+                foreach (List<Point2D> part in _parts) {
+                    points.AddRange(part);
+                }
+                return points;
+            }
+        }
 
         /// <summary>
         /// 几何图形的类型
         /// </summary>
-        public abstract GeometryType GeoType { get; }
+        public virtual GeometryType GeoType {
+            get {
+                return _geoType;
+            }
+        }
+
+        /// <summary>
+        /// Parts (rings or lines) of a geometry made with Geometry(type); Points joins them.
+        /// </summary>
+        private readonly List<List<Point2D>> _parts = new List<List<Point2D>>();
+
+        private readonly GeometryType _geoType;
+
+        /// <summary>
+        /// False once a name other than the default one has been given.
+        /// </summary>
+        public bool NameIsDefault { get; set; } = true;
+
+        public IdentifyType IdentifyType { get; set; }
+
+        public IdentifyField IdentifyField { get; } = new IdentifyField();
+
+        /// <summary>
+        /// The KML geometry this shape was read from.
+        /// </summary>
+        public SharpKml.Dom.Geometry PlacemarkGeometry;
+
+        /// <summary>
+        /// A shape of the given type, without points; its parts are added by ResetGeoPtByIndex.
+        /// The identify field stands for the plot name.
+        /// </summary>
+        public Geometry(GeometryType type) {
+            _geoType = type;
+            IdentifyType = IdentifyType.FIRST_PAR;
+        }
+
+        /// <summary>
+        /// Replaces the points of part index; -1 (or an index past the last part) appends them as
+        /// a new part.
+        /// </summary>
+        public void ResetGeoPtByIndex(int index, List<Point2D> points) {
+            if (index < 0 || index >= _parts.Count) {
+                _parts.Add(points);
+            } else {
+                _parts[index] = points;
+            }
+        }
 
 		/// <summary>
 		/// 转换为高德的地理坐标系
@@ -138,7 +224,7 @@ namespace GalbeRo.CommonTypes
         }
 
         /// <summary>
-        /// Protected, so only derived shapes such as Polygon can create a Geometry.
+        /// For derived shapes such as Polygon, which hold their own points.
         /// </summary>
         protected Geometry() {
 
