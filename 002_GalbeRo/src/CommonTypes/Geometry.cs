@@ -155,8 +155,9 @@ namespace GalbeRo.CommonTypes
         public IdentifyField IdentifyField { get; } = new IdentifyField();
 
         /// <summary>
-        /// The KML geometry this shape was read from.
+        /// The KML geometry this shape was read from; kept out of JSON and XML output.
         /// </summary>
+        [JsonIgnore, XmlIgnore]
         public SharpKml.Dom.Geometry PlacemarkGeometry;
 
         /// <summary>

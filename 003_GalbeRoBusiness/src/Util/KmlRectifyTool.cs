@@ -1,6 +1,5 @@
 #region using
 
-using GalbeRo.Core;
 using GalbeRo;
 using SharpKml.Engine;
 using SharpKml.Dom;

@@ -16,7 +16,6 @@ using GalbeRo.Exceptions;
 using SharpKml.Base;
 using SharpKml.Dom;
 using SharpKml.Engine;
-using SharpKml.Dom.GX;
 using GalbeRo.MapProviders;
 using System.Xml.XPath;
 using DevComponents.DotNetBar.Controls.ComboTree;
