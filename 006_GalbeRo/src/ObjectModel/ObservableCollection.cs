@@ -47,5 +47,16 @@ namespace GalbeRo.ObjectModel
             base.ClearItems();
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
+
+        /// <summary>
+        /// Moves the item at oldIndex to newIndex; the items between shift by one place
+        /// </summary>
+        public void Move(int oldIndex, int newIndex)
+        {
+            T item = this[oldIndex];
+            base.RemoveItem(oldIndex);
+            base.InsertItem(newIndex, item);
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Move, item, newIndex, oldIndex));
+        }
     }
 }

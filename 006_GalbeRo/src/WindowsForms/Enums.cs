@@ -24,6 +24,31 @@ namespace GalbeRo.WindowsForms
     /// add point mode
     /// </summary>
     Point,
+
+    /// <summary>
+    /// no tool chosen: the map pans
+    /// </summary>
+    None,
+
+    /// <summary>
+    /// roam the map: the map pans
+    /// </summary>
+    Roam,
+
+    /// <summary>
+    /// tools switched off: the map pans
+    /// </summary>
+    Disabled,
+
+    /// <summary>
+    /// pin mode: a click hands a marker at the clicked point to the DrawMarker handler
+    /// </summary>
+    Pin,
+
+    /// <summary>
+    /// dragging mode: the map pans
+    /// </summary>
+    Dragging,
   }
 
   /// <summary>

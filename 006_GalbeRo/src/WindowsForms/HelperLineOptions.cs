@@ -19,5 +19,15 @@ namespace GalbeRo.WindowsForms
     /// draw helper line only when a modifier key is used
     /// </summary>
     ShowOnModifierKey,
+
+    /// <summary>
+    /// disable helper line (the name the designer writes)
+    /// </summary>
+    DontShowHelperLine = DontShow,
+
+    /// <summary>
+    /// disable helper line, the name used when a drawing tool ends
+    /// </summary>
+    DontShowAll = DontShow,
   }
 }

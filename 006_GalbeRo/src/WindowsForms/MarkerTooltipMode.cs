@@ -19,5 +19,21 @@ namespace GalbeRo.WindowsForms
     /// always show tooltips, even without mouse over
     /// </summary>
     Always,
+
+    /// <summary>
+    /// shows tooltip when asked for by pointing at the marker, as OnMouseOver does; kept apart
+    /// from OnMouseOver so lists can label it on its own
+    /// </summary>
+    OnDemand,
+
+    /// <summary>
+    /// the same as OnMouseOver
+    /// </summary>
+    OnlyOnHover = OnMouseOver,
+
+    /// <summary>
+    /// the same as Never
+    /// </summary>
+    Disable = Never,
   }
 }

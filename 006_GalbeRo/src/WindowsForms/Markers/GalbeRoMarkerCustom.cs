@@ -1,5 +1,4 @@
 using System;
-using GalbeRo.Core.Controls;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

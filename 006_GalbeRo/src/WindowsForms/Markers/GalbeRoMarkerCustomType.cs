@@ -71,5 +71,26 @@ namespace GalbeRo.WindowsForms.Markers
     custom_2_8,
     custom_2_9,
     custom_2_10,
+
+    /// <summary>
+    /// icon alignments of GalbeRoMarkerCustom, after the icon types so their values stay as
+    /// they are: Standart draws the built-in picture its tooltip names, centred on the point
+    /// </summary>
+    Standart,
+
+    /// <summary>
+    /// the picture hangs below the point, which is at its top centre
+    /// </summary>
+    CentreBottom,
+
+    /// <summary>
+    /// the picture stands above the point, which is at its bottom centre
+    /// </summary>
+    CentreTop,
+
+    /// <summary>
+    /// the picture is centred on the point
+    /// </summary>
+    CentreCenter,
   }
 }
