@@ -42,9 +42,12 @@ namespace GalbeRo.MapProviders
             get { return cnName; }
         }
 
+        /// <summary>
+        /// ArcGIS addresses a tile as level/row/column.
+        /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(string.Format(UrlFormat, zoom, pos.Y, pos.X));
         }
     }
 }

@@ -97,11 +97,6 @@ namespace GalbeRo.MapProviders
         protected bool CouldFetch;
 
         /// <summary>
-        /// Tiles fetched under a key, kept in memory for the time GetImageFrom was given.
-        /// </summary>
-        static readonly MemoryCache keyedTiles = new MemoryCache("BaiduTiles");
-
-        /// <summary>
         /// Format of the tiles as they are kept on disk.
         /// </summary>
         protected ImageFormat ImageFormat
@@ -129,7 +124,7 @@ namespace GalbeRo.MapProviders
         /// </summary>
         protected PureImage FetchCache(string key, CacheType type)
         {
-            byte[] data = keyedTiles.Get(type + ":" + key) as byte[];
+            byte[] data = Singleton<AZMaps>.Instance.MemoryCache.Get(type + ":" + key);
             return data == null ? null : TileImageProxy.FromStream(new MemoryStream(data));
         }
 
@@ -141,7 +136,7 @@ namespace GalbeRo.MapProviders
             PureImage image = GetTileImageUsingHttp(url);
             if (image != null && image.Data != null)
             {
-                keyedTiles.Set(type + ":" + key, image.Data.ToArray(), DateTimeOffset.Now.Add(keep));
+                Singleton<AZMaps>.Instance.MemoryCache.Add(type + ":" + key, image.Data.ToArray(), DateTimeOffset.Now.Add(keep));
             }
             return image;
         }

@@ -3,11 +3,10 @@ namespace GalbeRo.MapProviders
    using System;
    using System.IO;
    using System.Net;
-   using System.Runtime.Caching;
 
    /// <summary>
-   /// Members the SelvaNor city sources call: retry and tile-grid helpers, cache expiry, a
-   /// small in-memory tile store, and a plain byte download with the shared web settings.
+   /// Members the SelvaNor city sources call: retry and tile-grid helpers, cache expiry, the map
+   /// manager's tile caches, and a plain byte download with the shared web settings.
    /// </summary>
    public abstract partial class GalbeRoProvider
    {
@@ -71,24 +70,15 @@ namespace GalbeRo.MapProviders
       }
 
       /// <summary>
-      /// Tiles kept in memory by TryGetTileFromCache / PutTileToCache, as the bytes the server
-      /// sent.
-      /// </summary>
-      static readonly MemoryCache tileCache = new MemoryCache("GalbeRoProviderTiles");
-
-      static string TileCacheKey(Guid id, GPoint pos, int zoom)
-      {
-         return id.ToString("N") + "/" + zoom + "/" + pos.X + "/" + pos.Y;
-      }
-
-      /// <summary>
-      /// The tile of source id at pos and zoom if it is held in memory, else null. When the held
-      /// bytes cannot be read as an image, returns null and gives the reason in error.
+      /// The tile of this source (id is its Id; its tiles are kept under its DbId) at pos and zoom
+      /// if the map manager's caches hold it, else null (always null while the manager reads
+      /// from the server only). When the held bytes cannot be read as an image, returns null and
+      /// gives the reason in error.
       /// </summary>
       public PureImage TryGetTileFromCache(Guid id, GPoint pos, int zoom, string url, out Exception error)
       {
          error = null;
-         byte[] data = tileCache.Get(TileCacheKey(id, pos, zoom)) as byte[];
+         byte[] data = Singleton<AZMaps>.Instance.GetTileFromCaches(DbId, pos, zoom);
          if (data == null)
          {
             return null;
@@ -105,17 +95,18 @@ namespace GalbeRo.MapProviders
       }
 
       /// <summary>
-      /// Keeps the first length bytes of data as the tile of source id at pos and zoom, until
-      /// expireTime, or when that is null until ExpireTime if it lies in the future, else with no
-      /// time limit.
+      /// Keeps the first length bytes of data as the tile of this source (id is its Id) at pos and
+      /// zoom in the map manager's caches: in memory until expireTime, or when that is null until
+      /// ExpireTime if it lies in the future, else with no time limit; on disk until the cache is
+      /// cleared.
       /// </summary>
       public void PutTileToCache(Guid id, GPoint pos, int zoom, string url, byte[] data, int length, DateTime? expireTime)
       {
          byte[] tile = new byte[length];
          Array.Copy(data, tile, length);
          DateTime until = expireTime ?? ExpireTime;
-         DateTimeOffset expiry = until > DateTime.Now ? new DateTimeOffset(until) : ObjectCache.InfiniteAbsoluteExpiration;
-         tileCache.Set(TileCacheKey(id, pos, zoom), tile, expiry);
+         DateTimeOffset expiry = until > DateTime.Now ? new DateTimeOffset(until) : DateTimeOffset.MaxValue;
+         Singleton<AZMaps>.Instance.PutTileToCaches(DbId, pos, zoom, tile, expiry);
       }
 
       /// <summary>
@@ -141,26 +132,9 @@ namespace GalbeRo.MapProviders
       /// </summary>
       internal static byte[] DownloadData(string url, string referer, string cookie)
       {
-         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-         request.Proxy = WebProxy;
-         request.Credentials = Credential;
-         request.UserAgent = UserAgent;
-         request.Timeout = TimeoutMs;
-         request.ReadWriteTimeout = TimeoutMs;
-         if (!string.IsNullOrEmpty(referer))
+         using (WebResponse response = CreateRequest(url, referer, cookie).GetResponse())
          {
-            request.Referer = referer;
-         }
-         if (!string.IsNullOrEmpty(cookie))
-         {
-            request.Headers[HttpRequestHeader.Cookie] = cookie;
-         }
-         using (WebResponse response = request.GetResponse())
-         using (Stream body = response.GetResponseStream())
-         using (MemoryStream data = new MemoryStream())
-         {
-            body.CopyTo(data);
-            return data.ToArray();
+            return ReadBody(response).ToArray();
          }
       }
    }

@@ -189,43 +189,86 @@ namespace GalbeRo.MapProviders
          set { language = value; }
       }
 
+      /// <summary>
+      /// True for a source whose tiles the map manager must not keep in its caches (e.g. tiles
+      /// read from a local file); other sources' tiles are cached.
+      /// </summary>
       public virtual bool BypassCache
       {
-         get { return true; }
-      }
-
-
-      protected virtual bool CheckTileImageHttpResponse(WebResponse response)
-      {
-         return true;
-      }
-
-      MemoryStream ConvertStream(MemoryStream a)
-      {
-         return null;
-      }
-      public void SetHeaderValue(WebHeaderCollection header, string name, string value)
-      {
-      }
-
-      public PureImage GetGoogleTileImageUsingHttp(string url)
-      {
-         return null;
+         get { return false; }
       }
 
 
       /// <summary>
-      /// isWebP is optional and defaults to false.
+      /// Whether an answer holds a tile: its content type names an image or raw bytes. A server
+      /// with no tile for a place often answers with a page or a message instead.
       /// </summary>
-      public PureImage GetTileImageUsingHttp(string url, bool isWebP = false)
+      protected virtual bool CheckTileImageHttpResponse(WebResponse response)
       {
-         return null;
+         string type = response.ContentType ?? string.Empty;
+         return type.StartsWith("image", StringComparison.OrdinalIgnoreCase)
+            || type.StartsWith("application/octet-stream", StringComparison.OrdinalIgnoreCase);
+      }
+
+      /// <summary>
+      /// The downloaded tile a with this source's TileEffect applied; a itself when it has none.
+      /// </summary>
+      MemoryStream ConvertStream(MemoryStream a)
+      {
+         return TileEffect == null ? a : ApplyTileEffect(a, TileEffect);
+      }
+
+      /// <summary>
+      /// Sets the header name to value; an empty value sends no such header.
+      /// </summary>
+      public void SetHeaderValue(WebHeaderCollection header, string name, string value)
+      {
+         if (!string.IsNullOrEmpty(value))
+         {
+            header[name] = value;
+         }
+      }
+
+      /// <summary>
+      /// A Google tile: fetched like any other tile.
+      /// </summary>
+      public PureImage GetGoogleTileImageUsingHttp(string url)
+      {
+         return GetTileImageUsingHttp(url);
       }
 
 
+      /// <summary>
+      /// Fetches the tile at url with the shared web settings and this source's headers, applies
+      /// TileEffect and reads it through TileImageProxy. isWebP (optional, false by default) asks
+      /// for WebP and keeps WebP bytes that can't be decoded. Null when the answer is not an
+      /// image; an HTTP error answer or a failed connection throws its WebException.
+      /// </summary>
+      public PureImage GetTileImageUsingHttp(string url, bool isWebP = false)
+      {
+         HttpWebRequest request = CreateRequest(url);
+         request.Accept = isWebP ? "image/webp,*/*" : "*/*";
+         using (WebResponse response = request.GetResponse())
+         {
+            if (!CheckTileImageHttpResponse(response))
+            {
+               return null;
+            }
+            return TileImageProxy.FromStream(ConvertStream(ReadBody(response)), true, isWebP);
+         }
+      }
+
+
+      /// <summary>
+      /// The text at url, fetched like a tile and read in the character set the answer names
+      /// (UTF-8 when it names none). An HTTP error answer throws its WebException.
+      /// </summary>
       public string GetContentUsingHttp(string url)
       {
-         return null;
+         using (WebResponse response = CreateRequest(url).GetResponse())
+         {
+            return ReadText(response);
+         }
       }
 
       public PureImage GetGETileImageUsingHttp(string url)

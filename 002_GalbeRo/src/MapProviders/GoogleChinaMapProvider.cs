@@ -56,14 +56,18 @@ namespace GalbeRo.MapProviders
 
 
         /// <summary>
-        /// Always returns null for every position and zoom.
+        /// The street map tile from the Google China servers.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
         #endregion
 
-        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+        /// <summary>
+        /// The street layer in this source's GoogleStreetVersion ("m@385"), or while that is unset
+        /// in the Google map's, which the map tab's street version box sets.
+        /// </summary>
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = MakeTileImageUrl(GoogleStreetVersion ?? GoogleMapProvider.Instance.GoogleStreetVersion, pos, zoom); return url; }
     }
 }

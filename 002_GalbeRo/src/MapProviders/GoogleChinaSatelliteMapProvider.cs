@@ -54,14 +54,18 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Always returns null, so this provider yields no tile image.
+        /// The satellite tile from the Google China servers.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
         #endregion
 
-        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+        /// <summary>
+        /// The satellite layer in the Google map's GoogleSatelliteVersion, which the map tab's
+        /// version scan and box set.
+        /// </summary>
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = MakeTileImageUrl("s@" + GoogleMapProvider.Instance.GoogleSatelliteVersion, pos, zoom); return url; }
     }
 }

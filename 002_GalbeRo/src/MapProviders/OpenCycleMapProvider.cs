@@ -68,12 +68,15 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
 
+        /// <summary>
+        /// Spreads the tiles over the a, b and c hosts.
+        /// </summary>
         private string MakeTileImageUrl(GPoint pos, int zoom, string language)
         {
-            return null;
+            return string.Format(OCMUrlFormat, ServerLetters[GetServerNum(pos, 3)], zoom, pos.X, pos.Y);
         }
     }
 }

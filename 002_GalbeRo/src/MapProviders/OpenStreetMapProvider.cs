@@ -72,7 +72,7 @@ namespace GalbeRo.MapProviders
 
       public override PureImage GetTileImage(GPoint pos, int zoom)
       {
-         return null;
+         return GetTileImageUsingHttp(GetTileUrl(pos, zoom, LanguageStr));
       }
 
       string GetTileUrl(GPoint a, int b, string i)

@@ -36,9 +36,12 @@ namespace GalbeRo.MapProviders
             get { return "乌鲁木齐在线地图"; }
         }
 
+        /// <summary>
+        /// The image layer ("TileZh") of GetTileUrl, which also gives the terrain ("Demz").
+        /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(GetTileUrl(pos, zoom, "TileZh"));
         }
 
         private string GetTileUrl(GPoint pos, int zoom, string layer)

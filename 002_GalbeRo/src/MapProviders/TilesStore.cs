@@ -1,13 +1,12 @@
 using System;
 using System.IO;
-using System.Runtime.Caching;
 
 namespace GalbeRo.MapProviders
 {
     /// <summary>
-    /// Where the global Tianditu sources hand the tiles they download. A tile is kept under the
-    /// source's Id, its zoom, x, y and format, so a later download of the same tile that comes
-    /// back empty can still be answered.
+    /// Where the global Tianditu sources hand the tiles they download. A tile is kept, in the map
+    /// manager's memory cache, under the source's Id, its zoom, x, y and format, so a later
+    /// download of the same tile that comes back empty can still be answered.
     /// </summary>
     public class TilesStore
     {
@@ -15,11 +14,6 @@ namespace GalbeRo.MapProviders
         /// The one store every source shares.
         /// </summary>
         public static readonly TilesStore Instance = new TilesStore();
-
-        /// <summary>
-        /// Kept tile bytes; the memory cache drops the oldest when memory runs short.
-        /// </summary>
-        readonly MemoryCache tiles = new MemoryCache("TilesStore");
 
         TilesStore()
         {
@@ -38,7 +32,7 @@ namespace GalbeRo.MapProviders
             byte[] data = stream != null ? stream.ToArray() : null;
             if (data == null || data.Length == 0)
             {
-                data = keep ? tiles.Get(key) as byte[] : null;
+                data = keep ? Singleton<AZMaps>.Instance.MemoryCache.Get(key) : null;
                 if (data == null)
                 {
                     return null;
@@ -46,7 +40,7 @@ namespace GalbeRo.MapProviders
             }
             else if (keep)
             {
-                tiles.Set(key, data, new CacheItemPolicy());
+                Singleton<AZMaps>.Instance.MemoryCache.Add(key, data, DateTimeOffset.MaxValue);
             }
 
             PureImageProxy proxy = GalbeRoProvider.TileImageProxy;

@@ -1,0 +1,165 @@
+#!/usr/bin/env python3
+"""Stand-in for the tile servers on the internet (Tianditu, Google China, Baidu, AMap,
+OpenStreetMap, Bing, ArcGIS and the other sources' hosts), which can't be reached here.
+
+Every GET is answered with a 256x256 PNG drawn for the request: the tile numbers (z, x, y) are
+read from the address the way each source writes them, the background colour is
+(x % 256, y % 256, z) and "z/x/y" is written in the middle. A tile outside the world's grid
+(x or y not in 0 .. 2^z - 1) gets 404. An address with no tile numbers gets an image coloured
+from its text. Requests come straight (hosts file: the source's host name -> 127.0.0.1) or
+through the program's proxy setting (a proxy request names the whole address).
+Standard library only."""
+
+import argparse
+import hashlib
+import re
+import ssl
+import struct
+import sys
+import threading
+import zlib
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import parse_qsl, urlsplit
+
+SIZE = 256
+
+# 3x5 glyphs, one string per row, for the text drawn on a tile.
+GLYPHS = {
+    "0": ["111", "101", "101", "101", "111"], "1": ["010", "110", "010", "010", "111"],
+    "2": ["111", "001", "111", "100", "111"], "3": ["111", "001", "111", "001", "111"],
+    "4": ["101", "101", "111", "001", "001"], "5": ["111", "100", "111", "001", "111"],
+    "6": ["111", "100", "111", "101", "111"], "7": ["111", "001", "010", "010", "010"],
+    "8": ["111", "101", "111", "101", "111"], "9": ["111", "101", "111", "001", "111"],
+    "/": ["001", "001", "010", "100", "100"], "-": ["000", "000", "111", "000", "000"],
+    "?": ["111", "001", "011", "000", "010"],
+}
+
+
+def png(rows):
+    """A PNG of SIZE x SIZE RGB pixels from rows of bytes."""
+    def chunk(kind, data):
+        return struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data))
+    raw = b"".join(b"\x00" + bytes(row) for row in rows)
+    return (b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", SIZE, SIZE, 8, 2, 0, 0, 0))
+            + chunk(b"IDAT", zlib.compress(raw, 6)) + chunk(b"IEND", b""))
+
+
+def draw(colour, text):
+    """A tile filled with colour, a black frame and text in the middle."""
+    rows = [bytearray(bytes(colour) * SIZE) for _ in range(SIZE)]
+    for i in range(SIZE):
+        for row, col in ((0, i), (SIZE - 1, i), (i, 0), (i, SIZE - 1)):
+            rows[row][col * 3:col * 3 + 3] = b"\x00\x00\x00"
+    ink = b"\x00\x00\x00" if sum(colour) > 384 else b"\xff\xff\xff"
+    scale = max(1, min(6, (SIZE - 16) // (4 * len(text))))
+    left = (SIZE - (4 * len(text) - 1) * scale) // 2
+    top = (SIZE - 5 * scale) // 2
+    for n, ch in enumerate(text):
+        for gy, line in enumerate(GLYPHS.get(ch, GLYPHS["?"])):
+            for gx, bit in enumerate(line):
+                if bit == "1":
+                    x0 = left + (n * 4 + gx) * scale
+                    for y in range(top + gy * scale, top + (gy + 1) * scale):
+                        rows[y][x0 * 3:(x0 + scale) * 3] = ink * scale
+    return png(rows)
+
+
+def tile_of(host, path, query):
+    """(z, x, y, standard) read from the address, or None; standard is False where the numbers
+    don't count from the top left of the world (no range check then)."""
+    if not query and "=" in path.rsplit("/", 1)[-1]:
+        query = path.rsplit("/", 1)[-1]  # Google China: /vt/lyrs=m@385&hl=..&x=..&y=..&z=..
+    q = {k.lower(): v for k, v in parse_qsl(query, keep_blank_values=True)}
+    nums = lambda *names: next((q[n] for n in names if re.fullmatch(r"-?\d+", q.get(n, ""))), None)
+    x, y = nums("x", "tilecol"), nums("y", "tilerow")
+    z = nums("z", "l", "zoom", "level", "tilematrix")
+    if x is not None and y is not None and z is not None:
+        z, x, y = int(z), int(x), int(y)
+        if host.endswith(".map.bdimg.com"):
+            # Baidu counts tiles from the centre of its grid, rows growing north.
+            half = 1 << max(z - 1, 0)
+            return z, x + half, half - 1 - y, True
+        return z, x, y, True
+    m = re.search(r"x=(-?\d+);y=(-?\d+);z=(\d+)", path + "?" + query)
+    if m:
+        return int(m.group(3)), int(m.group(1)), int(m.group(2)), False
+    m = re.search(r"/tiles/[a-z]*([0-3]+)\.", path)
+    if m:  # Bing quadkey
+        x = y = 0
+        for d in m.group(1):
+            x, y = x * 2 + (int(d) & 1), y * 2 + (int(d) >> 1)
+        return len(m.group(1)), x, y, True
+    m = re.search(r"/tile/(\d+)/\d+/\d+/(-?\d+)/(-?\d+)\.", path)
+    if m and host.endswith(".map.bdimg.com"):  # Baidu: tile/z/0/0/x/y.png, from the centre
+        z, x, y = int(m.group(1)), int(m.group(2)), int(m.group(3))
+        half = 1 << max(z - 1, 0)
+        return z, x + half, half - 1 - y, True
+    m = re.search(r"/(\d+)/(-?\d+)/(-?\d+)(\.\w+)?$", path)
+    if m:
+        a, b, c = int(m.group(1)), int(m.group(2)), int(m.group(3))
+        if "/tile/" in path.lower():  # ArcGIS: tile/z/y/x
+            return a, c, b, True
+        return a, b, c, True
+    return None
+
+
+class TileHandler(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
+    def do_GET(self):
+        parts = urlsplit(self.path)
+        host = (parts.hostname or self.headers.get("Host", "").split(":")[0]).lower()
+        tile = tile_of(host, parts.path, parts.query)
+        if tile is None:
+            digest = hashlib.md5((host + self.path).encode()).digest()
+            self.answer(200, "image/png", draw(tuple(digest[:3]), "?"))
+            return
+        z, x, y, standard = tile
+        if standard and not (0 <= z <= 30 and 0 <= x < (1 << z) and 0 <= y < (1 << z)):
+            self.answer(404, "text/plain", b"no such tile\n")
+            return
+        self.answer(200, "image/png", draw((x % 256, y % 256, z % 256), "%d/%d/%d" % (z, x, y)))
+
+    def answer(self, status, kind, body):
+        self.send_response(status)
+        self.send_header("Content-Type", kind)
+        self.send_header("Content-Length", str(len(body)))
+        self.end_headers()
+        if self.command != "HEAD":
+            self.wfile.write(body)
+
+    do_HEAD = do_GET
+
+    def log_message(self, fmt, *args):
+        if self.server.verbose:
+            sys.stderr.write("%s %s\n" % (self.address_string(), fmt % args))
+
+
+def main():
+    ap = argparse.ArgumentParser(description=__doc__.split("\n\n")[0])
+    ap.add_argument("--bind", default="127.0.0.1")
+    ap.add_argument("--http-port", type=int, default=80)
+    ap.add_argument("--https-port", type=int, default=443, help="0: no https")
+    ap.add_argument("--cert", help="server certificate (PEM) for https")
+    ap.add_argument("--key", help="its private key (PEM)")
+    ap.add_argument("--verbose", action="store_true")
+    args = ap.parse_args()
+
+    servers = [ThreadingHTTPServer((args.bind, args.http_port), TileHandler)]
+    if args.https_port:
+        https = ThreadingHTTPServer((args.bind, args.https_port), TileHandler)
+        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+        context.load_cert_chain(args.cert, args.key)
+        https.socket = context.wrap_socket(https.socket, server_side=True)
+        servers.append(https)
+    for server in servers:
+        server.daemon_threads = True
+        server.verbose = args.verbose
+    print("tile server on %s" % ", ".join("%s:%d" % s.server_address[:2] for s in servers), flush=True)
+    for server in servers[1:]:
+        threading.Thread(target=server.serve_forever, daemon=True).start()
+    servers[0].serve_forever()
+
+
+if __name__ == "__main__":
+    main()
