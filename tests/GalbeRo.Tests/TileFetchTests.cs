@@ -1,0 +1,190 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using GalbeRo.Internals;
+using GalbeRo.MapProviders;
+using Xunit;
+
+namespace GalbeRo.Tests
+{
+    /// <summary>
+    /// Tiles through the map manager from the stand-in tile server (stubs/TileServer). Each test
+    /// starts its own server on a free port and reaches it through the program's proxy setting;
+    /// the https test uses the server and host names that stubs/TileServer/start.sh set up.
+    /// The server draws a tile in the colour (x % 256, y % 256, z).
+    /// </summary>
+    public class TileFetchTests : IDisposable
+    {
+        readonly Process server;
+        readonly string cacheDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        readonly AZMaps manager;
+
+        public TileFetchTests()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            server = Process.Start(new ProcessStartInfo("python3", $"\"{FindStub("tileserver.py")}\" --http-port {port} --https-port 0")
+            {
+                UseShellExecute = false,
+            });
+            for (int i = 0; i < 100 && !Listening(port); i++)
+            {
+                Thread.Sleep(50);
+            }
+            GalbeRoProvider.WebProxy = new WebProxy("http://127.0.0.1:" + port);
+            manager = new AZMaps { CacheLocation = cacheDir };
+        }
+
+        public void Dispose()
+        {
+            StopServer();
+            GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
+            if (Directory.Exists(cacheDir))
+            {
+                Directory.Delete(cacheDir, true);
+            }
+        }
+
+        [Fact]
+        public void ATileComesFromTheServerThenFromTheCacheWithTheServerStopped()
+        {
+            var provider = GoogleChinaMapProvider.Instance;
+            var pos = new GPoint(215, 99);
+
+            PureImage tile = manager.GetImageFrom(provider, pos, 8, out Exception error);
+            Assert.Null(error);
+            Assert.Equal(Color.FromArgb(215, 99, 8), Pixel(tile));
+
+            StopServer();
+            WaitUntilStored(provider.DbId, pos, 8);
+            manager.MemoryCache.Clear();
+            PureImage cached = manager.GetImageFrom(provider, pos, 8, out error);
+            Assert.Null(error);
+            Assert.Equal(tile.Data.ToArray(), cached.Data.ToArray());
+
+            manager.Mode = AccessMode.CacheOnly;
+            Assert.Null(manager.GetImageFrom(provider, new GPoint(216, 99), 8, out error));
+            Assert.Null(error);
+
+            Assert.Equal(1, manager.PrimaryCache.DeleteOlderThan(DateTime.Now, provider.DbId));
+        }
+
+        [Fact]
+        public void ServerOnlySkipsTheCache()
+        {
+            var provider = OpenStreetMapProvider.Instance;
+            var pos = new GPoint(3, 5);
+            manager.PutTileToCaches(provider.DbId, pos, 4, Png(Color.Red), DateTimeOffset.MaxValue);
+            WaitUntilStored(provider.DbId, pos, 4);
+
+            manager.Mode = AccessMode.ServerOnly;
+            PureImage tile = manager.GetImageFrom(provider, pos, 4, out Exception error);
+            Assert.Null(error);
+            Assert.Equal(Color.FromArgb(3, 5, 4), Pixel(tile));
+
+            manager.Mode = AccessMode.ServerAndCache;
+            Assert.Equal(Color.FromArgb(255, 0, 0), Pixel(manager.GetImageFrom(provider, pos, 4, out error)));
+        }
+
+        [Fact]
+        public void AnHttpErrorAnswerGivesNoTileButItsError()
+        {
+            // Column 256 lies outside the 256 columns of zoom 8: the server answers 404.
+            PureImage tile = manager.GetImageFrom(GoogleChinaMapProvider.Instance, new GPoint(256, 0), 8, out Exception error);
+
+            Assert.Null(tile);
+            var webError = Assert.IsType<WebException>(error);
+            Assert.Equal(WebExceptionStatus.ProtocolError, webError.Status);
+            Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)webError.Response).StatusCode);
+        }
+
+        [Fact]
+        public void TheStartUpSourceFetchesOverHttpsFromTheHostsStandIn()
+        {
+            // Straight to t{n}.tianditu.gov.cn, which start.sh points at its server on port 443.
+            GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
+            manager.Mode = AccessMode.ServerOnly;
+
+            PureImage tile = manager.GetImageFrom(TiandituMapProvider3857.Instance, new GPoint(215, 99), 8, out Exception error);
+
+            Assert.Null(error);
+            Assert.Equal(Color.FromArgb(215, 99, 8), Pixel(tile));
+        }
+
+        void StopServer()
+        {
+            if (!server.HasExited)
+            {
+                server.Kill();
+                server.WaitForExit();
+            }
+        }
+
+        /// <summary>
+        /// Tiles go to the database in the background: waits (at most 5 s) until it holds this one.
+        /// </summary>
+        void WaitUntilStored(int dbId, GPoint pos, int zoom)
+        {
+            for (int i = 0; i < 100 && manager.PrimaryCache.GetImageFromCache(dbId, pos, zoom) == null; i++)
+            {
+                Thread.Sleep(50);
+            }
+        }
+
+        static Color Pixel(PureImage tile)
+        {
+            Color c = ((Bitmap)((DefaultImage)tile).Img).GetPixel(1, 1);
+            return Color.FromArgb(c.R, c.G, c.B);
+        }
+
+        static byte[] Png(Color color)
+        {
+            using (var bitmap = new Bitmap(4, 4))
+            using (var stream = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(color);
+                }
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+        static bool Listening(int port)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", port))
+                {
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        static string FindStub(string name)
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string path = Path.Combine(dir.FullName, "stubs", "TileServer", name);
+                if (File.Exists(path))
+                {
+                    return path;
+                }
+            }
+            throw new FileNotFoundException(name);
+        }
+    }
+}
