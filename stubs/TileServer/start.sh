@@ -4,8 +4,8 @@
 #    the system (update-ca-certificates) and by Mono (cert-sync);
 #  - those host names pointed at 127.0.0.1 in /etc/hosts;
 #  - the server on ports 80 (http) and 443 (https), in the background.
-# Runs again without harm: the certificates are kept, the hosts block is rewritten, a running
-# server is left running. State (certificates, pid, log) goes to $TILESERVER_STATE.
+# Runs again without harm: the certificates are kept (the server's is made anew when hosts.txt
+# changed), the hosts block is rewritten, a running server is left running. State (certificates, pid, log) goes to $TILESERVER_STATE.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 state="${TILESERVER_STATE:-/var/lib/galbero-tileserver}"
@@ -19,7 +19,9 @@ if [ ! -f ca.crt ]; then
         -addext "basicConstraints=critical,CA:TRUE" -addext "keyUsage=critical,keyCertSign,cRLSign" \
         -keyout ca.key -out ca.crt 2>/dev/null
 fi
+renewed=no
 if [ ! -f server.crt ] || ! cmp -s hosts.txt "$here/hosts.txt"; then
+    renewed=yes
     cp "$here/hosts.txt" hosts.txt
     {
         echo "basicConstraints=CA:FALSE"
@@ -50,9 +52,13 @@ block="$(sed -n '/^# galbero tile server begin$/,/^# galbero tile server end$/!p
     echo "# galbero tile server end"
 } > /etc/hosts
 
-# Start the server unless it runs already.
+# Start the server unless it runs already (restart it when its certificate was renewed).
 if [ -f tileserver.pid ] && kill -0 "$(cat tileserver.pid)" 2>/dev/null; then
-    exit 0
+    if [ "$renewed" = no ]; then
+        exit 0
+    fi
+    kill "$(cat tileserver.pid)"
+    sleep 0.5
 fi
 nohup python3 "$here/tileserver.py" --cert server.crt --key server.key > tileserver.log 2>&1 &
 echo $! > tileserver.pid

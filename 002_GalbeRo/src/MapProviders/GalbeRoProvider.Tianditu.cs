@@ -2,6 +2,7 @@ namespace GalbeRo.MapProviders
 {
    using System;
    using System.Collections.Generic;
+   using System.Net;
 
    /// <summary>
    /// What the Tianditu sources call on the provider base: the host number and secure switch of
@@ -68,16 +69,29 @@ namespace GalbeRo.MapProviders
       }
 
       /// <summary>
-      /// Fetches a tile, trying up to tryCount times (at least once) until an image comes back.
+      /// Fetches a tile, trying up to tryCount times (at least once) until an image comes back;
+      /// when the last try fails, its WebException is thrown.
       /// </summary>
       public PureImage GetTileImageUsingHttp(string url, int tryCount)
       {
-         PureImage image = null;
-         for (int i = 0; image == null && (i == 0 || i < tryCount); i++)
+         for (int i = 1; ; i++)
          {
-            image = GetTileImageUsingHttp(url);
+            try
+            {
+               PureImage image = GetTileImageUsingHttp(url);
+               if (image != null || i >= tryCount)
+               {
+                  return image;
+               }
+            }
+            catch (WebException)
+            {
+               if (i >= tryCount)
+               {
+                  throw;
+               }
+            }
          }
-         return image;
       }
 
       /// <summary>
