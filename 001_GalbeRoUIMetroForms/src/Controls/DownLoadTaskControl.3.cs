@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Globalization;
-using GalbeRo.Business.Common;
 using GalbeRo.Business.Util;
 using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.Business.Download;
-using GalbeRo.Core.CustomExceptions;
 using GalbeRo.CommonTypes;
-using GalbeRo.Core.Map;
 using GalbeRo.Business.Export;
-using GalbeRo.Core.MapProviders;
 using DevComponents.DotNetBar.Controls;
 using System.Drawing;
 using GalbeRo.UI.MetroForms.Properties;

@@ -6,9 +6,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using GalbeRo.Business;
 using GalbeRo.Business.Download;
-using GalbeRo.Core;
-using GalbeRo.UI.MetroForms.ViewModels.Project;
-using GalbeRo.CommonUtil;
 using DevComponents.DotNetBar;
 namespace GalbeRo.UI.MetroForms.Controls
 {

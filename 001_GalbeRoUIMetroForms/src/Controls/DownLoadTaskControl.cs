@@ -6,17 +6,9 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using GalbeRo.Business.Download;
 using GalbeRo.Business.Util;
-using GalbeRo.Core.Main;
-using GalbeRo.Core.Export;
 using System.Linq;
 using GalbeRo.Business.Export;
-using GalbeRo.Model.Export;
-using GalbeRo.Business.entop;
-using GalbeRo.Business.Tile;
-using GalbeRo.Core.Collect;
-using GalbeRo.Model.Map;
 using GalbeRo.UI.MetroForms.Forms;
-using GalbeRo.Core.Map;
 using DevComponents.DotNetBar.Metro;
 
 namespace GalbeRo.UI.MetroForms.Controls

@@ -1,6 +1,5 @@
 using GalbeRo.MapProviders;
 using GalbeRo.Util;
-using GalbeRo.Util.Geometry;
 using GalbeRo.WindowsForms;
 using GalbeRo.WindowsForms.Markers;
 using System;

@@ -6,18 +6,13 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
-using GalbeRo.Business.Model;
-using GalbeRo.Core;
-using GalbeRo.UI.Common.Utils;
 using GalbeRo.UI.MetroForms.Forms;
-using GalbeRo.UI.Enums;
 using GalbeRo.Util;
 using GalbeRo.WindowsForms;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using GalbeRo.Business.Util;
 using GalbeRo.Business;
-using GalbeRo.Business.Enum;
 using GalbeRo.WindowsForms.Markers;
 
 namespace GalbeRo.UI.MetroForms.Controls

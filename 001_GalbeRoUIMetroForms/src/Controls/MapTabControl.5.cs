@@ -18,15 +18,11 @@ using DevComponents.DotNetBar.Controls;
 using GalbeRo.MapProviders;
 using GalbeRo.WindowsForms;
 using GalbeRo.WindowsForms.Markers;
-using GalbeRo.Core;
 using GalbeRo.Util;
 using GalbeRo.CommonTypes;
 using GalbeRo.Business;
 using GalbeRo.Business.Util;
-using GalbeRo.Business.DAL;
 using GalbeRo.Business.CommonTypes;
-using GalbeRo.Business.SpatialFile;
-using GalbeRo.UI.MetroForms.Class;
 using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.UI.MetroForms.Controls;
 

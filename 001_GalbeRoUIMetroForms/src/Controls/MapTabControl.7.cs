@@ -5,22 +5,12 @@ using System.Windows.Forms;
 using GalbeRo.Util;
 using GalbeRo.Business.Util;
 using System.ComponentModel;
-using GalbeRo.CommonTypes.Entities;
-using GalbeRo.UI.Controls;
 using GalbeRo.Business;
-using GalbeRo.Core;
 using GalbeRo.UI.MetroForms.Forms;
-using GalbeRo.Business.Bean.PoiConfigBean;
 using DevComponents.DotNetBar;
-using FileHelper.FileHelper;
 using System.Drawing;
-using AZFilter;
 using GalbeRo.WindowsForms;
 using GalbeRo.WindowsForms.Markers;
-using GalbeRo.Business.Util.Geomtry;
-using GalbeRo.Business.Query;
-using GalbeRo.Business.Util.KML;
-using GalbeRo.Util.SheetLines;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {

@@ -7,20 +7,10 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using GalbeRo.Business;
 using GalbeRo.Business.Download;
-using GalbeRo.Business.Entity.Html;
 using GalbeRo.Business.GoogleEarth;
-using GalbeRo.Business.Toolset;
 using GalbeRo.Business.Util;
-using GalbeRo.Core;
-using GalbeRo.CoreCase.GEOPluginHelper;
-using GalbeRo.ECommon;
-using GalbeRo.UI.Helper;
 using GalbeRo.UI.MetroForms.Controls.GoogleEarth;
 using GalbeRo.UI.MetroForms.Forms;
-using GalbeRo.UI.MetroForms.Forms.Markers;
-using GalbeRo.Util.Entity;
-using GalbeRo.Util.Html.Script;
-using GalbeRo.Util.Ini;
 using GalbeRo.Util;
 using GalbeRo.WindowsForms;
 using DevComponents.DotNetBar;
@@ -29,7 +19,6 @@ using FC.GEPluginCtrls;
 using GEPlugin;
 using GoogleEarthElevationTool = GalbeRo.UI.MetroForms.Controls.GoogleEarth.GoogleEarthElevationTool;
 using Timer = System.Windows.Forms.Timer;
-using GalbeRo.Business.PubEnum;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {

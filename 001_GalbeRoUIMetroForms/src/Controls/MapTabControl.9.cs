@@ -7,7 +7,6 @@ using GEPlugin;
 using Point = System.Drawing.Point;
 using GalbeRo.UI.MetroForms.Properties;
 using GalbeRo.Util;
-using GalbeRo.Core;
 using FC.GEPluginCtrls;
 using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.Business;

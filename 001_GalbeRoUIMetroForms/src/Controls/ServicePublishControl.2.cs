@@ -1,18 +1,13 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using GalbeRo.CommonTypes.Map;
 using GalbeRo.CommonTypes.AGS;
 using GalbeRo.MapProviders;
 using DevComponents.DotNetBar;
 using GalbeRo.CommonTypes.Services.CommonTypes;
-using GalbeRo.Business.DBConstantManage;
-using GalbeRo.Business.SystemService;
 using System.Globalization;
-using GalbeRo.CommonTypes.Services.Website;
 using GalbeRo.Business.Util;
 using DevComponents.Editors;
-using GalbeRo.UI.MetroForms.Utils;
 using GalbeRo.CommonTypes.Services.Components;
 using GalbeRo.Util;
 

@@ -1,6 +1,5 @@
 using GalbeRo.Business.Util;
 using GalbeRo.CommonTypes.Services.CommonTypes;
-using GalbeRo.UI.Controls.Services;
 using GalbeRo.UI.MetroForms.Properties;
 using System;
 using System.Collections.Generic;

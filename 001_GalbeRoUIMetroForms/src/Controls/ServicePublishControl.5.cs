@@ -8,7 +8,6 @@ using System.IO;
 using GalbeRo.Business.Util;
 using GalbeRo.CommonTypes.Services.CommonTypes;
 using GalbeRo.CommonTypes.Services.Components;
-using GalbeRo.Core;
 using DevComponents.DotNetBar;
 using GalbeRo.UI.MetroForms.Controls;
 

@@ -1,14 +1,9 @@
 using GalbeRo.Business.Util;
 using GalbeRo.CommonTypes;
-using GalbeRo.CommonTypes.Enum;
-using GalbeRo.CommonTypes.ExceptionEX;
 using GalbeRo.CommonTypes.OGC.WMTS;
 using GalbeRo.CommonTypes.Services.CommonTypes;
-using GalbeRo.CommonTypes.Services.ManageService.Publish;
-using GalbeRo.CommonTypes.Services.WMTSService;
 using GalbeRo.Projections;
 using GalbeRo.Util;
-using GalbeRo.Web.Services.Common;
 using DevComponents.DotNetBar;
 using System;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using GalbeRo.MapProviders;
 using GalbeRo.UI;
 using GalbeRo.Business.Util;
-using GalbeRo.CommonTypes.Maps;
 using GalbeRo.UI.MetroForms;
 
 namespace GalbeRo.UI.MetroForms.Controls

@@ -1,5 +1,4 @@
 namespace GalbeRo.UI.MetroForms.Controls {
-    using GalbeRo.Inteface;
     using GalbeRo.Business.Util;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;

@@ -7,12 +7,10 @@ using DevComponents.DotNetBar.Validator;
 using System.Collections.Generic;
 using GalbeRo.Business.Util;
 using GalbeRo.Util;
-using GalbeRo.CommonUtil;
 using GalbeRo.CommonTypes;
 using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using SharpKml.Dom;
-using GalbeRo.Util.FileUtil;
 
 namespace GalbeRo.UI.MetroForms.Forms
 {

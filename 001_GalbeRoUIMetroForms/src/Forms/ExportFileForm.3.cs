@@ -9,7 +9,6 @@ namespace GalbeRo.UI.MetroForms.Forms
     using GalbeRo.Util;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Metro;
-    using NJ;
     using NPOI.HSSF.UserModel;
     using NPOI.SS.UserModel;
 

@@ -8,17 +8,12 @@ using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar;
 
 using GalbeRo.MapProviders;
-using GalbeRo.MapProviders.GalbeRoProviders;
-using GMap.NET;
-using GalbeRo.Booking;
 using GalbeRo.Business;
 using GalbeRo.Business.Util;
 using GalbeRo.Business.Download;
 using GalbeRo.UI.MetroForms.Controls;
 using GalbeRo.UI.MetroForms.Controls.GoogleEarth;
-using GalbeRo.Business.HOGE;
 using System.Diagnostics;
-using GMap.NET.WindowsForms;
 namespace GalbeRo.UI.MetroForms.Forms
 {
     public partial class MainForm : MetroAppForm

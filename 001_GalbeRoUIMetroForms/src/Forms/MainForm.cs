@@ -4,15 +4,11 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using System.Windows.Forms;
 using GalbeRo.Util;
-using GoogleMapRDownLoader.UI.Controls;
-using GMap.NET;
 using DevComponents.DotNetBar.Rendering;
 using System.Diagnostics;
 using System.Threading;
 using GalbeRo.Business.Util;
 using GalbeRo.UI.MetroForms.Controls;
-using GMap.NET.GPS;
-using GMap.NET.WindowsForms;
 
 namespace GalbeRo.UI.MetroForms.Forms
 {

@@ -4,7 +4,6 @@ using GalbeRo.Business.Util;
 using GalbeRo.MapProviders;
 using GalbeRo.UI.MetroForms.Controls;
 using GalbeRo.UI.MetroForms.Controls.Export;
-using GalbeRo.UI.MetroForms.Util;
 using GalbeRo.Util;
 using GalbeRo.WindowsForms;
 using DevComponents.DotNetBar;

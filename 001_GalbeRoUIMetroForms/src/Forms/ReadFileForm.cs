@@ -3,7 +3,6 @@ namespace GalbeRo.UI.MetroForms.Forms
     using GalbeRo.Business.CommonTypes;
     using GalbeRo.Business.Util;
     using GalbeRo.CommonTypes;
-    using GalbeRo.CommonUtil.Util;
     using GalbeRo.DataProviders.Util;
     using GalbeRo.Util;
     using GalbeRo.WindowsForms;

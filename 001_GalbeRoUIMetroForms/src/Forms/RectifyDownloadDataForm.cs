@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GalbeRo.Business.DB;
-using GalbeRo.Core;
 using GalbeRo.Business.Util;
 using System.ComponentModel;
 using System.Data;
@@ -9,7 +8,6 @@ using GalbeRo.Business.Download;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using GalbeRo.Business.DTypeTool;
 
 
 namespace GalbeRo.UI.MetroForms.Forms

@@ -1,5 +1,4 @@
 using GalbeRo.Business.Export;
-using GalbeRo.Core.Export;
 using GalbeRo.MapProviders;
 using System;
 using System.Windows.Forms;

@@ -7,11 +7,7 @@ using System.ComponentModel;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 
-using GalbeRo.Utilities.IO;
-using GalbeRo.CoordinateSystem;
 using GalbeRo.Business.Export;
-using GalbeRo.UI.SuperGridBinding;
-using GalbeRo.UI.MetroForms.DialogForm;
 
 namespace GalbeRo.UI.MetroForms.Controls.Export
 {

@@ -1,7 +1,6 @@
 using System;
 using GEPlugin;
 using FC.GEPluginCtrls;
-using GalbeRo.WebBrowser;
 
 namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
 {

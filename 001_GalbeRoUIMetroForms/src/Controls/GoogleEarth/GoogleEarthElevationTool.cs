@@ -4,7 +4,6 @@ using System.Threading;
 using GalbeRo.Business.GoogleEarth;
 using GalbeRo.Business.Util;
 using GalbeRo.CommonTypes;
-using GalbeRo.CommonUtil;
 using GalbeRo.GridSet;
 using GalbeRo.Util;
 using FC.GEPluginCtrls;

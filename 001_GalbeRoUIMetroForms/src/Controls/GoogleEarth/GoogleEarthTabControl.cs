@@ -1,10 +1,6 @@
 using GalbeRo.CommonTypes;
-using GalbeRo.CommonUtil;
 using GalbeRo.Business.GoogleEarth;
-using GalbeRo.Repository;
 using GalbeRo.Business.Util;
-using GalbeRo.Common;
-using GalbeRo.UI.MetroForms.Forms.GoogleEarth;
 using DevComponents.DotNetBar;
 using FC.GEPluginCtrls;
 using GEPlugin;
@@ -15,7 +11,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GalbeRo.Business;
 using Microsoft.Win32;
-using GalbeRo.ProductLicMgr;
 using SharpKml.Base;
 using SharpKml.Dom;
 namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FC.GEPluginCtrls;
 using GEPlugin;
-using GalbeRo.Model.SqlServer.Base;
 using System.Windows.Forms;
 namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
 {
