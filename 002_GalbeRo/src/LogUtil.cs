@@ -15,5 +15,10 @@ namespace GalbeRo
         {
             Trace.TraceError(message + Environment.NewLine + ex);
         }
+
+        public static void Error(string message)
+        {
+            Trace.TraceError(message);
+        }
     }
 }

@@ -42,6 +42,33 @@ namespace GalbeRo
             set { lng = value; notEmpty = true; }
         }
 
+        /// <summary>
+        /// The longitude, as x in the GIS order (x = longitude, y = latitude).
+        /// </summary>
+        public double X
+        {
+            get { return Lng; }
+            set { Lng = value; }
+        }
+
+        /// <summary>
+        /// The latitude, as y in the GIS order.
+        /// </summary>
+        public double Y
+        {
+            get { return Lat; }
+            set { Lat = value; }
+        }
+
+        /// <summary>
+        /// Orders points by latitude, then by longitude: -1, 0 or 1.
+        /// </summary>
+        public int CompareTo(PointLatLng other)
+        {
+            int byLat = lat.CompareTo(other.lat);
+            return byLat != 0 ? byLat : lng.CompareTo(other.lng);
+        }
+
         public static bool operator ==(PointLatLng left, PointLatLng right)
         {
             return left.lat == right.lat && left.lng == right.lng && left.notEmpty == right.notEmpty;

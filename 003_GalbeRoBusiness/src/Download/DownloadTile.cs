@@ -6,7 +6,7 @@ namespace GalbeRo.Business.Download
     /// 按XYZ模式的下载切片结构
     /// </summary>
     [Serializable]
-    public class DownloadTile
+    public partial class DownloadTile
     {
         #region ATTRIBUTES
 

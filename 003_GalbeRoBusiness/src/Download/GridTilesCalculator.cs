@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using GalbeRo;
-using GalbeRo.CommonUtil;
 using Timers = System.Timers;
 
 namespace GalbeRo.Business.Download
@@ -26,14 +25,14 @@ namespace GalbeRo.Business.Download
         private static readonly object ObjLock = new object();
 
         /// <summary>
-        /// With no progress handler attached, calculation always continues; a handler returning
-        /// false cancels the level.
+        /// Reports the level's progress (finishIndex of nTileTotalNum) to the progress handler;
+        /// the calculation always continues.
         /// </summary>
         private bool TestProcessCancel(long finishIndex, long nTileTotalNum, int z, DownloadTask task)
         {
             if (CaculateTilesProgressEvent != null)
             {
-                return this.CaculateTilesProgressEvent(finishIndex, nTileTotalNum, z, task);
+                this.CaculateTilesProgressEvent(task, z, nTileTotalNum > 0 ? finishIndex / (double)nTileTotalNum : 1);
             }
             return true;
         }

@@ -6,7 +6,7 @@ namespace GalbeRo.Business.Download
     /// 按XYZ模式的下载信息
     /// </summary>
     [Serializable]
-    public class LevelTilesMetadata
+    public partial class LevelTilesMetadata
     {
         #region ATTRIBUTES
         /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Management;
 using System.Threading;
-using GalbeRo.CommonUtil;
+using GalbeRo.Business.Common;
 
 namespace GalbeRo.Business.Download
 {
@@ -43,6 +43,11 @@ namespace GalbeRo.Business.Download
 
         private bool _Stop = false;
 
+        /// <summary>
+        /// The level being checked.
+        /// </summary>
+        private int _currentLevel;
+
 
         /// <summary>
         /// 停止下载
@@ -72,7 +77,7 @@ namespace GalbeRo.Business.Download
 
         private void InitMetaData()
         {
-            _newErrorDownloadTileQueue = new Queue<DownloadTile>();
+            _newErrorDownloadTileQueue = new Queue<DownloadTile>(_downloadTask.GetErrorTilesFromDB(int.MaxValue));
             _ErrorTileFileCount = 0;
         }
 
@@ -101,6 +106,7 @@ namespace GalbeRo.Business.Download
                 for (int level = _downloadTask.TaskScope.MinLevel; level <= _downloadTask.TaskScope.MaxLevel; level++)
                    if (RectifyLevel(level))
                         break;
+                ThreadStartDownloadProcessManagement();
             }
             finally
             {
@@ -119,7 +125,7 @@ namespace GalbeRo.Business.Download
             _downloadTask.TaskFinishedTime = DateTime.Now;
             if (ProgressEvent != null)
             {
-                ProgressEvent(progressArgs);
+                ProgressEvent(_downloadTask, _currentLevel, progressArgs.ProcessedCount, progressArgs.CurrentLevel_PocssedTotal, progressArgs.ErrorTileTotal, progressArgs.CurentLevel_ErrorTotal);
             }
             // Completion is reported when no error tiles are queued or a stop was requested;
             // otherwise only progress is sent.
@@ -134,7 +140,7 @@ namespace GalbeRo.Business.Download
 
                 if (CompleteEvent != null)
                 {
-                    CompleteEvent(crgs);
+                    CompleteEvent(_downloadTask, _downloadTask.FailedCount);
                 }
             }
 
@@ -149,6 +155,7 @@ namespace GalbeRo.Business.Download
             // The loop count is the task's whole intersection total, not a per-level count, so
             // each level runs the same number of passes.
             double curCount = _downloadTask.TaskScope.Intersection.TileTotal;
+            _currentLevel = level;
 
             for (int i = 0; i < curCount; i++)
             {
@@ -160,7 +167,7 @@ namespace GalbeRo.Business.Download
                 progressArgs.CurentLevel_ErrorTotal = _ErrorTileFileCount;
                 if (ProgressEvent != null)
                 {
-                    ProgressEvent(progressArgs);
+                    ProgressEvent(_downloadTask, level, progressArgs.ProcessedCount, progressArgs.CurrentLevel_PocssedTotal, progressArgs.ErrorTileTotal, progressArgs.CurentLevel_ErrorTotal);
                 }
                 // Progress is raised before each pass, so the first report shows the counters as
                 // they were before this level.
@@ -192,7 +199,7 @@ namespace GalbeRo.Business.Download
                     // outside the task's vector envelope, are dropped without being counted.
                     if (DownloadPrameterContainer.ContainDownloadPrameter(tile.Url))
                         continue;
-                    if (!_downloadTask.TaskScope.VectorEnvelope.Contains(MercatorConverter.GetTileEnvelope(tile.TileLevel, tile.X, tile.Y)))
+                    if (!_downloadTask.TaskScope.VectorEnvelope.Contain(MercatorConverter.GetTileEnvelope(tile.TileLevel, tile.X, tile.Y)))
                         continue;
                     string tileFilePath = _downloadTask.DataStoreConfig.GetTileNameSaveDirectory(_downloadTask.TaskScope.RegionDataDirName, tile.TileLevel, tile.Row);
 
@@ -282,7 +289,7 @@ namespace GalbeRo.Business.Download
                     processArgs.Error = DownloadProcessingExceptions.NoSpaceAvailable;
                     if (ProgressEvent != null)
                     {
-                        ProgressEvent(processArgs);
+                        ProgressEvent(_downloadTask, _currentLevel, processArgs.ProcessedCount, processArgs.CurrentLevel_PocssedTotal, processArgs.ErrorTileTotal, processArgs.CurentLevel_ErrorTotal);
                     }
 
                     LogHelper.WriteExceptionLogg(string.Format("磁盘空间不足,已检查{0}", _totalProcessedCount));
@@ -291,7 +298,7 @@ namespace GalbeRo.Business.Download
                     progressArgs.TaskFinishedTime = _downloadTask.TaskFinishedTime;
                     if (CompleteEvent != null)
                     {
-                        CompleteEvent(progressArgs);
+                        CompleteEvent(_downloadTask, _downloadTask.FailedCount);
                     }
                     return;
                 }
@@ -316,7 +323,7 @@ namespace GalbeRo.Business.Download
 
                     tile = tilesBundle.GetTile(i);
 
-                    if (!_downloadTask.TaskScope.VectorEnvelope.Contains(georeferencer.GetTileEnvelope(tile.TileCenter.X, tile.TileCenter.Y, tilesBundle.Level)))
+                    if (!_downloadTask.TaskScope.VectorEnvelope.Contain(georeferencer.GetTileEnvelope(tile.TileCenter.X, tile.TileCenter.Y, tilesBundle.Level)))
                         continue;
 
                     // The lock guards _processNumber so that several callers can check parts of

@@ -6,7 +6,7 @@ namespace GalbeRo.Business.Download
     /// 一行内连续的切片段
     /// </summary>
     [Serializable]
-    public class TileSegment
+    public partial class TileSegment
     {
         /// <summary>
         /// 所在行

@@ -3,7 +3,7 @@ namespace GalbeRo.Business.Download
     /// <summary>
     /// 瓦片数据元
     /// </summary>
-    public class TilesMetaData
+    public partial class TilesMetaData
     {
         private long _TileTotal;
 

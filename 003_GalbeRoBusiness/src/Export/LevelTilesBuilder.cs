@@ -4,14 +4,11 @@ using System.Data.SQLite;
 using System.IO;
 using GalbeRo.Util;
 
-using GalbeRo.Web.World.CoordinateSystem;
 using GalbeRo.MapProviders;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using GalbeRo.Core;
 using GalbeRo.Business.Download;
-using GalbeRo.CommonUtil;
 
 
 namespace GalbeRo.Business.Export

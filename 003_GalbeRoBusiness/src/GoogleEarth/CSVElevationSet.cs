@@ -8,6 +8,11 @@ namespace GalbeRo.Business.GoogleEarth
 	{
 		private string filePath;
 		private StreamWriter writer;
+
+		public CSVElevationSet(ElevationSetParameter parameter)
+		{
+			filePath = parameter.DataSource;
+		}
 		
 		/// <summary>
 		/// 初始化文件流

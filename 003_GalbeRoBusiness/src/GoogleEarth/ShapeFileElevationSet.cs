@@ -1,7 +1,6 @@
 using System;
 using OSGeo.OGR;
 using System.IO;
-using GalbeRo.Business.GoogleElevation;
 
 namespace GalbeRo.Business.GoogleEarth
 {
@@ -22,6 +21,12 @@ namespace GalbeRo.Business.GoogleEarth
         Driver shapeDriver;
         string shapeFilePath;
         Layer shapeLayer;
+
+        public ShapeFileElevationSet(ElevationSetParameter parameter)
+        {
+            shapeFilePath = parameter.DataSource;
+            Prj = parameter.Prj;
+        }
 
         /// <summary>
         /// Returns false and passes on the exception message instead of throwing, so callers must

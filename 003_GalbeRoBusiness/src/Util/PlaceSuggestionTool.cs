@@ -2,7 +2,6 @@
 
 using System.Windows.Forms;
 using System.Collections.Generic;
-using GalbeRo.Core;
 using GalbeRo;
 using GalbeRo.MapProviders;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using OSGeo.OSR;
 using OSGeo.OGR;
-using GalbeRo.Business.CommonTypes;
 using GalbeRo;
 using GalbeRo.Util;
 
