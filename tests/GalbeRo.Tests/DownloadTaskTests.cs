@@ -134,7 +134,9 @@ namespace GalbeRo.Tests
         [Fact]
         public void ARectangleAtTwoLevelsEndsCompletedAndItsTileFileShowsAsAMap()
         {
-            InMemoryTileSource source = new InMemoryTileSource();
+            // Google China's tiles from the stand-in tile server (stubs/TileServer/start.sh points
+            // the source's host names at it); each tile is drawn in the colour (x, y, z).
+            GalbeRoProvider source = GalbeRoProviders.GoogleChinaMap;
             RectLatLng rect = RectLatLng.FromLTRB(100, 40, 120, 25);
             DownloadTask task = NewTask(source, "rect", rect, 3, 4);
 
@@ -172,9 +174,10 @@ namespace GalbeRo.Tests
                     for (long y = topLeft.Y; y <= bottomRight.Y; y++)
                     {
                         using (PureImage tile = preview.GetTileImage(new GPoint(x, y), z))
+                        using (Bitmap image = new Bitmap(new MemoryStream(tile.Data.ToArray())))
                         {
-                            Assert.NotNull(tile);
-                            Assert.Equal(InMemoryTileSource.DrawTile(new GPoint(x, y), z), tile.Data.ToArray());
+                            // Inside the black frame, the background the server drew for this tile.
+                            Assert.Equal(Color.FromArgb(255, (int)x, (int)y, z), image.GetPixel(4, 4));
                         }
                     }
                 }

@@ -112,6 +112,16 @@ namespace GalbeRo.MapProviders
         public static readonly GoogleTerrainMapProvider GoogleTerrainMap = GoogleTerrainMapProvider.Instance;
 
         /// <summary>
+        /// 谷歌中国地图
+        /// </summary>
+        public static readonly GoogleChinaMapProvider GoogleChinaMap = GoogleChinaMapProvider.Instance;
+
+        /// <summary>
+        /// 百度三维地图
+        /// </summary>
+        public static readonly Baidu3DMapProvider Baidu3DMap = Baidu3DMapProvider.Instance;
+
+        /// <summary>
         /// 谷歌中国卫星图
         /// </summary>
         public static readonly GoogleChinaSatelliteMapProvider GoogleChinaSatelliteMap = GoogleChinaSatelliteMapProvider.Instance;
