@@ -27,13 +27,6 @@ namespace DevComponents.DotNetBar
         protected TabHost()
         {
             _strip.Dock = DockStyle.Top;
-            _strip.ItemClicked += (s, e) =>
-            {
-                if (e.ClickedItem is ITabItem && e.ClickedItem.Enabled)
-                {
-                    SelectItem((BaseItem)e.ClickedItem);
-                }
-            };
             Controls.Add(_strip);
             TabItems = new SubItemsCollection(_strip.Items);
         }
@@ -54,11 +47,12 @@ namespace DevComponents.DotNetBar
         {
             _selected = item;
             UpdatePanels();
-            OnSelectedItemChanged();
         }
 
-        protected virtual void OnSelectedItemChanged()
+        /// <summary>Selects the clicked tab of the host that shows it.</summary>
+        internal static void TabClicked(BaseItem item)
         {
+            (item.Owner?.Parent as TabHost)?.SelectItem(item);
         }
 
         /// <summary>Shows the panel of the selected tab and hides the other tab panels.</summary>
@@ -74,8 +68,11 @@ namespace DevComponents.DotNetBar
             }
             foreach (BaseItem item in TabItems)
             {
-                ToolStripMenuItem menuItem = item;
-                menuItem.Checked = item == _selected && item is ITabItem;
+                if (item is ITabItem)
+                {
+                    // The selected tab is marked by a light background.
+                    item.BackColor = item == _selected ? SystemColors.Window : Color.Empty;
+                }
             }
             if (shown != null && shown.Parent == this)
             {
@@ -119,6 +116,12 @@ namespace DevComponents.DotNetBar
         }
 
         public bool GlobalItem { get; set; }
+
+        protected override void OnClick(EventArgs e)
+        {
+            TabHost.TabClicked(this);
+            base.OnClick(e);
+        }
 
         public Control AttachedControl
         {
@@ -166,12 +169,6 @@ namespace DevComponents.DotNetBar
         public Font TabFont { get; set; }
         public Font SelectedTabFont { get; set; }
         public eSuperTabStyle TabStyle { get; set; }
-
-        public SuperTabItem SelectedTab
-        {
-            get { return SelectedItem as SuperTabItem; }
-            set { SelectItem(value); }
-        }
 
         /// <summary>The index of the selected tab; an index past the tabs is ignored.</summary>
         public int SelectedTabIndex
@@ -328,6 +325,12 @@ namespace DevComponents.DotNetBar.Metro
         {
             DoubleClickEnabled = true;
             DisplayStyle = ToolStripItemDisplayStyle.Text;
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            TabHost.TabClicked(this);
+            base.OnClick(e);
         }
 
         public MetroTabPanel Panel

@@ -129,11 +129,7 @@ namespace DevComponents.DotNetBar
         public eNotificationMarkPosition NotificationMarkPosition { get; set; }
         public int NotificationMarkSize { get; set; } = 14;
 
-        public eButtonStyle ButtonStyle
-        {
-            get { return DisplayStyle == ToolStripItemDisplayStyle.ImageAndText ? eButtonStyle.ImageAndText : eButtonStyle.Default; }
-            set { DisplayStyle = value == eButtonStyle.TextOnlyAlways ? ToolStripItemDisplayStyle.Text : ToolStripItemDisplayStyle.ImageAndText; }
-        }
+        public eButtonStyle ButtonStyle { get; set; }
 
         public string NotificationMarkText
         {
@@ -155,9 +151,8 @@ namespace DevComponents.DotNetBar
                 return;
             }
             int size = Math.Max(8, Math.Min(NotificationMarkSize, Height));
-            bool left = NotificationMarkPosition == eNotificationMarkPosition.TopLeft || NotificationMarkPosition == eNotificationMarkPosition.BottomLeft;
-            bool bottom = NotificationMarkPosition == eNotificationMarkPosition.BottomLeft || NotificationMarkPosition == eNotificationMarkPosition.BottomRight;
-            Rectangle mark = new Rectangle(left ? 0 : Width - size, bottom ? Height - size : 0, size, size);
+            bool left = NotificationMarkPosition == eNotificationMarkPosition.TopLeft;
+            Rectangle mark = new Rectangle(left ? 0 : Width - size, 0, size, size);
             e.Graphics.FillEllipse(Brushes.Red, mark);
             using (Font font = new Font(Font.FontFamily, Math.Max(5f, size * 0.45f)))
             {

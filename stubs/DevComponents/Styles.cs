@@ -9,29 +9,29 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public enum eDotNetBarStyle { Office2000, OfficeXP, Office2003, VS2005, Office2007, Windows7, Office2010, Metro, StyleManagerControlled }
-    public enum eCornerType { Inherit, Square, Rounded, Diagonal }
-    public enum eButtonColor { Flat, Orange, OrangeWithBackground, Blue, BlueWithBackground, BlueOrb, BlueShadow, Office2007WithBackground }
-    public enum eStyleBorderType { None, Solid, Dash, Dot, DashDot, DashDotDot, Double, Etched }
+    public enum eDotNetBarStyle { Office2007, Windows7, Office2010, Metro, StyleManagerControlled }
+    public enum eCornerType { Square, Rounded }
+    public enum eButtonColor { BlueOrb, BlueShadow, BlueWithBackground, OrangeWithBackground }
+    public enum eStyleBorderType { None, Solid }
     public enum eColorSchemePart { None, BarBackground, BarDockedBorder, ItemText, PanelBackground, PanelBackground2, PanelBorder, PanelText }
-    public enum eToastPosition { TopLeft, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
+    public enum eToastPosition { TopCenter, MiddleCenter, BottomCenter, BottomRight }
     public enum eTooltipColor { Default, Gray, System, Office2003 }
-    public enum eButtonStyle { Default, TextOnlyAlways, ImageAndText }
+    public enum eButtonStyle { Default, ImageAndText }
     public enum eCheckBoxStyle { CheckBox, RadioButton }
-    public enum eStyleTextAlignment { Near, Center, Far }
+    public enum eStyleTextAlignment { Near, Center }
     public enum eBorderType { None, SingleLine, RaisedInner }
-    public enum eBorderSide { None = 0, Left = 1, Right = 2, Top = 4, Bottom = 8, All = 15 }
-    public enum eBackgroundImagePosition { Stretch, Center, Tile }
+    public enum eBorderSide { None, Bottom }
+    public enum eBackgroundImagePosition { Stretch, Tile }
     public enum eGradientType { Linear, Radial }
     public enum eTitleButtonAlignment { Left, Right }
     public enum eSuperTabStyle { Office2007, Office2010BackstageBlue }
     public enum eProgressBarItemColor { Normal, Error, Paused }
-    public enum ePopupType { Menu, ToolBar, Container }
-    public enum eNotificationMarkPosition { TopRight, TopLeft, BottomRight, BottomLeft }
-    public enum eMenuVisibility { VisibleAlways, VisibleIfRecentlyUsed }
-    public enum eAlertAnimation { None, BottomToTop, TopToBottom, LeftToRight, RightToLeft }
-    public enum eBallonStyle { Balloon, Alert, Office2007Alert }
-    public enum eSlideSide { Left, Right, Top, Bottom }
+    public enum ePopupType { Menu, ToolBar }
+    public enum eNotificationMarkPosition { TopRight, TopLeft }
+    public enum eMenuVisibility { VisibleIfRecentlyUsed, VisibleAlways }
+    public enum eAlertAnimation { None, BottomToTop }
+    public enum eBallonStyle { Balloon, Office2007Alert }
+    public enum eSlideSide { Left, Right }
 
     /// <summary>A stored border, background and text style (ElementStyle).</summary>
     public class ElementStyle : Component
@@ -114,8 +114,6 @@ namespace DevComponents.DotNetBar
     /// </summary>
     public class Command : Component
     {
-        public Command() { }
-
         public Command(IContainer container)
         {
             container?.Add(this);
@@ -142,43 +140,15 @@ namespace DevComponents.DotNetBar
 
         public SuperTooltipInfo(string headerText, string footerText, string bodyText, Image bodyImage, Image footerImage, eTooltipColor color)
         {
-            HeaderText = headerText;
-            FooterText = footerText;
             BodyText = bodyText;
-            BodyImage = bodyImage;
-            FooterImage = footerImage;
-            Color = color;
         }
 
         public SuperTooltipInfo(string headerText, string footerText, string bodyText, Image bodyImage, Image footerImage, eTooltipColor color, bool headerVisible, bool footerVisible, Size customSize)
             : this(headerText, footerText, bodyText, bodyImage, footerImage, color)
         {
-            HeaderVisible = headerVisible;
-            FooterVisible = footerVisible;
-            CustomSize = customSize;
         }
 
-        public string HeaderText { get; set; }
-        public string FooterText { get; set; }
         public string BodyText { get; set; }
-        public Image BodyImage { get; set; }
-        public Image FooterImage { get; set; }
-        public eTooltipColor Color { get; set; }
-        public bool HeaderVisible { get; set; } = true;
-        public bool FooterVisible { get; set; } = true;
-        public Size CustomSize { get; set; }
-
-        internal string Caption
-        {
-            get
-            {
-                if (HeaderVisible && !string.IsNullOrEmpty(HeaderText))
-                {
-                    return string.IsNullOrEmpty(BodyText) ? HeaderText : HeaderText + Environment.NewLine + BodyText;
-                }
-                return BodyText ?? string.Empty;
-            }
-        }
     }
 
     /// <summary>Shows the tooltip set for a control, on hover or at once through ShowTooltip.</summary>
@@ -186,13 +156,6 @@ namespace DevComponents.DotNetBar
     {
         private readonly ToolTip _tip = new ToolTip();
         private readonly Dictionary<Control, SuperTooltipInfo> _infos = new Dictionary<Control, SuperTooltipInfo>();
-
-        public SuperTooltip() { }
-
-        public SuperTooltip(IContainer container) : this()
-        {
-            container?.Add(this);
-        }
 
         public SuperTooltipInfo DefaultTooltipSettings { get; set; }
         public bool AntiAlias { get; set; }
@@ -218,7 +181,7 @@ namespace DevComponents.DotNetBar
             }
             _infos[control] = info;
             _tip.AutoPopDelay = TooltipDuration > 0 ? TooltipDuration * 1000 : 32767;
-            _tip.SetToolTip(control, info.Caption);
+            _tip.SetToolTip(control, info.BodyText);
         }
 
         public void ShowTooltip(object obj)
@@ -232,11 +195,11 @@ namespace DevComponents.DotNetBar
             Point at = PositionBelowControl ? new Point(0, control.Height) : control.PointToClient(Cursor.Position) + new Size(0, 20);
             if (TooltipDuration > 0)
             {
-                _tip.Show(info.Caption, control, at, TooltipDuration * 1000);
+                _tip.Show(info.BodyText, control, at, TooltipDuration * 1000);
             }
             else
             {
-                _tip.Show(info.Caption, control, at);
+                _tip.Show(info.BodyText, control, at);
             }
         }
 
@@ -269,6 +232,9 @@ namespace DevComponents.DotNetBar.Metro.ColorTables
     /// <summary>A Metro colour theme: a canvas colour and a base colour, with a name.</summary>
     public struct MetroColorGeneratorParameters
     {
+        private readonly Color _canvasColor;
+        private readonly Color _baseColor;
+
         public MetroColorGeneratorParameters(Color canvasColor, Color baseColor)
             : this(canvasColor, baseColor, null)
         {
@@ -276,13 +242,11 @@ namespace DevComponents.DotNetBar.Metro.ColorTables
 
         private MetroColorGeneratorParameters(Color canvasColor, Color baseColor, string themeName)
         {
-            CanvasColor = canvasColor;
-            BaseColor = baseColor;
+            _canvasColor = canvasColor;
+            _baseColor = baseColor;
             ThemeName = themeName;
         }
 
-        public Color CanvasColor { get; }
-        public Color BaseColor { get; }
         public string ThemeName { get; }
 
         public static readonly MetroColorGeneratorParameters DarkBlue = new MetroColorGeneratorParameters(Color.FromArgb(226, 232, 240), Color.FromArgb(24, 56, 100), "Dark Blue");
@@ -303,7 +267,7 @@ namespace DevComponents.DotNetBar.Metro.ColorTables
 
 namespace DevComponents.DotNetBar.Validator
 {
-    public enum eHighlightColor { None, Red, Blue, Green, Orange, Custom }
+    public enum eHighlightColor { None, Red, Blue, Green }
 
     /// <summary>
     /// Draws a coloured frame around a control (on its parent) to mark it, e.g. red for a
@@ -313,13 +277,6 @@ namespace DevComponents.DotNetBar.Validator
     {
         private readonly Dictionary<Control, eHighlightColor> _colors = new Dictionary<Control, eHighlightColor>();
         private readonly HashSet<Control> _hookedParents = new HashSet<Control>();
-
-        public Highlighter() { }
-
-        public Highlighter(IContainer container) : this()
-        {
-            container?.Add(this);
-        }
 
         public Control ContainerControl { get; set; }
 
@@ -365,10 +322,9 @@ namespace DevComponents.DotNetBar.Validator
         {
             switch (color)
             {
-                case eHighlightColor.Red: return Color.Red;
                 case eHighlightColor.Blue: return Color.RoyalBlue;
                 case eHighlightColor.Green: return Color.Green;
-                default: return Color.Orange;
+                default: return Color.Red;
             }
         }
 
