@@ -26,6 +26,7 @@ namespace DevComponents.DotNetBar
 
         protected TabHost()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             _strip.Dock = DockStyle.Top;
             Controls.Add(_strip);
             TabItems = new SubItemsCollection(_strip.Items);

@@ -216,6 +216,7 @@ namespace DevComponents.DotNetBar
         public SliderItem()
         {
             _track.TickStyle = TickStyle.None;
+            _track.Maximum = 100;
             _track.ValueChanged += (s, e) => ValueChanged?.Invoke(this, EventArgs.Empty);
             DropDownItems.Add(new ToolStripControlHost(_track));
         }
@@ -262,6 +263,7 @@ namespace DevComponents.DotNetBar
 
         public Bar()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             _strip.Dock = DockStyle.Fill;
             _strip.GripStyle = ToolStripGripStyle.Hidden;
             Controls.Add(_strip);
