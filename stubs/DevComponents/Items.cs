@@ -115,12 +115,12 @@ namespace DevComponents.DotNetBar
     public class ButtonItem : PopupItem, ICommandSource
     {
         private string _notificationMarkText;
+        private Command _command;
 
         public ButtonItem() { }
 
         public ButtonItem(string name, string text) : base(name, text) { }
 
-        public Command Command { get; set; }
         public object CommandParameter { get; set; }
         public bool AutoExpandOnClick { get; set; }
         public string Symbol { get; set; }
@@ -135,6 +135,30 @@ namespace DevComponents.DotNetBar
         {
             get { return _notificationMarkText; }
             set { _notificationMarkText = value; Invalidate(); }
+        }
+
+        /// <summary>The command a click executes; the item is enabled while it is.</summary>
+        public Command Command
+        {
+            get { return _command; }
+            set
+            {
+                if (_command != null)
+                {
+                    _command.EnabledChanged -= Command_EnabledChanged;
+                }
+                _command = value;
+                if (value != null)
+                {
+                    value.EnabledChanged += Command_EnabledChanged;
+                    Enabled = value.Enabled;
+                }
+            }
+        }
+
+        private void Command_EnabledChanged(object sender, EventArgs e)
+        {
+            Enabled = _command.Enabled;
         }
 
         protected override void OnClick(EventArgs e)

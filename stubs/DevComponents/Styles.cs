@@ -110,19 +110,32 @@ namespace DevComponents.DotNetBar
 
     /// <summary>
     /// A command shared by buttons: <see cref="Execute"/> raises <see cref="Executed"/> with the
-    /// source that ran it as sender. Text, Enabled and Visible are stored for the caller.
+    /// source that ran it as sender, unless the command is disabled; the buttons bound to it
+    /// follow its Enabled state. Text and Visible are stored.
     /// </summary>
     public class Command : Component
     {
+        private bool _enabled = true;
+
         public Command(IContainer container)
         {
             container?.Add(this);
         }
 
         public event EventHandler Executed;
+        internal event EventHandler EnabledChanged;
         public string Text { get; set; }
-        public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
+
+        public bool Enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                _enabled = value;
+                EnabledChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
 
         public void Execute(ICommandSource commandSource)
         {
