@@ -5,12 +5,10 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Xml;
-using GalbeRo.CommonTypes.Project;
 using GalbeRo.CommonTypes.Services;
 using GalbeRo.CommonTypes.Services.Components;
 using GalbeRo.CommonTypes.Services.MapProviders;
 using GalbeRo.MapProviders;
-using GalbeRo.Project;
 using GalbeRo.Services.Components;
 using GalbeRo.Services.Interfaces;
 

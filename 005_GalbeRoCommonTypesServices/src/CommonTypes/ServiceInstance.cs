@@ -45,22 +45,37 @@ namespace GalbeRo.CommonTypes.Services.CommonTypes
 
         public string VisualStyle { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 
+        /// <summary>
+        /// From the address, interface and component, which tell one published service from
+        /// another.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
-            return 0;
+            return ((Url ?? "").GetHashCode() * 31 + (Interface ?? "").GetHashCode()) * 31 + (Component ?? "").GetHashCode();
         }
 
+        /// <summary>
+        /// Equal when every setting is the same text.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            return true;
+            var other = obj as ServiceInstance;
+            return other != null
+                && Url == other.Url && Interface == other.Interface && Provider == other.Provider
+                && Component == other.Component && LocalPath == other.LocalPath && CustomBounds == other.CustomBounds
+                && Levels == other.Levels && RectifyReference == other.RectifyReference && WMTSDPI == other.WMTSDPI
+                && ArcGISDPI == other.ArcGISDPI && VisualStyle == other.VisualStyle;
         }
 
+        /// <summary>
+        /// A new instance with the same settings.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ServiceInstance Copy()
         {
-            return null;
+            return (ServiceInstance)MemberwiseClone();
         }
     }
 }

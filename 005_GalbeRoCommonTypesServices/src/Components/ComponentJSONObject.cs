@@ -36,5 +36,22 @@ namespace GalbeRo.CommonTypes.Services.Components
 
         [DataMember]
         public string ConfigType { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+
+        /// <summary>
+        /// The component's name as the server's store keys it: the same value as Name. Not a
+        /// DataMember, so the JSON keeps its keys.
+        /// </summary>
+        public string CmpName
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
+        /// The provider the component's setting names: the same value as Provider.
+        /// </summary>
+        public string cmpSettingProvider
+        {
+            get { return Provider; }
+        }
     }
 }

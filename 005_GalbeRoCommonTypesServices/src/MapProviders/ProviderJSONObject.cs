@@ -27,5 +27,19 @@ namespace GalbeRo.CommonTypes.Services.MapProviders
         /// </summary>
         [DataMember]
         public string ConfigType { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+
+        /// <summary>
+        /// The provider's name as the server's store keys it: the same value as Name.
+        /// </summary>
+        public string ProviderName
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
+        /// The API key of an online vendor's provider; null unless the server sets it. Not a
+        /// DataMember.
+        /// </summary>
+        public string ApiKey { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel;
 using System.IO;
 using System.ServiceModel.Web;
-using GalbeRo.Business;
 
 namespace GalbeRo.Services.Interfaces.ArcGIS
 {
@@ -12,6 +11,7 @@ namespace GalbeRo.Services.Interfaces.ArcGIS
         /// <summary>
         /// An empty template binds the service's base address itself.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "")]
         Stream MapServer(); 
 
@@ -19,6 +19,7 @@ namespace GalbeRo.Services.Interfaces.ArcGIS
         /// ArcGIS REST orders the path as z, then row y, then column x, unlike the Google and TMS
         /// contracts, which take x before y.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "tile/{z}/{y}/{x}")]
         Stream RestfullGetTile(string z, string y, string x); 
     }

@@ -2,13 +2,13 @@ using System;
 using System.ServiceModel;
 using System.IO;
 using System.ServiceModel.Web;
-using GalbeRo.Business;
 
 namespace GalbeRo.Services.Interfaces.Google
 {
     [ServiceContract]
     public interface IGoogleService
     {
+        [OperationContract]
         [WebGet(UriTemplate = "")]
         Stream Google();
 
@@ -16,15 +16,18 @@ namespace GalbeRo.Services.Interfaces.Google
         /// Routes that differ only by the ".png" or ".jpg" suffix stay distinct, so the extension
         /// must be part of the template to reach these variants.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "{z}/{x}/{y}")]
         Stream RestfullGetTile(string z, string x, string y);
 
         /// <summary>
         /// The values bound to x and y exclude the ".png" suffix.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "{z}/{x}/{y}.png")]
         Stream RestfullGetTile1(string z, string x, string y);
 
+        [OperationContract]
         [WebGet(UriTemplate = "{z}/{x}/{y}.jpg")]
         Stream RestfullGetTile2(string z, string x, string y); 
     }

@@ -9,6 +9,7 @@ namespace GalbeRo.Services.Interfaces.Manager
     [ServiceContract]
     public interface IServiceInstancesService
     {
+        [OperationContract]
         [WebGet(UriTemplate = "")]
         Stream GetServices();
 
@@ -16,6 +17,7 @@ namespace GalbeRo.Services.Interfaces.Manager
         /// A wrapped request means the JSON body must be an object whose member named "instance"
         /// carries the service to delete.
         /// </summary>
+        [OperationContract]
         [WebInvoke(Method = "DELETE", UriTemplate = "", BodyStyle = WebMessageBodyStyle.WrappedRequest, RequestFormat = WebMessageFormat.Json)]
         Stream DeleteService(ServiceInstance instance);
 
@@ -23,6 +25,7 @@ namespace GalbeRo.Services.Interfaces.Manager
         /// The literal "memcache" segment sits beside the empty root template; no template here
         /// captures a variable segment.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "memcache")]
         Stream Memcache();
     }

@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel;
 using System.IO;
 using System.ServiceModel.Web;
-using GalbeRo.Business;
 
 namespace GalbeRo.Services.Interfaces.TMS
 {
@@ -12,18 +11,22 @@ namespace GalbeRo.Services.Interfaces.TMS
         /// <summary>
         /// The base address of a TMS service is bound to GetTile with no tile coordinates.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "")]
         Stream GetTile();
 
         /// <summary>
         /// Segment order is z, x, y, the same as the Google contract.
         /// </summary>
+        [OperationContract]
         [WebGet(UriTemplate = "{z}/{x}/{y}")]
         Stream RestfullGetTile(string z, string x, string y);
 
+        [OperationContract]
         [WebGet(UriTemplate = "{z}/{x}/{y}.png")]
         Stream RestfullGetTile1(string z, string x, string y);
 
+        [OperationContract]
         [WebGet(UriTemplate = "{z}/{x}/{y}.jpg")]
         Stream RestfullGetTile2(string z, string x, string y); 
     }

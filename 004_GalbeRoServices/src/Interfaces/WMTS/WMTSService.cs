@@ -17,7 +17,7 @@ using GalbeRo.Services.Components.Map;
 namespace GalbeRo.Services.Interfaces.WMTS
 {
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
-    public class WMTSService : InterfaceBase, IWMTSService
+    public partial class WMTSService : InterfaceBase, IWMTSService
     {
         private string TileOperation = "GetTile";
         private string CapabilitiesOperation = "GetCapabilities";
@@ -164,8 +164,8 @@ namespace GalbeRo.Services.Interfaces.WMTS
                     {
                         HttpContext context = HttpContext.Current;
                         context.Response.StatusDescription = "TileMatrix not supported";
-                        throw new WebFaultException<string>("One OR more of the specified TileMatrix-es (" + String.Join(",", Params.TileMatrixParam) +
-                            ") is not defined for the selected TileMatrixSet (" + Params.TileMatrixSetParam + ")", HttpStatusCode.NotAcceptable);
+                        throw new HttpException((int)HttpStatusCode.NotAcceptable, "One OR more of the specified TileMatrix-es (" + String.Join(",", Params.TileMatrixParam) +
+                            ") is not defined for the selected TileMatrixSet (" + Params.TileMatrixSetParam + ")");
                     }
 
                     if (ConfigurationWrapper.AppSettingValue("WmtsEnableCutOff") == "true")
@@ -183,7 +183,7 @@ namespace GalbeRo.Services.Interfaces.WMTS
                         {
                             HttpContext context = HttpContext.Current;
                             context.Response.StatusDescription = "Requested Tile is out of service area.";
-                            throw new WebFaultException<string>("Requested Tile is out of service area.", HttpStatusCode.NotFound);
+                            throw new HttpException((int)HttpStatusCode.NotFound, "Requested Tile is out of service area.");
                         }
 
                         // The loop walks the limits in order and stops at the first one that does
@@ -200,7 +200,7 @@ namespace GalbeRo.Services.Interfaces.WMTS
                                 {
                                     HttpContext context = HttpContext.Current;
                                     context.Response.StatusDescription = "Summary displaying of two TileMatrix is limited to a single tile.";
-                                    throw new WebFaultException<string>("Summary displaying of two TileMatrix is limited to a single tile.", HttpStatusCode.PreconditionFailed);
+                                    throw new HttpException((int)HttpStatusCode.PreconditionFailed, "Summary displaying of two TileMatrix is limited to a single tile.");
                                 }
                             }
                         }

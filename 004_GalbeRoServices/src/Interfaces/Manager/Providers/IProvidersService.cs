@@ -13,6 +13,7 @@ namespace GalbeRo.Services.Interfaces.Manager.Providers
         /// The JSON body must hold "provider" and "settingJson" members named after these
         /// parameters.
         /// </summary>
+        [OperationContract]
         [WebInvoke(Method = "POST", UriTemplate = "", BodyStyle = WebMessageBodyStyle.WrappedRequest, RequestFormat = WebMessageFormat.Json)]
         Stream AddProvider(ProviderJSONObject provider , string settingJson);
     }

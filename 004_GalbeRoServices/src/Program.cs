@@ -1,0 +1,60 @@
+using System;
+using System.ServiceProcess;
+using System.Threading;
+using GalbeRo.Services.Hosting;
+
+namespace GalbeRo.Services
+{
+    /// <summary>
+    /// GalbeRo.Tiles.exe, the tile server the UI's tile-service page starts from its own folder:
+    /// a console process, or a Windows service when the service control manager starts it.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && !Environment.UserInteractive)
+            {
+                ServiceBase.Run(new TilesWindowsService());
+                return;
+            }
+            string root = GalbeRoCoreWSConfig.ServerRoot;
+            using (var manager = new ServicesManager(new RestServiceHost(root)))
+            {
+                manager.LoadServer();
+                Console.WriteLine("GalbeRo.Tiles serves at " + root + "; Ctrl+C stops it.");
+                var stop = new ManualResetEvent(false);
+                Console.CancelKeyPress += (sender, e) =>
+                {
+                    e.Cancel = true;
+                    stop.Set();
+                };
+                stop.WaitOne();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The server as a Windows service: started and stopped by the service control manager.
+    /// </summary>
+    public class TilesWindowsService : ServiceBase
+    {
+        private ServicesManager manager;
+
+        public TilesWindowsService()
+        {
+            ServiceName = "GalbeRo.Tiles";
+        }
+
+        protected override void OnStart(string[] args)
+        {
+            manager = new ServicesManager(new RestServiceHost(GalbeRoCoreWSConfig.ServerRoot));
+            manager.LoadServer();
+        }
+
+        protected override void OnStop()
+        {
+            manager.Dispose();
+        }
+    }
+}
