@@ -254,7 +254,6 @@ namespace GalbeRo.Services
                 new XElement("provider", component.Provider),
                 new XElement("type", component.Type),
                 new XElement("configType", component.ConfigType),
-                new XElement("interfaces", string.Join(";", requested)),
                 setting);
 
             lock (sync)
@@ -338,7 +337,8 @@ namespace GalbeRo.Services
         }
 
         /// <summary>
-        /// The component as the UI's JSON object, from the store.
+        /// The component as the UI's JSON object, from the store; its interfaces are those still
+        /// published (e.g. "wmts;tms").
         /// </summary>
         public static ComponentJSONObject ToJSONObject(ComponentBase component)
         {
@@ -348,7 +348,7 @@ namespace GalbeRo.Services
                 Provider = component.Provider,
                 Type = ConfigManager.GetComponentValue(component, "type"),
                 ConfigType = ConfigManager.GetComponentValue(component, "configType"),
-                Interfaces = ConfigManager.GetComponentValue(component, "interfaces")
+                Interfaces = string.Join(";", ConfigManager.GetInterfaces(component).Select(KindOf))
             };
         }
 

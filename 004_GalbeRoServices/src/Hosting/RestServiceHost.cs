@@ -285,7 +285,8 @@ namespace GalbeRo.Services.Hosting
         {
             ParameterInfo[] parameters = route.Method.GetParameters();
             var arguments = new object[parameters.Length];
-            string text = Encoding.UTF8.GetString(requestBody);
+            // Read as UTF-8 without the byte order mark the UI's StreamWriter puts first.
+            string text = new StreamReader(new MemoryStream(requestBody), Encoding.UTF8, true).ReadToEnd();
             JObject wrapper = null;
             if (route.Wrapped && text.Trim().Length > 0)
             {

@@ -111,7 +111,7 @@ namespace GalbeRo.Services.Components.Map
         /// </summary>
         public bool IsGeographic
         {
-            get { return TileMatrixSet.EpsgCode >= 4000 && TileMatrixSet.EpsgCode < 5000; }
+            get { return MapProvider.Projection.EpsgCode >= 4000 && MapProvider.Projection.EpsgCode < 5000; }
         }
 
         /// <summary>
