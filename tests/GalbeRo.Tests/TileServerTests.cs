@@ -21,10 +21,11 @@ namespace GalbeRo.Tests
     public class TileServerTests
     {
         /// <summary>
-        /// Publishes an offline file the way the UI's tile-service page does (provider, component,
-        /// list and delete through HttpUtil.RequestByJSON, its JSON by Newtonsoft as the page's
-        /// JSONUtil), reads the stored tile back through WMTS (key-value and RESTful) and TMS, and
-        /// deletes the services again.
+        /// Publishes an offline file through the UI's tile-service requests (HttpUtil.RequestByJSON,
+        /// JSON by Newtonsoft standing in for the page's JSONUtil): provider and component with
+        /// their JSON in the query (the page puts it in the body of its GET, which HttpWebRequest
+        /// refuses to send), the list and deletion with the page's own verbs. Reads the stored tile
+        /// back through WMTS (key-value and RESTful) and TMS, then deletes the services.
         /// </summary>
         [Fact]
         public void APublishedAzdbFileServesItsTileThroughWmtsAndTmsUntilDeleted()
