@@ -20,5 +20,23 @@ namespace GalbeRo
         {
             Trace.TraceError(message);
         }
+
+        public static void Error(string message, Exception ex)
+        {
+            Log(message, ex);
+        }
+
+        /// <summary>
+        /// An error, with what the caller was doing when there is something to say.
+        /// </summary>
+        public static void Error(Exception ex, string message = null)
+        {
+            Log(message ?? string.Empty, ex);
+        }
+
+        public static void Warn(string message, Exception ex)
+        {
+            Trace.TraceWarning(message + Environment.NewLine + ex);
+        }
     }
 }

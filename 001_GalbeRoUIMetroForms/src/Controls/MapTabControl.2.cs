@@ -609,7 +609,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // Any failure in the query or download path is logged and shown as a toast. The
                 // exception does not leave the map event.
                 string str = "抱歉，出现异常：" + ex.Message;
-                GalbeRo.Business.Util.LogUtil.Error(str, ex);
+                LogUtil.Error(str, ex);
                 PromptUtilX.ErrorX(this, str, 7, DevComponents.DotNetBar.eToastPosition.MiddleCenter);
             }
         }

@@ -15,8 +15,8 @@ using GalbeRo.WindowsForms;
 using GalbeRo.WindowsForms.Markers;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.TabStrip;
+
+
 using System.Windows.Forms.VisualStyles;
 using FC.GEPluginCtrls;
 using DevComponents.Editors;

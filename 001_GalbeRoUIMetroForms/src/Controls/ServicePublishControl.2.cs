@@ -1,3 +1,4 @@
+using DevComponents.DotNetBar.Validator;
 using System;
 using System.Text;
 using System.Windows.Forms;

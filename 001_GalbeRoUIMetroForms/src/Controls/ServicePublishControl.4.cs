@@ -196,7 +196,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             catch (Exception ex)
             {
                 labelX11.Text = ex.Message;
-                Business.Util.LogUtil.Error(ex);
+                LogUtil.Error(ex);
                 PromptUtilX.ErrorX(this, ex.Message);
                 return false;
             }
@@ -342,7 +342,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             }
             catch (Exception ex)
             {
-                GalbeRo.Business.Util.LogUtil.Error(ex);
+                LogUtil.Error(ex);
                 PromptUtilX.ErrorX(this, ex.Message);
             }
         }
@@ -377,7 +377,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             }
             catch (Exception ex)
             {
-                GalbeRo.Business.Util.LogUtil.Error(ex);
+                LogUtil.Error(ex);
                 PromptUtilX.ErrorX(this, ex.Message);
             }
         }

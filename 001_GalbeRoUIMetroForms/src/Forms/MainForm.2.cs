@@ -6,11 +6,8 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Metro.ColorTables;
-using DevComponents.DotNetBar.Commands;
-using DevComponents.Editors.DateTimeAdv;
 using DevComponents.Editors;
 using DevComponents;
-using DevComponents.Editors.Enum;
 using DevComponents.DotNetBar.Controls;
 using GalbeRo.UI.MetroForms.Controls;
 using GalbeRo.MapProviders;
@@ -23,7 +20,6 @@ using GalbeRo.Business;
 using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.UI.MetroForms.Controls.GoogleEarth;
 using GalbeRo.Business.GridTool;
-using DevComponents.DotNetBar.Rendering;
 
 namespace GalbeRo.UI.MetroForms.Forms
 {

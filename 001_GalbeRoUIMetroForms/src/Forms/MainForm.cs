@@ -4,7 +4,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using System.Windows.Forms;
 using GalbeRo.Util;
-using DevComponents.DotNetBar.Rendering;
+
 using System.Diagnostics;
 using System.Threading;
 using GalbeRo.Business.Util;
@@ -200,7 +200,7 @@ namespace GalbeRo.UI.MetroForms.Forms
             catch (Exception exp)
             {
                 string strInfo = string.Format("读取许可出现异常！");
-                Business.Util.LogUtil.Error(strInfo, exp);
+                LogUtil.Error(strInfo, exp);
             }
         }
         /// <summary>

@@ -54,7 +54,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                 }
                 catch (Exception ex)
                 {
-                    GalbeRo.Business.Util.LogUtil.Error(ex);
+                    LogUtil.Error(ex);
                 }
 
 
@@ -77,7 +77,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                     }
                     catch (Exception ex)
                     {
-                        GalbeRo.Business.Util.LogUtil.Error(ex);
+                        LogUtil.Error(ex);
                     }
                 }
                 else
@@ -94,7 +94,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                         }
                         catch (Exception ex)
                         {
-                            GalbeRo.Business.Util.LogUtil.Error(ex);
+                            LogUtil.Error(ex);
                         }
                     }
                 }
@@ -121,7 +121,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                     }
                     catch (Exception ex)
                     {
-                        GalbeRo.Business.Util.LogUtil.Error(ex);
+                        LogUtil.Error(ex);
                     }
                 }
             }
@@ -394,12 +394,12 @@ namespace GalbeRo.UI.MetroForms.Forms
             {  
                 ClearGraphicLayer();
                 PromptUtilX.ErrorX(this,Properties.Resources.Dialog_24, 7, eToastPosition.MiddleCenter);
-                GalbeRo.Business.Util.LogUtil.Error(om);
+                LogUtil.Error(om);
             }
             catch (Exception ex)
             { 
                 PromptUtilX.ErrorX(this, Properties.Resources.Dialog_25 + ex.Message, 7, eToastPosition.MiddleCenter);
-                GalbeRo.Business.Util.LogUtil.Error(ex);
+                LogUtil.Error(ex);
             }
         }
 

@@ -32,6 +32,26 @@ namespace GalbeRo
             return new RectLatLng(topLat, leftLng, rightLng - leftLng, topLat - bottomLat);
         }
 
+        /// <summary>
+        /// The rectangle around a route's points (empty for a route with no points).
+        /// </summary>
+        public static RectLatLng FromMapRoute(MapRoute route)
+        {
+            if (route == null || route.Points.Count == 0)
+            {
+                return Empty;
+            }
+            double left = double.MaxValue, top = double.MinValue, right = double.MinValue, bottom = double.MaxValue;
+            foreach (PointLatLng p in route.Points)
+            {
+                left = Math.Min(left, p.Lng);
+                right = Math.Max(right, p.Lng);
+                top = Math.Max(top, p.Lat);
+                bottom = Math.Min(bottom, p.Lat);
+            }
+            return FromLTRB(left, top, right, bottom);
+        }
+
         public PointLatLng LocationTopLeft
         {
             get { return new PointLatLng(lat, lng); }

@@ -11,7 +11,6 @@ using SharpKml.Dom;
 using SharpKml.Engine;
 using GalbeRo.MapProviders;
 using System.Xml.XPath;
-using DevComponents.DotNetBar.Controls.ComboTree;
 
 namespace GalbeRo.UI.MetroForms.Controls.Export
 {

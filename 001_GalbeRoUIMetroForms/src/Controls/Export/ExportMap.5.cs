@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.ComponentModel;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.SuperGrid;
 
 using GalbeRo.Business.Export;
 

@@ -308,7 +308,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             {
                 this.LogHandler(@"导出出现异常：" + ex.Message, true, 2);
 
-                GalbeRo.Business.Util.LogUtil.Error(@"ExportMap", ex);
+                LogUtil.Error(@"ExportMap", ex);
             }
         }
 
@@ -407,7 +407,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             }
             catch (Exception exp)
             {
-                GalbeRo.Business.Util.LogUtil.Error(exp, null);
+                LogUtil.Error(exp, null);
             }
         }
 
@@ -444,7 +444,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             }
             catch (Exception exp)
             {
-                GalbeRo.Business.Util.LogUtil.Error(exp, null);
+                LogUtil.Error(exp, null);
             }
         }
         #endregion
