@@ -17,6 +17,11 @@ namespace GalbeRo.UI.MetroForms.Forms
 
 		private bool ce;
 
+		public ExportForm()
+		{
+			this.InitializeComponent();
+		}
+
 		public bool CloseButtonEnabled
 		{
 			get

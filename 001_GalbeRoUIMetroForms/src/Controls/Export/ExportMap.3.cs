@@ -162,6 +162,46 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
                     this.labelnote.Text = @"当文件采集体积小于2G时，推荐使用PDS格式，当前地区绘制的点，线，面等，可以包含注记的多边形图形，自动生成本地数据库（*.azdbf 格式），建立空间索引，非常适合现在的终端设备使用，可以快速视图中的图形。当经纬度的范围较大或其它采集数据源的原因，建议使用BigTiff格式。";
                     InitStylesForPackage(false);
                     break;
+                case ExportType.Tile:
+                    this.labelnote.Text = @"瓦片格式，每张瓦片一个文件，按 级别/列/行 分目录保存，可直接作为离线地图的瓦片目录。";
+                    InitStylesForTiles(false, true, true);
+                    break;
+                case ExportType.Kmz:
+                    this.labelnote.Text = @"KMZ格式，每张瓦片一个地面叠加层，按级别分区显示，可在谷歌地球中直接打开。";
+                    InitStylesForTiles(false, false, true);
+                    break;
+                case ExportType.MtvMap:
+                    this.labelnote.Text = @"MBTiles数据库格式（*.mbtiles），一个文件保存所选级别的全部瓦片，可用MBTiles浏览器打开。";
+                    InitStylesForPackage(false);
+                    break;
+                case ExportType.Vector:
+                    this.labelnote.Text = @"矢量格式（Shapefile），包含任务范围、各级别的瓦片格网与标注点。";
+                    InitStylesForPackage(false);
+                    break;
+                case ExportType.MultitemperalMap:
+                    this.labelnote.Text = @"多时相地图，需要同一范围多个时相的影像。";
+                    InitStylesForPackage(false);
+                    break;
+                case ExportType.Map:
+                    this.labelnote.Text = @"拼接大图，每个级别拼成一幅图，覆盖任务范围内的整张瓦片，可附带世界文件与元数据文件。";
+                    InitStylesForImage();
+                    break;
+                case ExportType.SplicedMap:
+                    this.labelnote.Text = @"拼接图，每个级别拼成一幅图，按任务矩形范围精确裁切，可附带世界文件与元数据文件。";
+                    InitStylesForImage();
+                    break;
+                case ExportType.Photo:
+                    this.labelnote.Text = @"数码相片，每个级别一幅按任务矩形范围裁切的JPEG图片。";
+                    InitStylesForImage();
+                    break;
+                case ExportType.Rangeimage:
+                    this.labelnote.Text = @"范围影像，按任务范围（多边形边界或矩形）裁切，范围以外透明或为无效色。";
+                    InitStylesForImage();
+                    break;
+                case ExportType.Grid:
+                    this.labelnote.Text = @"栅格格式（GeoTIFF或Erdas Imagine），内含坐标系与金字塔。";
+                    InitStylesForImage();
+                    break;
                 case ExportType.Kml:
                     this.labelnote.Text = @"可以在谷歌,微软VirtualEarth,GalbeRo.NET,GEOSERVER,Bing等各外部互联网上进行加载使用，压缩后文件加载速度会更快。<br/>
 <font color=""blue"">*.kmz是用来在谷歌、微软地球，GEOSERVER等WMS引擎环境中使用的。</font>";
@@ -233,6 +273,28 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             }
 
             return;
+        }
+
+        /// <summary>
+        /// The styles of the exports that make one image a level (the spliced map, photo, range
+        /// image and grid): every save format, with rectify, reprojection, the image settings
+        /// (split, transparency) and the world file on offer, as for Kml.
+        /// </summary>
+        private void InitStylesForImage()
+        {
+            InitAllSaveType();
+            comboBoxsavetype.Enabled = true;
+            rectifyPanel.Enabled = true;
+            prjPanel.Enabled = true;
+            settingGroupBox2.Enabled = true;
+            splitCheckBox.Enabled = true;
+            splitStartCountLabel.Enabled = true;
+            splitStartCountTextBox.Enabled = true;
+            worldFileCheckBox.Enabled = true;
+            if (_hasMarkers)
+            {
+                isDrawMarkerPanel.Enabled = true;
+            }
         }
 
         /// <summary>

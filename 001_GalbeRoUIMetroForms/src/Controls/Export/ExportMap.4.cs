@@ -86,7 +86,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
                         isTransparentCheckBox.Enabled = false;
                         if (isDrawMarkerPanel.Enabled && isDrawMarkersCheckBox.Checked)
                         {
-                            LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94456), true, 0, _ExceptionOnlyLog: false);
+                            LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94456), true, 0, isProgressInfo: false);
                             // Switching the format to the item at index 1 raises this handler
                             // again, so that item's case runs and resets the panel. This assumes
                             // index 1 is not JPEG; otherwise the marker check would fire again.
@@ -109,7 +109,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             {
                 if (projTransformCheckBox.Checked)
                 {
-                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94502), true, 1, _ExceptionOnlyLog: false);
+                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94502), true, 1, isProgressInfo: false);
                     // Setting the index back to 0 raises this handler again. On that pass neither
                     // check matches, so both highlights are cleared, and the Red set on the next
                     // line is what stays.
@@ -127,7 +127,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             {
                 if (isTransparentCheckBox.Checked)
                 {
-                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94564), true, 1, _ExceptionOnlyLog: false);
+                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94564), true, 1, isProgressInfo: false);
                     photoMetricComboBoxEx.SelectedIndex = 0;
                     highlighter.SetHighlightColor(isTransparentCheckBox, DevComponents.DotNetBar.Validator.eHighlightColor.Red);
                     return;
@@ -155,7 +155,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
                     MapProvider is YahooSatelliteMapProvider ||
                     MapProvider is YahooHybridMapProvider)
                 {
-                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94684), true, 0, _ExceptionOnlyLog: false);
+                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94684), true, 0, isProgressInfo: false);
                     rectifyCheckBox.Checked = false;
                     return;
                 }
@@ -164,7 +164,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
                     MapProvider is BaiduSatelliteMapProvider ||
                     MapProvider is BaiduHybridMapProvider)
                 {
-                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94712), true, 0, _ExceptionOnlyLog: false);
+                    LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94712), true, 0, isProgressInfo: false);
                     rectifyCheckBox.Checked = false;
                     return;
                 }
@@ -187,7 +187,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             }
             else
             {
-                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94622), true, 1, _ExceptionOnlyLog: false);
+                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94622), true, 1, isProgressInfo: false);
                 // Unchecking here raises the handler again, which logs the licence message a
                 // second time.
                 rectifyCheckBox.Checked = false;
@@ -222,7 +222,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             // Tile splitting needs a licence; an unlicensed check is undone at once.
             if (!SN.Registered(Function.Split, Function.Export))
             {
-                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94752), true, 1, _ExceptionOnlyLog: false);
+                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94752), true, 1, isProgressInfo: false);
                 splitCheckBox.Checked = false;
             }
         }
@@ -235,7 +235,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             // branch below.
             if (!SN.Registered(Function.Proj, Function.Export))
             {
-                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94816), true, 1, _ExceptionOnlyLog: false);
+                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(94816), true, 1, isProgressInfo: false);
                 projTransformCheckBox.Checked = false;
             }
             // Any previously chosen output projection is discarded whenever reprojection is
@@ -315,7 +315,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             }
             catch (Exception ex)
             {
-                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(95102) + ex.Message, true, 2, _ExceptionOnlyLog: false);
+                LogHandler(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(95102) + ex.Message, true, 2, isProgressInfo: false);
                 LogUtil.Error(tN6Zi5XF3XZoicCQnj.yr3N6As04UGFJZROHK.ayrX3N6A0(95122) + ex.Message, ex);
             }
         }

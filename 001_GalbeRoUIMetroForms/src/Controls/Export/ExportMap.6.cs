@@ -412,6 +412,39 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
         }
 
         /// <summary>
+        /// Shows a log line on the UI thread: the log label holds the latest line in the colour of
+        /// its prompt type (0 information, 1 warning, 2 error) with the matching icon beside it,
+        /// and the line goes on to LogEvent, through which a host screen (the download screen,
+        /// where the label is hidden) shows prompts itself.
+        /// </summary>
+        private void ShowMessage(string logMessage, bool isPrompt, int promptType, bool isProgressInfo)
+        {
+            this.logLabelX.Text = logMessage;
+            Icon icon;
+            if (promptType == (int)LogTypeEnum.Info)
+            {
+                this.logLabelX.ForeColor = Color.Black;
+                icon = SystemIcons.Information;
+            }
+            else if (promptType == (int)LogTypeEnum.Warn)
+            {
+                this.logLabelX.ForeColor = Color.DarkOrange;
+                icon = SystemIcons.Warning;
+            }
+            else
+            {
+                this.logLabelX.ForeColor = Color.Red;
+                icon = SystemIcons.Error;
+            }
+            this.infoPictureBox.Image = icon.ToBitmap();
+            GalbeRo.Business.Export.ExportLogDelegate logEvent = this.cq;
+            if (logEvent != null)
+            {
+                logEvent(logMessage, isPrompt, promptType, isProgressInfo);
+            }
+        }
+
+        /// <summary>
         /// 显示进度信息
         /// </summary>
         /// <param name="completedCount"></param>

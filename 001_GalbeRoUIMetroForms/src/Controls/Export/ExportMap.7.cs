@@ -43,6 +43,14 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
                             case ExportType.Para:
                             case ExportType.OzfOVL:
                             case ExportType.JpgEx:
+                            case ExportType.Tile:
+                            case ExportType.Map:
+                            case ExportType.MtvMap:
+                            case ExportType.SplicedMap:
+                            case ExportType.Photo:
+                            case ExportType.Rangeimage:
+                            case ExportType.Grid:
+                            case ExportType.Vector:
                                 info = string.Format(Res.CommonText.ExportMapSuccessInfo, compltedCount.ToString());
                                 break;
 

@@ -8,7 +8,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Validator;
 using DevComponents.Editors;
-using MessageBoxEx = GalbeRo.Core.MessageBoxEx;
 
 namespace GalbeRo.UI.MetroForms.Controls.Export
 {
@@ -125,6 +124,14 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
         /// set before use.
         /// </summary>
         public GalbeRoProvider MapProvider;
+
+        public ExportMap()
+        {
+            this.InitializeComponent();
+            // The output projection presets and the projection dialog read their .prj files
+            // from the coordinate system folder beside the program.
+            this.csDir = System.IO.Path.Combine(Application.StartupPath, "CoordinateSystem");
+        }
 
         /// <summary>
         /// Runs from both the public Dispose and the finalizer path. The owned components are
