@@ -130,7 +130,7 @@ namespace GalbeRo.UI.MetroForms.Controls.Export
             this.InitializeComponent();
             // The output projection presets and the projection dialog read their .prj files
             // from the coordinate system folder beside the program.
-            this.csDir = System.IO.Path.Combine(Application.StartupPath, "CoordinateSystem");
+            this.csDir = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "CoordinateSystem");
         }
 
         /// <summary>
