@@ -149,6 +149,11 @@ namespace GalbeRo.Business.Download
         public ExportParam ExportParam { get; set; }
 
         /// <summary>
+        /// The exporter of ExportParam (its output folder and offline browsing); null without one.
+        /// </summary>
+        public Exporter Exporter { get { return ExportParam == null ? null : new Exporter(this, ExportParam); } }
+
+        /// <summary>
         /// Map sheets whose tiles are fetched (instead of the rectangle or boundary).
         /// </summary>
         public List<SheetLineTile> SheetLineTiles { get; set; }

@@ -70,6 +70,10 @@ namespace GalbeRo.Business.Export
         /// </summary>
         public SaveFormat SaveFormat;
         /// <summary>
+        /// 导出图片的格式（拼接大图、栅格）
+        /// </summary>
+        public GridFormat GridFormat;
+        /// <summary>
         /// 构建离线站点
         /// </summary>
         public bool IsBuildOfflineSite;

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Drawing.Drawing2D;
 using GalbeRo.Util;
-using GalbeRo.Core;
 using System.Windows.Forms;
-using GalbeRo.Web.World.CoordinateSystem;
 using GalbeRo.Business.GridTool;
 using System.Data.SQLite;
 using System.Windows;
@@ -14,10 +12,6 @@ using GalbeRo.MapProviders;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using MessageBox = System.Windows.Forms.MessageBox;
-using GalbeRo.Business.MapTask;
-using GalbeRo.Web.Util;
-using GalbeRo.CommonUtil;
-using GalbeRo.Web.World.Jobs;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace GalbeRo.Business.Export
@@ -77,7 +71,7 @@ namespace GalbeRo.Business.Export
             {
                 if (this.ExportProgressEvent != null)
                 {
-                    this.ExportProgressEvent(progress);
+                    this.ExportProgressEvent(progress, exporter.TotalCount);
                 }
             };
             // Export runs on a background thread, so closing the app does not wait for it.
@@ -165,7 +159,7 @@ namespace GalbeRo.Business.Export
                     // again when the worker dies.
                     if (exporter.ExportType == ExportType.Multi && ExportEndEvent != null)
                     {
-                        ExportEndEvent();
+                        ExportEndEvent(exporter.Failed, exporter.CompletedCount);
                     }
                 }
                 catch (Exception ex)
@@ -177,7 +171,7 @@ namespace GalbeRo.Business.Export
                     {
                         if (exporter.ExportType == ExportType.Multi && ExportEndEvent != null)
                         {
-                            ExportEndEvent();
+                            ExportEndEvent(exporter.Failed, exporter.CompletedCount);
                         }
                     }
                 }
@@ -196,7 +190,7 @@ namespace GalbeRo.Business.Export
             {
                 if (exporter.ExportType == ExportType.Rectify)
                 {
-                    ExportEndEvent();
+                    ExportEndEvent(exporter.Failed, exporter.CompletedCount);
                 }
                 else if (exporter.ExportType == ExportType.Multi)
                 {
@@ -209,7 +203,7 @@ namespace GalbeRo.Business.Export
                             exporter.ExportMergeClip();
                         }
                     }
-                    ExportEndEvent();
+                    ExportEndEvent(exporter.Failed, exporter.CompletedCount);
                 }
             }
         }

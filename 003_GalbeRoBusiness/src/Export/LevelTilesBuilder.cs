@@ -67,6 +67,34 @@ namespace GalbeRo.Business.Export
             TurnEndX = MinXIndex;
             turnCEndX = MaxXIndex;
             TurnEndY = MinYIndex;
+
+            // The task's tile file, read page by page until Close.
+            m_Conn = GalbeRo.Business.DB.AZDBSQLiteHelper.GetConnection(downloadTask.dbPath);
+        }
+
+        /// <summary>
+        /// 关闭瓦片库连接
+        /// </summary>
+        public void Close()
+        {
+            if (m_Conn != null)
+            {
+                m_Conn.Dispose();
+                m_Conn = null;
+            }
+        }
+
+        /// <summary>
+        /// 本级别在瓦片库中的瓦片数：全部（storedOnly 为 false）或已下载的
+        /// </summary>
+        public long GetRowCount(bool storedOnly)
+        {
+            string sql = "select count(*) from MapTile where ZoomLevel == @z" + (storedOnly ? " and DownloadStatus == 1 and TileData is not null" : string.Empty);
+            using (SQLiteCommand command = new SQLiteCommand(sql, m_Conn))
+            {
+                command.Parameters.AddWithValue("@z", _z);
+                return Convert.ToInt64(command.ExecuteScalar());
+            }
         }
 
         /// <summary>

@@ -13,6 +13,33 @@ namespace GalbeRo.Business.GridTool
         GTiff = 2,
         Img = 3,
         Bmp = 4,
-        Gif = 5
+        Gif = 5,
+        /// <summary>
+        /// KML super-overlay (GDAL's KMLSUPEROVERLAY driver).
+        /// </summary>
+        Kml = 6,
+        /// <summary>
+        /// The export screen's site format; no raster driver writes it.
+        /// </summary>
+        IFlySite = 7,
+        /// <summary>
+        /// USGS ASCII DEM (GDAL's USGSDEM driver).
+        /// </summary>
+        Dem = 8,
+        /// <summary>
+        /// Arc/Info binary grid; GDAL reads it but writes none.
+        /// </summary>
+        AIG = 9,
+
+        // The names the screens use for the same formats.
+        PNG = Png,
+        JPEG = Jpeg,
+        BMP = Bmp,
+        Tiff = GTiff,
+        TIFF = GTiff,
+        /// <summary>
+        /// ERDAS Imagine (.img).
+        /// </summary>
+        Rasd_Imagine = Img
     }
 }

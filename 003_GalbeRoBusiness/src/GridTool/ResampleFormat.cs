@@ -1,11 +1,18 @@
 namespace GalbeRo.Business.GridTool
 {
     /// <summary>
-    /// How an export resamples when it changes the coordinate system. Only what the build names so
-    /// far; the export brings the rest.
+    /// How a raster is resampled when it changes the coordinate system; the numbers are GDAL's
+    /// GDALResampleAlg values.
     /// </summary>
     public enum ResampleFormat
     {
-        Bilinear = 0
+        GRA_NearestNeighbour = 0,
+        GRA_Bilinear = 1,
+        GRA_Cubic = 2,
+        GRA_CubicSpline = 3,
+        /// <summary>
+        /// The export's default, bilinear.
+        /// </summary>
+        Bilinear = GRA_Bilinear
     }
 }
