@@ -1,0 +1,416 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml.Linq;
+using GalbeRo.Business.DB;
+using GalbeRo.Business.Download;
+using GalbeRo.Business.Export;
+using GalbeRo.Business.GridTool;
+using GalbeRo.Projections;
+using ICSharpCode.SharpZipLib.Zip;
+using MBTilesViewer;
+using OSGeo.GDAL;
+using OSGeo.OGR;
+using Xunit;
+
+namespace GalbeRo.Tests
+{
+    /// <summary>
+    /// Export of a finished task's tile file (.azdb) and the GDAL raster tools.
+    /// </summary>
+    public class ExportTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "exporttest" + Path.GetRandomFileName());
+
+        public ExportTests()
+        {
+            Directory.CreateDirectory(folder);
+            GDALTool.Init();
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The colour of tile (x, y) of level z in these tests.
+        /// </summary>
+        private static Color TileColor(long x, long y, int z)
+        {
+            return Color.FromArgb(255, (int)(x * 37 % 256), (int)(y * 53 % 256), z * 10);
+        }
+
+        private static byte[] DrawTile(long x, long y, int z)
+        {
+            using (Bitmap bitmap = new Bitmap(256, 256, PixelFormat.Format32bppArgb))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(TileColor(x, y, z));
+                }
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// A finished task over the rectangle: its tile file lists the tiles of each level as the
+        /// download lists them and holds each one's image as the download stores it, except those
+        /// missing() names, whose fetch failed.
+        /// </summary>
+        private DownloadTask MakeTask(string name, RectLatLng rect, int[] levels, Func<long, long, int, bool> missing = null)
+        {
+            DownloadTask task = new DownloadTask(new InMemoryTileSource(), name, rect, levels.ToList(), Path.Combine(folder, name + ".azdb"), new List<Marker>(), null);
+            using (SQLiteConnection conn = AZDBSQLiteHelper.GetConnection(task.dbPath))
+            {
+                AZDBSQLiteHelper.CreateTables(conn);
+                AZDBSQLiteHelper.SetMetadata(conn, "name", name);
+                foreach (int z in levels)
+                {
+                    GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+                    GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+                    List<TileSegment> segments = new List<TileSegment>();
+                    List<DownloadTile> tiles = new List<DownloadTile>();
+                    for (long y = topLeft.Y; y <= bottomRight.Y; y++)
+                    {
+                        segments.Add(new TileSegment { Row = y, StartColumn = topLeft.X, EndColumn = bottomRight.X });
+                        for (long x = topLeft.X; x <= bottomRight.X; x++)
+                        {
+                            bool failed = missing != null && missing(x, y, z);
+                            tiles.Add(new DownloadTile { X = x, Y = y, Z = z, Data = failed ? null : DrawTile(x, y, z), IsFailTile = failed });
+                        }
+                    }
+                    AZDBSQLiteHelper.InsertWaitingTiles(conn, z, segments);
+                    AZDBSQLiteHelper.WriteTiles(conn, tiles, new long[4]);
+                }
+            }
+            return task;
+        }
+
+        /// <summary>
+        /// Runs an export as the export screen does and waits for its end event.
+        /// </summary>
+        private static void RunExportTask(DownloadTask task, ExportParam param, out bool failed, out long count, List<string> log)
+        {
+            ExportTask export = new ExportTask(task, param);
+            bool endFailed = true;
+            long endCount = -1;
+            using (ManualResetEvent ended = new ManualResetEvent(false))
+            {
+                export.ExportLogEvent += (message, isPrompt, promptType, isProgressInfo) =>
+                {
+                    lock (log)
+                    {
+                        log.Add(message);
+                    }
+                };
+                export.ExportEndEvent += (f, c) =>
+                {
+                    endFailed = f;
+                    endCount = c;
+                    ended.Set();
+                };
+                export.Start();
+                Assert.True(ended.WaitOne(30000), "the export did not end");
+            }
+            failed = endFailed;
+            count = endCount;
+        }
+
+        private static double[] ReadWorldFile(string path)
+        {
+            return File.ReadAllLines(path).Select(l => double.Parse(l, CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        private static double Resolution(int z)
+        {
+            return 2 * Math.PI * 6378137 / (256.0 * (1 << z));
+        }
+
+        [Fact]
+        public void AFinishedTaskExportsToTileFoldersOfLevelColumnAndRow()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(100, 40, 120, 25);
+            DownloadTask task = MakeTask("tiles", rect, new[] { 3, 4 }, (x, y, z) => z == 4 && x == 12 && y == 6);
+            ExportParam param = new ExportParam { ExportType = ExportType.Tile, DstPath = folder, Levels = new List<int> { 3, 4 }, ThreadsCount = 3 };
+
+            bool failed;
+            long count;
+            List<string> log = new List<string>();
+            RunExportTask(task, param, out failed, out count, log);
+
+            Assert.False(failed, string.Join("\n", log));
+            string root = Path.Combine(folder, "tiles_Tile");
+            Assert.Equal(root, new Exporter(task, param).DstRootPath);
+            long expected = 0;
+            foreach (int z in new[] { 3, 4 })
+            {
+                GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+                GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+                for (long x = topLeft.X; x <= bottomRight.X; x++)
+                {
+                    for (long y = topLeft.Y; y <= bottomRight.Y; y++)
+                    {
+                        string file = Path.Combine(root, z.ToString(), x.ToString(), y + ".png");
+                        if (z == 4 && x == 12 && y == 6)
+                        {
+                            Assert.False(File.Exists(file));
+                            continue;
+                        }
+                        Assert.Equal(DrawTile(x, y, z), File.ReadAllBytes(file));
+                        expected++;
+                    }
+                }
+            }
+            Assert.Equal(expected, count);
+            Assert.Equal(expected, Directory.GetFiles(root, "*", SearchOption.AllDirectories).Length);
+            Assert.Equal(new[] { "3", "4" }, Directory.GetDirectories(root).Select(Path.GetFileName).OrderBy(d => d));
+        }
+
+        [Fact]
+        public void AMapExportIsOneImagePerLevelWithItsWorldFileAndMetadata()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(116.1, 40.1, 116.9, 39.6);
+            const int z = 9;
+            GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+            GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+            Assert.True(bottomRight.X > topLeft.X && bottomRight.Y > topLeft.Y, "the area should take several tiles");
+            DownloadTask task = MakeTask("map", rect, new[] { z }, (x, y, level) => x == bottomRight.X && y == bottomRight.Y);
+            ExportParam param = new ExportParam { ExportType = ExportType.Map, DstPath = folder, WorldFile = true, CreateMetaFile = true, NoDataColor = Color.Empty };
+
+            bool failed;
+            long count;
+            List<string> log = new List<string>();
+            RunExportTask(task, param, out failed, out count, log);
+            Assert.False(failed, string.Join("\n", log));
+
+            long columns = bottomRight.X - topLeft.X + 1;
+            long rows = bottomRight.Y - topLeft.Y + 1;
+            Assert.Equal(columns * rows - 1, count);
+            string image = Path.Combine(folder, "map_Map", "map_9.png");
+            using (Bitmap bitmap = new Bitmap(image))
+            {
+                Assert.Equal(columns * 256, bitmap.Width);
+                Assert.Equal(rows * 256, bitmap.Height);
+                for (long x = topLeft.X; x <= bottomRight.X; x++)
+                {
+                    for (long y = topLeft.Y; y <= bottomRight.Y; y++)
+                    {
+                        Color expected = x == bottomRight.X && y == bottomRight.Y ? Color.FromArgb(255, 255, 255, 255) : TileColor(x, y, z);
+                        Color pixel = bitmap.GetPixel((int)((x - topLeft.X) * 256 + 128), (int)((y - topLeft.Y) * 256 + 128));
+                        Assert.Equal(expected.ToArgb(), pixel.ToArgb());
+                        Assert.Equal(pixel.ToArgb(), bitmap.GetPixel((int)((x - topLeft.X) * 256), (int)((y - topLeft.Y) * 256)).ToArgb());
+                    }
+                }
+            }
+
+            // The world file: pixel size, rotations, and the centre of the top-left pixel in Web
+            // Mercator metres, from the north-west corner of the first tile.
+            double res = Resolution(z);
+            double[] world = ReadWorldFile(Path.Combine(folder, "map_Map", "map_9.pgw"));
+            Assert.Equal(6, world.Length);
+            Assert.Equal(res, world[0], 9);
+            Assert.Equal(0, world[1]);
+            Assert.Equal(0, world[2]);
+            Assert.Equal(-res, world[3], 9);
+            Assert.Equal(-20037508.342789244 + topLeft.X * 256 * res + res / 2, world[4], 6);
+            Assert.Equal(20037508.342789244 - topLeft.Y * 256 * res - res / 2, world[5], 6);
+            Assert.Contains("3857", File.ReadAllText(Path.Combine(folder, "map_Map", "map_9.prj")));
+
+            // The image's north-west corner is the north-west corner of its first tile.
+            PointLatLng corner = MercatorProjection.Instance.FromPixelToLatLng(topLeft.X * 256, topLeft.Y * 256, z);
+            XElement metadata = XDocument.Load(Path.Combine(folder, "map_Map", "map_9.xml")).Root;
+            Assert.Equal(z, (int)metadata.Element("Level"));
+            Assert.Equal(columns * 256, (long)metadata.Element("Width"));
+            Assert.Equal(rows * 256, (long)metadata.Element("Height"));
+            Assert.Equal(corner.Lng, (double)metadata.Element("LatLngBounds").Attribute("Left"), 9);
+            Assert.Equal(corner.Lat, (double)metadata.Element("LatLngBounds").Attribute("Top"), 9);
+            Assert.Equal(columns * rows - 1, (long)metadata.Element("Tiles").Attribute("Stored"));
+
+            string error;
+            Assert.Equal(image, new Exporter(task, param).BrowseOffline(out error));
+            Assert.Empty(error);
+        }
+
+        [Fact]
+        public void ASplicedMapIsCutToTheTaskRectangle()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(116.13, 40.07, 116.82, 39.66);
+            const int z = 10;
+            DownloadTask task = MakeTask("spliced", rect, new[] { z });
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.SplicedMap, GridFormat = GridFormat.GTiff, DstPath = folder, WorldFile = true });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+
+            GPoint nw = MercatorProjection.Instance.FromLatLngToPixel(rect.Top, rect.Left, z);
+            GPoint se = MercatorProjection.Instance.FromLatLngToPixel(rect.Bottom, rect.Right, z);
+            string image = Path.Combine(folder, "spliced_SplicedMap", "spliced_10.tif");
+            string msg = string.Empty;
+            int[] size = new GDALTool().GetImagePixelSize(image, ref msg);
+            Assert.Equal(new[] { (int)(se.X - nw.X), (int)(se.Y - nw.Y) }, size);
+            double res = Resolution(z);
+            double[] world = ReadWorldFile(Path.Combine(folder, "spliced_SplicedMap", "spliced_10.tfw"));
+            Assert.Equal(-20037508.342789244 + nw.X * res + res / 2, world[4], 6);
+            Assert.Equal(20037508.342789244 - nw.Y * res - res / 2, world[5], 6);
+            // The world file agrees with the georeferencing inside the GeoTIFF.
+            using (Dataset ds = Gdal.Open(image, Access.GA_ReadOnly))
+            {
+                double[] transform = new double[6];
+                ds.GetGeoTransform(transform);
+                Assert.Equal(transform[0] + transform[1] / 2, world[4], 6);
+                Assert.Equal(transform[3] + transform[5] / 2, world[5], 6);
+                Assert.Equal(3, ds.RasterCount);
+            }
+
+            // The pixel in the image's top-left corner is tile nw's own pixel.
+            string png = Path.Combine(folder, "spliced.png");
+            Assert.True(new GDALTool().CreateCopyFromFile(image, png, GridFormat.Png, string.Empty, false, false, null, ref msg), msg);
+            using (Bitmap bitmap = new Bitmap(png))
+            {
+                Assert.Equal(TileColor(nw.X / 256, nw.Y / 256, z).ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
+                long lastX = (se.X - 1) / 256;
+                long lastY = (se.Y - 1) / 256;
+                Assert.Equal(TileColor(lastX, lastY, z).ToArgb(), bitmap.GetPixel(size[0] - 1, size[1] - 1).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void CreateCopyFromFileTurnsAGeoTiffIntoAPngWithItsWorldFile()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(116.1, 40.1, 116.9, 39.6);
+            DownloadTask task = MakeTask("tif", rect, new[] { 9 });
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Map, GridFormat = GridFormat.GTiff, DstPath = folder });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+            string tif = Path.Combine(folder, "tif_Map", "tif_9.tif");
+            double[] transform = new double[6];
+            int width, height;
+            using (Dataset ds = Gdal.Open(tif, Access.GA_ReadOnly))
+            {
+                Assert.Equal("GTiff", ds.GetDriver().ShortName);
+                ds.GetGeoTransform(transform);
+                width = ds.RasterXSize;
+                height = ds.RasterYSize;
+            }
+
+            string png = Path.Combine(folder, "out", "tif_9.png");
+            string msg = string.Empty;
+            double last = -1;
+            GDALTool.ProcessDelegate progress = (complete, message, data) =>
+            {
+                last = complete;
+                return 1;
+            };
+            Assert.True(new GDALTool().CreateCopyFromFile(tif, png, GridFormat.PNG, string.Empty, true, false, progress, ref msg), msg);
+            Assert.Equal(1.0, last);
+            Assert.True(File.Exists(tif));
+            using (Bitmap bitmap = new Bitmap(png))
+            {
+                Assert.Equal(width, bitmap.Width);
+                Assert.Equal(height, bitmap.Height);
+                GPoint first = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, 9);
+                Assert.Equal(TileColor(first.X, first.Y, 9).ToArgb(), bitmap.GetPixel(10, 10).ToArgb());
+            }
+            double[] world = ReadWorldFile(Path.Combine(folder, "out", "tif_9.pgw"));
+            Assert.Equal(transform[1], world[0]);
+            Assert.Equal(transform[5], world[3]);
+            Assert.Equal(transform[0] + transform[1] / 2, world[4]);
+            Assert.Equal(transform[3] + transform[5] / 2, world[5]);
+
+            // A missing source is refused with its message.
+            msg = string.Empty;
+            Assert.False(new GDALTool().CreateCopyFromFile(Path.Combine(folder, "none.tif"), png, GridFormat.PNG, string.Empty, false, false, null, ref msg));
+            Assert.NotEmpty(msg);
+        }
+
+        [Fact]
+        public void BuildOverviewsAddsOverviewLevelsToAnImg()
+        {
+            DownloadTask task = MakeTask("img", RectLatLng.FromLTRB(116.1, 40.1, 116.9, 39.6), new[] { 9 });
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Map, GridFormat = GridFormat.GTiff, DstPath = folder });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+            string tif = Path.Combine(folder, "img_Map", "img_9.tif");
+            string img = Path.Combine(folder, "img_9.img");
+            string msg = string.Empty;
+            GDALTool tool = new GDALTool();
+            Assert.True(tool.CreateCopyFromFile(tif, img, GridFormat.Rasd_Imagine, string.Empty, false, false, null, ref msg), msg);
+            int[] size = tool.GetImagePixelSize(img, ref msg);
+            Assert.Equal(tool.GetImagePixelSize(tif, ref msg), size);
+
+            double last = -1;
+            Assert.True(tool.BuildOverviews(img, "AVERAGE", new[] { 2, 4 }, (complete, message, data) =>
+            {
+                last = complete;
+                return 1;
+            }, ref msg), msg);
+            Assert.Equal(1.0, last);
+            using (Dataset ds = Gdal.Open(img, Access.GA_ReadOnly))
+            {
+                Assert.Equal("HFA", ds.GetDriver().ShortName);
+                for (int band = 1; band <= ds.RasterCount; band++)
+                {
+                    Assert.Equal(2, ds.GetRasterBand(band).GetOverviewCount());
+                }
+            }
+            // The overviews are inside the .img, no .ovr beside it.
+            Assert.False(File.Exists(img + ".ovr"));
+
+            // No levels: nothing built, and said so.
+            msg = string.Empty;
+            Assert.False(tool.BuildOverviews(img, "AVERAGE", null, null, ref msg));
+            Assert.NotEmpty(msg);
+        }
+
+        [Fact]
+        public void ACsvElevationSetIsWrittenAndReadBack()
+        {
+            string csv = Path.Combine(folder, "elevations.csv");
+            string wgs84 = GalbeRo.Util.ProjectionUtil.GetWKTFromEpsgCode(4326);
+            string mercator = GalbeRo.Util.ProjectionUtil.GetWKTFromEpsgCode(3857);
+            GalbeRo.Business.GoogleEarth.IElevationSet set = GalbeRo.Business.GoogleEarth.ElevationSetFactory.GetInstance(new GalbeRo.Business.GoogleEarth.ElevationSetParameter { DataSource = csv, Prj = mercator });
+            Assert.IsType<GalbeRo.Business.GoogleEarth.CSVElevationSet>(set);
+            GalbeRo.Business.GoogleEarth.IElevationCoordinateTransformer transformer = GalbeRo.Business.GoogleEarth.ElevationCoordinateTransformerFactory.GetTransformer(wgs84, mercator);
+            string error;
+            Assert.True(set.Init(out error), error);
+            double[,] points = { { 116.5, 39.9, 43.5 }, { 121.47, 31.23, 4 }, { 0, 0, -12.25 } };
+            List<GalbeRo.Business.GoogleEarth.ElevationItem> written = new List<GalbeRo.Business.GoogleEarth.ElevationItem>();
+            for (int i = 0; i < points.GetLength(0); i++)
+            {
+                GalbeRo.Business.GoogleEarth.ElevationItem item = transformer.Tranform(new GalbeRo.Business.GoogleEarth.ElevationItem { X = points[i, 0], Y = points[i, 1], Z = points[i, 2] });
+                written.Add(item);
+                set.Storage(item);
+            }
+            set.Dispose();
+            transformer.Dispose();
+
+            string[] lines = File.ReadAllLines(csv);
+            Assert.Equal("X,Y,Z", lines[0].TrimStart('\uFEFF'));
+            Assert.Equal(points.GetLength(0) + 1, lines.Length);
+            for (int i = 0; i < written.Count; i++)
+            {
+                double[] values = lines[i + 1].Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                Assert.Equal(written[i].X, values[0], 6);
+                Assert.Equal(written[i].Y, values[1], 6);
+                Assert.Equal(points[i, 2], values[2]);
+            }
+            // Web Mercator metres of the first point.
+            Assert.Equal(12968720.68, written[0].X, 1);
+            Assert.Equal(4851421.18, written[0].Y, 1);
+        }
+    }
+}
