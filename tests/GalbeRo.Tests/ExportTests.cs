@@ -412,5 +412,287 @@ namespace GalbeRo.Tests
             Assert.Equal(12968720.68, written[0].X, 1);
             Assert.Equal(4851421.18, written[0].Y, 1);
         }
+
+        [Fact]
+        public void AKmzHoldsEachTileAsAGroundOverlayShownAtItsLevel()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(100, 40, 120, 25);
+            DownloadTask task = MakeTask("kmz", rect, new[] { 3, 4 });
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Kmz, DstPath = folder });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+
+            string kmz = Path.Combine(folder, "kmz_Kmz", "kmz.kmz");
+            XNamespace kml = "http://www.opengis.net/kml/2.2";
+            using (ZipFile zip = new ZipFile(kmz))
+            {
+                XDocument doc;
+                using (Stream stream = zip.GetInputStream(zip.GetEntry("doc.kml")))
+                {
+                    doc = XDocument.Load(stream);
+                }
+                List<XElement> overlays = doc.Descendants(kml + "GroundOverlay").ToList();
+                Assert.Equal(exporter.TotalCount, overlays.Count);
+                Assert.Equal(overlays.Count + 1, zip.Count);
+                foreach (int z in new[] { 3, 4 })
+                {
+                    GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+                    GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+                    for (long x = topLeft.X; x <= bottomRight.X; x++)
+                    {
+                        for (long y = topLeft.Y; y <= bottomRight.Y; y++)
+                        {
+                            XElement overlay = overlays.Single(o => (string)o.Element(kml + "name") == z + "/" + x + "/" + y);
+                            string href = (string)overlay.Element(kml + "Icon").Element(kml + "href");
+                            using (Stream stream = zip.GetInputStream(zip.GetEntry(href)))
+                            using (MemoryStream bytes = new MemoryStream())
+                            {
+                                stream.CopyTo(bytes);
+                                Assert.Equal(DrawTile(x, y, z), bytes.ToArray());
+                            }
+                            PointLatLng nw = MercatorProjection.Instance.FromPixelToLatLng(x * 256, y * 256, z);
+                            PointLatLng se = MercatorProjection.Instance.FromPixelToLatLng((x + 1) * 256, (y + 1) * 256, z);
+                            XElement box = overlay.Element(kml + "LatLonBox");
+                            Assert.Equal(nw.Lat, (double)box.Element(kml + "north"), 9);
+                            Assert.Equal(se.Lat, (double)box.Element(kml + "south"), 9);
+                            Assert.Equal(nw.Lng, (double)box.Element(kml + "west"), 9);
+                            Assert.Equal(se.Lng, (double)box.Element(kml + "east"), 9);
+                            // Level 3 shows from afar, level 4 however close.
+                            XElement lod = overlay.Element(kml + "Region").Element(kml + "Lod");
+                            Assert.Equal(z == 3 ? 0 : 128, (int)lod.Element(kml + "minLodPixels"));
+                            Assert.Equal(z == 3 ? 512 : -1, (int)lod.Element(kml + "maxLodPixels"));
+                        }
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void AnMtvMapIsAnMBTilesFileTheViewerReads()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(100, 40, 120, 25);
+            DownloadTask task = MakeTask("mbtiles", rect, new[] { 4, 5 }, (x, y, z) => z == 5 && x == 25 && y == 12);
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.MtvMap, DstPath = folder });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+
+            MBTilesLayer layer = new MBTilesLayer { TileDBFile = Path.Combine(folder, "mbtiles_MtvMap", "mbtiles.mbtiles") };
+            foreach (int z in new[] { 4, 5 })
+            {
+                GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+                GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+                for (long x = topLeft.X; x <= bottomRight.X; x++)
+                {
+                    for (long y = topLeft.Y; y <= bottomRight.Y; y++)
+                    {
+                        byte[] data = layer.GetTileData(z, (int)y, (int)x);
+                        if (z == 5 && x == 25 && y == 12)
+                        {
+                            Assert.Null(data);
+                        }
+                        else
+                        {
+                            Assert.Equal(DrawTile(x, y, z), data);
+                        }
+                    }
+                }
+            }
+            using (SQLiteConnection conn = AZDBSQLiteHelper.GetConnection(layer.TileDBFile))
+            using (SQLiteCommand command = new SQLiteCommand("SELECT name, value FROM metadata", conn))
+            using (SQLiteDataReader reader = command.ExecuteReader())
+            {
+                Dictionary<string, string> metadata = new Dictionary<string, string>();
+                while (reader.Read())
+                {
+                    metadata[reader.GetString(0)] = reader.GetString(1);
+                }
+                Assert.Equal("100,25,120,40", metadata["bounds"]);
+                Assert.Equal("4", metadata["minzoom"]);
+                Assert.Equal("5", metadata["maxzoom"]);
+                Assert.Equal("png", metadata["format"]);
+            }
+        }
+
+        [Fact]
+        public void ARangeImageIsTransparentOutsideTheBoundary()
+        {
+            List<PointLatLng> triangle = new List<PointLatLng>
+            {
+                new PointLatLng(40, 100), new PointLatLng(40, 120), new PointLatLng(25, 110)
+            };
+            RectLatLng rect = RectLatLng.FromLTRB(100, 40, 120, 25);
+            const int z = 6;
+            DownloadTask task = MakeTask("range", rect, new[] { z });
+            task.Boundaries = triangle;
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Rangeimage, DstPath = folder, NoDataColor = Color.Empty });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+
+            GPoint nw = MercatorProjection.Instance.FromLatLngToPixel(40, 100, z);
+            GPoint se = MercatorProjection.Instance.FromLatLngToPixel(25, 120, z);
+            GPoint apex = MercatorProjection.Instance.FromLatLngToPixel(25, 110, z);
+            using (Bitmap bitmap = new Bitmap(Path.Combine(folder, "range_Rangeimage", "range_6.png")))
+            {
+                Assert.Equal(se.X - nw.X, bitmap.Width);
+                Assert.Equal(se.Y - nw.Y, bitmap.Height);
+                Func<long, long, Color> at = (px, py) => bitmap.GetPixel((int)(px - nw.X), (int)(py - nw.Y));
+                // Inside: the tile's colour; the bottom corners of the rectangle are outside.
+                long insideX = apex.X;
+                long insideY = nw.Y + 5;
+                Assert.Equal(TileColor(insideX / 256, insideY / 256, z).ToArgb(), at(insideX, insideY).ToArgb());
+                Assert.Equal(TileColor(apex.X / 256, (apex.Y - 10) / 256, z).ToArgb(), at(apex.X, apex.Y - 10).ToArgb());
+                Assert.Equal(0, at(nw.X + 2, se.Y - 2).A);
+                Assert.Equal(0, at(se.X - 2, se.Y - 2).A);
+            }
+        }
+
+        [Fact]
+        public void MarkersAreDrawnWhereTheyAreAcrossTileEdges()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(116.1, 40.1, 116.9, 39.6);
+            const int z = 9;
+            GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+            DownloadTask task = MakeTask("markers", rect, new[] { z });
+            // Two pixels right of the first tile's right edge.
+            long markerX = (topLeft.X + 1) * 256 + 2;
+            long markerY = topLeft.Y * 256 + 100;
+            PointLatLng point = MercatorProjection.Instance.FromPixelToLatLng(markerX, markerY, z);
+            point = MercatorProjection.Instance.FromPixelToLatLng(markerX, markerY, z);
+            task.Markers.Add(new Marker { Point = MercatorProjection.Instance.FromPixelToLatLng(markerX, markerY, z), Text = "here" });
+            Assert.Equal(new GPoint(markerX, markerY), MercatorProjection.Instance.FromLatLngToPixel(task.Markers[0].Point.Lat, task.Markers[0].Point.Lng, z));
+
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Map, DstPath = folder, IsDrawMarkers = true });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+            using (Bitmap bitmap = new Bitmap(Path.Combine(folder, "markers_Map", "markers_9.png")))
+            {
+                int x = (int)(markerX - topLeft.X * 256);
+                int y = (int)(markerY - topLeft.Y * 256);
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(x, y).ToArgb());
+                // The dot goes on over the edge into the first tile.
+                Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(x - 3, y).ToArgb());
+                Assert.Equal(TileColor(topLeft.X, topLeft.Y, z).ToArgb(), bitmap.GetPixel(x - 20, y).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void AGridIsAGeoTiffInWebMercatorWithOverviews()
+        {
+            DownloadTask task = MakeTask("grid", RectLatLng.FromLTRB(116.1, 40.1, 116.9, 39.6), new[] { 10 });
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Grid, DstPath = folder, Compress = true, CompressLevel = 90 });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+            using (Dataset ds = Gdal.Open(Path.Combine(folder, "grid_Grid", "grid_10.tif"), Access.GA_ReadOnly))
+            {
+                Assert.Equal("GTiff", ds.GetDriver().ShortName);
+                Assert.Contains("3857", ds.GetProjectionRef());
+                Assert.True(Math.Max(ds.RasterXSize, ds.RasterYSize) >= 512);
+                int expected = 0;
+                for (int f = 2; Math.Max(ds.RasterXSize, ds.RasterYSize) / f >= 256; f *= 2)
+                {
+                    expected++;
+                }
+                Assert.Equal(expected, ds.GetRasterBand(1).GetOverviewCount());
+            }
+        }
+
+        [Fact]
+        public void AVectorExportWritesTheRangeTheTileGridAndTheMarkers()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(100, 40, 120, 25);
+            DownloadTask task = MakeTask("vector", rect, new[] { 4, 5 }, (x, y, z) => z == 5 && x == 25 && y == 12);
+            task.Markers.Add(new Marker { Point = new PointLatLng(30, 110), Text = "a" });
+            task.Markers.Add(new Marker { Point = new PointLatLng(35, 115), Text = "b" });
+            Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Vector, DstPath = folder });
+            exporter.Export();
+            Assert.False(exporter.Failed);
+
+            string root = Path.Combine(folder, "vector_Vector");
+            Func<string, int> count = file =>
+            {
+                using (DataSource ds = Ogr.Open(Path.Combine(root, file), 0))
+                {
+                    return ds.GetLayerByIndex(0).GetFeatureCount(1);
+                }
+            };
+            Assert.Equal(1, count("range.shp"));
+            Assert.Equal(2, count("markers.shp"));
+            foreach (int z in new[] { 4, 5 })
+            {
+                GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+                GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+                long tiles = (bottomRight.X - topLeft.X + 1) * (bottomRight.Y - topLeft.Y + 1) - (z == 5 ? 1 : 0);
+                Assert.Equal(tiles, count("tiles_" + z + ".shp"));
+            }
+            using (DataSource ds = Ogr.Open(Path.Combine(root, "range.shp"), 0))
+            {
+                OSGeo.OGR.Envelope extent = new OSGeo.OGR.Envelope();
+                ds.GetLayerByIndex(0).GetExtent(extent, 1);
+                Assert.Equal(100, extent.MinX);
+                Assert.Equal(25, extent.MinY);
+                Assert.Equal(120, extent.MaxX);
+                Assert.Equal(40, extent.MaxY);
+            }
+        }
+
+        [Fact]
+        public void StoppingAnExportEndsItFailedBeforeAllTilesAreWritten()
+        {
+            DownloadTask task = MakeTask("stop", RectLatLng.FromLTRB(100, 40, 120, 25), new[] { 7 });
+            ExportParam param = new ExportParam { ExportType = ExportType.Tile, DstPath = folder, Compress = true, ThreadsCount = 1 };
+            ExportTask export = new ExportTask(task, param);
+            bool failed = false;
+            long count = -1;
+            long total = 0;
+            using (ManualResetEvent started = new ManualResetEvent(false))
+            using (ManualResetEvent ended = new ManualResetEvent(false))
+            {
+                export.ExportProgressEvent += (c, t) =>
+                {
+                    total = t;
+                    started.Set();
+                };
+                export.ExportEndEvent += (f, c) =>
+                {
+                    failed = f;
+                    count = c;
+                    ended.Set();
+                };
+                export.Start();
+                Assert.True(started.WaitOne(30000), "the export did not start");
+                export.Stop();
+                Assert.True(ended.WaitOne(30000), "the export did not end");
+            }
+            Assert.True(failed);
+            Assert.InRange(count, 1, total - 1);
+            Thread.Sleep(500);
+            Assert.InRange(Directory.GetFiles(Path.Combine(folder, "stop_Tile"), "*", SearchOption.AllDirectories).Length, count - 1, count + 1);
+        }
+
+        [Fact]
+        public void AShapefileElevationSetAddsToAnExistingFile()
+        {
+            string shp = Path.Combine(folder, "dem.shp");
+            string wgs84 = GalbeRo.Util.ProjectionUtil.GetWKTFromEpsgCode(4326);
+            for (int run = 0; run < 2; run++)
+            {
+                GalbeRo.Business.GoogleEarth.IElevationSet set = GalbeRo.Business.GoogleEarth.ElevationSetFactory.GetInstance(new GalbeRo.Business.GoogleEarth.ElevationSetParameter { DataSource = shp, Prj = wgs84 });
+                Assert.IsType<GalbeRo.Business.GoogleEarth.ShapeFileElevationSet>(set);
+                string error;
+                Assert.True(set.Init(out error), error);
+                set.Storage(new GalbeRo.Business.GoogleEarth.ElevationItem { X = 116 + run, Y = 40, Z = 50 + run });
+                set.Storage(new GalbeRo.Business.GoogleEarth.ElevationItem { X = 117 + run, Y = 41, Z = 60 + run });
+                set.Dispose();
+            }
+            using (DataSource ds = Ogr.Open(shp, 0))
+            {
+                Layer layer = ds.GetLayerByIndex(0);
+                Assert.Equal(4, layer.GetFeatureCount(1));
+                OSGeo.OGR.Envelope extent = new OSGeo.OGR.Envelope();
+                layer.GetExtent(extent, 1);
+                Assert.Equal(116, extent.MinX);
+                Assert.Equal(118, extent.MaxX);
+            }
+        }
     }
 }

@@ -101,6 +101,9 @@ namespace GalbeRo.Business.GoogleEarth
             // When the layer already exists its schema is not checked, so fields 0 to 2 are
             // assumed to be X, Y and Z.
             shapeLayer = dataSource.GetLayerByName(TABLE_NAME);
+            // A shapefile's one layer is named after its file, not "Elevations".
+            if (shapeLayer == null && dataSource.GetLayerCount() > 0)
+                shapeLayer = dataSource.GetLayerByIndex(0);
             if (shapeLayer == null)
             {
                 // Prj is passed as the WKT of the new layer's spatial reference.
