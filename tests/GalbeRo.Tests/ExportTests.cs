@@ -665,6 +665,11 @@ namespace GalbeRo.Tests
             }
             Assert.True(failed);
             Assert.InRange(count, 1, total - 1);
+            for (int i = 0; i < 50 && (export.GetThreadState() & (ThreadState.Stopped | ThreadState.Aborted)) == 0; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.NotEqual((ThreadState)0, export.GetThreadState() & (ThreadState.Stopped | ThreadState.Aborted));
             Thread.Sleep(500);
             Assert.InRange(Directory.GetFiles(Path.Combine(folder, "stop_Tile"), "*", SearchOption.AllDirectories).Length, count - 1, count + 1);
         }

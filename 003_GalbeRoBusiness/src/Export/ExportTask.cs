@@ -143,10 +143,9 @@ namespace GalbeRo.Business.Export
                         && thread.ThreadState != ThreadState.Stopped
                         && thread.ThreadState != ThreadState.Aborted)
                     {
-                        // Suspend then Abort: Abort on a suspended thread takes effect once it is
-                        // resumed; Join waits at most one second so the UI is never blocked
+                        // Abort (not Suspend first: Mono's runtime can fail aborting a suspended
+                        // thread); Join waits at most one second so the UI is never blocked
                         // longer.
-                        thread.Suspend();
                         thread.Abort();
                         exporter.StopAtOnce();
 
