@@ -15,19 +15,12 @@ namespace OSGeo.GDAL
     /// <summary>GDALDataType: the pixel types the program uses.</summary>
     public enum DataType
     {
-        GDT_Unknown = 0,
         GDT_Byte = 1
     }
 
     /// <summary>GDALColorInterp: what a band holds.</summary>
     public enum ColorInterp
     {
-        GCI_Undefined = 0,
-        GCI_GrayIndex = 1,
-        GCI_PaletteIndex = 2,
-        GCI_RedBand = 3,
-        GCI_GreenBand = 4,
-        GCI_BlueBand = 5,
         GCI_AlphaBand = 6
     }
 
@@ -35,10 +28,7 @@ namespace OSGeo.GDAL
     public enum CPLErr
     {
         CE_None = 0,
-        CE_Debug = 1,
-        CE_Warning = 2,
-        CE_Failure = 3,
-        CE_Fatal = 4
+        CE_Failure = 3
     }
 
     /// <summary>The GDAL module: driver registration, configuration options, error mode, opening rasters.</summary>
@@ -100,20 +90,14 @@ namespace OSGeo.GDAL
         }
     }
 
-    /// <summary>A raster driver (owned by GDAL; Dispose releases nothing).</summary>
-    public class Driver : IDisposable
+    /// <summary>A raster driver (owned by GDAL).</summary>
+    public class Driver
     {
         internal readonly IntPtr Ptr;
 
         internal Driver(IntPtr h)
         {
             Ptr = h;
-        }
-
-        /// <summary>The driver's short name, as GetDriverByName takes it.</summary>
-        public string ShortName
-        {
-            get { return Native.Utf8(Native.GDALGetDriverShortName(Ptr)); }
         }
 
         /// <summary>A metadata item of the driver (e.g. DCAP_CREATE: YES when it makes new rasters with Create).</summary>
@@ -138,10 +122,6 @@ namespace OSGeo.GDAL
             IntPtr h = Native.GDALCreateCopy(Ptr, path, src.Ptr, strict, Native.List(options), progress, IntPtr.Zero);
             GC.KeepAlive(progress);
             return Dataset.Wrap(h, "Cannot copy to " + path);
-        }
-
-        public void Dispose()
-        {
         }
     }
 
@@ -190,12 +170,6 @@ namespace OSGeo.GDAL
             return h == IntPtr.Zero ? null : new Band(h, this);
         }
 
-        /// <summary>The driver the raster is read or written with.</summary>
-        public Driver GetDriver()
-        {
-            return new Driver(Native.GDALGetDatasetDriver(Ptr));
-        }
-
         /// <summary>
         /// Sets the six affine coefficients from pixel/line to georeferenced coordinates: x origin,
         /// pixel width, row rotation, y origin, column rotation, pixel height (negative for north up).
@@ -217,18 +191,6 @@ namespace OSGeo.GDAL
             return Gdal.Check(Native.GDALSetProjection(Ptr, wkt), "SetProjection");
         }
 
-        /// <summary>The coordinate system as WKT, empty when the raster has none.</summary>
-        public string GetProjectionRef()
-        {
-            return Native.Utf8(Native.GDALGetProjectionRef(Ptr)) ?? string.Empty;
-        }
-
-        /// <summary>Sets a metadata item of the raster (domain null: the default one).</summary>
-        public CPLErr SetMetadataItem(string name, string value, string domain)
-        {
-            return Gdal.Check(Native.GDALSetMetadataItem(Ptr, name, value, domain), "SetMetadataItem");
-        }
-
         /// <summary>
         /// Writes byte pixels of several bands into the window (xOff, yOff, xSize, ySize): buffer
         /// value of band i (bandMap[i], counted from 1) at pixel (c, r) is at
@@ -237,12 +199,6 @@ namespace OSGeo.GDAL
         public CPLErr WriteRaster(int xOff, int yOff, int xSize, int ySize, byte[] buffer, int buf_xSize, int buf_ySize, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace)
         {
             return Gdal.Check(Native.GDALDatasetRasterIO(Ptr, 1, xOff, yOff, xSize, ySize, buffer, buf_xSize, buf_ySize, (int)DataType.GDT_Byte, bandCount, bandMap, pixelSpace, lineSpace, bandSpace), "WriteRaster");
-        }
-
-        /// <summary>Reads byte pixels of several bands from a window, laid out as WriteRaster takes them.</summary>
-        public CPLErr ReadRaster(int xOff, int yOff, int xSize, int ySize, byte[] buffer, int buf_xSize, int buf_ySize, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace)
-        {
-            return Gdal.Check(Native.GDALDatasetRasterIO(Ptr, 0, xOff, yOff, xSize, ySize, buffer, buf_xSize, buf_ySize, (int)DataType.GDT_Byte, bandCount, bandMap, pixelSpace, lineSpace, bandSpace), "ReadRaster");
         }
 
         /// <summary>
@@ -270,7 +226,7 @@ namespace OSGeo.GDAL
     }
 
     /// <summary>A band of a raster (owned by it; the raster stays open while the band is in use).</summary>
-    public class Band : IDisposable
+    public class Band
     {
         internal readonly IntPtr Ptr;
         readonly Dataset dataset;
@@ -296,15 +252,6 @@ namespace OSGeo.GDAL
         public CPLErr SetRasterColorInterpretation(ColorInterp val)
         {
             return Gdal.Check(Native.GDALSetRasterColorInterpretation(Ptr, (int)val), "SetRasterColorInterpretation");
-        }
-
-        public ColorInterp GetRasterColorInterpretation()
-        {
-            return (ColorInterp)Native.GDALGetRasterColorInterpretation(Ptr);
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

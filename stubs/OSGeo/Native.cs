@@ -25,12 +25,10 @@ namespace OSGeo
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         internal delegate int GDALProgressFunc(double complete, IntPtr message, IntPtr data);
         [DllImport(Lib)] internal static extern IntPtr GDALGetDriverByName(string name);
-        [DllImport(Lib)] internal static extern IntPtr GDALGetDriverShortName(IntPtr driver);
         [DllImport(Lib)] internal static extern IntPtr GDALOpen(string path, int access);
         [DllImport(Lib)] internal static extern IntPtr GDALCreate(IntPtr driver, string path, int xSize, int ySize, int bands, int type, string[] options);
         [DllImport(Lib)] internal static extern IntPtr GDALCreateCopy(IntPtr driver, string path, IntPtr src, int strict, string[] options, GDALProgressFunc progress, IntPtr progressData);
         [DllImport(Lib)] internal static extern void GDALClose(IntPtr h);
-        [DllImport(Lib)] internal static extern IntPtr GDALGetDatasetDriver(IntPtr h);
         [DllImport(Lib)] internal static extern int GDALGetRasterXSize(IntPtr h);
         [DllImport(Lib)] internal static extern int GDALGetRasterYSize(IntPtr h);
         [DllImport(Lib)] internal static extern int GDALGetRasterCount(IntPtr h);
@@ -38,14 +36,12 @@ namespace OSGeo
         [DllImport(Lib)] internal static extern int GDALSetGeoTransform(IntPtr h, double[] transform);
         [DllImport(Lib)] internal static extern int GDALGetGeoTransform(IntPtr h, [Out] double[] transform);
         [DllImport(Lib)] internal static extern int GDALSetProjection(IntPtr h, string wkt);
-        [DllImport(Lib)] internal static extern IntPtr GDALGetProjectionRef(IntPtr h);
         [DllImport(Lib)] internal static extern int GDALDatasetRasterIO(IntPtr h, int rwFlag, int xOff, int yOff, int xSize, int ySize, [In, Out] byte[] data, int bufXSize, int bufYSize, int type, int bandCount, int[] bandMap, int pixelSpace, int lineSpace, int bandSpace);
         [DllImport(Lib)] internal static extern int GDALBuildOverviews(IntPtr h, string resampling, int overviewCount, int[] overviews, int bandCount, int[] bands, GDALProgressFunc progress, IntPtr progressData);
         [DllImport(Lib)] internal static extern void GDALFlushCache(IntPtr h);
         [DllImport(Lib)] internal static extern int GDALGetOverviewCount(IntPtr band);
         [DllImport(Lib)] internal static extern int GDALFillRaster(IntPtr band, double real, double imaginary);
         [DllImport(Lib)] internal static extern int GDALSetRasterColorInterpretation(IntPtr band, int interp);
-        [DllImport(Lib)] internal static extern int GDALGetRasterColorInterpretation(IntPtr band);
 
         // ogr: registry, drivers, data sources
         [DllImport(Lib)] internal static extern void OGRRegisterAll();

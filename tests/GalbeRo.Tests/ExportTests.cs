@@ -136,6 +136,20 @@ namespace GalbeRo.Tests
             return File.ReadAllLines(path).Select(l => double.Parse(l, CultureInfo.InvariantCulture)).ToArray();
         }
 
+        /// <summary>
+        /// The first bytes of a file as text: a GeoTIFF starts with II*, an Erdas Imagine file
+        /// with EHFA_HEADER_TAG.
+        /// </summary>
+        private static string Magic(string file, int length)
+        {
+            byte[] head = new byte[length];
+            using (FileStream stream = File.OpenRead(file))
+            {
+                stream.Read(head, 0, length);
+            }
+            return System.Text.Encoding.ASCII.GetString(head);
+        }
+
         private static double Resolution(int z)
         {
             return 2 * Math.PI * 6378137 / (256.0 * (1 << z));
@@ -299,9 +313,9 @@ namespace GalbeRo.Tests
             string tif = Path.Combine(folder, "tif_Map", "tif_9.tif");
             double[] transform = new double[6];
             int width, height;
+            Assert.Equal("II*", Magic(tif, 3));
             using (Dataset ds = Gdal.Open(tif, Access.GA_ReadOnly))
             {
-                Assert.Equal("GTiff", ds.GetDriver().ShortName);
                 ds.GetGeoTransform(transform);
                 width = ds.RasterXSize;
                 height = ds.RasterYSize;
@@ -359,9 +373,9 @@ namespace GalbeRo.Tests
                 return 1;
             }, ref msg), msg);
             Assert.Equal(1.0, last);
+            Assert.Equal("EHFA_HEADER_TAG", Magic(img, 15));
             using (Dataset ds = Gdal.Open(img, Access.GA_ReadOnly))
             {
-                Assert.Equal("HFA", ds.GetDriver().ShortName);
                 for (int band = 1; band <= ds.RasterCount; band++)
                 {
                     Assert.Equal(2, ds.GetRasterBand(band).GetOverviewCount());
@@ -582,11 +596,15 @@ namespace GalbeRo.Tests
             Exporter exporter = new Exporter(task, new ExportParam { ExportType = ExportType.Grid, DstPath = folder, Compress = true, CompressLevel = 90 });
             exporter.Export();
             Assert.False(exporter.Failed);
-            using (Dataset ds = Gdal.Open(Path.Combine(folder, "grid_Grid", "grid_10.tif"), Access.GA_ReadOnly))
+            string tif = Path.Combine(folder, "grid_Grid", "grid_10.tif");
+            Assert.Equal("II*", Magic(tif, 3));
+            using (Dataset ds = Gdal.Open(tif, Access.GA_ReadOnly))
             {
-                Assert.Equal("GTiff", ds.GetDriver().ShortName);
-                Assert.Contains("3857", ds.GetProjectionRef());
                 Assert.True(Math.Max(ds.RasterXSize, ds.RasterYSize) >= 512);
+                double[] transform = new double[6];
+                ds.GetGeoTransform(transform);
+                Assert.Equal(Resolution(10), transform[1], 9);
+                Assert.Equal(-Resolution(10), transform[5], 9);
                 int expected = 0;
                 for (int f = 2; Math.Max(ds.RasterXSize, ds.RasterYSize) / f >= 256; f *= 2)
                 {
@@ -697,6 +715,44 @@ namespace GalbeRo.Tests
                 layer.GetExtent(extent, 1);
                 Assert.Equal(116, extent.MinX);
                 Assert.Equal(118, extent.MaxX);
+            }
+        }
+
+        [Fact]
+        public void EachPictureFormatIsWrittenWithItsWorldFile()
+        {
+            RectLatLng rect = RectLatLng.FromLTRB(116.13, 40.07, 116.82, 39.66);
+            const int z = 9;
+            DownloadTask task = MakeTask("formats", rect, new[] { z });
+            GPoint topLeft = MercatorProjection.Instance.FromLatLngToTileXY(rect.Top, rect.Left, z);
+            GPoint bottomRight = MercatorProjection.Instance.FromLatLngToTileXY(rect.Bottom, rect.Right, z);
+            GPoint nw = MercatorProjection.Instance.FromLatLngToPixel(rect.Top, rect.Left, z);
+            GPoint se = MercatorProjection.Instance.FromLatLngToPixel(rect.Bottom, rect.Right, z);
+            var cases = new[]
+            {
+                new { Type = ExportType.Photo, Format = GridFormat.Png, File = "formats_Photo/formats_9.jpg", World = "formats_Photo/formats_9.jgw", Whole = false },
+                new { Type = ExportType.Map, Format = GridFormat.Bmp, File = "formats_Map/formats_9.bmp", World = "formats_Map/formats_9.bpw", Whole = true },
+                new { Type = ExportType.Map, Format = GridFormat.Img, File = "formats_Map/formats_9.img", World = "formats_Map/formats_9.igw", Whole = true }
+            };
+            foreach (var c in cases)
+            {
+                Exporter exporter = new Exporter(task, new ExportParam { ExportType = c.Type, GridFormat = c.Format, DstPath = folder, WorldFile = true, Compress = true, CompressLevel = 90 });
+                exporter.Export();
+                Assert.False(exporter.Failed, c.File);
+                string msg = string.Empty;
+                int[] size = new GDALTool().GetImagePixelSize(Path.Combine(folder, c.File), ref msg);
+                long x0 = c.Whole ? topLeft.X * 256 : nw.X;
+                long y0 = c.Whole ? topLeft.Y * 256 : nw.Y;
+                Assert.Equal(c.Whole ? new[] { (int)(bottomRight.X - topLeft.X + 1) * 256, (int)(bottomRight.Y - topLeft.Y + 1) * 256 } : new[] { (int)(se.X - nw.X), (int)(se.Y - nw.Y) }, size);
+                double[] world = ReadWorldFile(Path.Combine(folder, c.World));
+                Assert.Equal(-20037508.342789244 + x0 * Resolution(z) + Resolution(z) / 2, world[4], 6);
+                Assert.Equal(20037508.342789244 - y0 * Resolution(z) - Resolution(z) / 2, world[5], 6);
+                // No temporary file is left.
+                Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(Path.Combine(folder, c.File)), "*.tmp.tif"));
+            }
+            using (Bitmap bitmap = new Bitmap(Path.Combine(folder, "formats_Map", "formats_9.bmp")))
+            {
+                Assert.Equal(TileColor(topLeft.X, topLeft.Y, z).ToArgb(), bitmap.GetPixel(3, 3).ToArgb());
             }
         }
     }
