@@ -118,7 +118,7 @@ namespace GalbeRo.Business.Export
 
     /// <summary>
     /// The script settings of an offline site built by an export (ExportParam.IsBuildOfflineSite,
-    /// which no screen turns on: the export screen keeps its check box disabled).
+    /// which the export screen never turns on for the export types it offers).
     /// </summary>
     public class OfflineSiteJS
     {

@@ -305,6 +305,10 @@ namespace GalbeRo.Business.Export
             }
             if (stopAtOnce)
             {
+                if (param.useTemp)
+                {
+                    GDALTool.DeleteRasterFile(writeFile);
+                }
                 return;
             }
             if (param.useTemp)
