@@ -103,12 +103,23 @@ def tile_of(host, path, query):
     return None
 
 
+# The program's website answers its version check (VersionUtil in 003): the latest version
+# number, and what that version brings. The latest version is the one the program is.
+SITE = {
+    ("www.mapdownloader.example", "/version.txt"): "4.9\n",
+    ("www.mapdownloader.example", "/update.txt"): "4.9\n",
+}
+
+
 class TileHandler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
 
     def do_GET(self):
         parts = urlsplit(self.path)
         host = (parts.hostname or self.headers.get("Host", "").split(":")[0]).lower()
+        if (host, parts.path) in SITE:
+            self.answer(200, "text/plain; charset=utf-8", SITE[(host, parts.path)].encode("utf-8"))
+            return
         tile = tile_of(host, parts.path, parts.query)
         if tile is None:
             digest = hashlib.md5((host + self.path).encode()).digest()

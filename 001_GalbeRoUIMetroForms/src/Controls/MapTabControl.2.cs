@@ -2,6 +2,7 @@ using GalbeRo.MapProviders;
 using GalbeRo.Util;
 using GalbeRo.WindowsForms;
 using GalbeRo.WindowsForms.Markers;
+using GalbeRo.UI.MetroForms.Forms;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -511,7 +512,7 @@ namespace GalbeRo.UI.MetroForms.Controls
         {
             ToolStripItem tsb = (ToolStripItem)sender;
             GalbeRoMarkerGoogle marker = (GalbeRoMarkerGoogle)tsb.Tag;
-            if (DialogResult.Yes == GalbeRo.Business.Util.PromptUtil.Warn("确认删除此地标？", "提示", MessageBoxButtons.YesNo))
+            if (DialogResult.Yes == PromptUtil.Warn("确认删除此地标？", "提示", MessageBoxButtons.YesNo))
             {
                 foreach (var customLayer in customLayers)
                 {

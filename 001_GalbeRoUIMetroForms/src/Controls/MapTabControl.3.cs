@@ -496,9 +496,9 @@ namespace GalbeRo.UI.MetroForms.Controls
 		private void openDownloadTaskButtonX_Click(object sender, EventArgs e)
 		{
 			// The tool-window callback may be unset. Clicks are then ignored.
-			if (MapTabControl.y != null)
+			if (MapTabControl.OpenFunctionInMainformEvent != null)
 			{
-				MapTabControl.y.Invoke(FunctionForm.DownloadTask);
+				MapTabControl.OpenFunctionInMainformEvent.Invoke(FunctionForm.DownloadTask);
 			}
 		}
 
@@ -597,7 +597,6 @@ namespace GalbeRo.UI.MetroForms.Controls
 				};
 				foreach (KeyValuePair<string, string> property in markerSettingMsgBox.Properties)
 				{
-					GalbeRoMarkerGoogle galbeRoMarkerGoogle = galbeRoMarkerGoogle;
 					// Every property is appended as "key:value" plus CRLF. For example, Name=A and
 					// Type=B give "Name:A\r\nType:B\r\n".
 					galbeRoMarkerGoogle.ToolTipText = string.Concat(galbeRoMarkerGoogle.ToolTipText, string.Format("{0}:{1}\r\n", property.Key, property.Value));
@@ -848,42 +847,42 @@ namespace GalbeRo.UI.MetroForms.Controls
 
 		private void barGE_Click(object sender, EventArgs e)
 		{
-			if (MapTabControl.y != null)
+			if (MapTabControl.OpenFunctionInMainformEvent != null)
 			{
-				MapTabControl.y.Invoke(FunctionForm.GE);
+				MapTabControl.OpenFunctionInMainformEvent.Invoke(FunctionForm.GE);
 			}
 		}
 
 		private void barServicePublish_Click(object sender, EventArgs e)
 		{
 			this.barHotText.Visible = false;
-			if (MapTabControl.y != null)
+			if (MapTabControl.OpenFunctionInMainformEvent != null)
 			{
-				MapTabControl.y.Invoke(FunctionForm.ServicePublish);
+				MapTabControl.OpenFunctionInMainformEvent.Invoke(FunctionForm.ServicePublish);
 			}
 		}
 
 		private void barCordsRectify_Click(object sender, EventArgs e)
 		{
-			if (MapTabControl.y != null)
+			if (MapTabControl.OpenFunctionInMainformEvent != null)
 			{
-				MapTabControl.y.Invoke(FunctionForm.CordsRectify);
+				MapTabControl.OpenFunctionInMainformEvent.Invoke(FunctionForm.CordsRectify);
 			}
 		}
 
 		private void barProject_Click(object sender, EventArgs e)
 		{
-			if (MapTabControl.y != null)
+			if (MapTabControl.OpenFunctionInMainformEvent != null)
 			{
-				MapTabControl.y.Invoke(FunctionForm.Project);
+				MapTabControl.OpenFunctionInMainformEvent.Invoke(FunctionForm.Project);
 			}
 		}
 
 		private void barBuildOverview_Click(object sender, EventArgs e)
 		{
-			if (MapTabControl.y != null)
+			if (MapTabControl.OpenFunctionInMainformEvent != null)
 			{
-				MapTabControl.y.Invoke(FunctionForm.BuildOverview);
+				MapTabControl.OpenFunctionInMainformEvent.Invoke(FunctionForm.BuildOverview);
 			}
 		}
 	}

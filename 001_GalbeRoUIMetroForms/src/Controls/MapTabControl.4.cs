@@ -13,7 +13,7 @@ using GalbeRo.WindowsForms;
 using GalbeRo.WindowsForms.Markers;
 using GalbeRo.CommonTypes;
 using GalbeRo.Util;
-using GalbeRo.Business.CommonTypes;
+using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.DB;
 namespace GalbeRo.UI.MetroForms.Controls
 {
@@ -263,7 +263,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             this.CBX_AdministrativeDivision1.Visible = false;
             this.CBX_AdministrativeDivision2.Visible = false;      
                   
-            List<Province> provinces = BaiduDBHelper.GeProvinces();
+            List<Province> provinces = BaiduDBHelper.GetProvinces();
             List<City> cities = BaiduDBHelper.GetMunicipalities();
             // The blank entry (Name "", Id null) at index 0 means "nothing selected".
             // Municipalities are listed before provinces, so this combo mixes City and Province

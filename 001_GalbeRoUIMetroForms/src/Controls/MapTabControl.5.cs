@@ -22,7 +22,6 @@ using GalbeRo.Util;
 using GalbeRo.CommonTypes;
 using GalbeRo.Business;
 using GalbeRo.Business.Util;
-using GalbeRo.Business.CommonTypes;
 using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.UI.MetroForms.Controls;
 
@@ -698,7 +697,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             PromptUtil.Prompt("国内大部分在线地图因相关政策法规均存在偏移问题，" +
                 "现有如下3种标准：\r\nWGS84：无偏移，国际标准（谷歌、天地图、必应等标注【无偏移】的地图或GPS使用）" +
                 "\r\nGCJ-02：有偏移，中国标准（谷歌、腾讯、高德、ArcGIS、OpenStreetMap等地图使用）\r\nBD-09：" +
-                "有偏移，百度标准（百度地图使用）\r\n");
+                "有偏移，百度标准（百度地图使用）\r\n", "提示");
         }
 
         /// <summary>
@@ -708,9 +707,9 @@ namespace GalbeRo.UI.MetroForms.Controls
         /// <param name="e"></param>
         private void cordsRectifyButtonX_Click(object sender, EventArgs e)
         {
-            if (CoreFormInvoked != null)
+            if (OpenFunctionInMainformEvent != null)
             {
-                CoreFormInvoked(FunctionForm.CordsRectify);
+                OpenFunctionInMainformEvent(FunctionForm.CordsRectify);
             }
         }
         private void closeLayerPanelButtonX_Click(object sender, EventArgs e)

@@ -203,9 +203,9 @@ namespace GalbeRo.UI.MetroForms.Controls
 
 				//确保正常加载了谷歌地球控件
 				GEInited = true;
-				if (aa != null)
+				if (OnGEInitedEvent != null)
 				{
-					aa(GEInited);
+					OnGEInitedEvent(GEInited);
 				}
 			}
 			catch (Exception ex)
@@ -286,7 +286,7 @@ namespace GalbeRo.UI.MetroForms.Controls
 				var tool = new GoogleEarthElevationTool(geWebBrowser, set, parameters);
 				UIUtil.ShowDownloadProgressForm(tool);
 
-				tool.Init();
+				tool.Init(out _);
 				tool.Run();
 			}
 		}
@@ -363,15 +363,9 @@ namespace GalbeRo.UI.MetroForms.Controls
 				var tool = new GoogleEarthElevationTool(geWebBrowser, elevationSet, parameter);
 				UIUtil.ShowDownloadProgressForm(tool);
 
-				tool.Init();
+				tool.Init(out _);
 				tool.Run();
 			}
-		}
-
-		private class ElevationCalcParam
-		{
-			internal MapRoute Polygon;
-			internal List<RectLatLng> Bounds;
 		}
 
 		private void worker_DoElevationCalcWork(object sender, DoWorkEventArgs e)

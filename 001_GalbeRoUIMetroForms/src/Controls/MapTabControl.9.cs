@@ -23,7 +23,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             // These are static fields. They are built once, before MapTabControl is first used, so
             // every tab shares the same two tool instances.
             _rectifyTool = new GDALTool();
-            rectifyTool = new RectifyTool();
+            rectifyTool = RectifyTool.Instance;
         }
 
         /// <summary>

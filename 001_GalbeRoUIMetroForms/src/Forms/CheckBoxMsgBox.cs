@@ -21,6 +21,14 @@ namespace GalbeRo.UI.MetroForms.Forms
         private DevComponents.DotNetBar.PanelEx panelEx;
 
         /// <summary>
+        /// Set Text (the message) and CheckBoxText before showing it.
+        /// </summary>
+        public CheckBoxMsgBox()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// 清理所有正在使用的资源。
         /// </summary>
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>

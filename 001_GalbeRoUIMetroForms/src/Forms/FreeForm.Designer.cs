@@ -9,6 +9,14 @@ namespace GalbeRo.UI.MetroForms.Forms
     {
         private global::System.ComponentModel.IContainer components = null;
 
+        /// <summary>
+        /// The trial notice shown over the main window.
+        /// </summary>
+        public FreeForm()
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(global::System.Boolean disposing)
         {
             if (disposing && (components != null))

@@ -14,6 +14,14 @@ namespace GalbeRo.UI.MetroForms.Forms
 
 		private Label labelStatus;
 
+		/// <summary>
+		/// The start-up splash: the program's picture with a status line at the bottom.
+		/// </summary>
+		public Login()
+		{
+			this.InitializeComponent();
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)

@@ -144,6 +144,22 @@ namespace GalbeRo.UI.MetroForms.Forms
             InitLayer(layers);
             Init();
         }
+
+        /// <summary>
+        /// 初始化已有标注点的修改对话框
+        /// </summary>
+        /// <param name="marker">要修改的标注点</param>
+        /// <param name="layer">标注点所在的图层</param>
+        public MarkerSettingMsgBox(GalbeRoMarker marker, GalbeRoOverlay layer)
+        {
+            // The marker is stored before the layer is loaded: the selection handler raised by
+            // InitLayer fills the property grid from it, and Init then locks the layer choice.
+            InitializeComponent();
+            this.marker = marker;
+            this.position = marker.Position;
+            InitLayer(layer);
+            Init();
+        }
         #endregion
 
         #region 方法

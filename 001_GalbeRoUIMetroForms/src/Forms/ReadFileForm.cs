@@ -1,6 +1,5 @@
 namespace GalbeRo.UI.MetroForms.Forms
 {
-    using GalbeRo.Business.CommonTypes;
     using GalbeRo.Business.Util;
     using GalbeRo.CommonTypes;
     using GalbeRo.DataProviders.Util;
@@ -59,6 +58,17 @@ namespace GalbeRo.UI.MetroForms.Forms
         public delegate void ReadCompleteHandler(object sender, EventArgs e);
 
         public event ReadCompleteHandler ReadComplete;
+
+        /// <summary>
+        /// A dialog that reads points from an Excel, KML or shapefile file; after it closes with
+        /// Yes, FileEntity holds the points with the chosen marker style and tooltip mode.
+        /// </summary>
+        public ReadFileForm()
+        {
+            this.InitializeComponent();
+            this._fileEntity = new FileEntity();
+            this.Init();
+        }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {

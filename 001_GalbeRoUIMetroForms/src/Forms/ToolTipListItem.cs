@@ -4,6 +4,15 @@ namespace GalbeRo.UI.MetroForms.Forms
 {
     public class ToolTipListItem
     {
+        /// <summary>
+        /// An entry for the mode, labelled with the mode's display text.
+        /// </summary>
+        public ToolTipListItem(MarkerTooltipMode tooltipMode)
+        {
+            TooltipMode = tooltipMode;
+            DisplayLabel = GetTooltipMode(tooltipMode);
+        }
+
         public MarkerTooltipMode TooltipMode { get; set; }
         public string DisplayLabel { get; set; }
 

@@ -21,6 +21,14 @@ namespace GalbeRo
         private PictureBox pictureBox1;
         private DevComponents.DotNetBar.LabelX promptInfoLabel;
 
+        /// <summary>
+        /// Set Info, ShowToolBar and ShowCheckBox before showing it.
+        /// </summary>
+        public AlertBalloon()
+        {
+            this.InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
