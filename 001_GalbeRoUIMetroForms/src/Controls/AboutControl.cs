@@ -28,10 +28,6 @@ namespace GalbeRo.UI.MetroForms.Controls
             InitializeComponent();
 
             titleLabel.Text = "太乐地图下载器 " + ProductVersion;
-            if (ApplicationConfig.Version == 1)
-            {
-                titleLabel.Text = "太乐谷歌地图下载器 " + ProductVersion;
-            }
             licenseLabel.Text = "授权：" + GetLicenseText(SN.FastGetRegisterType());
         }
 
