@@ -34,8 +34,9 @@ namespace GalbeRo.UI.MetroForms.Forms
             InitializeComponent();
             this.fileEntity = fileEntity;
             // The coordinate-system files (CGCS2000.txt, WGS84.txt, Xian80.txt, Beijing54.txt,
-            // GoogleMaps.txt, GCJ02ToWGS84.txt) sit in this folder beside the program.
-            csDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CoordinateSystems");
+            // GoogleMaps.txt, GCJ02ToWGS84.txt) sit in the program's coordinate-system folder,
+            // the one the map export reads its projections from.
+            csDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CoordinateSystem");
         }
     }
 }
