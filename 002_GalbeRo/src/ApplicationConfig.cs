@@ -123,10 +123,9 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Precondition: the key must exist and hold an integer. GetValue returns null for
-				// a missing key, and int.Parse then throws, with no fallback as in the colour
-				// getters. Only the value 1 reads as true.
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1124))) == 1;
+				// A missing or non-numeric value reads as 0 (see GetInt). Only the value 1 reads as
+				// true.
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1124)) == 1;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -140,7 +139,7 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1162))) == 1;
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1162)) == 1;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -266,8 +265,8 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Throws like the flag getters if the stored value is missing or not an integer.
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1553)));
+				// A missing or non-numeric value reads as 0, like the flag getters.
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1553));
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -311,9 +310,9 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// Read-only, so this class never changes the stored number. It throws if the row
-				// is missing or not numeric.
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1651)));
+				// Read-only, so this class never changes the stored number. A missing or
+				// non-numeric row reads as 0.
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1651));
 			}
 		}
 
@@ -322,7 +321,7 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1673))) == 1;
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1673)) == 1;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -336,7 +335,7 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1723))) == 1;
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1723)) == 1;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -390,7 +389,7 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(1848))) == 1;
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(1848)) == 1;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -649,7 +648,7 @@ using GalbeRo.DB;
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return int.Parse(ApplicationConfig.GetValue(ApplicationConfig.GetText(2198))) == 1;
+				return ApplicationConfig.GetInt(ApplicationConfig.GetText(2198)) == 1;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -674,6 +673,16 @@ using GalbeRo.DB;
 		internal static bool TableExists(SQLiteConnection connection, string table)
 		{
 			return SQLiteHelper.ContainTable(connection, table);
+		}
+
+		/// <summary>
+		/// The number stored under key; 0 when there is none. The settings store rests on hidden
+		/// strings, so where it can't be read every setting keeps its default.
+		/// </summary>
+		private static int GetInt(string key)
+		{
+			int value;
+			return int.TryParse(ApplicationConfig.GetValue(key), out value) ? value : 0;
 		}
 
 		private static bool IsProxyIndex(int index)

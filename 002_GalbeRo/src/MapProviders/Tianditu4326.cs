@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using GalbeRo.Projections;
 
 namespace GalbeRo.MapProviders
 {
@@ -43,7 +44,7 @@ namespace GalbeRo.MapProviders
         /// <summary>
         /// Returns null, so callers must not assume every provider has a projection.
         /// </summary>
-        public override PureProjection Projection { get { return null; } }
+        public override PureProjection Projection { get { return WGS84Projection.Instance; } }
 
         /// <summary>
         /// No overlay layers are combined with these base layers.

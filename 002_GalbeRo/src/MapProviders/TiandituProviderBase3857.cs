@@ -35,7 +35,7 @@ namespace GalbeRo.MapProviders
 
         public override PureProjection Projection
         {
-            get { return null; }
+            get { return MercatorProjection.Instance; }
         }
 
         GalbeRoProvider[] overlays;
