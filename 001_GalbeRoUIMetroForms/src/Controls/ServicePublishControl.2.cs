@@ -11,6 +11,7 @@ using GalbeRo.Business.Util;
 using DevComponents.Editors;
 using GalbeRo.CommonTypes.Services.Components;
 using GalbeRo.Util;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {

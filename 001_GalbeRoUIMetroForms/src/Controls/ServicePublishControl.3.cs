@@ -9,6 +9,7 @@ using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using System;
 using System.Windows.Forms;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {
@@ -106,7 +107,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // unchanged.
                 string paramdata = string.Format("component={0}&settingjson={1}", JSONUtil.ToJSON(component), settingJson);
 
-                string json = HttpUtil.RequestByJSON(url, "get", paramdata);
+                string json = HttpUtil.RequestByJSON(url + "?" + paramdata, "get");
 
                 // A success reply deserializes as a ComponentJSONObject. Any other reply is read
                 // as a RequestResult to get the error message. If neither parses, the method
@@ -170,7 +171,7 @@ namespace GalbeRo.UI.MetroForms.Controls
 
             try
             {
-                string json = HttpUtil.RequestByJSON(url, "get", paramdata);
+                string json = HttpUtil.RequestByJSON(url + "?" + paramdata, "get");
 
                 ProviderJSONObject returnProvider = JSONUtil.JSONToObject(json, typeof(ProviderJSONObject)) as ProviderJSONObject;
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {
@@ -324,7 +325,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 {
                     // This is the same confirm, delete and refresh sequence as the context menu's
                     // delete item.
-                    if (GalbeRo.Business.Util.PromptUtil.Warn("确定要在地理信息系统中删除服务记录吗？\n\r 请注意：此操作可能会影响其他用户的使用！", "确认删除", MessageBoxButtons.YesNo) == DialogResult.No)
+                    if (PromptUtil.Warn("确定要在地理信息系统中删除服务记录吗？\n\r 请注意：此操作可能会影响其他用户的使用！", "确认删除", MessageBoxButtons.YesNo) == DialogResult.No)
                         return;
                     if (DeleteService(ins) == true)
                         PromptUtilX.PromptX(this, "服务删除成功.");

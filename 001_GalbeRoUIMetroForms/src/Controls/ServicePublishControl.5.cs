@@ -10,6 +10,7 @@ using GalbeRo.CommonTypes.Services.CommonTypes;
 using GalbeRo.CommonTypes.Services.Components;
 using DevComponents.DotNetBar;
 using GalbeRo.UI.MetroForms.Controls;
+using GalbeRo.UI.MetroForms.Forms;
 
 #endregion
 

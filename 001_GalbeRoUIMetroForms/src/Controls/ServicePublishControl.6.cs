@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {

@@ -6,6 +6,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using GalbeRo.UI.MetroForms.Forms;
 namespace GalbeRo.UI.MetroForms.Controls
 {
 	public partial class ServicePublishControl : UserControl

@@ -12,6 +12,7 @@ using GalbeRo.WindowsForms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Validator;
 using GalbeRo.MapProviders;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {

@@ -8,7 +8,7 @@ namespace GalbeRo
     /// height in latitude.
     /// </summary>
     [Serializable]
-    public struct RectLatLng
+    public partial struct RectLatLng
     {
         public static readonly RectLatLng Empty = new RectLatLng();
 
