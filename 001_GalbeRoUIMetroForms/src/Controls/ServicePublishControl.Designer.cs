@@ -764,8 +764,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             // 
             // ServicePublishControl
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Controls.Add(this.labelX1);
             this.Controls.Add(this.serviceSwitchButton);
             this.Controls.Add(this.consoleSvcCheckBoxX);
