@@ -47,7 +47,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             }
             else
             {
-                this.PromptX(MineResources.PromptMessages_003, 5, DevComponents.DotNetBar.eToastPosition.MiddleCenter);
+                PromptUtilX.PromptX(this, MineResources.PromptMessages_003, 5, DevComponents.DotNetBar.eToastPosition.MiddleCenter);
                 return;
             }
 

@@ -12,6 +12,7 @@ using GalbeRo.Business.Util;
 using System.Collections;
 using System.Globalization;
 using System.Reflection;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using GalbeRo.Business;
 using GalbeRo.Business.Download;
 using DevComponents.DotNetBar;
+using GalbeRo.UI.MetroForms.Forms;
 namespace GalbeRo.UI.MetroForms.Controls
 {
     public partial class DownLoadTaskControl : UserControl

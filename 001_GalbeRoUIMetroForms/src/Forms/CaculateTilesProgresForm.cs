@@ -13,6 +13,11 @@ namespace GalbeRo.UI.MetroForms.Forms
         private System.Windows.Forms.Label taskDescribleLabel;
         private GridTilesCalculator caculator;
 
+        public CaculateTilesProgresForm()
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

@@ -16,6 +16,12 @@ namespace GalbeRo.UI.MetroForms.Forms
     {  
         private System.ComponentModel.IContainer components;
         ProgressBarX progressBarX1;
+
+        public RectifyDownloadDataForm()
+        {
+            InitializeComponent();
+        }
+
         #region Dispose
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -6,7 +6,7 @@ namespace GalbeRo.UI.MetroForms.Properties
     /// The pictures the screens show. The program's art is not part of this source: each is a
     /// plain placeholder of the size the screen gives it.
     /// </summary>
-    internal static class Resources
+    internal static partial class Resources
     {
         internal static Bitmap logo_256_t
         {
