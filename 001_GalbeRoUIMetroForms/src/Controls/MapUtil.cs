@@ -58,11 +58,17 @@ namespace GalbeRo.UI.MetroForms.Controls
         }
 
         /// <summary>
-        /// Shows a warning at the bottom of the map's window for a few seconds.
+        /// Shows a warning at the bottom of the map's window for a few seconds; with no map, at
+        /// the bottom of the window in use.
         /// </summary>
         public static void AddBottomNotification(this GalbeRoControl map, string text)
         {
-            PromptUtilX.WarnX(map, text, 5, eToastPosition.BottomCenter);
+            Control owner = map;
+            if (owner == null)
+            {
+                owner = Form.ActiveForm ?? (Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null);
+            }
+            PromptUtilX.WarnX(owner, text, 5, eToastPosition.BottomCenter);
         }
     }
 }
