@@ -3,26 +3,11 @@ using System.Drawing;
 namespace GalbeRo.UI.MetroForms.Properties
 {
     /// <summary>
-    /// The pictures of the tile-service page's list of services (placeholders, like the others).
+    /// The tile-service page's delete picture (a placeholder, like the others); its preview
+    /// pictures are the task list's.
     /// </summary>
     internal static partial class Resources
     {
-        /// <summary>
-        /// A service that can be previewed.
-        /// </summary>
-        internal static Bitmap preview
-        {
-            get { return Placeholder(16, 16); }
-        }
-
-        /// <summary>
-        /// A service that can't be previewed.
-        /// </summary>
-        internal static Bitmap nopreview
-        {
-            get { return Placeholder(16, 16); }
-        }
-
         internal static Bitmap Delete
         {
             get { return Placeholder(16, 16); }
