@@ -223,11 +223,13 @@ namespace GalbeRo.MapProviders
 					readCommand.CommandText = "SELECT value FROM metadata WHERE name = ?;";
 					readCommand.Parameters.Add(parameter);
 					parameter.Value = proName;
-					SQLiteDataReader ret1 = readCommand.ExecuteReader(System.Data.CommandBehavior.SingleResult);
-					// When no row matches, the result stays null.
-					if ( ret1.Read() )
+					using ( SQLiteDataReader ret1 = readCommand.ExecuteReader(System.Data.CommandBehavior.SingleResult) )
 					{
-						ret = ret1.GetString(0);
+						// When no row matches, the result stays null.
+						if ( ret1.Read() )
+						{
+							ret = ret1.GetString(0);
+						}
 					}
 				}
 			}
@@ -262,13 +264,15 @@ namespace GalbeRo.MapProviders
 					p1.Value = zoom;
 					p2.Value = pos.X;
 					p3.Value = pos.Y;
-					SQLiteDataReader iii = readCommand.ExecuteReader(System.Data.CommandBehavior.SingleResult);
-					if ( iii.Read() )
+					using ( SQLiteDataReader iii = readCommand.ExecuteReader(System.Data.CommandBehavior.SingleResult) )
 					{
-						System.IO.Stream stream = iii.GetStream(0);//.	GetBlob将读取整个图层数据			
+						if ( iii.Read() )
+						{
+							System.IO.Stream stream = iii.GetStream(0);//.	GetBlob将读取整个图层数据			
 
-						bt = new byte[stream.Length];//取出内容
-						stream.Read(bt, 0, bt.Length);
+							bt = new byte[stream.Length];//取出内容
+							stream.Read(bt, 0, bt.Length);
+						}
 					}
 				}
 			}
