@@ -483,7 +483,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                 Placemark placemark;
 
                 // Tencent is asked first, and AMap only when Tencent returns an empty address.
-                placemark = GeocodingTool.TencentReGeo(position);
+                placemark = GeocodingTool.TencentMapReGeo(position);
 
                 // This assumes the lookup returns a placemark and not null; a null reaches the
                 // catch below as a NullReferenceException.

@@ -7,6 +7,21 @@ namespace GalbeRo
     {
         Unknown = -1,
         Unknow = Unknown,
+
+        /// <summary>
+        /// The service found places.
+        /// </summary>
+        Success,
+
+        /// <summary>
+        /// The service answered and found nothing.
+        /// </summary>
+        ZeroResults,
+
+        /// <summary>
+        /// The request failed, or the service refused it.
+        /// </summary>
+        Error,
     }
 
     /// <summary>

@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Web;
 using GalbeRo.Util;
+using Newtonsoft.Json.Linq;
 
 namespace GalbeRo.MapProviders
 {
@@ -40,6 +45,64 @@ namespace GalbeRo.MapProviders
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
             return GetTileImageUsingHttp(MakeTileImageUrl(GoogleStreetVersion, pos, zoom));
+        }
+
+        /// <summary>
+        /// The Google geocoder of the China site: {0} the address asked for.
+        /// </summary>
+        static readonly string GeocoderUrlFormat = "http://maps.google.cn/maps/api/geocode/json?address={0}&language=zh-CN";
+
+        /// <summary>
+        /// The places the Google geocoder finds for an address, best first, each with the box
+        /// the geocoder gives to show it in; null when the request failed or was refused.
+        /// </summary>
+        public GeoCoderStatusCode GetPlacemarksByKeywords(string keywords, out List<Placemark> placemarkList)
+        {
+            placemarkList = null;
+            JObject answer;
+            try
+            {
+                answer = JObject.Parse(GetContentUsingHttp(string.Format(GeocoderUrlFormat, HttpUtility.UrlEncode(keywords ?? string.Empty, Encoding.UTF8))));
+            }
+            catch (Exception ex)
+            {
+                LogUtil.Log("", ex);
+                return GeoCoderStatusCode.Error;
+            }
+            string status = answer.Value<string>("status");
+            if (status == "ZERO_RESULTS")
+            {
+                placemarkList = new List<Placemark>();
+                return GeoCoderStatusCode.ZeroResults;
+            }
+            if (status != "OK")
+            {
+                return GeoCoderStatusCode.Error;
+            }
+
+            placemarkList = new List<Placemark>();
+            foreach (JObject result in (answer["results"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                JObject geometry = result["geometry"] as JObject;
+                JObject location = geometry != null ? geometry["location"] as JObject : null;
+                if (location == null)
+                {
+                    continue;
+                }
+                Placemark placemark = new Placemark();
+                placemark.Address = result.Value<string>("formatted_address");
+                JArray components = result["address_components"] as JArray;
+                placemark.Name = components != null && components.Count > 0 ? components[0].Value<string>("long_name") : placemark.Address;
+                placemark.Point = new PointLatLng(location.Value<double>("lat"), location.Value<double>("lng"));
+                JObject viewport = geometry["viewport"] as JObject;
+                JObject northeast = viewport != null ? viewport["northeast"] as JObject : null;
+                JObject southwest = viewport != null ? viewport["southwest"] as JObject : null;
+                placemark.LatLonBox = northeast != null && southwest != null
+                    ? RectLatLng.FromLTRB(southwest.Value<double>("lng"), northeast.Value<double>("lat"), northeast.Value<double>("lng"), southwest.Value<double>("lat"))
+                    : RectLatLng.Empty;
+                placemarkList.Add(placemark);
+            }
+            return placemarkList.Count > 0 ? GeoCoderStatusCode.Success : GeoCoderStatusCode.ZeroResults;
         }
 
     }
