@@ -20,7 +20,7 @@ namespace GalbeRo.Business.Download
     /// file lists every tile of the task with its state, so a download can be paused, resumed and
     /// repaired; the task file (&lt;folder&gt;/&lt;task&gt;.tiles.azd.xml) keeps the rest.
     /// </summary>
-    public class DownloadTask
+    public partial class DownloadTask
     {
         #region 事件
 
