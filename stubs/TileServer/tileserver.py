@@ -6,12 +6,14 @@ Every GET is answered with a 256x256 PNG drawn for the request: the tile numbers
 read from the address the way each source writes them, the background colour is
 (x % 256, y % 256, z) and "z/x/y" is written in the middle. A tile outside the world's grid
 (x or y not in 0 .. 2^z - 1) gets 404. An address with no tile numbers gets an image coloured
-from its text. Requests come straight (hosts file: the source's host name -> 127.0.0.1) or
+from its text. The geocoding and place-search services (placeservice.py) answer from the place
+list places.json. Requests come straight (hosts file: the source's host name -> 127.0.0.1) or
 through the program's proxy setting (a proxy request names the whole address).
 Standard library only."""
 
 import argparse
 import hashlib
+import json
 import re
 import ssl
 import struct
@@ -20,6 +22,8 @@ import threading
 import zlib
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qsl, urlsplit
+
+import placeservice
 
 SIZE = 256
 
@@ -119,6 +123,13 @@ class TileHandler(BaseHTTPRequestHandler):
         host = (parts.hostname or self.headers.get("Host", "").split(":")[0]).lower()
         if (host, parts.path) in SITE:
             self.answer(200, "text/plain; charset=utf-8", SITE[(host, parts.path)].encode("utf-8"))
+            return
+        if host in placeservice.SERVICES:
+            found = placeservice.answer(host, parts.path, parts.query)
+            if found is None:
+                self.answer(404, "text/plain", b"no such service\n")
+            else:
+                self.answer(200, "application/json; charset=utf-8", json.dumps(found, ensure_ascii=False).encode("utf-8"))
             return
         tile = tile_of(host, parts.path, parts.query)
         if tile is None:
