@@ -1,5 +1,6 @@
 using GalbeRo.Business.GridTool;
 using GalbeRo.Business.Util;
+using GalbeRo.UI.MetroForms.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +10,7 @@ using System.Windows.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {
-	public class BuildOverviewControl : UserControl
+	public partial class BuildOverviewControl : UserControl
 	{
 		private DevComponents.DotNetBar.ButtonX addInPathButton;
 

@@ -5,6 +5,18 @@ namespace GalbeRo.UI.MetroForms.Controls
 	/// </summary>
 	internal class OverviewParam
 	{
+		/// <summary>
+		/// One build: the image srcFile, its resampling method, the overview levels (factors) and
+		/// the tool that builds them.
+		/// </summary>
+		internal OverviewParam(string srcFile, string resampling, int[] levels, GalbeRo.Business.GridTool.GDALTool overviewTool)
+		{
+			this.SrcFile = srcFile;
+			this.Resampling = resampling;
+			this.Levels = levels;
+			this.OverviewTool = overviewTool;
+		}
+
 		internal static bool AlwaysTrue()
 		{
 			return true;

@@ -7,6 +7,7 @@ using GalbeRo.MapProviders;
 using GalbeRo.UI;
 using GalbeRo.Business.Util;
 using GalbeRo.UI.MetroForms;
+using GalbeRo.UI.MetroForms.Forms;
 
 namespace GalbeRo.UI.MetroForms.Controls
 {
@@ -27,7 +28,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // makes that nested call return at once.
                 _isChecking = true;
 
-                if (ApplicationConfig.SetProxy(TBXWebProxyUrl3.Text, TBXWebProxyPort3.Text, 3))
+                if (ApplicationConfig.SetProxy(TBXWebProxyUrl3.Text, TBXWebProxyPort3.Text, 3) && UseWebProxy(TBXWebProxyUrl3.Text, TBXWebProxyPort3.Text))
                 {
                     ApplicationConfig.UsedWebProxyIndex = 3;
                     this.SetWebProxy3Used();

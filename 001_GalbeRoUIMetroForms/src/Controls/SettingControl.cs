@@ -1,5 +1,6 @@
 namespace GalbeRo.UI.MetroForms.Controls {
     using GalbeRo.Business.Util;
+    using GalbeRo.UI.MetroForms.Forms;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using DevComponents.DotNetBar.Validator;
@@ -264,7 +265,7 @@ namespace GalbeRo.UI.MetroForms.Controls {
                 // is lowered only after both.
                 this._isChecking = true;
 
-                if (ApplicationConfig.SetProxy(this.TBXWebProxyUrl1.Text, this.TBXWebProxyPort1.Text, 1)) {
+                if (ApplicationConfig.SetProxy(this.TBXWebProxyUrl1.Text, this.TBXWebProxyPort1.Text, 1) && UseWebProxy(this.TBXWebProxyUrl1.Text, this.TBXWebProxyPort1.Text)) {
 
                     // Here the index is recorded only after SetProxy succeeds, so Load restores a
                     // proxy that passed its check.
@@ -314,7 +315,7 @@ namespace GalbeRo.UI.MetroForms.Controls {
             if (this.webProxyCheckBoxX2.Checked) {
                 this._isChecking = true;
 
-                if (ApplicationConfig.SetProxy(this.TBXWebProxyUrl2.Text, this.TBXWebProxyPort2.Text, 2)) {
+                if (ApplicationConfig.SetProxy(this.TBXWebProxyUrl2.Text, this.TBXWebProxyPort2.Text, 2) && UseWebProxy(this.TBXWebProxyUrl2.Text, this.TBXWebProxyPort2.Text)) {
 
                     ApplicationConfig.UsedWebProxyIndex = 2;
 

@@ -9,6 +9,17 @@ namespace GalbeRo.UI.MetroForms.Controls
     public class TransformParam
     {
         /// <summary>
+        /// A format conversion of srcFile into dstFile, written as dstFormat by formatTool.
+        /// </summary>
+        public TransformParam(string srcFile, string dstFile, GridFormat dstFormat, GDALTool formatTool)
+        {
+            SrcFile = srcFile;
+            DstFile = dstFile;
+            DstFormat = dstFormat;
+            FormatTool = formatTool;
+        }
+
+        /// <summary>
         /// Output file path for the converted grid.
         /// </summary>
         internal protected string DstFile;

@@ -12,6 +12,13 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         /// </summary>
         private List<AMKmlCoord> coords;
 
+        /// <summary>
+        /// An empty array, filled with Push.
+        /// </summary>
+        public AMKmlCoordArray() : this(new List<AMKmlCoord>())
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AMKmlCoordArray(List<AMKmlCoord> coords)
         {

@@ -24,6 +24,15 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         private IKmlPlacemark placeMark;
 
         /// <summary>
+        /// Draws on the globe of browser; its KML events drive the drawing.
+        /// </summary>
+        public DrawTool(GEWebBrowser browser)
+        {
+            geWebBrowser = browser;
+            geWebBrowser.KmlEvent += new EventHandler<GEEventArgs>(geWebBrowser_KmlEvent);
+        }
+
+        /// <summary>
         /// 当前浏览器中的GE插件对象
         /// </summary>
         private IGEPlugin GE

@@ -62,6 +62,17 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         private long totalCount;
 
         /// <summary>
+        ///     Samples the terrain shown in browser and stores the points in elevationSet.
+        /// </summary>
+        public GoogleEarthElevationTool(GEWebBrowser browser, IElevationSet elevationSet,
+            GoogleElevationDownloadParameter parameter)
+        {
+            geWebBrowser = browser;
+            this.elevationSet = elevationSet;
+            this.parameter = parameter;
+        }
+
+        /// <summary>
         ///     Plugin对象
         /// </summary>
         private IGEPlugin GE => geWebBrowser.Plugin;
@@ -130,11 +141,24 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             return true;
         }
 
+        /// <summary>
+        ///     初始化; a failure throws, with Init(out msg)'s message, so the caller does not go on
+        ///     to Run.
+        /// </summary>
+        public void Init()
+        {
+            string msg;
+            if (!Init(out msg))
+            {
+                throw new InvalidOperationException(msg);
+            }
+        }
+
         private string RectifyWKT(string sourceWkt)
         {
-            string prj;
+            string prj = null;
             string remark = string.Empty;
-            if (!ProjectionUtil.TryToTransESRIToWkt(sourceWkt, out prj, out remark))
+            if (!ProjectionUtil.TryToTransESRIToWkt(sourceWkt, ref prj, ref remark))
             {
                 // If the ESRI conversion fails, the WKT is passed on as is, except for this one
                 // token swap.

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GalbeRo.Business;
+using GalbeRo.UI.MetroForms.Forms;
 using Microsoft.Win32;
 using SharpKml.Base;
 using SharpKml.Dom;
@@ -194,7 +195,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
 
                     // This compares against the event data string exactly. A change in how the
                     // event name is spelled makes the double-click do nothing, with no error.
-                    if (geEventArgs.Data.Equals("dbclick"))//双击
+                    if (geEventArgs.Data.Equals("dblclick"))//双击
                     {
                         var rect = AMKmlCoordArray.FromIKmlPolygon(placeMark.getGeometry() as IKmlPolygon).Bounds;
                         // Unregistered copies may still download small areas. The limit is width
@@ -327,16 +328,19 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
 
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Title = "选择高程数据存储路径";
+            // The file is usually a new one, so it need not exist yet.
+            dialog.CheckFileExists = false;
 
-            // Only the exact string "Dem" selects the DEM filter. Any other value, including a
-            // different letter case, gets the KML filter.
-            if (type.Equals("Dem"))
+            // Only the exact string "CSV" selects the CSV filter. Any other value, including a
+            // different letter case, gets the shapefile filter: the elevation sets write only these
+            // two.
+            if (type.Equals("CSV"))
             {
-                dialog.Filter = "Dem文件|*.dem";
+                dialog.Filter = "CSV文件|*.csv";
             }
             else
             {
-                dialog.Filter = "Kml文件|*.Kml";
+                dialog.Filter = "ESRI Shapefile|*.shp";
             }
             // If the dialog is cancelled, callBack is never called. The caller gets no notice that
             // the user cancelled.

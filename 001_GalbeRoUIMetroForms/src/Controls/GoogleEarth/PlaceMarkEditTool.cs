@@ -16,6 +16,15 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         GEWebBrowser geWebBrowser;
         #endregion
 
+        /// <summary>
+        /// Edits placemarks on the globe of browser; its KML events move the nodes.
+        /// </summary>
+        public PlaceMarkEditTool(GEWebBrowser browser)
+        {
+            geWebBrowser = browser;
+            geWebBrowser.KmlEvent += new EventHandler<GEEventArgs>(geWebBrowser_KmlEvent);
+        }
+
         public void Activate()
         {
             _activated = true;
@@ -47,7 +56,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         public void EdiCoordArray(AMKmlCoordArray coordArray)
         {
             currentCoordArray = coordArray;
-            if (cureentPlaceMarkGeoType == GoogleEarthGeometryType.Retangle)
+            if (cureentPlaceMarkGeoType == GoogleEarthGeometryType.RECTANGLE)
             {
                 // A rectangle is edited through two opposite corners only, taken from ring
                 // positions 0 and 2, so dragging either corner resizes the whole rectangle.
@@ -180,9 +189,9 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             currentEditPlaceMark = null;
             IGEFeatureContainer features = GE.getFeatures();
             IKmlObjectList childs = features.getChildNodes();
-            // The loop checks getLength() on each pass because removals shrink the child list
-            // while it is walked.
-            for (int i = 0; i < childs.getLength(); i++)
+            // The list is live: a removal shortens it at once, so it is walked from the end and
+            // every node mark is reached.
+            for (int i = childs.getLength() - 1; i >= 0; i--)
             {
                 IKmlFeature f = childs.item(i) as IKmlFeature;
                 if (f.getId().StartsWith(NODEMARK_ID))
@@ -218,7 +227,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             // outline ends up empty.
             outRing.getCoordinates().clear();
 
-            if (cureentPlaceMarkGeoType == GoogleEarthGeometryType.Retangle)
+            if (cureentPlaceMarkGeoType == GoogleEarthGeometryType.RECTANGLE)
             {
                 // The four corners are rebuilt from the bounding box of the two edited points, so
                 // the rectangle stays axis-aligned whichever corner is dragged past the other.
