@@ -140,7 +140,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             this.labelX6.Font = new System.Drawing.Font("新宋体", 20.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.labelX6.Location = new System.Drawing.Point(16, 10);
             this.labelX6.Name = "labelX6";
-            this.labelX6.Size = new System.Drawing.Size(236, 32);
+            this.labelX6.Size = new System.Drawing.Size(236, 40);
             this.labelX6.TabIndex = 0;
             this.labelX6.Text = "设置";
             // 
@@ -194,7 +194,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             this.clearCachebutton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueOrb;
             this.clearCachebutton.Location = new System.Drawing.Point(150, 90);
             this.clearCachebutton.Name = "clearCachebutton";
-            this.clearCachebutton.Size = new System.Drawing.Size(110, 23);
+            this.clearCachebutton.Size = new System.Drawing.Size(110, 25);
             this.clearCachebutton.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
             this.clearCachebutton.TabIndex = 5;
             this.clearCachebutton.Text = "清除地图缓存";
@@ -215,7 +215,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             this.clearPOICachebutton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueOrb;
             this.clearPOICachebutton.Location = new System.Drawing.Point(150, 120);
             this.clearPOICachebutton.Name = "clearPOICachebutton";
-            this.clearPOICachebutton.Size = new System.Drawing.Size(110, 23);
+            this.clearPOICachebutton.Size = new System.Drawing.Size(110, 25);
             this.clearPOICachebutton.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
             this.clearPOICachebutton.TabIndex = 7;
             this.clearPOICachebutton.Text = "清除POI缓存";
@@ -353,9 +353,9 @@ namespace GalbeRo.UI.MetroForms.Controls
             // 
             this.browseDownloadPathButtonX.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.browseDownloadPathButtonX.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueOrb;
-            this.browseDownloadPathButtonX.Location = new System.Drawing.Point(486, 310);
+            this.browseDownloadPathButtonX.Location = new System.Drawing.Point(486, 309);
             this.browseDownloadPathButtonX.Name = "browseDownloadPathButtonX";
-            this.browseDownloadPathButtonX.Size = new System.Drawing.Size(63, 23);
+            this.browseDownloadPathButtonX.Size = new System.Drawing.Size(63, 25);
             this.browseDownloadPathButtonX.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
             this.browseDownloadPathButtonX.TabIndex = 21;
             this.browseDownloadPathButtonX.Text = "浏览";
@@ -383,9 +383,9 @@ namespace GalbeRo.UI.MetroForms.Controls
             // 
             this.browseExportPathButtonX.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.browseExportPathButtonX.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueOrb;
-            this.browseExportPathButtonX.Location = new System.Drawing.Point(486, 340);
+            this.browseExportPathButtonX.Location = new System.Drawing.Point(486, 339);
             this.browseExportPathButtonX.Name = "browseExportPathButtonX";
-            this.browseExportPathButtonX.Size = new System.Drawing.Size(63, 23);
+            this.browseExportPathButtonX.Size = new System.Drawing.Size(63, 25);
             this.browseExportPathButtonX.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
             this.browseExportPathButtonX.TabIndex = 24;
             this.browseExportPathButtonX.Text = "浏览";

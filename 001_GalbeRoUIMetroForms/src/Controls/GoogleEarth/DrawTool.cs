@@ -24,11 +24,13 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         private IKmlPlacemark placeMark;
 
         /// <summary>
-        /// Draws on the globe of browser; its KML events drive the drawing.
+        /// Draws on the globe of browser; its KML events drive the drawing. Nothing is drawn (the
+        /// mouse events are ignored) until DrawRectangle or DrawPolygon is called.
         /// </summary>
         public DrawTool(GEWebBrowser browser)
         {
             geWebBrowser = browser;
+            drawType = GalbeRo.UI.MetroForms.Controls.GoogleEarth.GoogleEarthGeometryType.NULL;
             geWebBrowser.KmlEvent += new EventHandler<GEEventArgs>(geWebBrowser_KmlEvent);
         }
 

@@ -166,7 +166,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             this.cancelButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.cancelButton.Location = new System.Drawing.Point(293, 72);
             this.cancelButton.Name = "cancelButton";
-            this.cancelButton.Size = new System.Drawing.Size(75, 23);
+            this.cancelButton.Size = new System.Drawing.Size(75, 25);
             this.cancelButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.cancelButton.TabIndex = 2;
             this.cancelButton.Text = "取消";

@@ -394,7 +394,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             this.browseButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.browseButton.Location = new System.Drawing.Point(302, 195);
             this.browseButton.Name = "browseButton";
-            this.browseButton.Size = new System.Drawing.Size(62, 23);
+            this.browseButton.Size = new System.Drawing.Size(62, 25);
             this.browseButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.browseButton.TabIndex = 9;
             this.browseButton.Text = "浏览";
@@ -406,7 +406,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             this.okButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.okButton.Location = new System.Drawing.Point(200, 236);
             this.okButton.Name = "okButton";
-            this.okButton.Size = new System.Drawing.Size(75, 23);
+            this.okButton.Size = new System.Drawing.Size(75, 25);
             this.okButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.okButton.TabIndex = 10;
             this.okButton.Text = "下载";
@@ -418,7 +418,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             this.cancelButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
             this.cancelButton.Location = new System.Drawing.Point(289, 236);
             this.cancelButton.Name = "cancelButton";
-            this.cancelButton.Size = new System.Drawing.Size(75, 23);
+            this.cancelButton.Size = new System.Drawing.Size(75, 25);
             this.cancelButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.cancelButton.TabIndex = 11;
             this.cancelButton.Text = "取消";
