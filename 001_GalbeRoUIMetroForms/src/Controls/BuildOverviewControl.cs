@@ -261,6 +261,12 @@ namespace GalbeRo.UI.MetroForms.Controls
 		/// </summary>
 		private int Progress(double Complete, IntPtr Message, IntPtr Data)
 		{
+			if (this.InvokeRequired)
+			{
+				// GDAL reports from the worker thread; the label is set on the control's thread.
+				this.BeginInvoke(new GDALTool.ProcessDelegate(Progress), Complete, Message, Data);
+				return 1;
+			}
 			if (Complete != 100.0)
 			{
 				this.progressLabel.Text = "当前执行进度为：" + (Complete * 100.0).ToString("f2") + "%";
@@ -274,6 +280,12 @@ namespace GalbeRo.UI.MetroForms.Controls
 
 		private void Log(string msg)
 		{
+			if (this.InvokeRequired)
+			{
+				// worker_DoWork logs from its worker thread.
+				this.BeginInvoke(new Action<string>(Log), msg);
+				return;
+			}
 			// Each entry is prefixed with the current time and then scrolled into view.
 			this.logTextBox.AppendText(string.Format("{0}-{1}", DateTime.Now, msg) + Environment.NewLine);
 			this.logTextBox.ScrollToCaret();

@@ -266,6 +266,12 @@ namespace GalbeRo.UI.MetroForms.Controls
         /// </summary>
         private int Progress(double Complete, IntPtr Message, IntPtr Data)
         {
+            if (this.InvokeRequired)
+            {
+                // GDAL reports from the worker thread; the label is set on the control's thread.
+                this.BeginInvoke(new GDALTool.ProcessDelegate(Progress), Complete, Message, Data);
+                return 1;
+            }
             if (Complete != 100)
             {
                 this.progressLabel.Text = "转换中 ... " + Complete * 100 + "% 完成。";
