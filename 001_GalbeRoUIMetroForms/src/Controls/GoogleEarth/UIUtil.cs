@@ -44,6 +44,11 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
                     // user confirmed.
                     completedHandler(parameter, elevationSet);
                 }
+                else
+                {
+                    // No download: the tab turned dragging off for it, and gets it back.
+                    mainUIControl.BeginInvoke(new System.Action(delegate { GoogleEarthUtil.EnableDrag(mainUIControl.GE); }));
+                }
             });
             thread.Start();
 
