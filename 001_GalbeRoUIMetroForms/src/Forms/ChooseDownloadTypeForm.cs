@@ -1,73 +1,93 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+using DevComponents.DotNetBar.Metro;
 using GalbeRo.UI.MetroForms.Controls;
 
 namespace GalbeRo.UI.MetroForms.Forms
 {
     /// <summary>
-    /// 选择下载类型: what to download in an area drawn on a map tab, the map, the elevations (once
-    /// the tab's Google Earth browser is ready) or the POIs of a keyword. Read DownloadType (Null
-    /// when the form is closed without a choice) and PoiKeyword after ShowDialog returns.
+    /// 选择下载类型对话框：对地图上选中的范围，选择下载地图、高程或兴趣点（POI）。
+    /// After ShowDialog, DownloadType holds the choice (Null when the dialog was cancelled) and
+    /// PoiKeyword the POI keyword.
     /// </summary>
-    public class ChooseDownloadTypeForm : DevComponents.DotNetBar.Metro.MetroForm
+    public class ChooseDownloadTypeForm : MetroForm
     {
         private System.ComponentModel.IContainer components = null;
-        private DevComponents.DotNetBar.LabelX messageLabel;
-        private DevComponents.DotNetBar.ButtonX mapButton;
-        private DevComponents.DotNetBar.ButtonX elevationButton;
-        private DevComponents.DotNetBar.ButtonX poiButton;
-        private DevComponents.DotNetBar.Controls.TextBoxX poiKeywordTextBox;
+        private CheckBoxX mapRadioButton;
+        private CheckBoxX elevationRadioButton;
+        private CheckBoxX poiRadioButton;
+        private LabelX poiKeywordLabelX;
+        private TextBoxX poiKeywordTextBoxX;
+        private ButtonX btnOK;
+        private ButtonX btnCancel;
 
         public ChooseDownloadTypeForm()
         {
             InitializeComponent();
         }
 
+        /// <summary>
+        /// 选择的下载类型；取消时为 Null
+        /// </summary>
         public DownloadType DownloadType { get; private set; }
 
         /// <summary>
-        /// The keyword typed for a POI download.
+        /// POI下载的关键词
         /// </summary>
         public string PoiKeyword
         {
-            get { return poiKeywordTextBox.Text.Trim(); }
+            get { return poiKeywordTextBoxX.Text.Trim(); }
         }
 
         /// <summary>
-        /// Elevations can be chosen only when the map tab's Google Earth browser is ready.
+        /// 按地图选项卡的状态初始化：高程下载借助谷歌地球视图，只有谷歌地球加载完成后才可选。
         /// </summary>
         public void Init(MapTabControl mapTab)
         {
+            elevationRadioButton.Enabled = mapTab != null && mapTab.GEInited;
+            mapRadioButton.Checked = true;
             DownloadType = DownloadType.Null;
-            elevationButton.Enabled = mapTab != null && mapTab.GEInited;
         }
 
-        private void Choose(DownloadType type)
+        private void poiRadioButton_CheckedChanged(object sender, EventArgs e)
         {
-            DownloadType = type;
-            DialogResult = DialogResult.OK;
-            Close();
+            // The keyword is only asked for a POI download.
+            poiKeywordTextBoxX.Enabled = poiRadioButton.Checked;
         }
 
-        private void mapButton_Click(object sender, EventArgs e)
+        private void btnOK_Click(object sender, EventArgs e)
         {
-            Choose(DownloadType.Map);
-        }
-
-        private void elevationButton_Click(object sender, EventArgs e)
-        {
-            Choose(DownloadType.Elevation);
-        }
-
-        private void poiButton_Click(object sender, EventArgs e)
-        {
-            if (PoiKeyword.Length == 0)
+            if (poiRadioButton.Checked)
             {
-                PromptUtilX.WarnX(this, "请输入POI关键字", 3);
-                poiKeywordTextBox.Focus();
+                if (string.IsNullOrEmpty(PoiKeyword))
+                {
+                    PromptUtilX.WarnX(this, "请输入POI关键词！", 5, eToastPosition.MiddleCenter);
+                    return;
+                }
+                DownloadType = DownloadType.POI;
+            }
+            else if (elevationRadioButton.Checked && elevationRadioButton.Enabled)
+            {
+                DownloadType = DownloadType.Elevation;
+            }
+            else if (mapRadioButton.Checked)
+            {
+                DownloadType = DownloadType.Map;
+            }
+            else
+            {
                 return;
             }
-            Choose(DownloadType.POI);
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            DownloadType = DownloadType.Null;
+            this.DialogResult = DialogResult.Cancel;
         }
 
         protected override void Dispose(bool disposing)
@@ -79,88 +99,106 @@ namespace GalbeRo.UI.MetroForms.Forms
             base.Dispose(disposing);
         }
 
-        #region Windows 窗体设计器生成的代码
-
         private void InitializeComponent()
         {
-            this.messageLabel = new DevComponents.DotNetBar.LabelX();
-            this.mapButton = new DevComponents.DotNetBar.ButtonX();
-            this.elevationButton = new DevComponents.DotNetBar.ButtonX();
-            this.poiButton = new DevComponents.DotNetBar.ButtonX();
-            this.poiKeywordTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.mapRadioButton = new CheckBoxX();
+            this.elevationRadioButton = new CheckBoxX();
+            this.poiRadioButton = new CheckBoxX();
+            this.poiKeywordLabelX = new LabelX();
+            this.poiKeywordTextBoxX = new TextBoxX();
+            this.btnOK = new ButtonX();
+            this.btnCancel = new ButtonX();
             this.SuspendLayout();
             // 
-            // messageLabel
+            // mapRadioButton
             // 
-            this.messageLabel.Location = new System.Drawing.Point(16, 12);
-            this.messageLabel.Name = "messageLabel";
-            this.messageLabel.Size = new System.Drawing.Size(330, 22);
-            this.messageLabel.TabIndex = 0;
-            this.messageLabel.Text = "请选择要在所绘区域内下载的数据：";
+            this.mapRadioButton.BackColor = Color.Transparent;
+            this.mapRadioButton.CheckBoxStyle = eCheckBoxStyle.RadioButton;
+            this.mapRadioButton.Location = new Point(20, 16);
+            this.mapRadioButton.Name = "mapRadioButton";
+            this.mapRadioButton.Size = new Size(120, 22);
+            this.mapRadioButton.TabIndex = 0;
+            this.mapRadioButton.Text = "下载地图";
             // 
-            // mapButton
+            // elevationRadioButton
             // 
-            this.mapButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.mapButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.mapButton.Location = new System.Drawing.Point(16, 44);
-            this.mapButton.Name = "mapButton";
-            this.mapButton.Size = new System.Drawing.Size(100, 28);
-            this.mapButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.mapButton.TabIndex = 1;
-            this.mapButton.Text = "下载地图";
-            this.mapButton.Click += new System.EventHandler(this.mapButton_Click);
+            this.elevationRadioButton.BackColor = Color.Transparent;
+            this.elevationRadioButton.CheckBoxStyle = eCheckBoxStyle.RadioButton;
+            this.elevationRadioButton.Location = new Point(20, 44);
+            this.elevationRadioButton.Name = "elevationRadioButton";
+            this.elevationRadioButton.Size = new Size(120, 22);
+            this.elevationRadioButton.TabIndex = 1;
+            this.elevationRadioButton.Text = "下载高程";
             // 
-            // elevationButton
+            // poiRadioButton
             // 
-            this.elevationButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.elevationButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.elevationButton.Location = new System.Drawing.Point(130, 44);
-            this.elevationButton.Name = "elevationButton";
-            this.elevationButton.Size = new System.Drawing.Size(100, 28);
-            this.elevationButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.elevationButton.TabIndex = 2;
-            this.elevationButton.Text = "下载高程";
-            this.elevationButton.Tooltip = "谷歌地球组件就绪后可用";
-            this.elevationButton.Click += new System.EventHandler(this.elevationButton_Click);
+            this.poiRadioButton.BackColor = Color.Transparent;
+            this.poiRadioButton.CheckBoxStyle = eCheckBoxStyle.RadioButton;
+            this.poiRadioButton.Location = new Point(20, 72);
+            this.poiRadioButton.Name = "poiRadioButton";
+            this.poiRadioButton.Size = new Size(120, 22);
+            this.poiRadioButton.TabIndex = 2;
+            this.poiRadioButton.Text = "下载POI";
+            this.poiRadioButton.CheckedChanged += new EventHandler(this.poiRadioButton_CheckedChanged);
             // 
-            // poiKeywordTextBox
+            // poiKeywordLabelX
             // 
-            this.poiKeywordTextBox.Location = new System.Drawing.Point(16, 86);
-            this.poiKeywordTextBox.Name = "poiKeywordTextBox";
-            this.poiKeywordTextBox.Size = new System.Drawing.Size(214, 21);
-            this.poiKeywordTextBox.TabIndex = 3;
-            this.poiKeywordTextBox.WatermarkText = "POI关键字，如：学校";
+            this.poiKeywordLabelX.BackColor = Color.Transparent;
+            this.poiKeywordLabelX.Location = new Point(40, 100);
+            this.poiKeywordLabelX.Name = "poiKeywordLabelX";
+            this.poiKeywordLabelX.Size = new Size(60, 22);
+            this.poiKeywordLabelX.TabIndex = 3;
+            this.poiKeywordLabelX.Text = "关键词：";
             // 
-            // poiButton
+            // poiKeywordTextBoxX
             // 
-            this.poiButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.poiButton.ColorTable = DevComponents.DotNetBar.eButtonColor.BlueWithBackground;
-            this.poiButton.Location = new System.Drawing.Point(244, 82);
-            this.poiButton.Name = "poiButton";
-            this.poiButton.Size = new System.Drawing.Size(100, 28);
-            this.poiButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.poiButton.TabIndex = 4;
-            this.poiButton.Text = "下载POI";
-            this.poiButton.Click += new System.EventHandler(this.poiButton_Click);
+            this.poiKeywordTextBoxX.Enabled = false;
+            this.poiKeywordTextBoxX.Location = new Point(104, 100);
+            this.poiKeywordTextBoxX.Name = "poiKeywordTextBoxX";
+            this.poiKeywordTextBoxX.Size = new Size(160, 22);
+            this.poiKeywordTextBoxX.TabIndex = 4;
+            // 
+            // btnOK
+            // 
+            this.btnOK.ColorTable = eButtonColor.BlueWithBackground;
+            this.btnOK.Location = new Point(108, 140);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new Size(75, 23);
+            this.btnOK.Style = eDotNetBarStyle.StyleManagerControlled;
+            this.btnOK.TabIndex = 5;
+            this.btnOK.Text = "确定";
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.ColorTable = eButtonColor.BlueWithBackground;
+            this.btnCancel.Location = new Point(189, 140);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new Size(75, 23);
+            this.btnCancel.Style = eDotNetBarStyle.StyleManagerControlled;
+            this.btnCancel.TabIndex = 6;
+            this.btnCancel.Text = "取消";
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             // 
             // ChooseDownloadTypeForm
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.ClientSize = new System.Drawing.Size(362, 124);
-            this.Controls.Add(this.messageLabel);
-            this.Controls.Add(this.mapButton);
-            this.Controls.Add(this.elevationButton);
-            this.Controls.Add(this.poiKeywordTextBox);
-            this.Controls.Add(this.poiButton);
-            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new Size(284, 178);
+            this.Controls.Add(this.mapRadioButton);
+            this.Controls.Add(this.elevationRadioButton);
+            this.Controls.Add(this.poiRadioButton);
+            this.Controls.Add(this.poiKeywordLabelX);
+            this.Controls.Add(this.poiKeywordTextBoxX);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "ChooseDownloadTypeForm";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "选择下载类型";
             this.ResumeLayout(false);
         }
-
-        #endregion
     }
 }
