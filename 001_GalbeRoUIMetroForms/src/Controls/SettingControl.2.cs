@@ -86,8 +86,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             // already stored.
             try
             {
-                // The config keeps the inverse of the switch: switch on means "closed" is false.
-                ApplicationConfig.FeaturesDispPerformanceClosed = !featuresDispPerformanceSwitchButton.Value;
+                ApplicationConfig.UseFeaturesDispPerformance = featuresDispPerformanceSwitchButton.Value;
 
                 ApplicationConfig.FDPPoint = this.fdpPointTextBoxX.Text;
                 ApplicationConfig.FDPLine = this.fdpLineTextBoxX.Text;
@@ -112,7 +111,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 ApplicationConfig.GridLineColor = this.gridColorPickerButton.SelectedColor.ToArgb();
                 ApplicationConfig.GridTextColor = this.gridTextColorPickerButton.SelectedColor.ToArgb();
 
-                ApplicationConfig.DownloadFillEnabled = this.downloadFillSwitchButton.Value;
+                ApplicationConfig.DownloadColorFillEnabled = this.downloadFillSwitchButton.Value;
 
                 ApplicationConfig.MaxDownloadTasks = this.maxDownloadTasksSlider.Value;
 

@@ -141,8 +141,7 @@ namespace GalbeRo.UI.MetroForms.Controls {
             // Any exception stops loading at that point. Later fields keep their designer values,
             // and the error is shown for 7 seconds and logged.
             try {
-                // The switch shows on when the stored FeaturesDispPerformanceClosed flag is false.
-                this.featuresDispPerformanceSwitchButton.Value = !ApplicationConfig.FeaturesDispPerformanceClosed;
+                this.featuresDispPerformanceSwitchButton.Value = ApplicationConfig.UseFeaturesDispPerformance;
                 //解析服务器端地址
                 this.TBXServerIP.Text = ApplicationConfig.RemoteServerIP;
                 if (string.IsNullOrEmpty(this.TBXServerIP.Text)) {
@@ -163,7 +162,7 @@ namespace GalbeRo.UI.MetroForms.Controls {
 
                 this.gridTextColorPickerButton.SelectedColor = Color.FromArgb(ApplicationConfig.GridTextColor);
 
-                this.downloadFillSwitchButton.Value = ApplicationConfig.DownloadFillEnabled;
+                this.downloadFillSwitchButton.Value = ApplicationConfig.DownloadColorFillEnabled;
 
                 this.maxDownloadTasksSlider.Value = ApplicationConfig.MaxDownloadTasks;
 

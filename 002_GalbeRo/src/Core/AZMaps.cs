@@ -84,6 +84,15 @@ namespace GalbeRo
         }
 
         /// <summary>
+        /// A manager for a one-off job, of its own: it reads from the server only and keeps
+        /// nothing, so what the job fetches doesn't fill the caches the maps share.
+        /// </summary>
+        public AZMaps GetOneOffMap()
+        {
+            return new AZMaps { Mode = AccessMode.ServerOnly, UseMemoryCache = false };
+        }
+
+        /// <summary>
         /// The tile of provider at pos and zoom, or null; the error, if fetching failed, is in
         /// result. ServerAndCache reads the caches first (memory, primary, secondary) and keeps
         /// what the server sends; ServerOnly asks the server only; CacheOnly reads the caches
