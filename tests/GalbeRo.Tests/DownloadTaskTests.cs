@@ -195,7 +195,7 @@ namespace GalbeRo.Tests
             RunUntilStopped(task, () =>
             {
                 DownloadTaskFactory.StartDownload(task);
-                while (task.SuccessCount < 5)
+                for (int i = 0; task.SuccessCount < 5 && i < 3000; i++)
                 {
                     Thread.Sleep(10);
                 }
