@@ -183,37 +183,27 @@ namespace GalbeRo.Util
 
 		public PointLatLng WGS84ToGCJ02(PointLatLng inPoint)
 		{
-			double x = 0, y = 0;
-			this.WGS84ToGCJ02(inPoint.Lng, inPoint.Lat, ref x, ref y);
-			return new PointLatLng(y, x);
+			return ConvertPoint(inPoint, this.WGS84ToGCJ02);
 		}
 
 		public PointLatLng GCJ02ToWGS84(PointLatLng inPoint)
 		{
-			double x = 0, y = 0;
-			this.GCJ02ToWGS84(inPoint.Lng, inPoint.Lat, ref x, ref y);
-			return new PointLatLng(y, x);
+			return ConvertPoint(inPoint, (double xIn, double yIn, ref double x, ref double y) => this.GCJ02ToWGS84(xIn, yIn, ref x, ref y));
 		}
 
 		public PointLatLng WGS84ToBD09(PointLatLng inPoint)
 		{
-			double x = 0, y = 0;
-			this.WGS84ToBD09(inPoint.Lng, inPoint.Lat, ref x, ref y);
-			return new PointLatLng(y, x);
+			return ConvertPoint(inPoint, this.WGS84ToBD09);
 		}
 
 		public PointLatLng BD09ToWGS84(PointLatLng inPoint)
 		{
-			double x = 0, y = 0;
-			this.BD09ToWGS84(inPoint.Lng, inPoint.Lat, ref x, ref y);
-			return new PointLatLng(y, x);
+			return ConvertPoint(inPoint, this.BD09ToWGS84);
 		}
 
 		public PointLatLng BD09ToGCJ02(PointLatLng inPoint)
 		{
-			double x = 0, y = 0;
-			this.BD09ToGCJ02(inPoint.Lng, inPoint.Lat, ref x, ref y);
-			return new PointLatLng(y, x);
+			return ConvertPoint(inPoint, this.BD09ToGCJ02);
 		}
 		
 		public PointLatLng ArcTilerBD09ToGCJ02(PointLatLng inPoint)
@@ -239,9 +229,7 @@ namespace GalbeRo.Util
 
 		public PointLatLng GCJ02ToBD09(PointLatLng inPoint)
 		{
-			double x = 0, y = 0;
-			this.GCJ02ToBD09(inPoint.Lng, inPoint.Lat, ref x, ref y);
-			return new PointLatLng(y, x);
+			return ConvertPoint(inPoint, this.GCJ02ToBD09);
 		}
 
 
@@ -251,152 +239,62 @@ namespace GalbeRo.Util
 
 		public List<PointLatLng> WGS84ListToGCJ02(List<PointLatLng> inPoints)
 		{
-			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
-			foreach (PointLatLng p in inPoints)
-			{
-				double x = 0, y = 0;
-				this.WGS84ToGCJ02(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLng(y, x));
-			}
-			return result;
+			return inPoints.ConvertAll(p => ConvertPoint(p, this.WGS84ToGCJ02));
 		}
 
 		public List<PointLatLngWithProperty> WGS84ListToGCJ02(List<PointLatLngWithProperty> inPoints)
 		{
-			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
-			foreach (PointLatLngWithProperty item in inPoints)
-			{
-				PointLatLng p = item.Point;
-				double x = 0, y = 0;
-				this.WGS84ToGCJ02(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
-			}
-			return result;
+			return inPoints.ConvertAll(item => new PointLatLngWithProperty { Point = ConvertPoint(item.Point, this.WGS84ToGCJ02), Properties = item.Properties });
 		}
 
 		public List<PointLatLng> GCJ02ListToWGS84(List<PointLatLng> inPoints, double recX = 0, double recY = 0)
 		{
-			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
-			foreach (PointLatLng p in inPoints)
-			{
-				double x = 0, y = 0;
-				this.GCJ02ToWGS84(p.Lng, p.Lat, ref x, ref y, recX, recY);
-				result.Add(new PointLatLng(y, x));
-			}
-			return result;
+			return inPoints.ConvertAll(p => ConvertPoint(p, (double xIn, double yIn, ref double x, ref double y) => this.GCJ02ToWGS84(xIn, yIn, ref x, ref y, recX, recY)));
 		}
 
 		public List<PointLatLngWithProperty> GCJ02ListToWGS84(List<PointLatLngWithProperty> inPoints, double recX = 0, double recY = 0)
 		{
-			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
-			foreach (PointLatLngWithProperty item in inPoints)
-			{
-				PointLatLng p = item.Point;
-				double x = 0, y = 0;
-				this.GCJ02ToWGS84(p.Lng, p.Lat, ref x, ref y, recX, recY);
-				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
-			}
-			return result;
+			return inPoints.ConvertAll(item => new PointLatLngWithProperty { Point = ConvertPoint(item.Point, (double xIn, double yIn, ref double x, ref double y) => this.GCJ02ToWGS84(xIn, yIn, ref x, ref y, recX, recY)), Properties = item.Properties });
 		}
 
 		public List<PointLatLng> WGS84ListToBD09(List<PointLatLng> inPoints)
 		{
-			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
-			foreach (PointLatLng p in inPoints)
-			{
-				double x = 0, y = 0;
-				this.WGS84ToBD09(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLng(y, x));
-			}
-			return result;
+			return inPoints.ConvertAll(p => ConvertPoint(p, this.WGS84ToBD09));
 		}
 
 		public List<PointLatLngWithProperty> WGS84ListToBD09(List<PointLatLngWithProperty> inPoints)
 		{
-			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
-			foreach (PointLatLngWithProperty item in inPoints)
-			{
-				PointLatLng p = item.Point;
-				double x = 0, y = 0;
-				this.WGS84ToBD09(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
-			}
-			return result;
+			return inPoints.ConvertAll(item => new PointLatLngWithProperty { Point = ConvertPoint(item.Point, this.WGS84ToBD09), Properties = item.Properties });
 		}
 
 		public List<PointLatLng> BD09ListToWGS84(List<PointLatLng> inPoints)
 		{
-			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
-			foreach (PointLatLng p in inPoints)
-			{
-				double x = 0, y = 0;
-				this.BD09ToWGS84(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLng(y, x));
-			}
-			return result;
+			return inPoints.ConvertAll(p => ConvertPoint(p, this.BD09ToWGS84));
 		}
 
 		public List<PointLatLngWithProperty> BD09ListToWGS84(List<PointLatLngWithProperty> inPoints)
 		{
-			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
-			foreach (PointLatLngWithProperty item in inPoints)
-			{
-				PointLatLng p = item.Point;
-				double x = 0, y = 0;
-				this.BD09ToWGS84(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
-			}
-			return result;
+			return inPoints.ConvertAll(item => new PointLatLngWithProperty { Point = ConvertPoint(item.Point, this.BD09ToWGS84), Properties = item.Properties });
 		}
 
 		public List<PointLatLng> GCJ02ListToBD09(List<PointLatLng> inPoints)
 		{
-			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
-			foreach (PointLatLng p in inPoints)
-			{
-				double x = 0, y = 0;
-				this.GCJ02ToBD09(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLng(y, x));
-			}
-			return result;
+			return inPoints.ConvertAll(p => ConvertPoint(p, this.GCJ02ToBD09));
 		}
 
 		public List<PointLatLngWithProperty> GCJ02ListToBD09(List<PointLatLngWithProperty> inPoints)
 		{
-			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
-			foreach (PointLatLngWithProperty item in inPoints)
-			{
-				PointLatLng p = item.Point;
-				double x = 0, y = 0;
-				this.GCJ02ToBD09(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
-			}
-			return result;
+			return inPoints.ConvertAll(item => new PointLatLngWithProperty { Point = ConvertPoint(item.Point, this.GCJ02ToBD09), Properties = item.Properties });
 		}
 
 		public List<PointLatLng> BD09ListToGCJ02(List<PointLatLng> inPoints)
 		{
-			List<PointLatLng> result = new List<PointLatLng>(inPoints.Count);
-			foreach (PointLatLng p in inPoints)
-			{
-				double x = 0, y = 0;
-				this.BD09ToGCJ02(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLng(y, x));
-			}
-			return result;
+			return inPoints.ConvertAll(p => ConvertPoint(p, this.BD09ToGCJ02));
 		}
 
 		public List<PointLatLngWithProperty> BD09ListToGCJ02(List<PointLatLngWithProperty> inPoints)
 		{
-			List<PointLatLngWithProperty> result = new List<PointLatLngWithProperty>(inPoints.Count);
-			foreach (PointLatLngWithProperty item in inPoints)
-			{
-				PointLatLng p = item.Point;
-				double x = 0, y = 0;
-				this.BD09ToGCJ02(p.Lng, p.Lat, ref x, ref y);
-				result.Add(new PointLatLngWithProperty { Point = new PointLatLng(y, x), Properties = item.Properties });
-			}
-			return result;
+			return inPoints.ConvertAll(item => new PointLatLngWithProperty { Point = ConvertPoint(item.Point, this.BD09ToGCJ02), Properties = item.Properties });
 		}
 
 		#endregion
@@ -558,6 +456,18 @@ namespace GalbeRo.Util
 			double x = 0, y = 0;
 			this.BD09ToGCJ02(xIN, yIN, ref x, ref y);
 			this.GCJ02ToWGS84(x, y, ref xOUT, ref yOUT);
+		}
+
+		delegate void PointConverter(double xIN, double yIN, ref double xOUT, ref double yOUT);
+
+		/// <summary>
+		/// One point through a converter, which takes and gives longitude as x, latitude as y.
+		/// </summary>
+		static PointLatLng ConvertPoint(PointLatLng point, PointConverter convert)
+		{
+			double x = 0, y = 0;
+			convert(point.Lng, point.Lat, ref x, ref y);
+			return new PointLatLng(y, x);
 		}
 
 		/// <summary>
