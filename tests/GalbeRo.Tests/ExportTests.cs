@@ -24,7 +24,7 @@ namespace GalbeRo.Tests
     /// <summary>
     /// Export of a finished task's tile file (.azdb) and the GDAL raster tools.
     /// </summary>
-    public class ExportTests : IDisposable
+    public partial class ExportTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "exporttest" + Path.GetRandomFileName());
 
