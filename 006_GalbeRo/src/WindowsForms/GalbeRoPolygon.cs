@@ -41,9 +41,9 @@ namespace GalbeRo.WindowsForms
         public bool IsMouseOver { get; internal set; }
 
         /// <summary>
-        /// Whether a double-click on the area starts its action.
+        /// Whether a double-click on the area starts its action; on unless the shape turns it off.
         /// </summary>
-        public bool EnableDoubleClick { get; set; }
+        public bool EnableDoubleClick { get; set; } = true;
 
         /// <summary>
         /// Text drawn in the middle of the area.
