@@ -206,6 +206,7 @@ namespace DevComponents.DotNetBar
         public SwitchButtonItem()
         {
             CheckOnClick = true;
+            TextAlign = ContentAlignment.MiddleLeft;
         }
 
         public event EventHandler ValueChanged;
@@ -229,6 +230,36 @@ namespace DevComponents.DotNetBar
         {
             base.OnCheckedChanged(e);
             ValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The state text shown in the switch: OnText/OffText, or ON/OFF when unset.</summary>
+        private string StateText
+        {
+            get { return Value ? (OnText ?? "ON") : (OffText ?? "OFF"); }
+        }
+
+        /// <summary>Room after the text for the switch.</summary>
+        public override Size GetPreferredSize(Size constrainingSize)
+        {
+            Size size = base.GetPreferredSize(constrainingSize);
+            return new Size(size.Width + SwitchBoxWidth() + 4, size.Height);
+        }
+
+        private int SwitchBoxWidth()
+        {
+            return Math.Max(TextRenderer.MeasureText("OFF", Font).Width, TextRenderer.MeasureText(StateText, Font).Width) + 6;
+        }
+
+        /// <summary>The switch after the text: its state text, on a highlighted box while on.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            int width = SwitchBoxWidth();
+            Rectangle box = new Rectangle(Width - width - 3, 3, width, Math.Max(8, Height - 7));
+            e.Graphics.FillRectangle(Value ? SystemBrushes.Highlight : SystemBrushes.Window, box);
+            e.Graphics.DrawRectangle(SystemPens.ControlDark, box);
+            TextRenderer.DrawText(e.Graphics, StateText, Font, box, Value ? SystemColors.HighlightText : SystemColors.ControlText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
         }
     }
 

@@ -44,7 +44,7 @@ namespace GalbeRo.MapProviders
 
             // The host is picked by column: column 15 goes to t1, since 15 % 7 = 1. The key is
             // sent as the query's last parameter.
-            string url = $"http://t{pos.X % maxServer}.tianditu.com/DataServer?T=sat_w&x={pos.X}&y={maxYSize - pos.Y}&l={zoom}&key={key}";
+            string url = $"http://t{pos.X % maxServer}.tianditu.com/DataServer?T=sat_w&x={pos.X}&y={pos.Y}&l={zoom}&key={key}";
 
             return GetTileImageUsingHttp(url, 2);
         }

@@ -63,7 +63,7 @@ namespace GalbeRo.MapProviders
             int maxYSize = 0;
 
             // Same host rule as the satellite source: column 876 goes to t1, since 876 % 7 = 1.
-            string url = $"http://t{pos.X % maxServer}.tianditu.com/DataServer?T=ter_w&x={pos.X}&y={maxYSize - pos.Y}&l={zoom}&key={key}";
+            string url = $"http://t{pos.X % maxServer}.tianditu.com/DataServer?T=ter_w&x={pos.X}&y={pos.Y}&l={zoom}&key={key}";
 
             return GetTileImageUsingHttp(url, 2);
 
