@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -92,7 +93,12 @@ namespace GalbeRo.Tests
         /// </summary>
         private static void WithMainForm(Action<MainForm> test)
         {
+            // A tile cache of its own, so the tiles shown are the ones read now.
             AZMaps manager = Singleton<AZMaps>.Instance;
+            string cacheLocation = manager.CacheLocation;
+            string cache = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            manager.CacheLocation = cache;
+            manager.MemoryCache.Clear();
             AccessMode mode = manager.Mode;
             bool memory = manager.UseMemoryCache;
             PointLatLng center = MapTabControl.CurrentCenter;
@@ -142,6 +148,16 @@ namespace GalbeRo.Tests
                 form.Dispose();
                 manager.Mode = mode;
                 manager.UseMemoryCache = memory;
+                manager.MemoryCache.Clear();
+                manager.CacheLocation = cacheLocation;
+                try
+                {
+                    Directory.Delete(cache, true);
+                }
+                catch (IOException)
+                {
+                    // A tile still being written keeps the folder a moment longer: it is a temporary one.
+                }
                 MapTabControl.CurrentCenter = center;
                 MapTabControl.CurrentLevel = level;
                 google.GoogleSatelliteVersion = satelliteVersion;
