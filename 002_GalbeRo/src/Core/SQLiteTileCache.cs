@@ -94,7 +94,8 @@ namespace GalbeRo
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(File));
             }
-            SQLiteConnection conn = new SQLiteConnection("Data Source=" + File);
+            // Map tabs read while the cache writer writes: a locked file is waited for, not failed.
+            SQLiteConnection conn = new SQLiteConnection("Data Source=" + File + ";Default Timeout=10");
             conn.Open();
             if (!created)
             {
