@@ -23,7 +23,7 @@ namespace GalbeRo.GridSet
 
         public override int GetCount()
         {
-            return XCount() * YCount();
+            return gridAry.Length;
         }
 
         /// <summary>
@@ -89,19 +89,11 @@ namespace GalbeRo.GridSet
             double maxY = Analyst.Grid.OrginPoint.Y - Analyst.Grid.Size * 0.5 +
                 Math.Sign(Analyst.Grid.Size) * Math.Abs(Analyst.Grid.Size) * 0.5;
 
-            // Starts from the rounded column of MinX and steps until a column edge reaches MaxX.
-            // With Size of zero or less, this loop and the one below never meet their exit test.
+            // The first column is the rounded column of MinX. With Size of zero or less, the row
+            // loop below never meets its exit test.
             int i = (int)Math.Round((Analyst.Grid.BoundRect.MinX - minX) / Analyst.Grid.Size);
             int xCount = 0, yCount = 0;
-            for (; ; )
-            {
-                if (minX + Analyst.Grid.Size * i >= Analyst.Grid.BoundRect.MaxX)
-                {
-                    xCount = i;
-                    break;
-                }
-                i++;
-            }
+            xCount = i;
 
             i = (int)Math.Round((Analyst.Grid.BoundRect.MinY - maxY) / Analyst.Grid.Size);
             for (; ; )
