@@ -96,21 +96,112 @@ namespace GalbeRo.Tests
             Assert.Equal(xs.Length * ys.Length, points.Count);
             Assert.All(xs.Zip(xs.Skip(1), (a, b) => b - a), step => Assert.Equal(30, step, 3));
             Assert.All(ys.Zip(ys.Skip(1), (a, b) => b - a), step => Assert.Equal(30, step, 3));
-            // It covers the area: its first column and row are within one interval of the left and
-            // bottom edges, and it reaches the right and top edges (the last column and row, as
-            // the grid set counts them, lie at most one interval past them).
-            Assert.InRange(xs.First() - lt.X, 0, 30);
-            Assert.InRange(ys.First() - rb.Y, 0, 30);
-            Assert.InRange(xs.Last() - rb.X, -30, 30);
-            Assert.InRange(ys.Last() - lt.Y, -30, 30);
-            Assert.Equal(8, xs.Count(x => x <= rb.X));
-            Assert.Equal(10, ys.Count(y => y <= lt.Y));
+            // It covers the area: its outer columns and rows lie within one interval of the edges,
+            // on either side (the grid set lays its cells from the screen's corner, so an edge
+            // cell's centre may lie just outside).
+            Assert.InRange(xs.First() - lt.X, -30, 30);
+            Assert.InRange(rb.X - xs.Last(), -30, 30);
+            Assert.InRange(ys.First() - rb.Y, -30, 30);
+            Assert.InRange(lt.Y - ys.Last(), -30, 30);
             Assert.All(points, p => Assert.Equal(0, p[2]));
 
-            // About 850 x 1100 m: far more points than the trial's 500; it stops there.
+            // About 1200 x 1200 m: far more points than the trial's 500; it stops there.
             string large = Path.Combine(folder, "large.csv");
             Download(RectLatLng.FromLTRB(116.39, 39.915, 116.4, 39.907), 30, large);
             Assert.Equal(499, ReadPoints(large).Count);
+        }
+
+        /// <summary>
+        /// Calls a mouse handler of the browser as the window system would.
+        /// </summary>
+        private static void Mouse(GEWebBrowser browser, string handler, MouseButtons button, int clicks, int x, int y)
+        {
+            typeof(GEWebBrowser).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(browser, new object[] { new MouseEventArgs(button, clicks, x, y, 0) });
+        }
+
+        /// <summary>
+        /// The open form of that type (on any thread), or null.
+        /// </summary>
+        private static T OpenForm<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault();
+        }
+
+        [Fact]
+        public void TheTabsDrawnRectangleGoesToTheElevationDownload()
+        {
+            string csv = Path.Combine(folder, "drawn.csv");
+            using (GoogleEarthTabControl tab = new GoogleEarthTabControl())
+            using (Form form = UiTest.Show(tab))
+            {
+                try
+                {
+                    Assert.True(UiTest.Pump(() => tab.GE != null && UiTest.Field<DevComponents.DotNetBar.Bar>(tab, "toolBar").Enabled), "the tab did not get ready");
+                    GEWebBrowser browser = UiTest.Field<GEWebBrowser>(tab, "geWebBrowser1");
+                    // About 2 km above Beijing: some 6.7e-5 degrees a pixel.
+                    GEPlugin.KmlCameraCoClass camera = tab.GE.createCamera("");
+                    camera.setLatitude(39.91);
+                    camera.setLongitude(116.39);
+                    camera.setAltitude(2000);
+                    tab.GE.getView().setAbstractView(camera);
+                    Application.DoEvents();
+
+                    // A rectangle drawn with the mouse, about 60 x 40 pixels.
+                    Dictionary<string, GEPlugin.KmlMouseEventCoClass> mouse = new Dictionary<string, GEPlugin.KmlMouseEventCoClass>();
+                    browser.KmlEvent += (s, e) => mouse[e.Data] = e.ApiObject;
+                    UiTest.Field<DevComponents.DotNetBar.ButtonItem>(tab, "barDrawRectDownload").PerformClick();
+                    Mouse(browser, "OnMouseDown", MouseButtons.Left, 1, 300, 120);
+                    Mouse(browser, "OnMouseMove", MouseButtons.Left, 0, 330, 140);
+                    Mouse(browser, "OnMouseMove", MouseButtons.Left, 0, 360, 160);
+                    Mouse(browser, "OnMouseUp", MouseButtons.Left, 1, 360, 160);
+                    RectLatLng drawn = RectLatLng.FromLTRB(mouse["mousedown"].getLongitude(), mouse["mousedown"].getLatitude(),
+                        mouse["mouseup"].getLongitude(), mouse["mouseup"].getLatitude());
+
+                    // A double click on it opens the download's parameter form with its bounds.
+                    Mouse(browser, "OnMouseDoubleClick", MouseButtons.Left, 2, 330, 140);
+                    Assert.True(UiTest.Pump(() => OpenForm<InputDownloadParameterForm>() != null && OpenForm<InputDownloadParameterForm>().IsHandleCreated), "no parameter form");
+                    InputDownloadParameterForm parameters = OpenForm<InputDownloadParameterForm>();
+                    RectLatLng asked = (RectLatLng)parameters.Invoke(new Func<RectLatLng>(() => parameters.LatLngBounds));
+                    Assert.Equal(drawn.Left, asked.Left, 6);
+                    Assert.Equal(drawn.Top, asked.Top, 6);
+                    Assert.Equal(drawn.Right, asked.Right, 6);
+                    Assert.Equal(drawn.Bottom, asked.Bottom, 6);
+
+                    // Its OK starts the download, whose progress form ends with the count.
+                    parameters.Invoke(new Action(() =>
+                    {
+                        UiTest.Field<TextBox>(parameters, "storagePathTextBox").Text = csv;
+                        UiTest.Field<DevComponents.DotNetBar.ButtonX>(parameters, "okButton").PerformClick();
+                    }));
+                    Func<string> state = () =>
+                    {
+                        ElevationProgress progress = OpenForm<ElevationProgress>();
+                        return progress == null || !progress.IsHandleCreated ? string.Empty
+                            : (string)progress.Invoke(new Func<string>(() => UiTest.Field<DevComponents.DotNetBar.LabelX>(progress, "stateLabel").Text));
+                    };
+                    Assert.True(UiTest.Pump(() => state().StartsWith("高程下载结束")), "the download did not end: " + state());
+
+                    // The points, in WGS84 (the form's first coordinate system), lie in the drawn
+                    // rectangle, or less than one 30 m interval (Web Mercator) outside it.
+                    List<double[]> points = ReadPoints(csv);
+                    Assert.NotEmpty(points);
+                    double lngMargin = 30 / 111319.49;
+                    double latMargin = lngMargin * Math.Cos(drawn.Top * Math.PI / 180);
+                    Assert.All(points, p =>
+                    {
+                        Assert.InRange(p[0], drawn.Left - lngMargin, drawn.Right + lngMargin);
+                        Assert.InRange(p[1], drawn.Bottom - latMargin, drawn.Top + latMargin);
+                    });
+                }
+                finally
+                {
+                    foreach (Form dialog in Application.OpenForms.OfType<Form>().Where(f => f is InputDownloadParameterForm || f is ElevationProgress).ToList())
+                    {
+                        dialog.Invoke(new Action(dialog.Close));
+                    }
+                }
+            }
         }
     }
 }
