@@ -46,7 +46,8 @@ namespace GalbeRo.Business.GridTool
                     msg = string.Format("不支持写入格式 {0}", format);
                     return false;
                 }
-                // Off Windows, GDAL (and Path) take '\' as part of a name: the screens' "folder\name" becomes "folder/name".
+                // Off Windows, GDAL (and Path) take '\' as part of a name: the screens'
+                // "folder\name" becomes "folder/name".
                 dstFile = Path.DirectorySeparatorChar == '\\' ? dstFile : dstFile.Replace('\\', '/');
                 string dir = Path.GetDirectoryName(Path.GetFullPath(dstFile));
                 Directory.CreateDirectory(dir);
