@@ -68,17 +68,23 @@ namespace OSGeo
         [DllImport(Lib)] internal static extern void OGR_L_ResetReading(IntPtr h);
         [DllImport(Lib)] internal static extern IntPtr OGR_L_GetNextFeature(IntPtr h);
         [DllImport(Lib)] internal static extern int OGR_L_SyncToDisk(IntPtr h);
+        [DllImport(Lib)] internal static extern void OGR_L_SetSpatialFilter(IntPtr h, IntPtr geometry);
+        [DllImport(Lib)] internal static extern int OGR_L_SetAttributeFilter(IntPtr h, string query);
 
         // ogr: feature and field definitions, features
         [DllImport(Lib)] internal static extern int OGR_FD_GetGeomType(IntPtr h);
         [DllImport(Lib)] internal static extern IntPtr OGR_Fld_Create(string name, int type);
         [DllImport(Lib)] internal static extern void OGR_Fld_Destroy(IntPtr h);
         [DllImport(Lib)] internal static extern void OGR_Fld_SetWidth(IntPtr h, int width);
+        [DllImport(Lib)] internal static extern IntPtr OGR_Fld_GetNameRef(IntPtr h);
         [DllImport(Lib)] internal static extern IntPtr OGR_F_Create(IntPtr defn);
         [DllImport(Lib)] internal static extern void OGR_F_Destroy(IntPtr h);
         [DllImport(Lib)] internal static extern void OGR_F_SetFieldInteger(IntPtr h, int i, int value);
         [DllImport(Lib)] internal static extern void OGR_F_SetFieldDouble(IntPtr h, int i, double value);
         [DllImport(Lib)] internal static extern void OGR_F_SetFieldString(IntPtr h, int i, string value);
+        [DllImport(Lib)] internal static extern int OGR_F_GetFieldCount(IntPtr h);
+        [DllImport(Lib)] internal static extern IntPtr OGR_F_GetFieldDefnRef(IntPtr h, int i);
+        [DllImport(Lib)] internal static extern IntPtr OGR_F_GetFieldAsString(IntPtr h, int i);
         [DllImport(Lib)] internal static extern IntPtr OGR_F_GetGeometryRef(IntPtr h);
         [DllImport(Lib)] internal static extern int OGR_F_SetGeometry(IntPtr h, IntPtr geometry);
         [DllImport(Lib)] internal static extern int OGR_F_SetGeometryDirectly(IntPtr h, IntPtr geometry);

@@ -243,6 +243,18 @@ namespace OSGeo.OGR
             return Ogr.Check(Native.OGR_L_SyncToDisk(Ptr), "SyncToDisk");
         }
 
+        /// <summary>Reads only the features meeting the geometry; null reads them all again.</summary>
+        public void SetSpatialFilter(Geometry filter)
+        {
+            Native.OGR_L_SetSpatialFilter(Ptr, filter == null ? IntPtr.Zero : filter.Ptr);
+        }
+
+        /// <summary>Reads only the features meeting the SQL WHERE clause; null reads them all again.</summary>
+        public int SetAttributeFilter(string filter)
+        {
+            return Ogr.Check(Native.OGR_L_SetAttributeFilter(Ptr, filter), "SetAttributeFilter");
+        }
+
         public void Dispose()
         {
         }
@@ -278,6 +290,17 @@ namespace OSGeo.OGR
             own = new OwnedHandle(Ptr, Native.OGR_Fld_Destroy);
         }
 
+        /// <summary>A definition that belongs to a feature's schema (not freed here).</summary>
+        internal FieldDefn(IntPtr h)
+        {
+            Ptr = h;
+        }
+
+        public string GetName()
+        {
+            return Native.Utf8(Native.OGR_Fld_GetNameRef(Ptr));
+        }
+
         public void SetWidth(int width)
         {
             Native.OGR_Fld_SetWidth(Ptr, width);
@@ -285,7 +308,8 @@ namespace OSGeo.OGR
 
         public void Dispose()
         {
-            own.Dispose();
+            if (own != null)
+                own.Dispose();
         }
     }
 
@@ -319,6 +343,24 @@ namespace OSGeo.OGR
         public void SetField(int index, string value)
         {
             Native.OGR_F_SetFieldString(Ptr, index, value);
+        }
+
+        public int GetFieldCount()
+        {
+            return Native.OGR_F_GetFieldCount(Ptr);
+        }
+
+        /// <summary>The definition of field index (owned by the feature's schema).</summary>
+        public FieldDefn GetFieldDefnRef(int index)
+        {
+            IntPtr h = Native.OGR_F_GetFieldDefnRef(Ptr, index);
+            return h == IntPtr.Zero ? null : new FieldDefn(h);
+        }
+
+        /// <summary>The value of field index as text ("" when it is not set).</summary>
+        public string GetFieldAsString(int index)
+        {
+            return Native.Utf8(Native.OGR_F_GetFieldAsString(Ptr, index));
         }
 
         /// <summary>The feature's geometry (owned by the feature, valid while it lives), or null.</summary>

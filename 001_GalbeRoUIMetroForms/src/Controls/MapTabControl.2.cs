@@ -487,6 +487,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                         // properties and tooltip come from the dialog.
                         var newMarker = new GalbeRoMarkerGoogle(marker.Position, markerSettingMsgBox.MarkerStyle);
                         newMarker.IsHitTestVisible = true;
+                        newMarker.EnableRightClick = true;
                         newMarker.Properties = markerSettingMsgBox.Properties;
                         foreach (var pro in markerSettingMsgBox.Properties)
                         {

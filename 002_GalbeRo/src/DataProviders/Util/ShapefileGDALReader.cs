@@ -398,37 +398,195 @@ namespace GalbeRo.DataProviders.Util
         }
         /// <summary>
         /// 读取点。
+        /// Reads every feature of layer 0 from the first one; each point (a multi-point gives one
+        /// per part) carries the feature's attributes in Properties, keyed by field name.
         /// </summary>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<Geometry> GetAllPoints()
         {
-            return null;
+            return GetAllOfType(GeometryType.Point);
         }
         /// <summary>
         /// 读取多线。
+        /// Reads the lines of layer 0 as the points are read: a multi-line gives one Polyline per
+        /// part, each with the feature's attributes.
         /// </summary>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<Geometry> GetAllPolylines()
         {
-            return null;
+            return GetAllOfType(GeometryType.Polyline);
         }
 
+        /// <summary>
+        /// Reads the features of layer 0 and keeps the converted geometries of the given type.
+        /// With EnableWGS84Transform, coordinates of a layer in another reference are turned
+        /// into WGS 84 longitude and latitude.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<Geometry> GetAllOfType(GeometryType geometryType)
+        {
+            List<Geometry> list = new List<Geometry>();
+            Layer layer = ds.GetLayerByIndex(0);
+            ApplyFilter();
+
+            CoordinateTransformation transformation = null;
+            if (this.EnableWGS84Transform && !IsWGS84(layer.GetName()))
+            {
+                SpatialReference target = new SpatialReference("");
+                target.ImportFromEPSG(4326);
+                transformation = new CoordinateTransformation(layer.GetSpatialRef(), target);
+            }
+
+            Feature oFeature;
+            while ((oFeature = layer.GetNextFeature()) != null)
+            {
+                try
+                {
+                    OSGeo.OGR.Geometry oGeom = oFeature.GetGeometryRef();
+                    if (null == oGeom)
+                    {
+                        continue;
+                    }
+                    Dictionary<string, string> properties = new Dictionary<string, string>();
+                    for (int i = 0; i < oFeature.GetFieldCount(); i++)
+                    {
+                        properties[oFeature.GetFieldDefnRef(i).GetName()] = oFeature.GetFieldAsString(i);
+                    }
+                    foreach (Geometry geometry in ConvertGeometry(oGeom, transformation))
+                    {
+                        if (geometry.GeoType == geometryType)
+                        {
+                            geometry.Properties = properties;
+                            list.Add(geometry);
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // As in GetAllPolygons, a feature that cannot be converted is skipped.
+                    Console.WriteLine(ex.Message);
+                }
+                finally
+                {
+                    oFeature.Dispose();
+                }
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Turns an OGR geometry into the program's: a point into a Point geometry, a line into a
+        /// Polyline, a polygon into a Polygon of its outer ring (holes are not kept); a multi
+        /// geometry or collection gives one per part. X stays longitude (easting), Y latitude.
+        /// Parts whose points do not make their shape are left out (see FilterLocations).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private List<Geometry> ConvertGeometry(OSGeo.OGR.Geometry geometry, CoordinateTransformation transformation = null, bool transformCoords = true)
         {
-            return null;
+            List<Geometry> result = new List<Geometry>();
+            GeometryType type = GeometryTransUtil.FromGDALType(geometry.GetGeometryType());
+            switch (type)
+            {
+                case GeometryType.Point:
+                case GeometryType.Polyline:
+                    List<Point2D> locations = ReadLocations(geometry, transformation, transformCoords);
+                    FilterLocations(ref locations, type);
+                    if (locations == null)
+                    {
+                        break;
+                    }
+                    if (type == GeometryType.Point)
+                    {
+                        Geometry point = new Geometry(GeometryType.Point);
+                        point.ResetGeoPtByIndex(-1, locations);
+                        result.Add(point);
+                    }
+                    else
+                    {
+                        result.Add(new Polyline(locations));
+                    }
+                    break;
+                case GeometryType.Polygon:
+                    // Ring 0 is the outer ring.
+                    if (geometry.GetGeometryCount() > 0)
+                    {
+                        List<Point2D> ringLocations = ReadLocations(geometry.GetGeometryRef(0), transformation, transformCoords);
+                        FilterLocations(ref ringLocations, GeometryType.Polygon);
+                        if (ringLocations != null)
+                        {
+                            result.Add(new GalbeRo.CommonTypes.Polygon(null, ringLocations));
+                        }
+                    }
+                    break;
+                default:
+                    // Multi geometries and collections: each part on its own.
+                    for (int i = 0; i < geometry.GetGeometryCount(); i++)
+                    {
+                        result.AddRange(ConvertGeometry(geometry.GetGeometryRef(i), transformation, transformCoords));
+                    }
+                    break;
+            }
+            return result;
         }
 
+        /// <summary>
+        /// The vertices of a point, line or ring, transformed when a transformation is given.
+        /// </summary>
+        private static List<Point2D> ReadLocations(OSGeo.OGR.Geometry geometry, CoordinateTransformation transformation, bool transformCoords)
+        {
+            List<Point2D> locations = new List<Point2D>();
+            for (int i = 0; i < geometry.GetPointCount(); i++)
+            {
+                double[] pt = new double[3];
+                geometry.GetPoint(i, pt);
+                if (transformation != null && transformCoords)
+                {
+                    transformation.TransformPoint(pt);
+                }
+                locations.Add(new Point2D(pt[0], pt[1]));
+            }
+            return locations;
+        }
+
+        /// <summary>
+        /// Drops points without a number for a coordinate and points repeating the one before;
+        /// what is left must make the shape (one point, two for a line, three for a ring), else
+        /// locations becomes null.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FilterLocations(ref List<Point2D> locations, GeometryType geometryType)
         {
+            List<Point2D> kept = new List<Point2D>();
+            foreach (Point2D location in locations)
+            {
+                if (double.IsNaN(location.X) || double.IsNaN(location.Y) || double.IsInfinity(location.X) || double.IsInfinity(location.Y))
+                {
+                    continue;
+                }
+                Point2D last = kept.Count > 0 ? kept[kept.Count - 1] : null;
+                if (last != null && last.X == location.X && last.Y == location.Y)
+                {
+                    continue;
+                }
+                kept.Add(location);
+            }
+            int least = geometryType == GeometryType.Polygon ? 3 : geometryType == GeometryType.Polyline ? 2 : 1;
+            locations = kept.Count >= least ? kept : null;
         }
 
+        /// <summary>
+        /// Takes the attribute and spatial filters off layer 0 and starts reading it again from
+        /// the first feature, so a reading covers the whole layer.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ApplyFilter()
         {
+            Layer layer = ds.GetLayerByIndex(0);
+            layer.SetAttributeFilter(null);
+            layer.SetSpatialFilter(null);
+            layer.ResetReading();
         }
     }
 }

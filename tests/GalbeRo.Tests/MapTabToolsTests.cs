@@ -1,0 +1,434 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevComponents.AdvTree;
+using DevComponents.DotNetBar.Controls;
+using GalbeRo.Business.Util;
+using GalbeRo.MapProviders;
+using GalbeRo.UI.MetroForms;
+using GalbeRo.UI.MetroForms.Controls;
+using GalbeRo.UI.MetroForms.Forms;
+using GalbeRo.Util;
+using GalbeRo.WindowsForms;
+using GalbeRo.WindowsForms.Markers;
+using Xunit;
+
+namespace GalbeRo.Tests
+{
+    /// <summary>
+    /// The tools of the map tab (MapTabControl on a Form, under Xvfb) used from their buttons:
+    /// each test runs the handler a button runs, answers the dialogs it opens the way a user
+    /// would (message boxes, file dialogs, the program's own forms), and reads what the tab
+    /// shows. Geocoding and POI searches go to the stand-in server's place list
+    /// (stubs/TileServer/places.json) through the program's proxy setting.
+    /// </summary>
+    [Collection("PlaceSearch")]
+    public class MapTabToolsTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        readonly Process server;
+        readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        readonly PointLatLng savedCenter = MapTabControl.CurrentCenter;
+        readonly double savedLevel = MapTabControl.CurrentLevel;
+        readonly Form form;
+        readonly MapTabControl tab;
+        readonly DialogAnswers answers = new DialogAnswers();
+
+        public MapTabToolsTests()
+        {
+            Directory.CreateDirectory(dir);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            server = Process.Start(new ProcessStartInfo("python3", $"\"{FindStub("tileserver.py")}\" --http-port {port} --https-port 0")
+            {
+                UseShellExecute = false,
+            });
+            for (int i = 0; i < 100 && !Listening(port); i++)
+            {
+                Thread.Sleep(50);
+            }
+            GalbeRoProvider.WebProxy = new WebProxy("http://127.0.0.1:" + port);
+            Singleton<AZMaps>.Instance.CacheLocation = Path.Combine(dir, "cache") + Path.DirectorySeparatorChar;
+
+            form = new Form { Width = 1000, Height = 700 };
+            tab = new MapTabControl { Dock = DockStyle.Fill };
+            form.Controls.Add(tab);
+            tab.InitMap(GalbeRoProviders.OpenStreetMap, false, false, false);
+            form.Show();
+            Pump();
+        }
+
+        public void Dispose()
+        {
+            answers.Dispose();
+            form.Dispose();
+            MapTabControl.CurrentCenter = savedCenter;
+            MapTabControl.CurrentLevel = savedLevel;
+            GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
+            if (!server.HasExited)
+            {
+                server.Kill();
+                server.WaitForExit();
+            }
+            try
+            {
+                Directory.Delete(dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+
+        [Fact]
+        public void LocateByDecimalAndDmsThenAskTheAddressAndFindAPlace()
+        {
+            // 坐标定位: decimal degrees, then degrees-minutes-seconds.
+            Field<TextBoxX>("lngCurrentText").Text = "116.3055";
+            Field<TextBoxX>("latCurrentText").Text = "39.9925";
+            Click("gotoButton_Click");
+            Assert.Equal(39.9925, tab.MapControl.Position.Lat, 6);
+            Assert.Equal(116.3055, tab.MapControl.Position.Lng, 6);
+
+            Field<TextBoxX>("lngCurrentText").Text = "121°29'24\"";
+            Field<TextBoxX>("latCurrentText").Text = "31°14'24\"";
+            Click("gotoButton_Click");
+            Assert.Equal(31.24, tab.MapControl.Position.Lat, 6);
+            Assert.Equal(121.49, tab.MapControl.Position.Lng, 6);
+
+            // 查询: the point's address, then the places near it.
+            Click("queryAddressButtonX_Click");
+            TextBoxX address = Field<TextBoxX>("addressTextBoxX");
+            Assert.StartsWith("上海市黄浦区中山东一路\r\n", address.Text);
+
+            // 地址定位: the first place found is centred and every place gets a marker.
+            Field<TextBoxX>("queryText").Text = "火车站";
+            Click("queryBySouSouButton_Click");
+            ListBox list = Field<ListBox>("queryResultList");
+            Assert.Equal(2, list.Items.Count);
+            Assert.InRange(tab.MapControl.Position.Lat, 39.8935, 39.8955);
+            Assert.InRange(tab.MapControl.Position.Lng, 116.3209, 116.3229);
+            list.SelectedIndex = 1;
+            Assert.InRange(tab.MapControl.Position.Lat, 31.1935, 31.1955);
+            Assert.InRange(tab.MapControl.Position.Lng, 121.3195, 121.3215);
+        }
+
+        [Fact]
+        public void OnePointIsConvertedBetweenWgs84Gcj02AndBd09()
+        {
+            // The tab's 坐标纠偏 panel: WGS84 to GCJ-02 and back.
+            Field<TextBoxX>("lngText").Text = "116.3975";
+            Field<TextBoxX>("latText").Text = "39.9087";
+            Field<CheckBoxX>("WGS84ToGCJ02CheckBoxX").Checked = true;
+            Click("rectifyButtonX_Click");
+            double[] gcj = Field<TextBoxX>("rectifyResultTextBoxX").Text.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            // Beijing lies about 600 m east and 140 m north of its GCJ-02 position.
+            Assert.InRange(gcj[0] - 116.3975, 0.0058, 0.0066);
+            Assert.InRange(gcj[1] - 39.9087, 0.0011, 0.0016);
+            Click("rectifyRestultGotoButtonX_Click");
+            Assert.Equal(gcj[1], tab.MapControl.Position.Lat, 9);
+
+            Field<TextBoxX>("lngText").Text = gcj[0].ToString("R", CultureInfo.InvariantCulture);
+            Field<TextBoxX>("latText").Text = gcj[1].ToString("R", CultureInfo.InvariantCulture);
+            Field<CheckBoxX>("GCJ02ToWGS84CheckBoxX").Checked = true;
+            Click("rectifyButtonX_Click");
+            double[] wgs = Field<TextBoxX>("rectifyResultTextBoxX").Text.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(116.3975, wgs[0], 5);
+            Assert.Equal(39.9087, wgs[1], 5);
+
+            // The tool bar's 坐标纠偏 opens the main window's converter, which also does BD-09.
+            FunctionForm opened = FunctionForm.GE;
+            OpenFunctionInMainformDelegate open = f => opened = f;
+            AddStatic("OpenFunctionInMainformEvent", open);
+            try
+            {
+                Click("barCordsRectify_Click");
+            }
+            finally
+            {
+                RemoveStatic("OpenFunctionInMainformEvent", open);
+            }
+            Assert.Equal(FunctionForm.CordsRectify, opened);
+            using (var rectify = new RectifyControl())
+            {
+                form.Controls.Add(rectify);
+                FieldOf<TextBoxX>(rectify, "inTextBox").Text = string.Format(CultureInfo.InvariantCulture, "{0},{1}", gcj[0], gcj[1]);
+                FieldOf<ComboBoxEx>(rectify, "inTypeComboBox").SelectedIndex = 1;
+                FieldOf<ComboBoxEx>(rectify, "outTypeComboBox").SelectedIndex = 2;
+                Invoke(rectify, "convertButton_Click", this, EventArgs.Empty);
+                double[] bd = FieldOf<TextBoxX>(rectify, "outTextBox").Text.Trim().Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                // BD-09 lies about 0.0065 east and 0.006 north of GCJ-02.
+                Assert.InRange(bd[0] - gcj[0], 0.0060, 0.0070);
+                Assert.InRange(bd[1] - gcj[1], 0.0055, 0.0065);
+                PointLatLng back = RectifyTool.Instance.BD09ToWGS84(new PointLatLng(bd[1], bd[0]));
+                Assert.Equal(39.9087, back.Lat, 4);
+                Assert.Equal(116.3975, back.Lng, 4);
+            }
+        }
+
+        [Fact]
+        public void MeasureALineThenAddEditAndDeleteAMarker()
+        {
+            GalbeRoControl map = tab.MapControl;
+            map.Zoom = 14;
+            map.Position = new PointLatLng(40.0, 116.32);
+            Pump();
+
+            // 测距: three clicks and a right click.
+            Click("toolbarDrawLine_Click");
+            var clicks = new[] { new System.Drawing.Point(300, 300), new System.Drawing.Point(500, 250), new System.Drawing.Point(600, 400) };
+            foreach (System.Drawing.Point p in clicks)
+            {
+                MouseClick(map, MouseButtons.Left, p);
+            }
+            MouseClick(map, MouseButtons.Right, clicks[2]);
+            GalbeRoOverlay graphics = Field<GalbeRoOverlay>("graphicLayer");
+            GalbeRoRoute line = graphics.Routes.Single();
+            double km = 0;
+            for (int i = 1; i < clicks.Length; i++)
+            {
+                km += Haversine(map.FromLocalToLatLng(clicks[i - 1].X, clicks[i - 1].Y), map.FromLocalToLatLng(clicks[i].X, clicks[i].Y));
+            }
+            Assert.Equal(km, line.Distance, 2);
+            Assert.Equal("总长度：" + line.Distance.ToString("0.000") + "千米", line.ToolTipMarker.ToolTipText);
+
+            // 画地标: a click on the map opens the marker box; a new layer, an attribute and the
+            // place's address (Tencent, then AMap) are given there.
+            var tsinghua = new PointLatLng(40.004, 116.327);
+            map.Position = tsinghua;
+            Pump();
+            string address = null;
+            answers.On<MarkerSettingMsgBox>(box =>
+            {
+                Invoke(box, "addLayerButtonX_Click", box, EventArgs.Empty);
+                FieldOf<TextBoxX>(box, "layerNameTextBoxX").Text = "学校";
+                Invoke(box, "addLayerOkButtonX_Click", box, EventArgs.Empty);
+                Invoke(box, "queryAddressBySouSouButtonX_Click", box, EventArgs.Empty);
+                address = FieldOf<TextBoxX>(box, "positionTextBoxX").Text;
+                FieldOf<DataGridViewX>(box, "propDataGridViewX").Rows.Add("名称", "清华大学");
+                Invoke(box, "btnOK_Click", box, EventArgs.Empty);
+            });
+            Click("toolbarAddPin_Click");
+            System.Drawing.Point centre = new System.Drawing.Point(map.Width / 2, map.Height / 2);
+            MouseClick(map, MouseButtons.Left, centre);
+            Assert.Equal(0, answers.Pending);
+            Assert.Equal("北京市海淀区双清路30号", address);
+            GalbeRoOverlay school = tab.customLayers.Values.Single(l => l.Name == "学校");
+            var marker = (GalbeRoMarkerGoogle)school.Markers.Single();
+            Assert.Equal(tsinghua.Lat, marker.Position.Lat, 4);
+            Assert.Equal("清华大学", marker.Properties["名称"]);
+            Assert.Contains(map.Overlays, o => o == school);
+            Assert.Equal("学校(1)", LayerNode(school).Text);
+
+            // A right click on the marker offers 编辑 and 删除; editing gives it a new value.
+            GalbeRoMarker clicked = null;
+            map.OnMarkerClick += (m, e) => clicked = m;
+            map.ToolBar = MapToolBar.Disabled;
+            MouseClick(map, MouseButtons.Right, new System.Drawing.Point(marker.LocalPosition.X, marker.LocalPosition.Y - marker.Size.Height / 2));
+            Assert.Same(marker, clicked);
+            answers.On<MarkerSettingMsgBox>(box =>
+            {
+                FieldOf<DataGridViewX>(box, "propDataGridViewX").Rows[0].Cells[1].Value = "清华";
+                Invoke(box, "btnOK_Click", box, EventArgs.Empty);
+            });
+            Call("EditMarker", new ToolStripButton("编辑") { Tag = marker }, EventArgs.Empty);
+            var edited = (GalbeRoMarkerGoogle)school.Markers.Single();
+            Assert.Equal("清华", edited.Properties["名称"]);
+            Assert.Equal(marker.Position, edited.Position);
+            // The edited marker can be right-clicked again, to be deleted.
+            Assert.True(edited.EnableRightClick);
+            answers.MessageBox(DialogResult.Yes);
+            Call("DelMarker", new ToolStripButton("删除") { Tag = edited }, EventArgs.Empty);
+            Assert.Empty(school.Markers);
+            Assert.Equal("学校(0)", LayerNode(school).Text);
+        }
+
+        // ---- helpers ----
+
+        Node LayerNode(GalbeRoOverlay layer)
+        {
+            return Field<AdvTree>("layersControlTree").Nodes.Cast<Node>().Single(n => (n.Tag as string) == layer.Id);
+        }
+
+        static void MouseClick(Control control, MouseButtons button, System.Drawing.Point p)
+        {
+            var args = new MouseEventArgs(button, 1, p.X, p.Y, 0);
+            Invoke(control, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+            Invoke(control, "OnMouseDown", args);
+            Invoke(control, "OnMouseUp", args);
+            Pump();
+        }
+
+        static double Haversine(PointLatLng a, PointLatLng b)
+        {
+            double r = Math.PI / 180;
+            double h = Math.Pow(Math.Sin((b.Lat - a.Lat) * r / 2), 2) + Math.Cos(a.Lat * r) * Math.Cos(b.Lat * r) * Math.Pow(Math.Sin((b.Lng - a.Lng) * r / 2), 2);
+            return 2 * 6378.137 * Math.Asin(Math.Sqrt(h));
+        }
+
+        static void AddStatic(string name, Delegate handler)
+        {
+            typeof(MapTabControl).GetEvent(name, Any).GetAddMethod(true).Invoke(null, new object[] { handler });
+        }
+
+        static void RemoveStatic(string name, Delegate handler)
+        {
+            typeof(MapTabControl).GetEvent(name, Any).GetRemoveMethod(true).Invoke(null, new object[] { handler });
+        }
+
+        T Field<T>(string name)
+        {
+            return (T)typeof(MapTabControl).GetField(name, Any).GetValue(tab);
+        }
+
+        static T FieldOf<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
+        }
+
+        object Call(string name, params object[] args)
+        {
+            return Invoke(tab, name, args);
+        }
+
+        void Click(string handler)
+        {
+            Invoke(tab, handler, this, EventArgs.Empty);
+            Pump();
+        }
+
+        static object Invoke(object owner, string name, params object[] args)
+        {
+            try
+            {
+                return owner.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(owner, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        static void Pump()
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        static bool Listening(int port)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", port))
+                {
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        static string FindStub(string name)
+        {
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                string path = Path.Combine(d.FullName, "stubs", "TileServer", name);
+                if (File.Exists(path))
+                {
+                    return path;
+                }
+            }
+            throw new FileNotFoundException(name);
+        }
+
+        /// <summary>
+        /// Answers the modal windows the tools open, as a user would: each answer waits for a
+        /// window it can handle (polled by a timer, which also ticks inside a modal loop) and is
+        /// used once.
+        /// </summary>
+        sealed class DialogAnswers : IDisposable
+        {
+            readonly List<KeyValuePair<Predicate<Form>, Action<Form>>> pending = new List<KeyValuePair<Predicate<Form>, Action<Form>>>();
+            readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+            public DialogAnswers()
+            {
+                timer.Tick += Tick;
+                timer.Start();
+            }
+
+            public int Pending
+            {
+                get { return pending.Count; }
+            }
+
+            /// <summary>The next window of type T is handed to answer.</summary>
+            public void On<T>(Action<T> answer) where T : Form
+            {
+                Add(f => f is T, f => answer((T)f));
+            }
+
+            /// <summary>The next message box is closed with result.</summary>
+            public void MessageBox(DialogResult result)
+            {
+                Add(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = result);
+            }
+
+            /// <summary>The next open or save file dialog gets path typed in and Open pressed.</summary>
+            public void File(string path)
+            {
+                Add(f => f.GetType().Name == "DialogForm", f =>
+                {
+                    object dialog = FieldOf<object>(f, "owner");
+                    FieldOf<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                    FieldOf<Button>(dialog, "openSaveButton").PerformClick();
+                });
+            }
+
+            void Add(Predicate<Form> match, Action<Form> answer)
+            {
+                pending.Add(new KeyValuePair<Predicate<Form>, Action<Form>>(match, answer));
+            }
+
+            void Tick(object sender, EventArgs e)
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible)
+                    {
+                        continue;
+                    }
+                    int i = pending.FindIndex(a => a.Key(f));
+                    if (i >= 0)
+                    {
+                        // Taken off first: the answer may open another modal window, whose loop
+                        // ticks this timer again.
+                        Action<Form> answer = pending[i].Value;
+                        pending.RemoveAt(i);
+                        answer(f);
+                        return;
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+    }
+}
