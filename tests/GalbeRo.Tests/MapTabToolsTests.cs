@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
+using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using GalbeRo.Business.Util;
 using GalbeRo.MapProviders;
@@ -61,6 +62,8 @@ namespace GalbeRo.Tests
             GalbeRoProvider.WebProxy = new WebProxy("http://127.0.0.1:" + port);
             Singleton<AZMaps>.Instance.CacheLocation = Path.Combine(dir, "cache") + Path.DirectorySeparatorChar;
 
+            // The main window's start: GDAL's drivers and its file options.
+            GalbeRo.Business.GridTool.GDALTool.Init();
             form = new Form { Width = 1000, Height = 700 };
             tab = new MapTabControl { Dock = DockStyle.Fill };
             form.Controls.Add(tab);
@@ -253,7 +256,100 @@ namespace GalbeRo.Tests
             Assert.Equal("学校(0)", LayerNode(school).Text);
         }
 
+        [Fact]
+        public void ImportPointsFromExcelKmlAndShpAndTracksFromGpx()
+        {
+            var beida = new PointLatLngWithProperty { Point = new PointLatLng(39.9925, 116.3055), Properties = new Dictionary<string, string> { { "名称", "北京大学" } } };
+            var bund = new PointLatLngWithProperty { Point = new PointLatLng(31.24, 121.49), Properties = new Dictionary<string, string> { { "名称", "外滩" } } };
+
+            // Excel: a sheet with longitude, latitude and a name column.
+            string xlsx = Path.Combine(dir, "大学.xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("点");
+            NPOI.SS.UserModel.IRow header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("经度");
+            header.CreateCell(1).SetCellValue("纬度");
+            header.CreateCell(2).SetCellValue("名称");
+            int r = 1;
+            foreach (PointLatLngWithProperty p in new[] { beida, bund })
+            {
+                NPOI.SS.UserModel.IRow row = sheet.CreateRow(r++);
+                row.CreateCell(0).SetCellValue(p.Point.Lng);
+                row.CreateCell(1).SetCellValue(p.Point.Lat);
+                row.CreateCell(2).SetCellValue(p.Properties["名称"]);
+            }
+            ExcelUtil.WriteToFile(book, xlsx);
+            GalbeRoOverlay excel = Import(xlsx, f =>
+            {
+                FieldOf<ComboBoxEx>(f, "sheetComboBox").SelectedIndex = 0;
+                FieldOf<ComboBoxEx>(f, "XComboBox").SelectedItem = "经度";
+                FieldOf<ComboBoxEx>(f, "YComboBox").SelectedItem = "纬度";
+                FieldOf<PanelEx>(f, "propPanelEx").Controls.Cast<CheckBoxX>().Single(c => c.Text == "名称").Checked = true;
+            });
+            Assert.Equal("大学", excel.Name);
+            AssertMarkers(excel, beida, bund);
+            Assert.Equal("北京大学", excel.Markers[0].Properties["名称"]);
+            Assert.Equal(beida.Point, tab.MapControl.Position);
+
+            // KML as the program writes it, and a shapefile as the program writes it.
+            string kml = Path.Combine(dir, "kml点.kml");
+            KmlUtil.SavePoints(new List<PointLatLngWithProperty> { beida, bund }, "学校", kml);
+            GalbeRoOverlay kmlLayer = Import(kml, f => { });
+            AssertMarkers(kmlLayer, beida, bund);
+            Assert.Equal("学校", kmlLayer.Markers[1].Properties["name"]);
+
+            string shp = Path.Combine(dir, "shp点.shp");
+            new ShapefileUtil(new List<PointLatLngWithProperty> { beida, bund }, shp, null).Storage();
+            GalbeRoOverlay shpLayer = Import(shp, f => { });
+            AssertMarkers(shpLayer, beida, bund);
+            Assert.Equal("外滩", shpLayer.Markers[1].Properties["名称"]);
+            Assert.Equal("shp点(2)", LayerNode(shpLayer).Text);
+
+            // GPX: a track of two segments and a route, each drawn as a line.
+            string gpx = Path.Combine(dir, "walk.gpx");
+            File.WriteAllText(gpx, "<?xml version=\"1.0\"?><gpx version=\"1.1\" creator=\"t\" xmlns=\"http://www.topografix.com/GPX/1/1\">"
+                + "<trk><name>walk</name><trkseg><trkpt lat=\"39.9\" lon=\"116.4\"/><trkpt lat=\"39.91\" lon=\"116.41\"/></trkseg>"
+                + "<trkseg><trkpt lat=\"39.92\" lon=\"116.42\"/></trkseg></trk>"
+                + "<rte><name>way</name><rtept lat=\"30.5\" lon=\"114.3\"/><rtept lat=\"30.6\" lon=\"114.4\"/></rte></gpx>");
+            answers.File(gpx);
+            Click("toolbarGpx_Click");
+            Assert.Equal(0, answers.Pending);
+            List<GalbeRoRoute> lines = Field<GalbeRoOverlay>("graphicLayer").Routes.ToList();
+            Assert.Equal(new[] { "walk", "way" }, lines.Select(l => l.Name));
+            Assert.Equal(new PointLatLng(39.92, 116.42), lines[0].Points[2]);
+            Assert.Equal(2, lines[1].Points.Count);
+        }
+
         // ---- helpers ----
+
+        /// <summary>
+        /// 读取地标: the file is picked in the read form's file dialog, choose sets the form's
+        /// options, and 确定 draws the points as a new layer, which is returned.
+        /// </summary>
+        GalbeRoOverlay Import(string path, Action<ReadFileForm> choose)
+        {
+            var before = new HashSet<string>(tab.customLayers.Keys);
+            answers.On<ReadFileForm>(f =>
+            {
+                answers.File(path);
+                Invoke(f, "inExcelButton_Click", f, EventArgs.Empty);
+                choose(f);
+                Invoke(f, "btnOK_Click", f, EventArgs.Empty);
+            });
+            Click("barReadFile_Click");
+            Assert.Equal(0, answers.Pending);
+            return tab.customLayers.Values.Single(l => !before.Contains(l.Id));
+        }
+
+        static void AssertMarkers(GalbeRoOverlay layer, params PointLatLngWithProperty[] points)
+        {
+            Assert.Equal(points.Length, layer.Markers.Count);
+            for (int i = 0; i < points.Length; i++)
+            {
+                Assert.Equal(points[i].Point.Lat, layer.Markers[i].Position.Lat, 6);
+                Assert.Equal(points[i].Point.Lng, layer.Markers[i].Position.Lng, 6);
+            }
+        }
 
         Node LayerNode(GalbeRoOverlay layer)
         {
@@ -293,7 +389,16 @@ namespace GalbeRo.Tests
 
         static T FieldOf<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
+            // Private fields of a base class (the file dialogs') are found on that class.
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
         }
 
         object Call(string name, params object[] args)
@@ -315,7 +420,8 @@ namespace GalbeRo.Tests
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
@@ -362,14 +468,11 @@ namespace GalbeRo.Tests
         /// </summary>
         sealed class DialogAnswers : IDisposable
         {
-            readonly List<KeyValuePair<Predicate<Form>, Action<Form>>> pending = new List<KeyValuePair<Predicate<Form>, Action<Form>>>();
-            readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-
-            public DialogAnswers()
-            {
-                timer.Tick += Tick;
-                timer.Start();
-            }
+            /// <summary>
+            /// One timer for each answer: a timer does not tick again while its own tick runs,
+            /// and an answer may open the next modal window.
+            /// </summary>
+            readonly List<System.Windows.Forms.Timer> pending = new List<System.Windows.Forms.Timer>();
 
             public int Pending
             {
@@ -401,33 +504,28 @@ namespace GalbeRo.Tests
 
             void Add(Predicate<Form> match, Action<Form> answer)
             {
-                pending.Add(new KeyValuePair<Predicate<Form>, Action<Form>>(match, answer));
-            }
-
-            void Tick(object sender, EventArgs e)
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
                 {
-                    if (!f.Visible)
+                    Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                    if (window != null)
                     {
-                        continue;
+                        timer.Stop();
+                        pending.Remove(timer);
+                        answer(window);
+                        timer.Dispose();
                     }
-                    int i = pending.FindIndex(a => a.Key(f));
-                    if (i >= 0)
-                    {
-                        // Taken off first: the answer may open another modal window, whose loop
-                        // ticks this timer again.
-                        Action<Form> answer = pending[i].Value;
-                        pending.RemoveAt(i);
-                        answer(f);
-                        return;
-                    }
-                }
+                };
+                pending.Add(timer);
+                timer.Start();
             }
 
             public void Dispose()
             {
-                timer.Dispose();
+                foreach (System.Windows.Forms.Timer timer in pending)
+                {
+                    timer.Dispose();
+                }
             }
         }
     }
