@@ -320,7 +320,170 @@ namespace GalbeRo.Tests
             Assert.Equal(2, lines[1].Points.Count);
         }
 
+        [Fact]
+        public void TheLayerTreeHidesConvertsShiftsAndDeletesALayer()
+        {
+            var beida = new PointLatLngWithProperty { Point = new PointLatLng(39.9925, 116.3055), Properties = new Dictionary<string, string>() };
+            var bund = new PointLatLngWithProperty { Point = new PointLatLng(31.24, 121.49), Properties = new Dictionary<string, string>() };
+            string kml = Path.Combine(dir, "图层.kml");
+            KmlUtil.SavePoints(new List<PointLatLngWithProperty> { beida, bund }, "点", kml);
+            GalbeRoOverlay layer = Import(kml, f => { });
+            Node node = LayerNode(layer);
+
+            // The check box shows and hides the layer.
+            node.Checked = false;
+            Invoke(node, "OnNodeClick");
+            Assert.False(layer.IsVisibile);
+            node.Checked = true;
+            Invoke(node, "OnNodeClick");
+            Assert.True(layer.IsVisibile);
+
+            // The six conversions, each from the layer's own positions.
+            var convert = new Func<PointLatLng, PointLatLng>[]
+            {
+                RectifyTool.Instance.WGS84ToGCJ02, RectifyTool.Instance.WGS84ToBD09, RectifyTool.Instance.GCJ02ToWGS84,
+                RectifyTool.Instance.GCJ02ToBD09, RectifyTool.Instance.BD09ToWGS84, RectifyTool.Instance.BD09ToGCJ02,
+            };
+            Node rectify = node.Nodes[1];
+            for (int i = 0; i < convert.Length; i++)
+            {
+                if (!File.Exists(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\pmpt_layer_rectify_readme"))
+                {
+                    // Until the help has been read, each conversion asks first.
+                    answers.MessageBox(DialogResult.Yes);
+                }
+                rectify.Nodes[i].Checked = true;
+                Invoke(rectify.Nodes[i], "OnNodeClick");
+                Assert.Equal(0, answers.Pending);
+                Assert.Equal(convert[i](beida.Point), layer.Markers[0].Position);
+                Assert.Equal(convert[i](bund.Point), layer.Markers[1].Position);
+            }
+
+            // The fine shift moves every marker by 0.0001 degree a click.
+            PointLatLng before = layer.Markers[1].Position;
+            Invoke(rectify.Nodes[6], "OnMarkupLinkClick", "xplus", layer.Id);
+            Invoke(rectify.Nodes[7], "OnMarkupLinkClick", "yminus", layer.Id);
+            Assert.Equal(before.Lng + 0.0001, layer.Markers[1].Position.Lng, 9);
+            Assert.Equal(before.Lat - 0.0001, layer.Markers[1].Position.Lat, 9);
+
+            // 删除 takes the layer off the map, the tree and the list.
+            answers.MessageBox(DialogResult.Yes);
+            Invoke(node.Nodes[0], "OnMarkupLinkClick", "delete", layer.Id);
+            Assert.DoesNotContain(layer.Id, tab.customLayers.Keys);
+            Assert.DoesNotContain(tab.MapControl.Overlays, o => o == layer);
+            Assert.DoesNotContain(Field<AdvTree>("layersControlTree").Nodes.Cast<Node>(), n => n == node);
+        }
+
+        [Fact]
+        public void ExportPointsToShpExcelAndKmlWithOffsetAndCrsAndALineToKml()
+        {
+            var beida = new PointLatLngWithProperty { Point = new PointLatLng(39.9925, 116.3055), Properties = new Dictionary<string, string> { { "名称", "北京大学" } } };
+            var bund = new PointLatLngWithProperty { Point = new PointLatLng(31.24, 121.49), Properties = new Dictionary<string, string> { { "名称", "外滩" } } };
+            string xlsx = Path.Combine(dir, "in.xlsx");
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("点");
+            NPOI.SS.UserModel.IRow header = sheet.CreateRow(0);
+            header.CreateCell(0).SetCellValue("x");
+            header.CreateCell(1).SetCellValue("y");
+            header.CreateCell(2).SetCellValue("名称");
+            int r = 1;
+            foreach (PointLatLngWithProperty p in new[] { beida, bund })
+            {
+                NPOI.SS.UserModel.IRow row = sheet.CreateRow(r++);
+                row.CreateCell(0).SetCellValue(p.Point.Lng);
+                row.CreateCell(1).SetCellValue(p.Point.Lat);
+                row.CreateCell(2).SetCellValue(p.Properties["名称"]);
+            }
+            ExcelUtil.WriteToFile(book, xlsx);
+            GalbeRoOverlay layer = Import(xlsx, f =>
+            {
+                FieldOf<ComboBoxEx>(f, "sheetComboBox").SelectedIndex = 0;
+                FieldOf<ComboBoxEx>(f, "XComboBox").SelectedItem = "x";
+                FieldOf<ComboBoxEx>(f, "YComboBox").SelectedItem = "y";
+                FieldOf<PanelEx>(f, "propPanelEx").Controls.Cast<CheckBoxX>().Single(c => c.Text == "名称").Checked = true;
+            });
+            Node export = LayerNode(layer).Nodes[0];
+
+            // The layer's 导出 to SHP, its points turned from WGS84 to GCJ-02 on the way.
+            string shp = Path.Combine(dir, "out.shp");
+            Export(export, layer.Id, "shpRadioButton", shp, f =>
+            {
+                FieldOf<CheckBox>(f, "rectifyCheckBox").Checked = true;
+                FieldOf<CheckBoxX>(f, "WGSToGCJ02Radio").Checked = true;
+            });
+            List<GalbeRo.CommonTypes.Geometry> read = new GalbeRo.DataProviders.Util.ShapefileGDALReader(shp).GetAllPoints();
+            Assert.Equal(2, read.Count);
+            PointLatLng gcj = RectifyTool.Instance.WGS84ToGCJ02(bund.Point);
+            Assert.Equal(gcj.Lat, read[1].ToPointLatLngs()[0].Lat, 9);
+            Assert.Equal(gcj.Lng, read[1].ToPointLatLngs()[0].Lng, 9);
+            Assert.Equal("外滩", read[1].Properties["名称"]);
+
+            // To SHP in another coordinate system: web Mercator metres.
+            string mercator = Path.Combine(dir, "mercator.shp");
+            Export(export, layer.Id, "shpRadioButton", mercator, f =>
+            {
+                FieldOf<CheckBox>(f, "projTransformCheckBox").Checked = true;
+                Invoke(f, "outPrjGoogleMaps_Click", FieldOf<object>(f, "outPrjGoogleMaps"), EventArgs.Empty);
+            });
+            var mercatorReader = new GalbeRo.DataProviders.Util.ShapefileGDALReader(mercator);
+            Assert.Contains("Pseudo-Mercator", mercatorReader.GetWKT(mercatorReader.GetLayers()[0]));
+            GalbeRo.CommonTypes.Point2D metres = mercatorReader.GetAllPoints()[0].Points[0];
+            Assert.Equal(6378137 * 116.3055 * Math.PI / 180, metres.X, 1);
+            Assert.InRange(metres.Y, 4860000, 4870000);
+
+            // To KML, and to Excel: an unregistered copy writes the first 100 points only.
+            string kml = Path.Combine(dir, "out.kml");
+            Export(export, layer.Id, "KMLRadioButton", kml, f => { });
+            List<GalbeRo.CommonTypes.KmlPlaceMark> marks = KmlUtil.GetPlaceMarksFromKmlFile(kml);
+            Assert.Equal(new[] { beida.Point, bund.Point }, marks.Select(m => m.Geometry.ToPointLatLngs()[0]));
+
+            var many = new FileEntity { Points = Enumerable.Range(0, 120).Select(i => new PointLatLngWithProperty { Point = new PointLatLng(30 + i * 0.01, 120), Properties = new Dictionary<string, string> { { "序号", i.ToString() } } }).ToList() };
+            string xls = Path.Combine(dir, "out.xls");
+            answers.On<ExportFileForm>(f => ExportWith(f, "excelRadioButton", xls, g => { }));
+            new ExportFileForm(many).ShowDialog();
+            Assert.Equal(0, answers.Pending);
+            using (var stream = File.OpenRead(xls))
+            {
+                NPOI.SS.UserModel.ISheet written = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                Assert.Equal(100, written.LastRowNum);
+                Assert.Equal("99", written.GetRow(100).GetCell(2).StringCellValue);
+                Assert.Equal(30.99, written.GetRow(100).GetCell(1).NumericCellValue, 9);
+            }
+
+            // A drawn line's 导出Kml.
+            var line = new GalbeRoRoute(new List<PointLatLng> { new PointLatLng(39.9, 116.4), new PointLatLng(39.95, 116.45), new PointLatLng(40.0, 116.4) }, "line");
+            string lineKml = Path.Combine(dir, "line.kml");
+            answers.File(lineKml);
+            Call("ExportKml", new ToolStripButton("导出Kml") { Tag = line }, EventArgs.Empty);
+            Assert.Equal(0, answers.Pending);
+            GalbeRo.CommonTypes.KmlPlaceMark lineMark = KmlUtil.GetPlaceMarksFromKmlFile(lineKml).Single();
+            Assert.Equal(GalbeRo.CommonTypes.GeometryType.Polyline, lineMark.Geometry.GeoType);
+            Assert.Equal(line.Points, lineMark.Geometry.ToPointLatLngs());
+        }
+
         // ---- helpers ----
+
+        /// <summary>
+        /// A layer's 导出 link opens the export form; the type is chosen, the path picked in the
+        /// save dialog, options set and 确定 pressed, then the form is closed.
+        /// </summary>
+        void Export(Node exportNode, string layerId, string type, string path, Action<ExportFileForm> options)
+        {
+            answers.On<ExportFileForm>(f => ExportWith(f, type, path, options));
+            Invoke(exportNode, "OnMarkupLinkClick", "export", layerId);
+            Assert.Equal(0, answers.Pending);
+            Assert.True(File.Exists(path));
+        }
+
+        void ExportWith(ExportFileForm f, string type, string path, Action<ExportFileForm> options)
+        {
+            FieldOf<CheckBoxX>(f, type).Checked = true;
+            answers.File(path);
+            Invoke(f, "outPathButton_Click", f, EventArgs.Empty);
+            options(f);
+            Invoke(f, "btnOK_Click", f, EventArgs.Empty);
+            Invoke(f, "btnCancel_Click", f, EventArgs.Empty);
+        }
 
         /// <summary>
         /// 读取地标: the file is picked in the read form's file dialog, choose sets the form's
