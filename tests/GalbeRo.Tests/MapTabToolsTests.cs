@@ -461,7 +461,109 @@ namespace GalbeRo.Tests
             Assert.Equal(line.Points, lineMark.Geometry.ToPointLatLngs());
         }
 
+        [Fact]
+        public void PoiSearchByRegionRectangleAndPolygonFillsTheGridAndALayerThatExports()
+        {
+            Click("barPOIDownload_Click");
+            Field<TextBoxX>("poiKeywordTextBoxX").Text = "大学";
+            Label info = Field<Label>("poiInfoLabel");
+            DataGridView grid = Field<DataGridViewX>("poiResultDataGridViewX");
+            Func<IEnumerable<object>> names = () => grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells[0].Value);
+
+            // Region: the whole country, Baidu's search.
+            Field<CheckBoxX>("useBaiduPoiCheckBoxX").Checked = true;
+            Field<ComboBox>("poiQueryTypeComboBox").SelectedIndex = 0;
+            answers.MessageBox(DialogResult.Yes);
+            Click("poiQueryButtonX_Click");
+            WaitForPoiQuery(info);
+            Assert.Equal("共为您找到：6条POI信息。", info.Text);
+            Assert.Equal(6, names().Count());
+            Assert.Equal(new[] { "北京大学", "北京市海淀区颐和园路5号", "010-62752114", "高等院校" }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            GalbeRoOverlay country = tab.customLayers.Values.Single(l => l.Name == "大学_中国");
+            Assert.Equal(6, country.Markers.Count);
+            Assert.Equal("大学_中国(6)", LayerNode(country).Text);
+            grid.Rows[1].Selected = true;
+            Pump();
+            Assert.Equal(new PointLatLng(40.003, 116.3265), tab.MapControl.Position);
+
+            // Rectangle: drawn on the map and double-clicked; the other search (not Baidu).
+            GalbeRoControl map = tab.MapControl;
+            map.Zoom = 14;
+            map.Position = new PointLatLng(39.998, 116.316);
+            Pump();
+            Field<CheckBoxX>("useBaiduPoiCheckBoxX").Checked = false;
+            Field<CheckBoxX>("useTencentPoiCheckBoxX").Checked = true;
+            Field<ComboBox>("poiQueryTypeComboBox").SelectedIndex = 2;
+            var centre = new System.Drawing.Point(map.Width / 2, map.Height / 2);
+            Drag(map, new System.Drawing.Point(centre.X - 200, centre.Y - 150), new System.Drawing.Point(centre.X + 200, centre.Y + 150));
+            var rectangle = (GalbeRoRectangle)Field<GalbeRoOverlay>("graphicLayer").Polygons.Single();
+            Assert.InRange(rectangle.Area, 1, 100);
+            answers.MessageBox(DialogResult.Yes);
+            Invoke(map, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, centre.X, centre.Y, 0));
+            WaitForPoiQuery(info);
+            Assert.Equal(new[] { "北京大学", "清华大学" }, names());
+
+            // Polygon: drawn for download, double-clicked and given to a POI search. (The map
+            // went to the first place found; it is brought back.)
+            Assert.Equal(new PointLatLng(39.9925, 116.3055), map.Position);
+            map.Position = new PointLatLng(39.998, 116.316);
+            Pump();
+            Click("polyDownloadButtonX_Click");
+            foreach (var p in new[] { new System.Drawing.Point(centre.X - 200, centre.Y - 150), new System.Drawing.Point(centre.X + 200, centre.Y - 150), new System.Drawing.Point(centre.X, centre.Y + 150) })
+            {
+                MouseClick(map, MouseButtons.Left, p);
+            }
+            MouseClick(map, MouseButtons.Right, centre);
+            answers.On<ChooseDownloadTypeForm>(f =>
+            {
+                FieldOf<CheckBoxX>(f, "poiRadioButton").Checked = true;
+                FieldOf<TextBoxX>(f, "poiKeywordTextBoxX").Text = "清华";
+                Invoke(f, "btnOK_Click", f, EventArgs.Empty);
+            });
+            answers.MessageBox(DialogResult.Yes);
+            Invoke(map, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, centre.X, centre.Y - 100, 0));
+            WaitForPoiQuery(info);
+            Assert.Equal(new object[] { "清华大学" }, names());
+            Assert.Contains(tab.customLayers.Values, l => l.Name == "清华_多边形");
+
+            // 导出 of the results.
+            string xls = Path.Combine(dir, "poi.xls");
+            answers.On<ExportFileForm>(f => ExportWith(f, "excelRadioButton", xls, g => { }));
+            Click("poiExportButtonX_Click");
+            Assert.Equal(0, answers.Pending);
+            using (var stream = File.OpenRead(xls))
+            {
+                NPOI.SS.UserModel.IRow row = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0).GetRow(1);
+                Assert.Equal(116.3265, row.GetCell(0).NumericCellValue, 6);
+                Assert.Equal("清华大学", row.GetCell(2).StringCellValue);
+            }
+        }
+
         // ---- helpers ----
+
+        /// <summary>
+        /// Waits for the POI search's worker to finish and its result to be shown.
+        /// </summary>
+        void WaitForPoiQuery(Label info)
+        {
+            var watch = Stopwatch.StartNew();
+            while ((!Field<DevComponents.DotNetBar.ButtonX>("poiExportButtonX").Enabled || !(info.Text.StartsWith("共为您找到") || info.Text.StartsWith("抱歉"))) && watch.Elapsed.TotalSeconds < 10)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.Equal(0, answers.Pending);
+            Assert.True(Field<DevComponents.DotNetBar.ButtonX>("poiExportButtonX").Enabled);
+        }
+
+        static void Drag(Control control, System.Drawing.Point from, System.Drawing.Point to)
+        {
+            Invoke(control, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, from.X, from.Y, 0));
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+            Invoke(control, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            Pump();
+        }
 
         /// <summary>
         /// A layer's 导出 link opens the export form; the type is chosen, the path picked in the

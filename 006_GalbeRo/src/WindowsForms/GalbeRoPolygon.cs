@@ -41,9 +41,10 @@ namespace GalbeRo.WindowsForms
         public bool IsMouseOver { get; internal set; }
 
         /// <summary>
-        /// Whether a double-click on the area starts its action.
+        /// Whether a double-click on the area starts its action (an area drawn to download or
+        /// search answers it unless told otherwise).
         /// </summary>
-        public bool EnableDoubleClick { get; set; }
+        public bool EnableDoubleClick { get; set; } = true;
 
         /// <summary>
         /// Text drawn in the middle of the area.
