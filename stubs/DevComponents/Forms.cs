@@ -114,6 +114,7 @@ namespace DevComponents.DotNetBar
         public SuperTabItem()
         {
             DisplayStyle = ToolStripItemDisplayStyle.Text;
+            Padding = Padding.Empty;
         }
 
         public bool GlobalItem { get; set; }
@@ -159,6 +160,14 @@ namespace DevComponents.DotNetBar
     {
         private int _pendingIndex = -1;
         private bool _initializing;
+
+        public SuperTabControl()
+        {
+            // The tabs sit close together, and one that does not fit the width goes to a second
+            // row rather than out of sight.
+            Strip.LayoutStyle = ToolStripLayoutStyle.Flow;
+            Strip.Padding = Padding.Empty;
+        }
 
         public SubItemsCollection Tabs
         {
