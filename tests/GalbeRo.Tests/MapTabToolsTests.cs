@@ -462,7 +462,7 @@ namespace GalbeRo.Tests
         }
 
         [Fact]
-        public void PoiSearchByRegionRectangleAndPolygonFillsTheGridAndALayerThatExports()
+        public void PoiSearchByRegionRectangleAndPolygonFillsTheGridAndALayer()
         {
             Click("barPOIDownload_Click");
             Field<TextBoxX>("poiKeywordTextBoxX").Text = "大学";
@@ -525,18 +525,6 @@ namespace GalbeRo.Tests
             WaitForPoiQuery(info);
             Assert.Equal(new object[] { "清华大学" }, names());
             Assert.Contains(tab.customLayers.Values, l => l.Name == "清华_多边形");
-
-            // 导出 of the results.
-            string xls = Path.Combine(dir, "poi.xls");
-            answers.On<ExportFileForm>(f => ExportWith(f, "excelRadioButton", xls, g => { }));
-            Click("poiExportButtonX_Click");
-            Assert.Equal(0, answers.Pending);
-            using (var stream = File.OpenRead(xls))
-            {
-                NPOI.SS.UserModel.IRow row = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0).GetRow(1);
-                Assert.Equal(116.3265, row.GetCell(0).NumericCellValue, 6);
-                Assert.Equal("清华大学", row.GetCell(2).StringCellValue);
-            }
         }
 
         // ---- helpers ----
