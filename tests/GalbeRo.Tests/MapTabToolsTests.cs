@@ -744,12 +744,18 @@ namespace GalbeRo.Tests
                 Add(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = result);
             }
 
-            /// <summary>The next open or save file dialog gets path typed in and Open pressed.</summary>
+            /// <summary>
+            /// The next open or save file dialog goes to path's folder, gets path typed in and Open
+            /// pressed. (Mono's dialog opens in the folder it last showed, or a desktop, and answers
+            /// Open with a message box when that folder does not exist.)
+            /// </summary>
             public void File(string path)
             {
                 Add(f => f.GetType().Name == "DialogForm", f =>
                 {
                     object dialog = FieldOf<object>(f, "owner");
+                    object view = FieldOf<object>(dialog, "mwfFileView");
+                    view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
                     FieldOf<ComboBox>(dialog, "fileNameComboBox").Text = path;
                     FieldOf<Button>(dialog, "openSaveButton").PerformClick();
                 });
