@@ -120,6 +120,10 @@ namespace GalbeRo.Tests
             };
             closeAdvert.Start();
             Login splash = Get<Login>(form, "_loginWindow");
+            // The splash closes on its own thread when Load asks; Mono's ShowDialog (of the advert,
+            // on Shown) walks the open forms, which that thread changes as the splash goes. So
+            // Shown waits (2 s at most) for the splash to be gone.
+            form.Load += (s, e) => System.Threading.SpinWait.SpinUntil(() => splash.DialogResult == DialogResult.OK && !splash.Visible, 2000);
             try
             {
                 form.Show();
