@@ -8,8 +8,7 @@ using System.Web.UI;
 namespace GalbeRo.MapProviders
 {
     /// <summary>
-    /// Null-object provider. Every member returns null or an empty value, so code that picks it
-    /// gets no tiles and no projection.
+    /// Null-object provider. It gets no tiles; its projection is the Mercator one its family uses.
     /// </summary>
     public class EmptyProvider : GalbeRoProvider
     {
@@ -42,7 +41,7 @@ namespace GalbeRo.MapProviders
 
         public override PureProjection Projection
         {
-            get { return null; }
+            get { return _projection; }
         }
 
         public override GalbeRoProvider[] Overlays
