@@ -8,7 +8,7 @@ using GalbeRo.UI.MetroForms.Forms;
 namespace GalbeRo.UI.MetroForms.Controls
 {
     /// <summary>
-    /// 关于：产品名称、版本、授权版本和官网。The main window shows it as a panel over the window
+    /// 关于：版本、授权版本和官网。The main window shows it as a panel over the window
     /// (the help button of the shell) and takes it away when its back button runs
     /// AboutCommands.Cancel.
     /// </summary>
@@ -27,7 +27,7 @@ namespace GalbeRo.UI.MetroForms.Controls
         {
             InitializeComponent();
 
-            titleLabel.Text = "太乐地图下载器 " + ProductVersion;
+            titleLabel.Text = "版本：" + ProductVersion;
             licenseLabel.Text = "授权：" + GetLicenseText(SN.FastGetRegisterType());
         }
 
