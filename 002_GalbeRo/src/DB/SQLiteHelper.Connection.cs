@@ -10,8 +10,8 @@ namespace GalbeRo.DB
     public static partial class SQLiteHelper
     {
         /// <summary>
-        /// Connection string of the region database. Its file name is a hidden string of the
-        /// program that is not carried here, so the string names no file.
+        /// Connection string of the region database. It is missing from the first commit, so the
+        /// string names no file.
         /// </summary>
         public static readonly string CONNECTION = string.Empty;
 
