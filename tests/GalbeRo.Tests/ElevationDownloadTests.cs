@@ -16,7 +16,8 @@ namespace GalbeRo.Tests
 {
     /// <summary>
     /// Elevation download on the Google Earth stand-in: the tool's sampling grid written to a CSV,
-    /// and the Google Earth tab's draw-rectangle path up to the download.
+    /// the screen it samples marked on the view, and the Google Earth tab's draw-rectangle path up
+    /// to the download.
     /// </summary>
     public class ElevationDownloadTests : IDisposable
     {
@@ -44,9 +45,10 @@ namespace GalbeRo.Tests
 
         /// <summary>
         /// Runs the download tool over rect at interval metres, on a shown browser, to a CSV in Web
-        /// Mercator; answers the count the tool reports.
+        /// Mercator; answers the count the tool reports, and in marks the outline marked on the view
+        /// as each screen is sampled (the mark is gone at the end).
         /// </summary>
-        private long Download(RectLatLng rect, int interval, string csv)
+        private long Download(RectLatLng rect, int interval, string csv, out List<RectLatLng> marks)
         {
             using (Form form = new Form { ClientSize = new Size(651, 307) })
             {
@@ -57,6 +59,17 @@ namespace GalbeRo.Tests
                 browser.LoadEmbeddedPlugin();
                 browser.PluginReady += (s, e) => ready = true;
                 Assert.True(UiTest.Pump(() => ready), "the plug-in did not get ready");
+                List<RectLatLng> marked = marks = new List<RectLatLng>();
+                GEPlugin.IKmlObjectList features = browser.Plugin.getFeatures().getChildNodes();
+                browser.ViewEvent += (s, e) =>
+                {
+                    if (e.Data == "viewchangeend" && features.getLength() == 1)
+                    {
+                        GEPlugin.IKmlPolygon polygon = (GEPlugin.IKmlPolygon)((GEPlugin.IKmlPlacemark)features.item(0)).getGeometry();
+                        GEPlugin.IKmlCoordArray ring = polygon.getOuterBoundary().getCoordinates();
+                        marked.Add(RectLatLng.FromLTRB(ring.get(0).getLongitude(), ring.get(0).getLatitude(), ring.get(2).getLongitude(), ring.get(2).getLatitude()));
+                    }
+                };
 
                 string mercator = ProjectionUtil.GetWKTFromEpsgCode(3857);
                 IElevationSet set = ElevationSetFactory.GetInstance(new ElevationSetParameter { DataSource = csv, Prj = mercator });
@@ -74,6 +87,7 @@ namespace GalbeRo.Tests
                 Assert.True(tool.Init(out msg), msg);
                 tool.Run();
                 Assert.True(UiTest.Pump(() => count != null), "the download did not end");
+                Assert.Equal(0, features.getLength());
                 return count.Value;
             }
         }
@@ -84,12 +98,24 @@ namespace GalbeRo.Tests
             // About 223 x 290 m (Web Mercator) in Beijing, at 30 m: one screen.
             string csv = Path.Combine(folder, "points.csv");
             RectLatLng rect = RectLatLng.FromLTRB(116.39, 39.912, 116.392, 39.91);
-            long count = Download(rect, 30, csv);
+            List<RectLatLng> marks;
+            long count = Download(rect, 30, csv, out marks);
             List<double[]> points = ReadPoints(csv);
             Assert.Equal(count, points.Count);
 
             Point2D lt = CoordinateTransformUtil.LonLat2Mercator(new Point2D(rect.Left, rect.Top));
             Point2D rb = CoordinateTransformUtil.LonLat2Mercator(new Point2D(rect.Right, rect.Bottom));
+            // Each screen visited was marked in turn: a square of 6 m a pixel (30 m over 5 pixels)
+            // times the browser's smaller side, 307 pixels; one of them holds the area.
+            Assert.NotEmpty(marks);
+            Assert.All(marks, mark =>
+            {
+                Point2D markLt = CoordinateTransformUtil.LonLat2Mercator(new Point2D(mark.Left, mark.Top));
+                Point2D markRb = CoordinateTransformUtil.LonLat2Mercator(new Point2D(mark.Right, mark.Bottom));
+                Assert.Equal(1842, markRb.X - markLt.X, 3);
+                Assert.Equal(1842, markLt.Y - markRb.Y, 3);
+            });
+            Assert.Contains(marks, mark => mark.Left <= rect.Left && mark.Right >= rect.Right && mark.Top >= rect.Top && mark.Bottom <= rect.Bottom);
             double[] xs = points.Select(p => Math.Round(p[0], 3)).Distinct().OrderBy(x => x).ToArray();
             double[] ys = points.Select(p => Math.Round(p[1], 3)).Distinct().OrderBy(y => y).ToArray();
             // A full lattice: every column has every row once, 30 m apart.
@@ -107,7 +133,7 @@ namespace GalbeRo.Tests
 
             // About 1200 x 1200 m: far more points than the trial's 500; it stops there.
             string large = Path.Combine(folder, "large.csv");
-            Download(RectLatLng.FromLTRB(116.39, 39.915, 116.4, 39.907), 30, large);
+            Download(RectLatLng.FromLTRB(116.39, 39.915, 116.4, 39.907), 30, large, out marks);
             Assert.Equal(499, ReadPoints(large).Count);
         }
 

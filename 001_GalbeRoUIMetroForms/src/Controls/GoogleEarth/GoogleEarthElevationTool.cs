@@ -332,6 +332,24 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         /// <param name="screenBounds"></param>
         private void HilightScreenBounds(BoundingBox screenBounds)
         {
+            // One placemark marks the screen being sampled; each screen gives it a new outline,
+            // and Complete takes it off the globe.
+            if (hilightScreenBounds == null)
+            {
+                hilightScreenBounds = GE.createPlacemark(Guid.NewGuid().ToString());
+                hilightScreenBounds.setStyleSelector(GoogleEarthUtil.GetDefaultPolyStyle(GE));
+                GE.getFeatures().appendChild(hilightScreenBounds);
+            }
+            Point2D lt = CoordinateTransformUtil.Mercator2lonLat(new Point2D(screenBounds.Left, screenBounds.Top));
+            Point2D rb = CoordinateTransformUtil.Mercator2lonLat(new Point2D(screenBounds.Right, screenBounds.Bottom));
+            IKmlPolygon polygon = GE.createPolygon("");
+            polygon.setOuterBoundary(GE.createLinearRing(""));
+            IKmlCoordArray coords = polygon.getOuterBoundary().getCoordinates();
+            coords.pushLatLngAlt(lt.Y, lt.X, 0);
+            coords.pushLatLngAlt(lt.Y, rb.X, 0);
+            coords.pushLatLngAlt(rb.Y, rb.X, 0);
+            coords.pushLatLngAlt(rb.Y, lt.X, 0);
+            hilightScreenBounds.setGeometry(polygon);
         }
 
         /// <summary>
