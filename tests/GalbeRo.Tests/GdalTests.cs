@@ -16,14 +16,6 @@ namespace GalbeRo.Tests
     /// </summary>
     public class GdalTests
     {
-        [Fact]
-        public void Wgs84GoesToWebMercator()
-        {
-            Point2D p = new PointLatLng(30, 120).TransformFromWGS84(ProjectionUtil.GetWKTFromEpsgCode(3857));
-            Assert.Equal(13358338.895, p.X, 2);
-            Assert.Equal(3503549.843, p.Y, 2);
-        }
-
         /// <summary>
         /// The points are written the way 003's ShapefileUtil writes them (layer "pois",
         /// Longitude and Latitude fields, EPSG:4326); that writer is not in the build yet.

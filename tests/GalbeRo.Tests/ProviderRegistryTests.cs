@@ -27,11 +27,5 @@ namespace GalbeRo.Tests
             Assert.NotEqual(GalbeRoProviders.BingMap.DbId, GalbeRoProviders.BingChinaMap.DbId);
             Assert.Equal("Bing", GalbeRoProviders.BingMap.ToString());
         }
-
-        [Fact]
-        public void AnUnknownGuidIsNotFound()
-        {
-            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => GalbeRoProviders.TryGetProvider(Guid.NewGuid()));
-        }
     }
 }

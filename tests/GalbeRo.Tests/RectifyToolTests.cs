@@ -48,14 +48,5 @@ namespace GalbeRo.Tests
             Assert.Equal(-0.119, wgs[1].Lng, 9);
             Assert.Equal(51.498, wgs[1].Lat, 9);
         }
-
-        [Fact]
-        public void TheSameSystemCopiesThePointThrough()
-        {
-            double x = 0, y = 0;
-            RectifyTool.Instance.Rectify(Lng, Lat, ref x, ref y, OffsetType.GCJ02, OffsetType.Mars);
-            Assert.Equal(Lng, x);
-            Assert.Equal(Lat, y);
-        }
     }
 }

@@ -3,13 +3,17 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro;
 using GalbeRo.MapProviders;
 using GalbeRo.UI.MetroForms.Controls;
+using GalbeRo.UI.MetroForms.Controls.GoogleEarth;
 using GalbeRo.UI.MetroForms.Forms;
 using GalbeRo.WindowsForms;
 using Xunit;
@@ -377,6 +381,142 @@ namespace GalbeRo.Tests
                 Assert.False(google.MapControl.ShowTileGridLines);
                 Assert.False(SelectedMap(form).MapControl.ShowTileGridLines);
                 commands.SettingCommands.Cancel.Execute(null);
+            });
+        }
+
+        [Fact]
+        public void TheStartMenuOpensFormatConversionAndElevationExtraction()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+            WithMainForm(form =>
+            {
+                // 图像格式转换: the conversion panel over the window, taken away by its close button.
+                Get<ButtonItem>(form, "formatTransformMenuItem").PerformClick();
+                FormatTransformControl format = Get<FormatTransformControl>(form, "_formatTransformControl");
+                Assert.Same(form, format.Parent);
+                Assert.True(format.Visible);
+                Get<ButtonX>(format, "cancelButton").PerformClick();
+                Assert.Null(Get<FormatTransformControl>(form, "_formatTransformControl"));
+                Assert.True(format.IsDisposed);
+
+                // 提取高程数据: its tab, whose button asks for an area and samples it to a file.
+                Get<ButtonItem>(form, "exactElevationMenuItem").PerformClick();
+                MetroTabItem tab = Get<MetroShell>(form, "metroShell").SelectedTab;
+                Assert.Equal("提取高程数据", tab.Text);
+                ExtractGoogleElevationControl extract = Assert.IsType<ExtractGoogleElevationControl>(tab.Panel.Controls[0]);
+                ButtonX extractButton = Get<ButtonX>(extract, "extractButton");
+                Pump(() => extractButton.Enabled);
+                RectLatLng area = RectLatLng.FromLTRB(116.39, 39.912, 116.392, 39.91);
+                Timer answer = new Timer { Interval = 50 };
+                answer.Tick += (s, e) =>
+                {
+                    InputDownloadParameterForm parameters = Application.OpenForms.OfType<InputDownloadParameterForm>().FirstOrDefault();
+                    if (parameters != null && parameters.Visible)
+                    {
+                        answer.Stop();
+                        parameters.LatLngBounds = area;
+                        Get<TextBoxX>(parameters, "storagePathTextBox").Text = csv;
+                        Get<ButtonX>(parameters, "okButton").PerformClick();
+                    }
+                };
+                Func<string> state = () =>
+                {
+                    ElevationProgress progress = Application.OpenForms.OfType<ElevationProgress>().FirstOrDefault();
+                    return progress == null || !progress.IsHandleCreated ? string.Empty
+                        : (string)progress.Invoke(new Func<string>(() => Get<LabelX>(progress, "stateLabel").Text));
+                };
+                try
+                {
+                    answer.Start();
+                    extractButton.PerformClick();
+                    Pump(() => state().StartsWith("高程下载结束"));
+                    Assert.StartsWith("高程下载结束", state());
+
+                    // The points, in WGS84 (the form's first coordinate system), lie in the area or
+                    // less than one 30 m interval (Web Mercator) outside it.
+                    double margin = 30 / 111319.49;
+                    string[] points = File.ReadAllLines(csv).Skip(1).ToArray();
+                    Assert.NotEmpty(points);
+                    Assert.All(points, line =>
+                    {
+                        double[] p = line.Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                        Assert.InRange(p[0], area.Left - margin, area.Right + margin);
+                        Assert.InRange(p[1], area.Bottom - margin, area.Top + margin);
+                    });
+                }
+                finally
+                {
+                    answer.Dispose();
+                    foreach (Form dialog in Application.OpenForms.OfType<Form>().Where(f => f is InputDownloadParameterForm || f is ElevationProgress).ToList())
+                    {
+                        dialog.Invoke(new Action(dialog.Close));
+                    }
+                    File.Delete(csv);
+                }
+            });
+        }
+
+        [Fact]
+        public void ANewerVersionOnTheWebsiteIsOfferedWithItsChangesAndTickingStopsTheOffer()
+        {
+            WithMainForm(form =>
+            {
+                // The website, reached through the program's proxy setting, knows a newer version.
+                TcpListener website = new TcpListener(IPAddress.Loopback, 0);
+                website.Start();
+                new System.Threading.Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            using (TcpClient client = website.AcceptTcpClient())
+                            using (NetworkStream stream = client.GetStream())
+                            {
+                                string request = new StreamReader(stream).ReadLine();
+                                byte[] body = Encoding.UTF8.GetBytes(request.Contains("/version.txt") ? "5.0\n" : "离线地图导出");
+                                byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                                stream.Write(head, 0, head.Length);
+                                stream.Write(body, 0, body.Length);
+                            }
+                        }
+                    }
+                    catch (SocketException)
+                    {
+                        // Stopped.
+                    }
+                }) { IsBackground = true }.Start();
+                IWebProxy proxy = GalbeRoProvider.WebProxy;
+                GalbeRoProvider.WebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)website.LocalEndpoint).Port);
+                string marker = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\pmpt_update";
+                string offer = null;
+                Timer answer = new Timer { Interval = 50 };
+                answer.Tick += (s, e) =>
+                {
+                    CheckBoxMsgBox box = Application.OpenForms.OfType<CheckBoxMsgBox>().FirstOrDefault();
+                    if (box != null && box.Visible)
+                    {
+                        offer = box.Text;
+                        Get<CheckBoxX>(box, "CheckBox").Checked = true;
+                        Get<ButtonX>(box, "btnCancel").PerformClick();
+                    }
+                };
+                try
+                {
+                    answer.Start();
+                    Call(form, typeof(MainForm), "CheckVersion");
+                    Assert.Contains("【5.0】", offer);
+                    Assert.Contains("离线地图导出", offer);
+                    // 不再提示 ticked: the marker that stops the next offer.
+                    Assert.True(File.Exists(marker));
+                }
+                finally
+                {
+                    answer.Dispose();
+                    GalbeRoProvider.WebProxy = proxy;
+                    website.Stop();
+                    File.Delete(marker);
+                }
             });
         }
 

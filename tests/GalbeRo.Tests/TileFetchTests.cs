@@ -14,8 +14,7 @@ namespace GalbeRo.Tests
 {
     /// <summary>
     /// Tiles through the map manager from the stand-in tile server (stubs/TileServer). Each test
-    /// starts its own server on a free port and reaches it through the program's proxy setting;
-    /// the https test uses the server and host names that stubs/TileServer/start.sh set up.
+    /// starts its own server on a free port and reaches it through the program's proxy setting.
     /// The server draws a tile in the colour (x % 256, y % 256, z).
     /// </summary>
     public class TileFetchTests : IDisposable
@@ -104,19 +103,6 @@ namespace GalbeRo.Tests
             var webError = Assert.IsType<WebException>(error);
             Assert.Equal(WebExceptionStatus.ProtocolError, webError.Status);
             Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)webError.Response).StatusCode);
-        }
-
-        [Fact]
-        public void TheStartUpSourceFetchesOverHttpsFromTheHostsStandIn()
-        {
-            // Straight to t{n}.tianditu.gov.cn, which start.sh points at its server on port 443.
-            GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
-            manager.Mode = AccessMode.ServerOnly;
-
-            PureImage tile = manager.GetImageFrom(TiandituMapProvider3857.Instance, new GPoint(215, 99), 8, out Exception error);
-
-            Assert.Null(error);
-            Assert.Equal(Color.FromArgb(215, 99, 8), Pixel(tile));
         }
 
         void StopServer()

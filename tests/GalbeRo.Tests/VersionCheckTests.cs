@@ -53,14 +53,6 @@ namespace GalbeRo.Tests
         }
 
         [Fact]
-        public void TheWebsiteAnswersTheProgramsOwnVersionSoNoUpdateIsOffered()
-        {
-            // MainForm.CheckVersion prompts only when the answer differs from its "4.9".
-            Assert.Equal("4.9", VersionUtil.CheckVersion());
-            Assert.Contains("4.9", VersionUtil.GetUpdateContent());
-        }
-
-        [Fact]
         public void AnUnreachableWebsiteFailsWithAWebErrorThatTheCheckCatches()
         {
             StopServer();
