@@ -419,18 +419,14 @@ namespace GalbeRo.Tests
                         Get<ButtonX>(parameters, "okButton").PerformClick();
                     }
                 };
-                Func<string> state = () =>
-                {
-                    ElevationProgress progress = Application.OpenForms.OfType<ElevationProgress>().FirstOrDefault();
-                    return progress == null || !progress.IsHandleCreated ? string.Empty
-                        : (string)progress.Invoke(new Func<string>(() => Get<LabelX>(progress, "stateLabel").Text));
-                };
+                GEPlugin.GEOptionsCoClass options = Get<FC.GEPluginCtrls.GEWebBrowser>(extract, "geWebBrowser").Plugin.getOptions();
                 try
                 {
                     answer.Start();
                     extractButton.PerformClick();
-                    Pump(() => state().StartsWith("高程下载结束"));
-                    Assert.StartsWith("高程下载结束", state());
+                    // The view is held still for the run and given back to the mouse at its end.
+                    Pump(() => options.getMouseNavigationEnabled() == 1);
+                    Assert.Equal(1, options.getMouseNavigationEnabled());
 
                     // The points, in WGS84 (the form's first coordinate system), lie in the area or
                     // less than one 30 m interval (Web Mercator) outside it.
@@ -447,6 +443,8 @@ namespace GalbeRo.Tests
                 finally
                 {
                     answer.Dispose();
+                    // The progress form opens on a thread of its own: it is closed once it shows.
+                    Pump(() => Application.OpenForms.OfType<ElevationProgress>().Any(f => f.IsHandleCreated), 2000);
                     foreach (Form dialog in Application.OpenForms.OfType<Form>().Where(f => f is InputDownloadParameterForm || f is ElevationProgress).ToList())
                     {
                         dialog.Invoke(new Action(dialog.Close));
