@@ -49,7 +49,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                                  .Replace(ConstStrUtil.Config_FILESERVICE_ALIAS_NAME,
                                           ConstStrUtil.Config_FILESERVICE_ALIAS_NAME_VALUE);
                     break;
-                case "WMTSService":
+                case "WMTS":
                     capaUrl = service.Url.Replace(ConstStrUtil.Config_TILE_URL_REPLACEMENT_SERVER,
                                               ConstStrUtil.Config_TILE_URL_REPLACEMENT_SERVER_VALUE)
                                  .Replace(ConstStrUtil.Config_WMTSSERVICE_ALIAS_NAME,
@@ -64,7 +64,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                                  .Replace(ConstStrUtil.Config_WMTSSERVICE_ALIAS_NAME,
                                           ConstStrUtil.Config_WMTSSERVICE_ALIAS_NAME_VALUE);
                     break;
-                case "MBTileService":
+                case "Google":
                     capaUrl = service.Url.Replace(ConstStrUtil.Config_TILE_URL_REPLACEMENT_SERVER,
                                               ConstStrUtil.Config_TILE_URL_REPLACEMENT_SERVER_VALUE)
                                  .Replace(ConstStrUtil.Config_MBTILESERVICE_ALIAS_NAME,
@@ -79,7 +79,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                                  .Replace(ConstStrUtil.Config_MBTILESERVICE_ALIAS_NAME,
                                           ConstStrUtil.Config_MBTILESERVICE_ALIAS_NAME_VALUE);
                     break;
-                case "TMSService":
+                case "TMS":
                     capaUrl = service.Url.Replace(ConstStrUtil.Config_TILE_URL_REPLACEMENT_SERVER,
                                               ConstStrUtil.Config_TILE_URL_REPLACEMENT_SERVER_VALUE)
                                  .Replace(ConstStrUtil.Config_MBTILESERVICE_ALIAS_TMS,

@@ -155,11 +155,13 @@ namespace GalbeRo.UI.MetroForms.Controls
         /// <summary>
         /// Fills the online source button's menu: one group with every map source by its Chinese
         /// name, each item carrying its source's name in Tag (InitOnlineMapProviders wires them).
+        /// Sources whose names are hidden strings (blank here) and those without a projection (the
+        /// page and the server need its bounds) are not offered.
         /// </summary>
         private void AddOnlineMapProviderItems()
         {
             var group = new ButtonItem("buttonItem_OnlineMaps", "在线地图");
-            foreach (GalbeRoProvider provider in GalbeRoProviders.List.Where(p => !(p is EmptyProvider)).OrderBy(p => p.CnName))
+            foreach (GalbeRoProvider provider in GalbeRoProviders.List.Where(p => !(p is EmptyProvider) && !string.IsNullOrEmpty(p.CnName) && p.Projection != null).OrderBy(p => p.CnName))
             {
                 group.SubItems.Add(new ButtonItem("", provider.CnName) { Tag = provider.Name });
             }

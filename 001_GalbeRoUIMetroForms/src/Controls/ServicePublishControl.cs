@@ -23,6 +23,7 @@ namespace GalbeRo.UI.MetroForms.Controls
         /// </summary>
         private bool IsConsoleServiceStarted()
         {
+            if (_consoleService != null && !_consoleService.HasExited) return true;
             var processes = Process.GetProcesses();
             foreach (var p in processes)
             {
@@ -204,15 +205,27 @@ namespace GalbeRo.UI.MetroForms.Controls
         private bool StartConsoleService()
         {
             var sPath = AppDomain.CurrentDomain.BaseDirectory + "GalbeRo.Tiles.exe";
-            Process.Start(sPath);
+            _consoleService = Process.Start(sPath);
             // Fixed six-second wait so the server can begin listening; the method always reports
             // true, so readiness is only confirmed by the later connection check.
             System.Threading.Thread.Sleep(6000);
             return true;
         }
 
+        /// <summary>
+        /// The server this program started, kept as it is found by its name only on Windows (on
+        /// Mono the process is mono's).
+        /// </summary>
+        private static Process _consoleService;
+
         private bool StopConsoleService()
         {
+            if (_consoleService != null && !_consoleService.HasExited)
+            {
+                _consoleService.Kill();
+                _consoleService.WaitForExit(5000);
+                return true;
+            }
             var processes = Process.GetProcesses();
             foreach (var p in processes)
             {

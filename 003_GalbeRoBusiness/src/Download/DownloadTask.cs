@@ -570,6 +570,9 @@ namespace GalbeRo.Business.Download
                 AZDBSQLiteHelper.SetMetadata(conn, "name", Name);
                 AZDBSQLiteHelper.SetMetadata(conn, "bounds", string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", ViewBounds.Left, ViewBounds.Top, ViewBounds.Right, ViewBounds.Bottom));
                 AZDBSQLiteHelper.SetMetadata(conn, "MapLevels", string.Join(",", Levels));
+                // The tile-service page reads the source and the levels under these names.
+                AZDBSQLiteHelper.SetMetadata(conn, "mapname", MapProvider != null ? MapProvider.Name : null);
+                AZDBSQLiteHelper.SetMetadata(conn, "levels", string.Join(",", Levels));
                 AZDBSQLiteHelper.SetMetadata(conn, "format", IsCompress ? "jpg" : "png");
                 foreach (LevelTilesMetadata level in LTilesMetadatas.Levels)
                 {

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
+using GalbeRo.Util;
 
 namespace GalbeRo.CommonTypes.OGC.WMTS
 {
     /// <summary>
-    /// The helpers take XmlElement nodes from a capabilities document, and each one returns null as
-    /// it stands.
+    /// The helpers take XmlElement nodes from a capabilities document (ows elements, read by their
+    /// local names).
     /// </summary>
     public class OGCXMLUtil
     {
@@ -26,7 +28,10 @@ namespace GalbeRo.CommonTypes.OGC.WMTS
         /// <returns>BoundingBox对象</returns>
         public static BoundingBox GetBoundingBox(XmlElement boundingBoxNode)
         {
-            return null;
+            double[] lower = WMTSClient.Numbers(WMTSClient.Text(boundingBoxNode, "LowerCorner"));
+            double[] upper = WMTSClient.Numbers(WMTSClient.Text(boundingBoxNode, "UpperCorner"));
+            string crs = boundingBoxNode.GetAttribute("crs");
+            return new BoundingBox(lower[0], lower[1], upper[0], upper[1], crs == "" ? null : crs);
         }
 
         /// <summary>
@@ -36,7 +41,7 @@ namespace GalbeRo.CommonTypes.OGC.WMTS
         /// <returns>BoundingBox集合</returns>
         public static List<BoundingBox> GetBoundingBoxs(XmlElement layerNode)
         {
-            return null;
+            return WMTSClient.Children(layerNode, "BoundingBox").Select(GetBoundingBox).ToList();
         }
     }
 }
