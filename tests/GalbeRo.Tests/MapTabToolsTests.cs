@@ -719,7 +719,7 @@ namespace GalbeRo.Tests
         /// window it can handle (polled by a timer, which also ticks inside a modal loop) and is
         /// used once.
         /// </summary>
-        sealed class DialogAnswers : IDisposable
+        internal sealed class DialogAnswers : IDisposable
         {
             /// <summary>
             /// One timer for each answer: a timer does not tick again while its own tick runs,

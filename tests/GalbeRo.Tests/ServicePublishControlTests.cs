@@ -2,17 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using DevComponents.Editors;
+using GalbeRo.Business.DB;
+using GalbeRo.Business.Download;
 using GalbeRo.CommonTypes.Services.CommonTypes;
+using GalbeRo.Internals;
+using GalbeRo.MapProviders;
 using GalbeRo.UI.MetroForms.Controls;
 using Xunit;
 
@@ -20,9 +24,8 @@ namespace GalbeRo.Tests
 {
     /// <summary>
     /// The tile-service page as a user drives it: its switch starts GalbeRo.Tiles.exe from the
-    /// application folder (the test's bin folder has it), an .azdb file is published to it, its
-    /// tile is read back through the WMTS and TMS addresses of the page's list, and the page's
-    /// delete takes the services off the list and the server.
+    /// application folder (the test's bin folder has it), a source is published to it, its tiles
+    /// are read back through the addresses of the page's list, and the switch stops the server.
     /// </summary>
     public class ServicePublishControlTests
     {
@@ -58,29 +61,43 @@ namespace GalbeRo.Tests
             return ids;
         }
 
-        private static byte[] MakeAzdb(string azdb)
+        /// <summary>
+        /// A download task of Google China's tiles (from the stand-in tile server) over a small
+        /// area at levels 4 and 5, added and run as the download screen does: its tile file.
+        /// </summary>
+        private static string DownloadAzdb(string folder)
         {
-            byte[] png;
-            using (Bitmap bitmap = new Bitmap(8, 8))
-            using (MemoryStream stream = new MemoryStream())
+            string savedTaskDB = DownloadTaskFactory.TaskDBFile;
+            DownloadTaskFactory.TaskDBFile = Path.Combine(folder, "DownloadTasks.db");
+            GalbeRoProvider.TileImageProxy = DefaultImageProxy.Instance;
+            DownloadTask task = new DownloadTask(GalbeRoProviders.GoogleChinaMap, "北京道路", RectLatLng.FromLTRB(115.5, 41, 117.5, 39.5),
+                new List<int> { 4, 5 }, Path.Combine(folder, "北京道路.azdb"), new List<Marker>(), null);
+            try
             {
-                bitmap.SetPixel(3, 5, Color.Red);
-                bitmap.Save(stream, ImageFormat.Png);
-                png = stream.ToArray();
-            }
-            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + azdb))
-            {
-                conn.Open();
-                using (SQLiteCommand cmd = new SQLiteCommand(conn))
+                using (ManualResetEvent calculated = new ManualResetEvent(false))
+                using (ManualResetEvent stopped = new ManualResetEvent(false))
                 {
-                    cmd.CommandText = "CREATE TABLE metadata (name TEXT, value TEXT); CREATE TABLE tiles (zoom_level INTEGER, tile_column INTEGER, tile_row INTEGER, tile_data BLOB);"
-                        + "INSERT INTO metadata VALUES ('bounds', '113,40,120,30'), ('MapLevels', '4,5');"
-                        + "INSERT INTO tiles VALUES (4, 13, 6, @png);";
-                    cmd.Parameters.AddWithValue("@png", png);
-                    cmd.ExecuteNonQuery();
+                    GridTilesCalculator calculator = new GridTilesCalculator();
+                    calculator.CaculateTilesCompleteEvent += t => calculated.Set();
+                    calculator.StartCaculate(task);
+                    Assert.True(calculated.WaitOne(10000), "the tiles were not calculated");
+                    task.DisplayStatus = DownloadDisplayStatus.SELECTED;
+                    Assert.True(DownloadTaskFactory.Add(task, true));
+                    DownloadTaskDelegate handler = t => stopped.Set();
+                    DownloadTask.DownloadStopedEvent += handler;
+                    DownloadTaskFactory.StartDownload(task);
+                    Assert.True(stopped.WaitOne(30000), "the download did not stop");
+                    DownloadTask.DownloadStopedEvent -= handler;
                 }
+                Assert.Equal(0, task.FailedCount);
             }
-            return png;
+            finally
+            {
+                DownloadTaskFactory.StopDownload(task);
+                DownloadTaskFactory.Remove(task, false);
+                DownloadTaskFactory.TaskDBFile = savedTaskDB;
+            }
+            return task.dbPath;
         }
 
         private static List<ServiceInstance> Listed(DataGridView grid)
@@ -88,8 +105,19 @@ namespace GalbeRo.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(row => row.Tag as ServiceInstance).Where(s => s != null).ToList();
         }
 
-        [Fact]
-        public void AnAzdbPublishedFromThePageServesItsTileThroughWmtsAndTmsUntilDeleted()
+        private static void ClickSwitch(ServicePublishControl control)
+        {
+            SwitchButton serviceSwitch = UiTest.Field<SwitchButton>(control, "serviceSwitchButton");
+            typeof(SwitchButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(serviceSwitch, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Shows the page with the server's address on a free port, switches the server on, runs
+        /// the job (page, its window, server root, temporary folder), then switches the server off
+        /// and checks that its process has ended and its address no longer answers. What the
+        /// server and the page write beside the program is put back afterwards.
+        /// </summary>
+        private static void OnThePage(Action<ServicePublishControl, Form, string, string> job)
         {
             // The program's folder ends with a separator (the page adds "GalbeRo.Tiles.exe" to
             // it); under Mono the test runner's domain gets its folder without one: given one while
@@ -108,7 +136,7 @@ namespace GalbeRo.Tests
             string savedSettings = File.ReadAllText(settings);
             byte[] savedStore = File.Exists(store) ? File.ReadAllBytes(store) : null;
             bool hadDocuments = Directory.Exists(documents);
-            bool hadOfflineSite = Directory.Exists(offlineSite);
+            string[] sites = Directory.Exists(offlineSite) ? Directory.GetDirectories(offlineSite) : null;
             string savedDirectory = Environment.CurrentDirectory;
             HashSet<int> before = TileServers();
             try
@@ -122,8 +150,6 @@ namespace GalbeRo.Tests
                 File.WriteAllText(settings, savedSettings.Replace("http://localhost:8089", root));
                 File.Delete(store);
                 Environment.CurrentDirectory = bin;
-                string azdb = Path.Combine(folder, "北京道路.azdb");
-                byte[] png = MakeAzdb(azdb);
 
                 using (new UiTest.MessageBoxes())
                 using (ServicePublishControl control = new ServicePublishControl())
@@ -131,52 +157,21 @@ namespace GalbeRo.Tests
                 {
                     LabelX state = UiTest.Field<LabelX>(control, "labelX11");
                     Assert.Equal("服务目前未运行", state.Text);
-                    SwitchButton serviceSwitch = UiTest.Field<SwitchButton>(control, "serviceSwitchButton");
-                    typeof(SwitchButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(serviceSwitch, new object[] { EventArgs.Empty });
-                    Assert.True(UiTest.Pump(() => state.Text == "服务正在运行", 15000), "the server did not start: " + state.Text);
+                    ClickSwitch(control);
+                    // (The page waits 6 s after starting it, then up to 11 tries a second apart.)
+                    Assert.True(UiTest.Pump(() => state.Text == "服务正在运行", 30000), "the server did not start: " + string.Join("|", UiTest.Toasts(form)));
 
-                    // As the browse button does once the file is picked: the name is the pinyin
-                    // initials of the file's name.
-                    TabControl tabs = UiTest.Field<TabControl>(control, "tabControl_PublishType");
-                    tabs.SelectedTab = UiTest.Field<TabPage>(control, "tabItem_AZDBFileSource");
-                    UiTest.Field<TextBoxX>(control, "tbx_AZDBFile").Text = azdb;
-                    TextBoxX name = UiTest.Field<TextBoxX>(control, "svcNameTextBox");
-                    name.Text = (string)typeof(ServicePublishControl).GetMethod("GetServiceName", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
-                    Assert.Equal("bjdl", name.Text);
-                    UiTest.Field<ButtonX>(control, "publishButton").PerformClick();
+                    job(control, form, root, folder);
 
-                    DataGridView grid = UiTest.Field<DataGridView>(control, "dataGridView_Services");
-                    List<ServiceInstance> services = Listed(grid);
-                    Assert.Equal(new[] { "Google", "MapServer", "TMS", "WMTS" }, services.Select(s => s.Interface).OrderBy(i => i));
-                    Assert.All(services, s => Assert.Equal("bjdl", s.Component));
-                    Assert.All(services, s => Assert.Equal("bjdl", s.Provider));
-                    string wmts = services.Single(s => s.Interface == "WMTS").Url;
-                    string tms = services.Single(s => s.Interface == "TMS").Url;
-                    Assert.StartsWith(root + "/", wmts);
-                    using (WebClient client = new WebClient())
-                    {
-                        Assert.Equal(png, client.DownloadData(wmts + "?SERVICE=WMTS&REQUEST=GetTile&LAYER=bjdl&STYLE=default&TILEMATRIXSET=EPSG_3857_2Levels&TILEMATRIX=4&TILEROW=6&TILECOL=13&FORMAT=image/png"));
-                        // TMS counts rows from the bottom: row 6 of 16 from the top is row 9.
-                        Assert.Equal(png, client.DownloadData(tms + "/4/13/9.png"));
-                    }
-
-                    // The list's delete, row by row (its confirmation box is answered).
-                    ToolStripMenuItem delete = UiTest.Field<ToolStripMenuItem>(control, "删除服务ToolStripMenuItem");
-                    for (int i = 0; i < services.Count && grid.Rows.Count > 0; i++)
-                    {
-                        grid.ClearSelection();
-                        grid.Rows[0].Selected = true;
-                        delete.PerformClick();
-                        Application.DoEvents();
-                    }
-                    Assert.Empty(Listed(grid));
-                    WebException gone = Assert.Throws<WebException>(() => new WebClient().DownloadData(tms + "/4/13/9.png"));
-                    Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)gone.Response).StatusCode);
+                    // 停止 ends the server the page started (on Mono its process is mono's).
+                    ClickSwitch(control);
+                    Assert.True(UiTest.Pump(() => state.Text == "服务目前未运行", 15000), "the server did not stop: " + state.Text);
+                    Assert.Empty(TileServers().Except(before));
+                    Assert.Throws<WebException>(() => new WebClient().DownloadString(root + "/webapi/instance"));
                 }
             }
             finally
             {
-                // The page's stop looks for the server by process name, which on Mono is mono's.
                 foreach (int id in TileServers().Except(before))
                 {
                     using (Process server = Process.GetProcessById(id))
@@ -197,13 +192,120 @@ namespace GalbeRo.Tests
                 {
                     Directory.Delete(documents, true);
                 }
-                // The page copies its preview site for the service there.
-                if (Directory.Exists(Path.Combine(offlineSite, "bjdl")))
+                // The page copies its preview site for each service there.
+                if (Directory.Exists(offlineSite))
                 {
-                    Directory.Delete(hadOfflineSite ? Path.Combine(offlineSite, "bjdl") : offlineSite, true);
+                    foreach (string site in Directory.GetDirectories(offlineSite).Except(sites ?? new string[0]))
+                    {
+                        Directory.Delete(site, true);
+                    }
+                    if (sites == null)
+                    {
+                        Directory.Delete(offlineSite, true);
+                    }
                 }
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void ADownloadedAzdbPublishedFromThePageServesItsTilesAndPreviewUntilDeleted()
+        {
+            OnThePage((control, form, root, folder) =>
+            {
+                string azdb = DownloadAzdb(folder);
+                byte[] png;
+                using (SQLiteConnection conn = AZDBSQLiteHelper.GetConnection(azdb))
+                using (SQLiteCommand cmd = new SQLiteCommand("SELECT tile_data FROM tiles WHERE zoom_level = 4 AND tile_column = 13 AND tile_row = 6", conn))
+                {
+                    png = (byte[])cmd.ExecuteScalar();
+                }
+
+                // 浏览: the file is picked in the dialog; the page shows the task's area, levels and
+                // source (the metadata the download wrote), and names the service by the pinyin
+                // initials of the file's name.
+                TabControl tabs = UiTest.Field<TabControl>(control, "tabControl_PublishType");
+                tabs.SelectedTab = UiTest.Field<TabPage>(control, "tabItem_AZDBFileSource");
+                using (MapTabToolsTests.DialogAnswers answers = new MapTabToolsTests.DialogAnswers())
+                {
+                    answers.File(azdb);
+                    UiTest.Field<ButtonX>(control, "buttonX_BrowserAZDBFile").PerformClick();
+                }
+                Assert.Equal("左下右上坐标:115.5,39.5,117.5,41,，总计层级数4,5，地图数据类型：谷歌地图(中国)", UiTest.Field<LabelX>(control, "labelX_AZDBInfo").Text);
+                Assert.Equal("bjdl", UiTest.Field<TextBoxX>(control, "svcNameTextBox").Text);
+                // WMTS at the source's own DPI (96), which the preview metadata reads back from the
+                // capabilities.
+                ComboBoxEx dpi = UiTest.Field<ComboBoxEx>(control, "cmbx_WMTSDPIType");
+                dpi.SelectedItem = UiTest.Field<ComboItem>(control, "comboItem_OriginDPI");
+                UiTest.Field<ButtonX>(control, "publishButton").PerformClick();
+
+                DataGridView grid = UiTest.Field<DataGridView>(control, "dataGridView_Services");
+                List<ServiceInstance> services = Listed(grid);
+                Assert.Equal(new[] { "Google", "MapServer", "TMS", "WMTS" }, services.Select(s => s.Interface).OrderBy(i => i));
+                Assert.All(services, s => Assert.Equal("bjdl", s.Component));
+                Assert.All(services, s => Assert.Equal("bjdl", s.Provider));
+                string wmts = services.Single(s => s.Interface == "WMTS").Url;
+                string tms = services.Single(s => s.Interface == "TMS").Url;
+                Assert.StartsWith(root + "/", wmts);
+                using (WebClient client = new WebClient())
+                {
+                    Assert.Equal(png, client.DownloadData(wmts + "?SERVICE=WMTS&REQUEST=GetTile&LAYER=bjdl&STYLE=default&TILEMATRIXSET=EPSG_3857_2Levels&TILEMATRIX=4&TILEROW=6&TILECOL=13&FORMAT=image/png"));
+                    // TMS counts rows from the bottom: row 6 of 16 from the top is row 9.
+                    Assert.Equal(png, client.DownloadData(tms + "/4/13/9.png"));
+                }
+                // The offline preview's metadata, read from the WMTS capabilities, without an error
+                // note on the page.
+                Assert.DoesNotContain(UiTest.Toasts(form), t => t.Contains("Object reference"));
+                string metadata = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OfflineSite", "bjdl", "OpenLayers", "data", "metadata.js"));
+                Assert.StartsWith("capaUrl: " + wmts + ",", metadata);
+                Assert.Contains(",cID: EPSG_3857_2Levels,srid: 3857,epsg: 3857,dpi: 96,Format: image/png,", metadata);
+                Assert.Contains(",LOD1: ", metadata);
+
+                // The list's delete, row by row (its confirmation box is answered).
+                ToolStripMenuItem delete = UiTest.Field<ToolStripMenuItem>(control, "删除服务ToolStripMenuItem");
+                for (int i = 0; i < services.Count && grid.Rows.Count > 0; i++)
+                {
+                    grid.ClearSelection();
+                    grid.Rows[0].Selected = true;
+                    delete.PerformClick();
+                    Application.DoEvents();
+                }
+                Assert.Empty(Listed(grid));
+                WebException gone = Assert.Throws<WebException>(() => new WebClient().DownloadData(tms + "/4/13/9.png"));
+                Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)gone.Response).StatusCode);
+            });
+        }
+
+        [Fact]
+        public void AnOnlineSourceChosenFromTheMenuIsPublishedAndServesItsServersTiles()
+        {
+            OnThePage((control, form, root, folder) =>
+            {
+                TabControl tabs = UiTest.Field<TabControl>(control, "tabControl_PublishType");
+                tabs.SelectedTab = UiTest.Field<TabPage>(control, "tabItem_OnlineDataSource");
+                ButtonX sources = UiTest.Field<ButtonX>(control, "buttonX_MapProvider");
+                List<ButtonItem> items = sources.SubItems.Cast<ButtonItem>().SelectMany(group => group.SubItems.Cast<ButtonItem>()).ToList();
+                // Each item names its source; none is blank.
+                Assert.All(items, item => Assert.False(string.IsNullOrEmpty(item.Text) || item.Tag == null));
+                items.Single(item => item.Text == GalbeRoProviders.GoogleChinaMap.CnName).PerformClick();
+                Assert.Equal("GoogleChina", UiTest.Field<TextBoxX>(control, "svcNameTextBox").Text);
+                TextBoxX levels = UiTest.Field<TextBoxX>(control, "tbx_Levels");
+                Assert.StartsWith("4;5;6;", levels.Text);
+                levels.Text = "4;5";
+                UiTest.Field<ButtonX>(control, "publishButton").PerformClick();
+
+                List<ServiceInstance> services = Listed(UiTest.Field<DataGridView>(control, "dataGridView_Services"));
+                Assert.Equal(4, services.Count(s => s.Component == "GoogleChina"));
+                GalbeRoProvider.TileImageProxy = DefaultImageProxy.Instance;
+                using (PureImage tile = GalbeRoProviders.GoogleChinaMap.GetTileImage(new GPoint(13, 6), 4))
+                using (WebClient client = new WebClient())
+                {
+                    byte[] png = tile.Data.ToArray();
+                    Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "Google").Url + "/4/13/6.png"));
+                    Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "TMS").Url + "/4/13/9.png"));
+                }
+                Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OfflineSite", "GoogleChina", "OpenLayers", "data", "metadata.js")));
+            });
         }
     }
 }

@@ -30,8 +30,15 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // Process Id 0 is the System Idle pseudo-process; it is skipped before its name is
                 // read.
                 if (p.Id == 0) continue;
-                if (p.ProcessName.ToUpper().Contains(@"GalbeRo.Tiles".ToUpper()))
-                    return true;
+                try
+                {
+                    if (p.ProcessName.ToUpper().Contains(@"GalbeRo.Tiles".ToUpper()))
+                        return true;
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process ended after the list was taken: it has no name to read.
+                }
             }
             return false;
         }
