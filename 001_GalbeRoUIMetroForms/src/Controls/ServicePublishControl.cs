@@ -23,14 +23,22 @@ namespace GalbeRo.UI.MetroForms.Controls
         /// </summary>
         private bool IsConsoleServiceStarted()
         {
+            if (_consoleService != null && !_consoleService.HasExited) return true;
             var processes = Process.GetProcesses();
             foreach (var p in processes)
             {
                 // Process Id 0 is the System Idle pseudo-process; it is skipped before its name is
                 // read.
                 if (p.Id == 0) continue;
-                if (p.ProcessName.ToUpper().Contains(@"GalbeRo.Tiles".ToUpper()))
-                    return true;
+                try
+                {
+                    if (p.ProcessName.ToUpper().Contains(@"GalbeRo.Tiles".ToUpper()))
+                        return true;
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process ended after the list was taken: it has no name to read.
+                }
             }
             return false;
         }
@@ -204,15 +212,27 @@ namespace GalbeRo.UI.MetroForms.Controls
         private bool StartConsoleService()
         {
             var sPath = AppDomain.CurrentDomain.BaseDirectory + "GalbeRo.Tiles.exe";
-            Process.Start(sPath);
+            _consoleService = Process.Start(sPath);
             // Fixed six-second wait so the server can begin listening; the method always reports
             // true, so readiness is only confirmed by the later connection check.
             System.Threading.Thread.Sleep(6000);
             return true;
         }
 
+        /// <summary>
+        /// The server this program started, kept as it is found by its name only on Windows (on
+        /// Mono the process is mono's).
+        /// </summary>
+        private static Process _consoleService;
+
         private bool StopConsoleService()
         {
+            if (_consoleService != null && !_consoleService.HasExited)
+            {
+                _consoleService.Kill();
+                _consoleService.WaitForExit(5000);
+                return true;
+            }
             var processes = Process.GetProcesses();
             foreach (var p in processes)
             {
