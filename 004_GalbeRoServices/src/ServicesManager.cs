@@ -286,9 +286,10 @@ namespace GalbeRo.Services
         }
 
         /// <summary>
-        /// Stores a provider (replacing one of the same name). Only offline .azdb files
-        /// (AZDBMapProvider, whose file must exist) are served; tile packages and ArcGIS caches
-        /// are refused with the reason.
+        /// Stores a provider (replacing one of the same name): an offline .azdb file
+        /// (AZDBMapProvider), a tile package (ESRIMapCacheProvider, a .tpk) or an ArcGIS cache
+        /// (ESRILocalCacheMapProvider, named by its Config.xml, whose text is stored); the file
+        /// must exist. Other kinds are refused with the reason.
         /// </summary>
         public ProviderJSONObject AddProvider(ProviderJSONObject provider, string settingJson)
         {
@@ -296,21 +297,28 @@ namespace GalbeRo.Services
             {
                 throw new ArgumentException("The provider has no name.");
             }
-            if (provider.ConfigType != "AZDBMapProvider")
+            Type type = MapComponent.GetSettingType(provider.ConfigType);
+            if (type == null)
             {
                 throw new NotSupportedException("This tile server does not serve " + provider.ConfigType + " sources.");
             }
-            var source = JsonConvert.DeserializeObject<AZDBMapProviderSetting>(settingJson ?? "");
-            if (source == null || string.IsNullOrWhiteSpace(source.AZDBFile) || !File.Exists(source.AZDBFile))
+            var source = (DynamicProviderSetting)JsonConvert.DeserializeObject(settingJson ?? "", type);
+            string file = MapComponent.GetSourceFile(source);
+            if (string.IsNullOrWhiteSpace(file) || !File.Exists(file))
             {
-                throw new FileNotFoundException("The tile file '" + (source == null ? "" : source.AZDBFile) + "' does not exist.");
+                throw new FileNotFoundException("The tile file '" + file + "' does not exist.");
+            }
+            var cache = source as ArcGISCacheMapProviderSetting;
+            if (cache != null)
+            {
+                cache.ConfigXML = File.ReadAllText(file);
             }
             var config = new XDocument();
             using (XmlWriter writer = config.CreateWriter())
             {
                 var namespaces = new XmlSerializerNamespaces();
                 namespaces.Add("", "");
-                new XmlSerializer(typeof(AZDBMapProviderSetting)).Serialize(writer, source, namespaces);
+                new XmlSerializer(type).Serialize(writer, source, namespaces);
             }
             var node = new XElement("setting",
                 new XAttribute("name", provider.Name),

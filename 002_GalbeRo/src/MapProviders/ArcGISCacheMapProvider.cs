@@ -6,6 +6,8 @@ using GalbeRo.CommonTypes.AGS;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Xml.Serialization;
 using GalbeRo.Projections;
+using GalbeRo.CommonTypes;
+using GalbeRo.Util;
 
 namespace GalbeRo.MapProviders
 {
@@ -15,7 +17,8 @@ namespace GalbeRo.MapProviders
     /// </summary>
     public class ArcGISCacheMapProvider : GalbeRoProvider, MapProviders.IDynamicProvider
     {
-        ArcGISCacheMapProviderSetting _setting;
+        // Set before the base constructor reads Id; Initialize replaces it
+        ArcGISCacheMapProviderSetting _setting = new ArcGISCacheMapProviderSetting();
         ArcGISTilingSchema _tilingSchema;
         string _cacheUrl;
         PureProjection _projection;
@@ -33,6 +36,7 @@ namespace GalbeRo.MapProviders
         public void Initialize(DynamicProviderSetting setting)
         {
             _setting = (ArcGISCacheMapProviderSetting)setting;
+            _cacheUrl = _setting.ServiceUrl;
             _projection = MercatorProjection.Instance;
         }
 
@@ -67,16 +71,17 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// The top edge comes from YMax and the left edge from XMin. Height and width are max minus
-        /// min. For example, XMin 100 and XMax 110 give a width of 10.
+        /// The cache's full extent (conf.cdi) as longitude and latitude.
         /// </summary>
         public RectLatLng GetBounds()
         {
             ArcGISCacheService service = null;
             if (_setting.ServiceUrl != null)
                 service = new ArcGISCacheService(_setting.ServiceUrl);
-            // 先经后纬
-            return new RectLatLng(service.ServerInfo.FullExtent.YMax, service.ServerInfo.FullExtent.XMin, service.ServerInfo.FullExtent.YMax - service.ServerInfo.FullExtent.YMin, service.ServerInfo.FullExtent.XMax - service.ServerInfo.FullExtent.XMin);
+            // The extent is in the cache's Web Mercator metres
+            PointLatLng leftTop = CoordinateTransformUtil.Mercator2lonLat2(new Point2D(service.ServerInfo.FullExtent.XMin, service.ServerInfo.FullExtent.YMax));
+            PointLatLng rightBottom = CoordinateTransformUtil.Mercator2lonLat2(new Point2D(service.ServerInfo.FullExtent.XMax, service.ServerInfo.FullExtent.YMin));
+            return RectLatLng.FromLTRB(leftTop.Lng, leftTop.Lat, rightBottom.Lng, rightBottom.Lat);
         }
 
         public string GetLevelsStr()
@@ -145,7 +150,7 @@ namespace GalbeRo.MapProviders
             HttpWebResponse response;
             // Path layout is _alllayers/L{level}/R{row}C{col}.png under the cache URL.
             string url = _cacheUrl + "/_alllayers/L" + GetLevelCode(level) + "/R" + GetRowColCode(row) + "C" + GetRowColCode(col) + ".png";
-            HttpWebRequest request = (HttpWebRequest)WebRequestNodeProp(url);
+            HttpWebRequest request = CreateRequest(url);
             response = (HttpWebResponse)request.GetResponse();
 
             using (Stream responseStream = response.GetResponseStream()) // Read Response into a MemoryStream.
@@ -163,7 +168,7 @@ namespace GalbeRo.MapProviders
             string pathNamePrefix;
             if (_setting.StorageFormat == EsriStorageFormat.esriMapCacheStorageModeCompact)
             {
-                pathNamePrefix = _cacheUrl.Substring(7) + "_alllayers" + Path.DirectorySeparatorChar + GetLevelCode(level);
+                pathNamePrefix = _cacheUrl.Substring(7) + "_alllayers" + Path.DirectorySeparatorChar + "L" + GetLevelCode(level);
                 pathNamePrefix = Path.Combine(pathNamePrefix, "R" + GetRowColCode(row));
                 pathNamePrefix = Path.Combine(pathNamePrefix, "C" + GetRowColCode(col));
                 // Extensions are tried in this order, and the first file that exists wins.
@@ -179,7 +184,7 @@ namespace GalbeRo.MapProviders
             else if (_setting.StorageFormat == EsriStorageFormat.esriMapCacheStorageModeExploded)
             {
                 string formatedBundle = GetBundlePath(level, row, col);
-                pathNamePrefix = _cacheUrl + "\\" + formatedBundle;
+                pathNamePrefix = Path.Combine(_cacheUrl.Substring(7), formatedBundle);
                 if (File.Exists(pathNamePrefix + ".jpg"))
                     return File.ReadAllBytes(pathNamePrefix + ".jpg");
                 if (File.Exists(pathNamePrefix + ".png"))
@@ -190,12 +195,52 @@ namespace GalbeRo.MapProviders
             // exploded.
             return null;
         }
+
+        /// <summary>
+        /// The level's folder name without its "L": two decimal digits, e.g. "05".
+        /// </summary>
+        static string GetLevelCode(int level)
+        {
+            return level.ToString("00");
+        }
+
+        /// <summary>
+        /// A row's or column's file name without its "R" or "C": eight hex digits, e.g. "0000001a".
+        /// </summary>
+        static string GetRowColCode(long rowOrCol)
+        {
+            return rowOrCol.ToString("x8");
+        }
+
+        /// <summary>
+        /// The tile's file below the cache folder, without extension:
+        /// _alllayers/L{level}/R{row}/C{col}.
+        /// </summary>
+        static string GetBundlePath(int level, long row, long col)
+        {
+            return Path.Combine("_alllayers", "L" + GetLevelCode(level), "R" + GetRowColCode(row), "C" + GetRowColCode(col));
+        }
     }
 
+    /// <summary>
+    /// An ArcGIS cache as a source: its Config.xml (this setting as XML) names the cache folder
+    /// holding conf.xml, conf.cdi and _alllayers ("file://" and the folder's path with a closing
+    /// separator, or an http address) and its StorageFormat.
+    /// </summary>
     [XmlRoot("Config")]
     public class ArcGISCacheMapProviderSetting : DynamicProviderSetting
     {
         string _configXml;
+
+        public Guid UUID { get; set; }
+
+        public string Name { get; set; }
+
+        public string CnName { get; set; }
+
+        public string ServiceUrl { get; set; }
+
+        public EsriStorageFormat StorageFormat { get; set; }
 
         public string ConfigXML
         {

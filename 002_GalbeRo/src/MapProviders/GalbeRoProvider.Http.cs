@@ -41,7 +41,7 @@ namespace GalbeRo.MapProviders
       /// A GET of url with the shared web settings and this source's RefererUrl, Cookie,
       /// XRequestedWith and XFlashVersion.
       /// </summary>
-      HttpWebRequest CreateRequest(string url)
+      protected HttpWebRequest CreateRequest(string url)
       {
          HttpWebRequest request = CreateRequest(url, RefererUrl, Cookie);
          SetHeaderValue(request.Headers, "X-Requested-With", XRequestedWith);

@@ -52,6 +52,7 @@ namespace GalbeRo.MapProviders
             };
             // The reader keeps both the raw file stream and the zip, and neither is closed here.
             this.TpkReader = new TilePackageReader(tpkStream, zip);
+            this._TilingSchema.FullExtent = this.TpkReader.TileScheme.Extent.ToBoundingBox();
         }
         #region override GalbeRoProvider
         public override Guid Id
@@ -85,12 +86,11 @@ namespace GalbeRo.MapProviders
         public RectLatLng GetBounds()
         {
             TilePackageTileScheme tileScheme = this.TpkReader.TileScheme;
-            // The arguments are left, top, right, bottom, so YMax is passed before YMin.
-            return RectLatLng.FromLTRB(
-                tileScheme.Extent.XMin
-                , tileScheme.Extent.YMax
-                , tileScheme.Extent.XMax
-                , tileScheme.Extent.YMin);
+            // The extent is in the package's Web Mercator metres; the arguments are left, top,
+            // right, bottom.
+            PointLatLng leftTop = Util.CoordinateTransformUtil.Mercator2lonLat2(new CommonTypes.Point2D(tileScheme.Extent.XMin, tileScheme.Extent.YMax));
+            PointLatLng rightBottom = Util.CoordinateTransformUtil.Mercator2lonLat2(new CommonTypes.Point2D(tileScheme.Extent.XMax, tileScheme.Extent.YMin));
+            return RectLatLng.FromLTRB(leftTop.Lng, leftTop.Lat, rightBottom.Lng, rightBottom.Lat);
 
         }
 
@@ -119,9 +119,10 @@ namespace GalbeRo.MapProviders
                     break;
                 }
             }
-            // Get the tile row and column
-            long num2 = (long)Math.Floor(this.TpkReader.TileScheme.Extent.YMax - (double)((int)(row * Math.Floor(this.TpkReader.TileScheme.Extent.Height))) + 0.5);
-            long num3 = (long)Math.Floor(((double)((int)(col * Math.Floor(this.TpkReader.TileScheme.Extent.Width))) - this.TpkReader.TileScheme.Extent.XMin + 0.5));
+            // The tile row and column count from the tiling scheme's origin, as the package's
+            // bundles do
+            long num2 = row;
+            long num3 = col;
             // A negative row or column lies outside the package extent, so the result is null.
             if (num2 >= 0L && num3 >= 0L)
             {

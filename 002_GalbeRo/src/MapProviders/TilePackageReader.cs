@@ -5,6 +5,10 @@ namespace GalbeRo.MapProviders
     using System.Collections.Generic;
     using System.IO;
     using System.Text;
+    using System.Xml;
+    using GalbeRo.CommonTypes.AGS;
+    using ICSharpCode.SharpZipLib.Core;
+    using ICSharpCode.SharpZipLib.Zip;
 
 
     /// <summary>
@@ -24,6 +28,128 @@ namespace GalbeRo.MapProviders
         /// </summary>
         private ConcurrentStack<FileStream> packageStreamStack = new ConcurrentStack<FileStream>();
         private string packagename;
+
+        /// <summary>
+        /// The tile package (.tpk) as a file stream and as a zip archive (TPKMapProvider).
+        /// </summary>
+        private Stream packageStream;
+        private ZipFile package;
+        private ConcurrentDictionary<string, TilePackageIndexFile> indexFiles = new ConcurrentDictionary<string, TilePackageIndexFile>();
+        private ConcurrentDictionary<string, long> entryStarts = new ConcurrentDictionary<string, long>();
+
+        /// <summary>
+        /// Reads a tile package: a zip archive holding conf.xml (the tiling scheme) and conf.cdi
+        /// (the extent) at its root, and its tiles in compact bundles below _alllayers, a folder a
+        /// level (L00, L01… by LevelID), each bundle PacketSize by PacketSize tiles, named after
+        /// its first row and column in hex (R0080C0100.bundle) with its index beside it (.bundlx).
+        /// A .bundlx is a 16-byte header, then one 5-byte little-endian record a tile, column by
+        /// column: the place in the .bundle of the tile's 4-byte little-endian length, which its
+        /// bytes follow (no tile: a record before the tiles, or a length of 0). A .bundle is a
+        /// header of Constants.INDEX_FILE_OFFSET bytes, then the tiles. Bundles are stored
+        /// uncompressed in the archive, so tiles are read straight from the file.
+        /// </summary>
+        public TilePackageReader(Stream packageStream, ZipFile package)
+        {
+            this.packageStream = packageStream;
+            this.package = package;
+            this.TileScheme = new TilePackageTileScheme(this.LoadXml("conf.xml"), this.LoadXml("conf.cdi"));
+        }
+
+        /// <summary>
+        /// The package's levels, bundle size and extent.
+        /// </summary>
+        public TilePackageTileScheme TileScheme { get; private set; }
+
+        /// <summary>
+        /// The .bundlx of the bundle at that place (bundles counted from the origin) of the level
+        /// at that index of TileScheme.LodInfos; null when the package has none.
+        /// </summary>
+        internal ZipEntry FindCacheIndexFileEntry(int level, long bundleRow, long bundleColumn)
+        {
+            int size = this.TileScheme.PacketSize;
+            return this.package.GetEntry(string.Format("_alllayers/L{0:00}/R{1:x4}C{2:x4}.bundlx",
+                this.TileScheme.LodInfos[level].LevelID, bundleRow * size, bundleColumn * size));
+        }
+
+        /// <summary>
+        /// The bundle index of that name, read once.
+        /// </summary>
+        internal TilePackageIndexFile GetIndexFile(string name)
+        {
+            return this.indexFiles.GetOrAdd(name, key =>
+            {
+                ZipEntry index = this.package.GetEntry(key);
+                byte[] records = new byte[index.Size];
+                using (Stream stream = this.package.GetInputStream(index))
+                {
+                    StreamUtils.ReadFully(stream, records);
+                }
+                return new TilePackageIndexFile(this, index, this.package.GetEntry(Path.ChangeExtension(key, ".bundle")), records);
+            });
+        }
+
+        /// <summary>
+        /// The number of the tile's record in its bundle's index (columns of packetSize tiles).
+        /// </summary>
+        internal long GetTileIndex(int level, long row, long column, int packetSize)
+        {
+            return (column % packetSize) * packetSize + row % packetSize;
+        }
+
+        /// <summary>
+        /// Reads the tile's record from the index and checks that the tile it places lies within
+        /// the bundle, so a damaged index never reads another file of the package.
+        /// </summary>
+        internal void ReadIndexFile(TilePackageIndexFile indexFile, ZipEntry indexEntry, long tileIndex, int size)
+        {
+            long end = indexFile.GetTileOffset(tileIndex) + 4 + size;
+            if (end > indexFile.CacheFile.Size)
+            {
+                throw new InvalidDataException(indexEntry.Name + " places tile " + tileIndex + " past the end of " + indexFile.CacheFile.Name + ".");
+            }
+        }
+
+        /// <summary>
+        /// The count bytes of the tile at that place of the bundle's tiles (after its header),
+        /// which follow the tile's length.
+        /// </summary>
+        internal byte[] ReadPackageFile(ZipEntry bundle, long tilePosition, int count)
+        {
+            return this.ReadEntry(bundle, Constants.INDEX_FILE_OFFSET + tilePosition + 4, count);
+        }
+
+        /// <summary>
+        /// count bytes at that place of an uncompressed file of the package, read from the
+        /// package's file stream.
+        /// </summary>
+        internal byte[] ReadEntry(ZipEntry entry, long position, int count)
+        {
+            byte[] buffer = new byte[count];
+            lock (this.packageStream)
+            {
+                // The entry's bytes follow its local header (30 bytes, its name and extra field).
+                long start = this.entryStarts.GetOrAdd(entry.Name, name =>
+                {
+                    byte[] header = new byte[30];
+                    this.packageStream.Position = entry.Offset;
+                    StreamUtils.ReadFully(this.packageStream, header);
+                    return entry.Offset + 30 + BitConverter.ToUInt16(header, 26) + BitConverter.ToUInt16(header, 28);
+                });
+                this.packageStream.Position = start + position;
+                StreamUtils.ReadFully(this.packageStream, buffer);
+            }
+            return buffer;
+        }
+
+        private XmlDocument LoadXml(string name)
+        {
+            XmlDocument doc = new XmlDocument();
+            using (Stream stream = this.package.GetInputStream(this.package.GetEntry(name)))
+            {
+                doc.Load(stream);
+            }
+            return doc;
+        }
 
         public TilePackageReader(string path)
         {

@@ -29,7 +29,14 @@ namespace GalbeRo.CommonTypes.AGS
             CacheTileInfo tileInfo = new CacheTileInfo(schema.TileRows, schema.TileCols, schema.LODs);
             ServerInfo = new CacheServerInfo(ArcGISConfigXml.ReadEnvelope(confCdi),
                 new CacheInfo(new TileCacheInfo(tileInfo)));
+            schema.FullExtent = ServerInfo.FullExtent.ToBoundingBox();
+            TilingSchema = schema;
         }
+
+        /// <summary>
+        /// The cache's tiling scheme (conf.xml) with its full extent (conf.cdi)
+        /// </summary>
+        public ArcGISTilingSchema TilingSchema { get; private set; }
 
         /// <summary>
         /// 缓存的全图范围（conf.cdi）和切片缓存（conf.xml）

@@ -29,6 +29,14 @@ namespace GalbeRo.CommonTypes.AGS
             get { return YMax - YMin; }
         }
 
+        /// <summary>
+        /// The same rectangle as a BoundingBox (a tiling scheme's FullExtent)
+        /// </summary>
+        public BoundingBox ToBoundingBox()
+        {
+            return new BoundingBox(XMin, YMin, XMax, YMax);
+        }
+
         public EnvelopeN(double xMin, double yMin, double xMax, double yMax)
         {
             XMin = xMin;

@@ -8,6 +8,8 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Serialization;
 using GalbeRo.CommonTypes;
+using GalbeRo.CommonTypes.AGS;
+using GalbeRo.Util;
 using GalbeRo.CommonTypes.OGC.WMTS;
 using GalbeRo.MapProviders;
 using GalbeRo.Services.Interfaces.WMTS;
@@ -27,6 +29,12 @@ namespace GalbeRo.Services.Components.Map
 
         private static readonly ConcurrentDictionary<string, MapComponent> published =
             new ConcurrentDictionary<string, MapComponent>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// The levels of a tile package's or ArcGIS cache's tiling scheme ("0;1;2"); null for
+        /// other sources.
+        /// </summary>
+        private string arcGISLevels;
 
         /// <summary>
         /// Opens the component's provider and reads its settings: Boundary and Levels (online
@@ -145,6 +153,14 @@ namespace GalbeRo.Services.Components.Map
         public Stream GetImageByParams(ref WMTSRequestParameters parameters)
         {
             int zoom = int.Parse(parameters.TileMatrixParam.First(), CultureInfo.InvariantCulture);
+            if (arcGISLevels != null)
+            {
+                // Tile packages and ArcGIS caches give their tiles' bytes (levels from 0 on)
+                var tpk = MapProvider as TPKMapProvider;
+                byte[] bytes = tpk != null ? tpk.GetTileBytes(zoom, parameters.TileRowParam, parameters.TileColParam)
+                    : ((ArcGISCacheMapProvider)MapProvider).GetTileBytes(zoom, parameters.TileRowParam, parameters.TileColParam);
+                return bytes == null ? null : new MemoryStream(bytes);
+            }
             using (PureImage image = MapProvider.GetTileImage(new GPoint(parameters.TileColParam, parameters.TileRowParam), zoom))
             {
                 if (image == null || image.Data == null)
@@ -194,27 +210,90 @@ namespace GalbeRo.Services.Components.Map
                 return online;
             }
             string configType = setting.GetAttribute("configType");
-            if (configType == "AZDBMapProvider")
+            Type type = GetSettingType(configType);
+            if (type == null)
             {
-                AZDBMapProviderSetting azdb;
-                using (var reader = new XmlNodeReader(setting["Config"]))
-                {
-                    azdb = (AZDBMapProviderSetting)new XmlSerializer(typeof(AZDBMapProviderSetting)).Deserialize(reader);
-                }
-                if (!File.Exists(azdb.AZDBFile))
-                {
-                    throw new InvalidOperationException("The tile file '" + azdb.AZDBFile + "' of provider '" + providerName + "' does not exist.");
-                }
+                throw new InvalidOperationException("Provider '" + providerName + "' is a " + configType + " source, which this server does not serve.");
+            }
+            DynamicProviderSetting source;
+            using (var reader = new XmlNodeReader(setting["Config"]))
+            {
+                source = (DynamicProviderSetting)new XmlSerializer(type).Deserialize(reader);
+            }
+            LocalPath = GetSourceFile(source);
+            if (!File.Exists(LocalPath) && !Directory.Exists(LocalPath))
+            {
+                throw new InvalidOperationException("The tile file '" + LocalPath + "' of provider '" + providerName + "' does not exist.");
+            }
+            if (source is AZDBMapProviderSetting)
+            {
                 var provider = new AZDBMapProvider();
-                provider.Initialize(azdb);
-                LocalPath = azdb.AZDBFile;
+                provider.Initialize((AZDBMapProviderSetting)source);
                 return provider;
             }
-            throw new InvalidOperationException("Provider '" + providerName + "' is a " + configType + " source, which this server does not serve.");
+            ArcGISTilingSchema schema;
+            if (source is TPKMapProviderSetting)
+            {
+                var tpk = new TPKMapProvider();
+                tpk.Initialize(source);
+                schema = ArcGISTileUtil.ReadTilingSchemeFromTPK(LocalPath);
+                arcGISLevels = string.Join(";", schema.LODs.Select(l => l.LevelID));
+                return tpk;
+            }
+            var cache = new ArcGISCacheMapProvider();
+            cache.Initialize(source);
+            schema = new ArcGISCacheService(((ArcGISCacheMapProviderSetting)source).ServiceUrl).TilingSchema;
+            arcGISLevels = string.Join(";", schema.LODs.Select(l => l.LevelID));
+            return cache;
+        }
+
+        /// <summary>
+        /// The setting type of a provider kind the server serves (the page's ConfigType), or null.
+        /// </summary>
+        public static Type GetSettingType(string configType)
+        {
+            switch (configType)
+            {
+                case "AZDBMapProvider":
+                    return typeof(AZDBMapProviderSetting);
+                case "ESRIMapCacheProvider":
+                    return typeof(TPKMapProviderSetting);
+                case "ESRILocalCacheMapProvider":
+                    return typeof(ArcGISCacheMapProviderSetting);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The file a source setting names: the .azdb, the .tpk, or the ArcGIS cache's folder
+        /// (from its ServiceUrl, "file://…") once its Config.xml is read, else that Config.xml.
+        /// </summary>
+        public static string GetSourceFile(DynamicProviderSetting source)
+        {
+            var azdb = source as AZDBMapProviderSetting;
+            if (azdb != null)
+            {
+                return azdb.AZDBFile;
+            }
+            var tpk = source as TPKMapProviderSetting;
+            if (tpk != null)
+            {
+                return tpk.TPKPath;
+            }
+            var cache = source as ArcGISCacheMapProviderSetting;
+            if (cache == null)
+            {
+                return null;
+            }
+            return cache.ServiceUrl != null && cache.ServiceUrl.StartsWith("file://") ? cache.ServiceUrl.Substring(7) : cache.ConfigXML;
         }
 
         private RectLatLng SourceBounds()
         {
+            if (arcGISLevels != null)
+            {
+                return ((IDynamicProvider)MapProvider).GetBounds();
+            }
             var azdb = MapProvider as AZDBMapProvider;
             if (azdb != null && AZDBMapProvider.GetMetadataItemFromDB(azdb.DBPath, "bounds") != null)
             {
@@ -225,6 +304,10 @@ namespace GalbeRo.Services.Components.Map
 
         private string SourceLevels()
         {
+            if (arcGISLevels != null)
+            {
+                return arcGISLevels;
+            }
             var azdb = MapProvider as AZDBMapProvider;
             if (azdb != null)
             {
