@@ -52,7 +52,6 @@ namespace GalbeRo.MapProviders
             };
             // The reader keeps both the raw file stream and the zip, and neither is closed here.
             this.TpkReader = new TilePackageReader(tpkStream, zip);
-            this._TilingSchema.FullExtent = this.TpkReader.TileScheme.Extent.ToBoundingBox();
         }
         #region override GalbeRoProvider
         public override Guid Id

@@ -6,7 +6,7 @@ namespace GalbeRo
     /// <summary>
     /// Web Mercator as an ArcGIS tile package (TPK) cuts it: the tiling scheme gives the tile
     /// origin in metres, the tile size and each level's metres per pixel; rows grow south from the
-    /// origin.
+    /// origin. Its tile matrix is Web Mercator's: 2^level tiles each way from the world's corner.
     /// </summary>
     public class ArcGISGlobalMercator : Projections.MercatorProjection
     {
@@ -51,23 +51,6 @@ namespace GalbeRo
             double my = ArcGISTilingSchema.TileOrigin.Y - y * resolution;
             double lat = (2.0 * Math.Atan(Math.Exp(my / Axis)) - Math.PI / 2.0) * 180.0 / Math.PI;
             return new PointLatLng(lat, mx / Axis * 180.0 / Math.PI);
-        }
-
-        /// <summary>
-        /// The tiles that cover the scheme's full extent, counted from its origin.
-        /// </summary>
-        public override GSize GetTileMatrixMinXY(int zoom)
-        {
-            double span = GetLevelResolution(zoom);
-            return new GSize((long)Math.Floor((ArcGISTilingSchema.FullExtent.MinX - ArcGISTilingSchema.TileOrigin.X) / (span * TileSize.Width)),
-                (long)Math.Floor((ArcGISTilingSchema.TileOrigin.Y - ArcGISTilingSchema.FullExtent.MaxY) / (span * TileSize.Height)));
-        }
-
-        public override GSize GetTileMatrixMaxXY(int zoom)
-        {
-            double span = GetLevelResolution(zoom);
-            return new GSize((long)Math.Ceiling((ArcGISTilingSchema.FullExtent.MaxX - ArcGISTilingSchema.TileOrigin.X) / (span * TileSize.Width)) - 1,
-                (long)Math.Ceiling((ArcGISTilingSchema.TileOrigin.Y - ArcGISTilingSchema.FullExtent.MinY) / (span * TileSize.Height)) - 1);
         }
     }
 }
