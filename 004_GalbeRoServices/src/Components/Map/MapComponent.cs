@@ -231,20 +231,24 @@ namespace GalbeRo.Services.Components.Map
                 provider.Initialize((AZDBMapProviderSetting)source);
                 return provider;
             }
+            GalbeRoProvider opened;
             ArcGISTilingSchema schema;
             if (source is TPKMapProviderSetting)
             {
                 var tpk = new TPKMapProvider();
                 tpk.Initialize(source);
                 schema = ArcGISTileUtil.ReadTilingSchemeFromTPK(LocalPath);
-                arcGISLevels = string.Join(";", schema.LODs.Select(l => l.LevelID));
-                return tpk;
+                opened = tpk;
             }
-            var cache = new ArcGISCacheMapProvider();
-            cache.Initialize(source);
-            schema = new ArcGISCacheService(((ArcGISCacheMapProviderSetting)source).ServiceUrl).TilingSchema;
+            else
+            {
+                var cache = new ArcGISCacheMapProvider();
+                cache.Initialize(source);
+                schema = new ArcGISCacheService(((ArcGISCacheMapProviderSetting)source).ServiceUrl).TilingSchema;
+                opened = cache;
+            }
             arcGISLevels = string.Join(";", schema.LODs.Select(l => l.LevelID));
-            return cache;
+            return opened;
         }
 
         /// <summary>
