@@ -85,12 +85,11 @@ namespace GalbeRo.MapProviders
         public RectLatLng GetBounds()
         {
             TilePackageTileScheme tileScheme = this.TpkReader.TileScheme;
-            // The arguments are left, top, right, bottom, so YMax is passed before YMin.
-            return RectLatLng.FromLTRB(
-                tileScheme.Extent.XMin
-                , tileScheme.Extent.YMax
-                , tileScheme.Extent.XMax
-                , tileScheme.Extent.YMin);
+            // The extent is in the package's Web Mercator metres; the arguments are left, top,
+            // right, bottom.
+            PointLatLng leftTop = Util.CoordinateTransformUtil.Mercator2lonLat2(new CommonTypes.Point2D(tileScheme.Extent.XMin, tileScheme.Extent.YMax));
+            PointLatLng rightBottom = Util.CoordinateTransformUtil.Mercator2lonLat2(new CommonTypes.Point2D(tileScheme.Extent.XMax, tileScheme.Extent.YMin));
+            return RectLatLng.FromLTRB(leftTop.Lng, leftTop.Lat, rightBottom.Lng, rightBottom.Lat);
 
         }
 
@@ -119,9 +118,10 @@ namespace GalbeRo.MapProviders
                     break;
                 }
             }
-            // Get the tile row and column
-            long num2 = (long)Math.Floor(this.TpkReader.TileScheme.Extent.YMax - (double)((int)(row * Math.Floor(this.TpkReader.TileScheme.Extent.Height))) + 0.5);
-            long num3 = (long)Math.Floor(((double)((int)(col * Math.Floor(this.TpkReader.TileScheme.Extent.Width))) - this.TpkReader.TileScheme.Extent.XMin + 0.5));
+            // The tile row and column count from the tiling scheme's origin, as the package's
+            // bundles do
+            long num2 = row;
+            long num3 = col;
             // A negative row or column lies outside the package extent, so the result is null.
             if (num2 >= 0L && num3 >= 0L)
             {
