@@ -117,7 +117,7 @@ namespace GalbeRo.Tests
         /// and checks that its process has ended and its address no longer answers. What the
         /// server and the page write beside the program is put back afterwards.
         /// </summary>
-        private static void OnThePage(Action<ServicePublishControl, Form, string, string> job)
+        internal static void OnThePage(Action<ServicePublishControl, Form, string, string> job)
         {
             // The program's folder ends with a separator (the page adds "GalbeRo.Tiles.exe" to
             // it); under Mono the test runner's domain gets its folder without one: given one while

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -97,101 +95,37 @@ namespace GalbeRo.Tests
         }
 
         /// <summary>
-        /// Starts the server from the page, picks the source on its tab as the browse button does
-        /// (the info line and the name), publishes it and answers the services listed. The
-        /// server's address is a free port; the store, the settings and the server are put back.
+        /// On the page with the server started (ServicePublishControlTests.OnThePage), picks the
+        /// source on its tab as the browse button does (the info line and the name), publishes it
+        /// and reads its tile back through the services listed.
         /// </summary>
         private static void PublishAndCheck(string tab, string pathBox, string infoMethod, Func<string, byte[], string> make, string expectedName)
         {
-            // As in ServicePublishControlTests: the program's folder with a closing separator.
-            AppDomainSetup domain = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppDomain.CurrentDomain);
-            string savedBase = domain.ApplicationBase;
-            domain.ApplicationBase = savedBase.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            string settings = Path.Combine(bin, "Config", "service.xml");
-            string store = Path.Combine(bin, "Config", "GalbeRoCoreWS.xml");
-            string savedSettings = File.ReadAllText(settings);
-            byte[] savedStore = File.Exists(store) ? File.ReadAllBytes(store) : null;
-            string savedDirectory = Environment.CurrentDirectory;
-            bool hadDocuments = Directory.Exists(Path.Combine(bin, "Config", "Documents"));
-            bool hadOfflineSite = Directory.Exists(Path.Combine(bin, "OfflineSite"));
-            string folder = Path.Combine(Path.GetTempPath(), "publish" + Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            List<Process> before = Process.GetProcesses().ToList();
-            try
+            ServicePublishControlTests.OnThePage((control, form, root, folder) =>
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                string root = "http://localhost:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                File.WriteAllText(settings, savedSettings.Replace("http://localhost:8089", root));
-                File.Delete(store);
-                Environment.CurrentDirectory = bin;
                 byte[] png = Png();
                 string source = make(folder, png);
+                UiTest.Field<TabControl>(control, "tabControl_PublishType").SelectedTab = UiTest.Field<TabPage>(control, tab);
+                UiTest.Field<TextBoxX>(control, pathBox).Text = source;
+                string info = (string)typeof(ServicePublishControl).GetMethod(infoMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { source });
+                Assert.Equal("左下(12579102.46,3503549.84);右上(13358338.9,4865942.28);(EPGS:3857);LOD:6", info);
+                TextBoxX name = UiTest.Field<TextBoxX>(control, "svcNameTextBox");
+                name.Text = (string)typeof(ServicePublishControl).GetMethod("GetServiceName", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+                Assert.Equal(expectedName, name.Text);
+                UiTest.Field<ButtonX>(control, "publishButton").PerformClick();
 
-                using (new UiTest.MessageBoxes())
-                using (ServicePublishControl control = new ServicePublishControl())
-                using (Form form = UiTest.Show(control))
+                List<ServiceInstance> services = UiTest.Field<DataGridView>(control, "dataGridView_Services").Rows.Cast<DataGridViewRow>()
+                    .Select(row => row.Tag as ServiceInstance).Where(s => s != null).ToList();
+                Assert.Equal(new[] { "Google", "MapServer", "TMS", "WMTS" }, services.Select(s => s.Interface).OrderBy(i => i));
+                using (WebClient client = new WebClient())
                 {
-                    LabelX state = UiTest.Field<LabelX>(control, "labelX11");
-                    SwitchButton serviceSwitch = UiTest.Field<SwitchButton>(control, "serviceSwitchButton");
-                    typeof(SwitchButton).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(serviceSwitch, new object[] { EventArgs.Empty });
-                    Assert.True(UiTest.Pump(() => state.Text == "服务正在运行", 15000), "the server did not start: " + state.Text);
-
-                    UiTest.Field<TabControl>(control, "tabControl_PublishType").SelectedTab = UiTest.Field<TabPage>(control, tab);
-                    UiTest.Field<TextBoxX>(control, pathBox).Text = source;
-                    string info = (string)typeof(ServicePublishControl).GetMethod(infoMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { source });
-                    Assert.Equal("左下(12579102.46,3503549.84);右上(13358338.9,4865942.28);(EPGS:3857);LOD:6", info);
-                    TextBoxX name = UiTest.Field<TextBoxX>(control, "svcNameTextBox");
-                    name.Text = (string)typeof(ServicePublishControl).GetMethod("GetServiceName", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
-                    Assert.Equal(expectedName, name.Text);
-                    UiTest.Field<ButtonX>(control, "publishButton").PerformClick();
-
-                    List<ServiceInstance> services = UiTest.Field<DataGridView>(control, "dataGridView_Services").Rows.Cast<DataGridViewRow>()
-                        .Select(row => row.Tag as ServiceInstance).Where(s => s != null).ToList();
-                    Assert.Equal(new[] { "Google", "MapServer", "TMS", "WMTS" }, services.Select(s => s.Interface).OrderBy(i => i));
-                    using (WebClient client = new WebClient())
-                    {
-                        Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "Google").Url + "/4/13/6.png"));
-                        // TMS counts rows from the bottom: row 6 of 16 from the top is row 9.
-                        Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "TMS").Url + "/4/13/9.png"));
-                    }
-                    WebException none = Assert.Throws<WebException>(() => new WebClient().DownloadData(services.Single(s => s.Interface == "Google").Url + "/4/12/6.png"));
-                    Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)none.Response).StatusCode);
+                    Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "Google").Url + "/4/13/6.png"));
+                    // TMS counts rows from the bottom: row 6 of 16 from the top is row 9.
+                    Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "TMS").Url + "/4/13/9.png"));
                 }
-            }
-            finally
-            {
-                // The page's stop looks for the server by process name, which on Mono is mono's.
-                string exe = Path.Combine(bin, "GalbeRo.Tiles.exe");
-                foreach (Process server in Process.GetProcesses().Where(p => before.All(b => b.Id != p.Id)))
-                {
-                    if (File.Exists("/proc/" + server.Id + "/cmdline") && File.ReadAllText("/proc/" + server.Id + "/cmdline").Contains(exe))
-                    {
-                        server.Kill();
-                        server.WaitForExit(5000);
-                    }
-                }
-                Environment.CurrentDirectory = savedDirectory;
-                domain.ApplicationBase = savedBase;
-                File.WriteAllText(settings, savedSettings);
-                File.Delete(store);
-                if (savedStore != null)
-                {
-                    File.WriteAllBytes(store, savedStore);
-                }
-                if (!hadDocuments && Directory.Exists(Path.Combine(bin, "Config", "Documents")))
-                {
-                    Directory.Delete(Path.Combine(bin, "Config", "Documents"), true);
-                }
-                // The page copies its preview site for the service there.
-                if (Directory.Exists(Path.Combine(bin, "OfflineSite", expectedName)))
-                {
-                    Directory.Delete(Path.Combine(bin, hadOfflineSite ? Path.Combine("OfflineSite", expectedName) : "OfflineSite"), true);
-                }
-                Directory.Delete(folder, true);
-            }
+                WebException none = Assert.Throws<WebException>(() => new WebClient().DownloadData(services.Single(s => s.Interface == "Google").Url + "/4/12/6.png"));
+                Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)none.Response).StatusCode);
+            });
         }
 
         [Fact]
