@@ -4,15 +4,15 @@ OpenStreetMap, Bing, ArcGIS and the other sources' hosts), which can't be reache
 
 Every GET is answered with a 256x256 PNG drawn for the request: the tile numbers (z, x, y) are
 read from the address the way each source writes them, the background colour is
-(x % 256, y % 256, z) and "z/x/y" is written in the middle. A tile outside the world's grid
-(x or y not in 0 .. 2^z - 1) gets 404. An address with no tile numbers gets an image coloured
-from its text. The geocoding and place-search services (placeservice.py) answer from the place
+(x % 256, y % 256, z) and "z/x/y" is written in the middle. A Google satellite tile also shows
+the imagery of the version asked for (lyrs=s@N): the imagery changes every 20 versions, its first
+version is written under "z/x/y", and a later imagery's tile is longer than an earlier one's. A tile outside the world's grid
+(x or y not in 0 .. 2^z - 1), or an address with no tile numbers, gets 404. The geocoding and place-search services (placeservice.py) answer from the place
 list places.json. Requests come straight (hosts file: the source's host name -> 127.0.0.1) or
 through the program's proxy setting (a proxy request names the whole address).
 Standard library only."""
 
 import argparse
-import hashlib
 import json
 import re
 import ssl
@@ -39,33 +39,48 @@ GLYPHS = {
 }
 
 
+def chunk(kind, data):
+    """A PNG chunk: length, kind, data, CRC."""
+    return struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data))
+
+
 def png(rows):
     """A PNG of SIZE x SIZE RGB pixels from rows of bytes."""
-    def chunk(kind, data):
-        return struct.pack(">I", len(data)) + kind + data + struct.pack(">I", zlib.crc32(kind + data))
     raw = b"".join(b"\x00" + bytes(row) for row in rows)
     return (b"\x89PNG\r\n\x1a\n" + chunk(b"IHDR", struct.pack(">IIBBBBB", SIZE, SIZE, 8, 2, 0, 0, 0))
             + chunk(b"IDAT", zlib.compress(raw, 6)) + chunk(b"IEND", b""))
 
 
-def draw(colour, text):
-    """A tile filled with colour, a black frame and text in the middle."""
+def draw(colour, text, note=""):
+    """A tile filled with colour, a black frame, text in the middle and note under it."""
     rows = [bytearray(bytes(colour) * SIZE) for _ in range(SIZE)]
     for i in range(SIZE):
         for row, col in ((0, i), (SIZE - 1, i), (i, 0), (i, SIZE - 1)):
             rows[row][col * 3:col * 3 + 3] = b"\x00\x00\x00"
     ink = b"\x00\x00\x00" if sum(colour) > 384 else b"\xff\xff\xff"
     scale = max(1, min(6, (SIZE - 16) // (4 * len(text))))
-    left = (SIZE - (4 * len(text) - 1) * scale) // 2
     top = (SIZE - 5 * scale) // 2
-    for n, ch in enumerate(text):
-        for gy, line in enumerate(GLYPHS.get(ch, GLYPHS["?"])):
-            for gx, bit in enumerate(line):
-                if bit == "1":
-                    x0 = left + (n * 4 + gx) * scale
-                    for y in range(top + gy * scale, top + (gy + 1) * scale):
-                        rows[y][x0 * 3:(x0 + scale) * 3] = ink * scale
+    for line_top, line_text in ((top, text), (top + 7 * scale, note)):
+        left = (SIZE - (4 * len(line_text) - 1) * scale) // 2
+        for n, ch in enumerate(line_text):
+            for gy, line in enumerate(GLYPHS.get(ch, GLYPHS["?"])):
+                for gx, bit in enumerate(line):
+                    if bit == "1":
+                        x0 = left + (n * 4 + gx) * scale
+                        for y in range(line_top + gy * scale, line_top + (gy + 1) * scale):
+                            rows[y][x0 * 3:(x0 + scale) * 3] = ink * scale
     return png(rows)
+
+
+def imagery_tile(colour, text, version):
+    """The Google satellite tile of an imagery version: the imagery changes every 20 versions and
+    its first version is drawn under text. The program tells versions apart by the length of the
+    tile, so a comment chunk makes a later imagery's tile longer than every earlier one's."""
+    epoch = version // 20
+    tiles = [draw(colour, text, str(e * 20)) for e in range(epoch + 1)]
+    longest = max(len(t) for t in tiles)
+    tile = tiles[epoch]
+    return tile[:-12] + chunk(b"tEXt", b"Comment\x00" + b" " * (longest - len(tile) + epoch)) + tile[-12:]
 
 
 def tile_of(host, path, query):
@@ -87,8 +102,8 @@ def tile_of(host, path, query):
     m = re.search(r"x=(-?\d+);y=(-?\d+);z=(\d+)", path + "?" + query)
     if m:
         return int(m.group(3)), int(m.group(1)), int(m.group(2)), False
-    m = re.search(r"/tiles/[a-z]*([0-3]+)\.", path)
-    if m:  # Bing quadkey
+    m = re.search(r"/(?:tiles/[a-z]*|comp/ch/)([0-3]+)(\.\w+)?$", path)
+    if m:  # Bing quadkey: tiles/r<quadkey>[.png], comp/ch/<quadkey>
         x = y = 0
         for d in m.group(1):
             x, y = x * 2 + (int(d) & 1), y * 2 + (int(d) >> 1)
@@ -98,6 +113,12 @@ def tile_of(host, path, query):
         z, x, y = int(m.group(1)), int(m.group(2)), int(m.group(3))
         half = 1 << max(z - 1, 0)
         return z, x + half, half - 1 - y, True
+    m = re.search(r"/(\d+)_(\d+)_(\d+)\.\w+$", path)
+    if m:  # Google Night: <z>/<z>_<x>_<y>.jpg
+        return int(m.group(1)), int(m.group(2)), int(m.group(3)), True
+    m = re.search(r"/L(\d+)/R([0-9a-f]{8})/C([0-9a-f]{8})\.\w+$", path, re.I)
+    if m:  # ArcGIS tile cache: L<zoom>/R<row, hex>/C<column, hex>.png
+        return int(m.group(1)), int(m.group(3), 16), int(m.group(2), 16), True
     m = re.search(r"/(\d+)/(-?\d+)/(-?\d+)(\.\w+)?$", path)
     if m:
         a, b, c = int(m.group(1)), int(m.group(2)), int(m.group(3))
@@ -133,14 +154,15 @@ class TileHandler(BaseHTTPRequestHandler):
             return
         tile = tile_of(host, parts.path, parts.query)
         if tile is None:
-            digest = hashlib.md5((host + self.path).encode()).digest()
-            self.answer(200, "image/png", draw(tuple(digest[:3]), "?"))
+            self.answer(404, "text/plain", b"no tile in this address\n")
             return
         z, x, y, standard = tile
         if standard and not (0 <= z <= 30 and 0 <= x < (1 << z) and 0 <= y < (1 << z)):
             self.answer(404, "text/plain", b"no such tile\n")
             return
-        self.answer(200, "image/png", draw((x % 256, y % 256, z % 256), "%d/%d/%d" % (z, x, y)))
+        colour, text = (x % 256, y % 256, z % 256), "%d/%d/%d" % (z, x, y)
+        m = re.search(r"lyrs=s@(\d+)", self.path)
+        self.answer(200, "image/png", imagery_tile(colour, text, int(m.group(1))) if m else draw(colour, text))
 
     def answer(self, status, kind, body):
         self.send_response(status)
@@ -152,9 +174,13 @@ class TileHandler(BaseHTTPRequestHandler):
 
     do_HEAD = do_GET
 
+    def log_request(self, code="-", size="-"):
+        # Every request with --verbose, otherwise only the ones answered with an error.
+        if self.server.verbose or int(code) >= 400:
+            self.log_message('%s "%s" %s', self.headers.get("Host", "-"), self.requestline, code)
+
     def log_message(self, fmt, *args):
-        if self.server.verbose:
-            sys.stderr.write("%s %s\n" % (self.address_string(), fmt % args))
+        sys.stderr.write("%s %s\n" % (self.address_string(), fmt % args))
 
 
 def main():

@@ -35,9 +35,12 @@ namespace GalbeRo.MapProviders
             get { return cnName; }
         }
 
+        /// <summary>
+        /// The road tile in the street map's style "8", from the road servers (wprd0n).
+        /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(string.Format(ConstVar.AMAP_ROAD_URL, "rd", GetServerNum(pos, maxServer), "8", pos.X, pos.Y, zoom));
         }
 
         #endregion

@@ -52,9 +52,12 @@ namespace GalbeRo.MapProviders
             }
         }
 
+        /// <summary>
+        /// The satellite tile (style "6") from the satellite servers (webst0n).
+        /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(string.Format(ConstVar.AMAP_URL, "st", GetServerNum(pos, maxServer), "6", pos.X, pos.Y, zoom));
         }
     }
 }

@@ -44,9 +44,12 @@ namespace GalbeRo.MapProviders
             get { return runame; }
         }
 
+        /// <summary>
+        /// The tile of the gray street map service ChinaOnlineStreetGray (tile/zoom/row/column).
+        /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(string.Format(ConstVar.ARCGIS_MAP_URL, "ChinaOnlineStreetGray", zoom, pos.Y, pos.X));
         }
     }
 }

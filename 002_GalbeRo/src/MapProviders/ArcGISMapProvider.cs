@@ -41,9 +41,12 @@ namespace GalbeRo.MapProviders
             get { return runame; }
         }
 
+        /// <summary>
+        /// The tile of the street map service ChinaOnlineCommunity (tile/zoom/row/column).
+        /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(string.Format(ConstVar.ARCGIS_MAP_URL, "ChinaOnlineCommunity", zoom, pos.Y, pos.X));
         }
     }
 }

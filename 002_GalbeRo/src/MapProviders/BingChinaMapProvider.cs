@@ -55,14 +55,14 @@ namespace GalbeRo.MapProviders
 
 
         /// <summary>
-        /// Always returns null, so this provider yields no tile image.
+        /// The road map tile of the China servers, addressed by its quadkey.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
         #endregion
 
-        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = string.Format(ConstVar.BING_MAP_CHINA_URL, GetServerNum(pos, 4), TileXYToQuadKey(pos.X, pos.Y, zoom), "1", language); return url; }
     }
 }

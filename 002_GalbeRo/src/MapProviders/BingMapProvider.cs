@@ -59,15 +59,14 @@ namespace GalbeRo.MapProviders
 
 
         /// <summary>
-        /// Always returns null here, so this provider supplies no tile image for any position or
-        /// zoom.
+        /// The road map tile, addressed by its quadkey.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
         #endregion
 
-        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = string.Format(ConstVar.BING_MAP_URL, GetServerNum(pos, 4), TileXYToQuadKey(pos.X, pos.Y, zoom), "1", language, string.Empty); return url; }
     }
 }

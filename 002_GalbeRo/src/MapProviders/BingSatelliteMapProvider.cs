@@ -65,14 +65,14 @@ namespace GalbeRo.MapProviders
 
 
         /// <summary>
-        /// Always returns null, so no tile image is produced for any position or zoom.
+        /// The satellite tile, addressed by its quadkey.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
         #endregion
 
-        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = string.Format(ConstVar.BING_SAT_URL, GetServerNum(pos, 4), TileXYToQuadKey(pos.X, pos.Y, zoom)); return url; }
     }
 }

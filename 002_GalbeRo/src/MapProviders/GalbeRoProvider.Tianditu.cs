@@ -53,6 +53,8 @@ namespace GalbeRo.MapProviders
          { typeof(TiandituTerrainMapProvider3857), "ter" },
          { typeof(TiandituMapProviderWithAnno3857), "cva" },
          { typeof(TiandituSatelliteMapProviderWithAnno3857), "cia" },
+         { typeof(TiandituRoadMapProvider4326), "vec" },
+         { typeof(TiandituRoadMapProvider3857), "vec" },
       };
 
       /// <summary>

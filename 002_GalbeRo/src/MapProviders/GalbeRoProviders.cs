@@ -351,6 +351,11 @@ namespace GalbeRo.MapProviders
         public static readonly OpenCycleMapProvider OpenCycleMap = OpenCycleMapProvider.Instance;
 
         /// <summary>
+        /// 雅虎街道图
+        /// </summary>
+        public static readonly YahooMapProvider YahooMap = YahooMapProvider.Instance;
+
+        /// <summary>
         /// 海图数据
         /// </summary>
         public static readonly SeaMapProvider SeaMap = SeaMapProvider.Instance;

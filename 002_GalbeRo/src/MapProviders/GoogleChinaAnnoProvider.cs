@@ -48,11 +48,12 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Always null, so callers get no annotation image for any tile.
+        /// The road and label layer in GoogleRoadVersion, or while that is unset in the program's
+        /// road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return default(PureImage);
+            return GetTileImageUsingHttp(MakeTileImageUrl(GoogleRoadVersion ?? ConstVar.GOOGLE_VER_ROAD, pos, zoom));
         }
 
     }

@@ -60,11 +60,12 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Returns null for every position and zoom; callers must allow for no tile.
+        /// The road and label layer in GoogleRoadVersion, or while that is unset in the program's
+        /// road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return default(PureImage);
+            return GetTileImageUsingHttp(MakeTileImageUrl(GoogleRoadVersion ?? ConstVar.GOOGLE_VER_ROAD, pos, zoom));
         }
 
     }

@@ -14,14 +14,13 @@ namespace GalbeRo.MapProviders
         readonly string name = string.Intern("GoogleHybridChina");
         readonly string cnName = string.Intern("谷歌混合图(中国)");
         /// <summary>
-        /// This field initializer reads GoogleChinaSatelliteMapProvider.Instance, which runs that
-        /// class's static constructor first; the hybrid therefore draws the satellite singleton as
-        /// its single overlay layer.
+        /// The satellite singleton under this source's own road and label layer.
         /// </summary>
-        private GalbeRoProvider[] overlays = new GalbeRoProvider[1] { GoogleChinaSatelliteMapProvider.Instance };
+        private GalbeRoProvider[] overlays;
 
         public GoogleChinaHybridMapProvider()
         {
+            overlays = new GalbeRoProvider[] { GoogleChinaSatelliteMapProvider.Instance, this };
         }
 
         static GoogleChinaHybridMapProvider()
@@ -69,15 +68,19 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Always returns null; no tile image comes from this provider itself.
+        /// The road and label layer drawn over the satellite images.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeTileImageUrl(pos, zoom, LanguageStr));
         }
         #endregion
 
-        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = null; return url; }
+        /// <summary>
+        /// The road and label layer ("h@") in the terrain name version of the Google map, as the
+        /// Google hybrid takes it.
+        /// </summary>
+        string MakeTileImageUrl(GPoint pos, int zoom, string language) { string url = MakeTileImageUrl("h@" + GoogleMapProvider.Instance.GoogleTerrainNameVersion, pos, zoom); return url; }
 
         /// <summary>
         /// The Tianditu address templates are hidden strings: nothing is decoded, so each comes

@@ -52,11 +52,12 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Gives null for every tile request, so the caller sees no image.
+        /// The road and label layer in GoogleRoadVersion, or while that is unset in the program's
+        /// road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return default(PureImage);
+            return GetTileImageUsingHttp(MakeTileImageUrl(GoogleRoadVersion ?? ConstVar.GOOGLE_VER_ROAD, pos, zoom));
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace GalbeRo.MapProviders
 {
     using System;
+    using GalbeRo.Projections;
 
     /// <summary>
     /// Unlike the night road map, this derives from GoogleMapProviderBase rather than directly from
@@ -46,11 +47,18 @@ namespace GalbeRo.MapProviders
 
 
         GalbeRoProvider[] overlays;
+        /// <summary>
+        /// The night images under this source's own road and label layer.
+        /// </summary>
         public override GalbeRoProvider[] Overlays
         {
             get
             {
-                return null;
+                if (overlays == null)
+                {
+                    overlays = new GalbeRoProvider[] { GoogleNightMapProvider.Instance, this };
+                }
+                return overlays;
             }
         }
 
@@ -70,19 +78,22 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(MakeGoogleRoadUri(pos, zoom, GoogleRoadVersion));
         }
 
+        /// <summary>
+        /// The road and label layer in ver, or while that is empty in the program's road version.
+        /// </summary>
         private string MakeGoogleRoadUri(GPoint pos, int zoom, string ver)
         {
-            return null;
+            return MakeTileImageUrl(string.IsNullOrEmpty(ver) ? ConstVar.GOOGLE_VER_ROAD : ver, pos, zoom);
         }
 
         public override PureProjection Projection
         {
             get
             {
-                return null; ;
+                return MercatorProjection.Instance;
             }
         }
     }

@@ -2,6 +2,7 @@ namespace GalbeRo.MapProviders
 {
 	using System;
 	using System.Web;
+	using GalbeRo.Projections;
 
 	public class GoogleNightMapProvider : GalbeRoProvider
 	{
@@ -53,19 +54,23 @@ namespace GalbeRo.MapProviders
 
 		public override PureImage GetTileImage(GPoint pos, int zoom)
 		{
-			return null;
+			return GetTileImageUsingHttp(MakeGoogleTileUri(pos, zoom, string.Empty));
 		}
 
+		/// <summary>
+		/// The night tile: folder and file named by the zoom (the folder followed by ver), then
+		/// the file by x and y.
+		/// </summary>
 		private string MakeGoogleTileUri(GPoint pos, int zoom, string ver)
 		{
-			return null;
+			return string.Format(ConstVar.GOOGLE_NIGHT_URL, zoom, pos.X, pos.Y, ver);
 		}
 
 		public override PureProjection Projection
 		{
 			get
 			{
-				return null;
+				return MercatorProjection.Instance;
 			}
 		}
 

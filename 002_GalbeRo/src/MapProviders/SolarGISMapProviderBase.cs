@@ -40,9 +40,8 @@ namespace GalbeRo.MapProviders
         static SolarGISMapProviderBase()
         {
             maxServer = 3;
-            // Both URLs contain fixed x, y and z values and no placeholders, so formatting them
-            // with a tile position leaves them unchanged.
-            UrlFormat = @"http://geoserv.weather.com.cn/appdev/proxy/image.jsp?x=356&y=203&z=3&rt=0&fd=img_jpg_scmap_1km_surface_temc_greenblue_used";
+            // UrlFormat takes the tile's x, y and zoom ({0}, {1}, {2}); AnnoUrlFormat has fixed ones.
+            UrlFormat = @"http://geoserv.weather.com.cn/appdev/proxy/image.jsp?x={0}&y={1}&z={2}&rt=0&fd=img_jpg_scmap_1km_surface_temc_greenblue_used";
             AnnoUrlFormat = @"http://geoserv.weather.com.cn/appdev/proxy/image.jsp?x=356&y=203&z=3&rt=0&fd=wp_mc_anno";
         }
         #endregion

@@ -64,7 +64,8 @@ namespace GalbeRo.MapProviders
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            // The surface temperature layer (surface_temc) of the base's address.
+            return GetTileImageUsingHttp(string.Format(UrlFormat, pos.X, pos.Y, zoom));
         }
 
         #endregion

@@ -249,7 +249,7 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImage3857(pos, zoom);
         }
     }
 
@@ -307,7 +307,7 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImage4326(pos, zoom);
         }
     }
 }

@@ -28,6 +28,9 @@ namespace GalbeRo.MapProviders
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private YahooMapProvider()
         {
+            _guid = new Guid("EC14015C-B303-406E-B927-17FDB45E9B4B");
+            _name = "YahooMap";
+            _cnname = "雅虎街道图";
         }
 
         #endregion
@@ -69,7 +72,8 @@ namespace GalbeRo.MapProviders
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            // The street map ("t=m") of the Yahoo China servers, as its YahooChina sibling reads it.
+            return YahooChinaMapProvider.Instance.GetTileImage(pos, zoom);
         }
 
         #endregion

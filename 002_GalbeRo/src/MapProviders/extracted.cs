@@ -51,12 +51,12 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(GetUrl(pos, zoom, makesureServerUrl));
         }
 
         private string GetUrl(GPoint pos, int zoom, string server)
         {
-            return null;
+            return string.Format(UrlFormat, pos.X, zoom, pos.Y);
         }
     }
 
@@ -148,12 +148,12 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(GetUrl(pos, zoom, makesureServerUrl));
         }
 
         private string GetUrl(GPoint pos, int zoom, string server)
         {
-            return null;
+            return string.Format(UrlFormat, pos.X, zoom, pos.Y);
         }
     }
 
@@ -195,12 +195,12 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(GetUrl(pos, zoom, makesureServerUrl));
         }
 
         private string GetUrl(GPoint pos, int zoom, string server)
         {
-            return null;
+            return string.Format(UrlFormat, pos.X, zoom, pos.Y);
         }
     }
 
@@ -242,12 +242,12 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(GetUrl(pos, zoom, makesureServerUrl));
         }
 
         private string GetUrl(GPoint pos, int zoom, string server)
         {
-            return null;
+            return string.Format(UrlFormat, pos.X, zoom, pos.Y);
         }
     }
 
@@ -289,12 +289,12 @@ namespace GalbeRo.MapProviders
 
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return null;
+            return GetTileImageUsingHttp(GetUrl(pos, zoom, makesureServerUrl));
         }
 
         private string GetUrl(GPoint pos, int zoom, string server)
         {
-            return null;
+            return string.Format(UrlFormat, pos.X, zoom, pos.Y);
         }
     }
 }
