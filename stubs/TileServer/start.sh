@@ -6,6 +6,7 @@
 #  - the server on ports 80 (http) and 443 (https), in the background.
 # Runs again without harm: the certificates are kept (the server's is made anew when hosts.txt
 # changed), the hosts block is rewritten, a running server is left running. State (certificates, pid, log) goes to $TILESERVER_STATE.
+# Arguments go to tileserver.py (--verbose: log every request, not only those answered with an error).
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 state="${TILESERVER_STATE:-/var/lib/galbero-tileserver}"
@@ -60,7 +61,7 @@ if [ -f tileserver.pid ] && kill -0 "$(cat tileserver.pid)" 2>/dev/null; then
     kill "$(cat tileserver.pid)"
     sleep 0.5
 fi
-nohup python3 "$here/tileserver.py" --cert server.crt --key server.key > tileserver.log 2>&1 &
+nohup python3 "$here/tileserver.py" --cert server.crt --key server.key "$@" > tileserver.log 2>&1 &
 echo $! > tileserver.pid
 for _ in $(seq 50); do
     if (exec 3<>/dev/tcp/127.0.0.1/443) 2>/dev/null; then
