@@ -3,11 +3,14 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using GalbeRo.Internals;
 using GalbeRo.MapProviders;
+using GalbeRo.WindowsForms;
 using Xunit;
 
 namespace GalbeRo.Tests
@@ -117,6 +120,91 @@ namespace GalbeRo.Tests
 
             Assert.Null(error);
             Assert.Equal(Color.FromArgb(215, 99, 8), Pixel(tile));
+        }
+
+        [Fact]
+        public void AnAMapSourceOpenedAsTheMenuOpensItShowsItsTiles()
+        {
+            // The 开始 menu item carries the source's name and the map takes the source found by
+            // it: AMap's projection (EmptyProvider's) places the view and its tiles.
+            GalbeRoProvider provider = GalbeRoProviders.GetMapProviderByName(GalbeRoProviders.AMap.Name);
+            AZMaps shared = Singleton<AZMaps>.Instance;
+            AccessMode mode = shared.Mode;
+            shared.Mode = AccessMode.ServerOnly;
+            try
+            {
+                using (Form form = new Form { ClientSize = new Size(512, 512) })
+                {
+                    GalbeRoControl map = new GalbeRoControl { Dock = DockStyle.Fill };
+                    form.Controls.Add(map);
+                    bool loaded = false;
+                    map.OnTileLoadComplete += elapsed => loaded = true;
+                    form.Show();
+                    map.Zoom = 8;
+                    map.Position = new PointLatLng(39.9, 116.4);
+                    map.MapProvider = provider;
+                    for (int i = 0; i < 1000 && !loaded; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                    Application.DoEvents();
+
+                    Assert.True(loaded, "the tiles did not load");
+                    // Each point shows the colour of the tile under it (away from the tile's frame
+                    // and text).
+                    int checkedPoints = 0;
+                    using (Bitmap shot = new Bitmap(map.Width, map.Height))
+                    {
+                        map.DrawToBitmap(shot, new Rectangle(0, 0, map.Width, map.Height));
+                        for (int x = 0; x < map.Width; x += 23)
+                        {
+                            for (int y = 0; y < map.Height; y += 23)
+                            {
+                                GPoint pixel = provider.Projection.FromLatLngToPixel(map.FromLocalToLatLng(x, y), 8);
+                                if (pixel.X % 256 >= 30 && pixel.X % 256 <= 90 && pixel.Y % 256 >= 30 && pixel.Y % 256 <= 90)
+                                {
+                                    Assert.Equal(Color.FromArgb((int)(pixel.X / 256), (int)(pixel.Y / 256), 8).ToArgb(), shot.GetPixel(x, y).ToArgb());
+                                    checkedPoints++;
+                                }
+                            }
+                        }
+                    }
+                    Assert.True(checkedPoints > 10);
+                }
+            }
+            finally
+            {
+                shared.Mode = mode;
+            }
+        }
+
+        [Fact]
+        public void TheRebuiltAddressBuildersFetchTheirTiles()
+        {
+            manager.Mode = AccessMode.ServerOnly;
+            var pos = new GPoint(215, 99);
+            Func<GalbeRoProvider, bool> fetches = provider =>
+            {
+                PureImage tile = manager.GetImageFrom(provider, pos, 8, out Exception error);
+                return tile != null && Pixel(tile) == Color.FromArgb(215, 99, 8);
+            };
+
+            // The cache sources of extracted.cs name a fixed IP address: the proxy setting reaches them.
+            GalbeRoProvider[] cacheSources = { SelvaNorJiaxingMapProvider.Instance, SelvaNorJiandeMapProvider.Instance,
+                SelvaNorHuhehaote2MapProvider.Instance, SelvaNorHuzhou2MapProvider.Instance, SelvaNorHz2MapProvider.Instance };
+            Assert.Empty(cacheSources.Where(p => !fetches(p)).Select(p => p.GetType().Name));
+
+            // The others straight from their hosts, which start.sh points at its server (Tianditu
+            // only answers https).
+            GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
+            GalbeRoProvider[] sources = { GalbeRoProviders.BingMap, GalbeRoProviders.BingSatelliteMap, GalbeRoProviders.BingChinaMap,
+                GalbeRoProviders.ARoadMap, GalbeRoProviders.ASatelliteMap,
+                GalbeRoProviders.ArcGISMap, GalbeRoProviders.ArcGISWarmMap, GalbeRoProviders.ArcGISGrayMap,
+                GalbeRoProviders.GoogleChinaHybridMap, GoogleChinaAnnoProvider.Instance, GoogleChinaHybridRoadMapProvider.Instance,
+                GoogleChinaHybridBigMapProvider.Instance, GalbeRoProviders.GoogleNightMap, GalbeRoProviders.GoogleNightHybridMap,
+                GalbeRoProviders.YahooMap, GalbeRoProviders.TemperatureMap, GalbeRoProviders.TiandituRoadMap3857, GalbeRoProviders.TiandituRoadMap4326 };
+            Assert.Empty(sources.Where(p => !fetches(p)).Select(p => p.GetType().Name));
         }
 
         void StopServer()
