@@ -48,12 +48,13 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// The road and label layer in GoogleRoadVersion, or while that is unset in the program's
-        /// road version.
+        /// The road and label layer ("h@") in GoogleRoadVersion, or while that is unset in the
+        /// program's road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return GetTileImageUsingHttp(MakeTileImageUrl(GoogleRoadVersion ?? ConstVar.GOOGLE_VER_ROAD, pos, zoom));
+            string layer = string.IsNullOrEmpty(GoogleRoadVersion) ? ConstVar.GOOGLE_VER_ROAD : "h@" + GoogleRoadVersion;
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
 
     }

@@ -82,11 +82,12 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// The road and label layer in ver, or while that is empty in the program's road version.
+        /// The road and label layer ("h@") in ver, or while that is empty in the program's road
+        /// version.
         /// </summary>
         private string MakeGoogleRoadUri(GPoint pos, int zoom, string ver)
         {
-            return MakeTileImageUrl(string.IsNullOrEmpty(ver) ? ConstVar.GOOGLE_VER_ROAD : ver, pos, zoom);
+            return MakeTileImageUrl(string.IsNullOrEmpty(ver) ? ConstVar.GOOGLE_VER_ROAD : "h@" + ver, pos, zoom);
         }
 
         public override PureProjection Projection
