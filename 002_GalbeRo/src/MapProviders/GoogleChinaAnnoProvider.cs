@@ -48,11 +48,13 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Always null, so callers get no annotation image for any tile.
+        /// The road and label layer ("h@") in GoogleRoadVersion, or while that is unset in the
+        /// program's road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return default(PureImage);
+            string layer = string.IsNullOrEmpty(GoogleRoadVersion) ? ConstVar.GOOGLE_VER_ROAD : "h@" + GoogleRoadVersion;
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
 
     }

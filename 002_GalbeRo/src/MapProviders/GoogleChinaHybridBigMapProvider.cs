@@ -60,11 +60,13 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Returns null for every position and zoom; callers must allow for no tile.
+        /// The road and label layer ("h@") in GoogleRoadVersion, or while that is unset in the
+        /// program's road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return default(PureImage);
+            string layer = string.IsNullOrEmpty(GoogleRoadVersion) ? ConstVar.GOOGLE_VER_ROAD : "h@" + GoogleRoadVersion;
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
 
     }

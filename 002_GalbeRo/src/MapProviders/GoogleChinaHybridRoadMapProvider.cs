@@ -52,11 +52,13 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Gives null for every tile request, so the caller sees no image.
+        /// The road and label layer ("h@") in GoogleRoadVersion, or while that is unset in the
+        /// program's road version.
         /// </summary>
         public override PureImage GetTileImage(GPoint pos, int zoom)
         {
-            return default(PureImage);
+            string layer = string.IsNullOrEmpty(GoogleRoadVersion) ? ConstVar.GOOGLE_VER_ROAD : "h@" + GoogleRoadVersion;
+            return GetTileImageUsingHttp(MakeTileImageUrl(layer, pos, zoom));
         }
     }
 }
