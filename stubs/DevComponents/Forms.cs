@@ -71,8 +71,13 @@ namespace DevComponents.DotNetBar
             {
                 if (item is ITabItem)
                 {
-                    // The selected tab is marked by a light background.
+                    // The selected tab is marked by a light background, a Metro tab also by the
+                    // theme's base colour.
                     item.BackColor = item == _selected ? SystemColors.Window : Color.Empty;
+                    if (item is Metro.MetroTabItem)
+                    {
+                        item.ForeColor = item == _selected ? StyleManager.ThemeBaseColor : Color.Empty;
+                    }
                 }
             }
             if (shown != null && shown.Parent == this)
@@ -281,13 +286,19 @@ namespace DevComponents.DotNetBar
 namespace DevComponents.DotNetBar.Metro
 {
     /// <summary>
-    /// A form in the Metro style: a Form with a caption font. While <see cref="CloseEnabled"/>
-    /// is false the form refuses to close.
+    /// A form in the Metro style: a Form with a caption font, painted in the StyleManager's theme
+    /// when it loads. While <see cref="CloseEnabled"/> is false the form refuses to close.
     /// </summary>
     public class MetroForm : Form
     {
         public Font CaptionFont { get; set; }
         public bool CloseEnabled { get; set; } = true;
+
+        protected override void OnLoad(EventArgs e)
+        {
+            StyleManager.Apply(this);
+            base.OnLoad(e);
+        }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -341,6 +352,16 @@ namespace DevComponents.DotNetBar.Metro
         {
             TabHost.TabClicked(this);
             base.OnClick(e);
+        }
+
+        /// <summary>The second press of a double click raises DoubleClick (Mono's strips raise Click only).</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left && e.Clicks == 2)
+            {
+                OnDoubleClick(EventArgs.Empty);
+            }
         }
 
         public MetroTabPanel Panel

@@ -1,7 +1,9 @@
 // Stand-in for DevComponents DotNetBar: the bar items (ButtonItem, LabelItem, CheckBoxItem,
 // SwitchButtonItem...) and the bars that hold them. Items are menu items of a Windows Forms
-// ToolStrip, so they show, open their sub items as drop-downs and raise Click.
+// ToolStrip, so they show, open their sub items as drop-downs and raise Click; a drop-down
+// taller than the screen scrolls.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -96,6 +98,133 @@ namespace DevComponents.DotNetBar
         }
 
         public bool BeginGroup { get; set; }
+
+        protected override void OnDropDownShow(EventArgs e)
+        {
+            base.OnDropDownShow(e);
+            DropDownScroller.Fit(DropDown);
+        }
+    }
+
+    /// <summary>
+    /// Keeps a drop-down taller than the screen within it (Mono's drop-downs do not scroll): only
+    /// the items that fit show, between a ▲ and a ▼ item; the mouse resting on one of these turns
+    /// the shown items a page back or on (the last item of a page stays), until the drop-down
+    /// closes.
+    /// </summary>
+    internal sealed class DropDownScroller
+    {
+        private readonly ToolStripDropDown _dropDown;
+        private readonly List<ToolStripItem> _items = new List<ToolStripItem>();
+        private readonly ToolStripMenuItem _up = new ToolStripMenuItem("\u25B2");
+        private readonly ToolStripMenuItem _down = new ToolStripMenuItem("\u25BC");
+        private readonly Timer _timer = new Timer { Interval = 500 };
+        private int _rows;
+        private int _first;
+        private int _step;
+
+        private DropDownScroller(ToolStripDropDown dropDown, int rows)
+        {
+            _dropDown = dropDown;
+            _rows = rows;
+            foreach (ToolStripItem item in dropDown.Items)
+            {
+                if (item.Available)
+                {
+                    _items.Add(item);
+                }
+            }
+            _up.MouseEnter += (s, e) => Start(-1);
+            _down.MouseEnter += (s, e) => Start(1);
+            _timer.Tick += Timer_Tick;
+            dropDown.Closed += DropDown_Closed;
+            dropDown.Items.Insert(0, _up);
+            dropDown.Items.Add(_down);
+            Show(0);
+        }
+
+        /// <summary>Limits the drop-down to the items that fit the screen, when not all of them do.</summary>
+        internal static void Fit(ToolStripDropDown dropDown)
+        {
+            int screen = Screen.PrimaryScreen.WorkingArea.Height - dropDown.Padding.Vertical - 8;
+            int height = 0;
+            int itemHeight = 1;
+            foreach (ToolStripItem item in dropDown.Items)
+            {
+                if (item.Available)
+                {
+                    int h = item.GetPreferredSize(Size.Empty).Height + item.Margin.Vertical;
+                    itemHeight = Math.Max(itemHeight, h);
+                    height += h;
+                }
+            }
+            if (height > screen)
+            {
+                // Two pixels more a row: rows of Chinese text come out taller than measured.
+                new DropDownScroller(dropDown, Math.Max(1, screen / (itemHeight + 2) - 2));
+            }
+        }
+
+        private void Start(int direction)
+        {
+            _step = direction * Math.Max(1, _rows - 1);
+            Show(_first + _step);
+            _timer.Start();
+        }
+
+        /// <summary>
+        /// Turns on another page while the mouse stays on the arrow, or past it (the arrow moves
+        /// a little when the rows shown change height).
+        /// </summary>
+        private void Timer_Tick(object sender, EventArgs e)
+        {
+            Point at = _dropDown.PointToClient(Cursor.Position);
+            bool onArrow = _step > 0 ? at.Y >= _down.Bounds.Top : at.Y < _up.Bounds.Bottom;
+            if (onArrow && at.X >= 0 && at.X < _dropDown.Width)
+            {
+                Show(_first + _step);
+            }
+            else
+            {
+                _timer.Stop();
+            }
+        }
+
+        /// <summary>
+        /// Shows the items from the given one on, as many as fit; fewer when the shown ones are
+        /// taller than measured and reach past the screen.
+        /// </summary>
+        private void Show(int first)
+        {
+            _first = Math.Max(0, Math.Min(first, _items.Count - _rows));
+            _dropDown.SuspendLayout();
+            for (int i = 0; i < _items.Count; i++)
+            {
+                bool shown = i >= _first && i < _first + _rows;
+                if (_items[i].Available != shown)
+                {
+                    _items[i].Available = shown;
+                }
+            }
+            _dropDown.ResumeLayout();
+            if (_dropDown.Visible && _rows > 1 && _dropDown.Bottom > Screen.PrimaryScreen.WorkingArea.Bottom)
+            {
+                _rows--;
+                Show(_first);
+            }
+        }
+
+        private void DropDown_Closed(object sender, ToolStripDropDownClosedEventArgs e)
+        {
+            _timer.Dispose();
+            _dropDown.Closed -= DropDown_Closed;
+            _dropDown.Items.Remove(_up);
+            _dropDown.Items.Remove(_down);
+            foreach (ToolStripItem item in _items)
+            {
+                item.Available = true;
+            }
+        }
     }
 
     /// <summary>An item that opens its sub items in a pop-up.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for DevComponents DotNetBar: the enums, style objects, Command, SuperTooltip,
 // StyleManager and the Validator Highlighter that the program names. Style and colour settings
-// are plain stored values; Command, SuperTooltip and Highlighter do their work.
+// are plain stored values; Command, SuperTooltip and Highlighter do their work, and StyleManager
+// paints the Metro forms in its theme's colours.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -226,9 +227,16 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>Holds the application's colour theme; the theme is a stored value.</summary>
+    /// <summary>
+    /// Holds the application's colour theme and paints the Metro forms with it, plainly: the
+    /// canvas colour behind a form and its shell's tab strip, the base colour under the
+    /// application button and the status bar, with white text, and on the selected tab's text.
+    /// Metro forms opened later take the theme when they load.
+    /// </summary>
     public class StyleManager : Component
     {
+        private static Metro.ColorTables.MetroColorGeneratorParameters? _theme;
+
         public StyleManager() { }
 
         public StyleManager(IContainer container) : this()
@@ -236,7 +244,88 @@ namespace DevComponents.DotNetBar
             container?.Add(this);
         }
 
-        public Metro.ColorTables.MetroColorGeneratorParameters MetroColorParameters { get; set; }
+        public Metro.ColorTables.MetroColorGeneratorParameters MetroColorParameters
+        {
+            get { return _theme.GetValueOrDefault(); }
+            set
+            {
+                _theme = value;
+                foreach (Form form in Application.OpenForms)
+                {
+                    Apply(form);
+                }
+            }
+        }
+
+        /// <summary>The theme's base colour, or none while no theme is set.</summary>
+        internal static Color ThemeBaseColor
+        {
+            get { return _theme.HasValue ? _theme.Value.BaseColor : Color.Empty; }
+        }
+
+        /// <summary>Paints the Metro form or control and the Metro controls it holds in the theme.</summary>
+        internal static void Apply(Control control)
+        {
+            if (_theme == null)
+            {
+                return;
+            }
+            Color canvas = _theme.Value.CanvasColor;
+            Color baseColor = _theme.Value.BaseColor;
+            if (control is Metro.MetroForm)
+            {
+                control.BackColor = canvas;
+            }
+            else if (control is Metro.MetroShell)
+            {
+                Metro.MetroShell shell = (Metro.MetroShell)control;
+                shell.BackColor = canvas;
+                shell.Strip.Renderer = new ToolStripProfessionalRenderer(new StripColors(canvas));
+                shell.UpdatePanels();
+                foreach (BaseItem item in shell.Items)
+                {
+                    if (item is Metro.MetroAppButton)
+                    {
+                        item.BackColor = baseColor;
+                        item.ForeColor = Color.White;
+                    }
+                }
+            }
+            else if (control is Metro.MetroStatusBar)
+            {
+                ToolStrip bar = (ToolStrip)control;
+                bar.Renderer = new ToolStripProfessionalRenderer(new StripColors(baseColor));
+                foreach (ToolStripItem item in bar.Items)
+                {
+                    item.ForeColor = Color.White;
+                }
+            }
+            foreach (Control child in control.Controls)
+            {
+                Apply(child);
+            }
+        }
+
+        /// <summary>The colours of a menu or status strip painted in one theme colour.</summary>
+        private class StripColors : ProfessionalColorTable
+        {
+            private readonly Color _color;
+
+            public StripColors(Color color)
+            {
+                _color = color;
+            }
+
+            public override Color MenuStripGradientBegin
+            {
+                get { return _color; }
+            }
+
+            public override Color MenuStripGradientEnd
+            {
+                get { return _color; }
+            }
+        }
     }
 }
 
@@ -261,6 +350,16 @@ namespace DevComponents.DotNetBar.Metro.ColorTables
         }
 
         public string ThemeName { get; }
+
+        internal Color CanvasColor
+        {
+            get { return _canvasColor; }
+        }
+
+        internal Color BaseColor
+        {
+            get { return _baseColor; }
+        }
 
         public static readonly MetroColorGeneratorParameters DarkBlue = new MetroColorGeneratorParameters(Color.FromArgb(226, 232, 240), Color.FromArgb(24, 56, 100), "Dark Blue");
 
