@@ -75,6 +75,27 @@ namespace GalbeRo.Tests
         }
 
         [Fact]
+        public void TheAdvancedSettingsOpenOnTheirTitleAndTheWorldFileAndMetadataReachTheExport()
+        {
+            ExportMap map;
+            using (ExportForm form = OpenScreen("advanced", out map))
+            {
+                Choose(map, ExportType.Map);
+                ExpandablePanel advanced = Get<ExpandablePanel>(map, "advancedSettingsPanel");
+                Panel metaData = Get<Panel>(map, "metaDataPanel");
+                Assert.True(metaData.Bottom > advanced.Height, "the advanced settings are not folded at first");
+                typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(advanced, new object[] { new MouseEventArgs(MouseButtons.Left, 1, advanced.Width / 2, 10, 0) });
+                Assert.True(metaData.Bottom <= advanced.Height, "a click on the title did not open the advanced settings");
+                Get<CheckBox>(map, "worldFileCheckBox").Checked = true;
+                Get<CheckBox>(map, "createMetaFileCheckBox").Checked = true;
+                ExportParam param = map.BuildExportParam();
+                Assert.True(param.WorldFile && param.CreateMetaFile);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void TheTrialRefusesRectifySplitAndReprojection()
         {
             ExportMap map;

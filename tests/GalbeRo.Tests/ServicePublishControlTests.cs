@@ -160,16 +160,22 @@ namespace GalbeRo.Tests
                         Assert.Equal(png, client.DownloadData(tms + "/4/13/9.png"));
                     }
 
-                    // The list's delete, row by row (its confirmation box is answered).
-                    ToolStripMenuItem delete = UiTest.Field<ToolStripMenuItem>(control, "删除服务ToolStripMenuItem");
-                    for (int i = 0; i < services.Count && grid.Rows.Count > 0; i++)
+                    // A click on the delete column (its confirmation box is answered) deletes the
+                    // clicked row's service, the last row each time.
+                    while (grid.Rows.Count > 0)
                     {
-                        grid.ClearSelection();
-                        grid.Rows[0].Selected = true;
-                        delete.PerformClick();
+                        int last = grid.Rows.Count - 1;
+                        ServiceInstance clicked = (ServiceInstance)grid.Rows[last].Tag;
+                        Rectangle cell = grid.GetCellDisplayRectangle(10, last, false);
+                        MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                        foreach (string what in new[] { "OnMouseDown", "OnMouseUp" })
+                        {
+                            typeof(DataGridView).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+                        }
                         Application.DoEvents();
+                        Assert.DoesNotContain(clicked.Url, Listed(grid).Select(s => s.Url));
+                        Assert.Equal(last, Listed(grid).Count);
                     }
-                    Assert.Empty(Listed(grid));
                     WebException gone = Assert.Throws<WebException>(() => new WebClient().DownloadData(tms + "/4/13/9.png"));
                     Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)gone.Response).StatusCode);
                 }

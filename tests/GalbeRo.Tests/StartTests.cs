@@ -236,6 +236,20 @@ namespace GalbeRo.Tests
                 Assert.Same(osm, SelectedMap(form));
                 Assert.Same(GalbeRoProviders.TiandituSatelliteMap3857, osm.MapControl.MapProvider);
                 Assert.True(ShowsStandInTiles(osm.MapControl), "Tianditu satellite's tiles did not show");
+
+                // A double click on a map tab closes it, as its tooltip says: the mouse's second
+                // press comes with two clicks.
+                ToolStrip strip = tabs[0].Owner;
+                Point middle = new Point(tabs[0].Bounds.X + tabs[0].Width / 2, tabs[0].Bounds.Y + tabs[0].Height / 2);
+                Call(strip, typeof(ToolStrip), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, middle.X, middle.Y, 0));
+                foreach (int clicks in new[] { 1, 2 })
+                {
+                    Call(strip, typeof(ToolStrip), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, clicks, middle.X, middle.Y, 0));
+                    Call(strip, typeof(ToolStrip), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, clicks, middle.X, middle.Y, 0));
+                }
+                Application.DoEvents();
+                Assert.Same(tianditu, Assert.Single(MapTabs(form)).Panel.Controls[0]);
+                Assert.Same(tianditu, SelectedMap(form));
             });
         }
 
