@@ -252,7 +252,11 @@ namespace DevComponents.DotNetBar
                 _theme = value;
                 foreach (Form form in Application.OpenForms)
                 {
-                    Apply(form);
+                    // A form of another thread (the start-up splash) is left to that thread.
+                    if (!form.InvokeRequired)
+                    {
+                        Apply(form);
+                    }
                 }
             }
         }
