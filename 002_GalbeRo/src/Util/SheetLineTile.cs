@@ -20,15 +20,25 @@ namespace GalbeRo.Util
 		public PointLatLng TopLeft;
 
 		/// <summary>
-		/// The backing list behind Points; the getter shown does not read it.
+		/// The backing list behind Points, made from the corners when first read.
 		/// </summary>
 		private List<PointLatLng> points;
 
+		/// <summary>
+		/// The sheet's corners: north-west, north-east, south-east, south-west.
+		/// </summary>
 		public List<PointLatLng> Points
 		{
 			get
 			{
-				return default(List<PointLatLng>);
+				if (points == null)
+				{
+					points = new List<PointLatLng>
+					{
+						TopLeft, new PointLatLng(TopLeft.Lat, RightBottom.Lng), RightBottom, new PointLatLng(RightBottom.Lat, TopLeft.Lng)
+					};
+				}
+				return points;
 			}
 		}
 	}

@@ -3,6 +3,8 @@ namespace GalbeRo.Util
 	using System;
 
 	using System.Collections.Generic;
+	using System.Globalization;
+	using System.Linq;
 
 	/// <summary>
 	/// 图幅分幅查询
@@ -17,14 +19,13 @@ namespace GalbeRo.Util
 		/// <returns></returns>
 		public static List<SheetLineTile> GetChinaSheetLineTilesByBounds(int scale, RectLatLng rect)
 		{
-			var sheetLineTiles = new List<SheetLineTile>();
-			return sheetLineTiles;
+			return GetChinaSheetLineTilesByBounds(scale, rect.Left, rect.Bottom, rect.Right, rect.Top);
 		}
 
 		/// <summary>
-		/// 按范围查询列表
+		/// 按范围查询列表：范围所压盖的各图幅（北半球，行号 A-V 所及的纬度内），由南向北、由西向东
 		/// </summary>
-		/// <param name="scale"></param>
+		/// <param name="scale">比例尺分母，以万计：100、50、25、10、5、3（1:2.5万）、1</param>
 		/// <param name="minX"></param>
 		/// <param name="minY"></param>
 		/// <param name="maxX"></param>
@@ -32,21 +33,47 @@ namespace GalbeRo.Util
 		/// <returns></returns>
 		public static List<SheetLineTile> GetChinaSheetLineTilesByBounds(int scale, double minX, double minY, double maxX, double maxY)
 		{
-			var sheetLineTiles = new List<SheetLineTile>();
+			string key = string.Format(CultureInfo.InvariantCulture, "{0}:{1},{2},{3},{4}", scale, minX, minY, maxX, maxY);
+			List<SheetLineTile> sheetLineTiles;
+			if (sheetLineCache.TryGetValue(key, out sheetLineTiles))
+			{
+				return sheetLineTiles;
+			}
+			sheetLineTiles = new List<SheetLineTile>();
+			int count = GetSheetCount(scale);
+			double height = 4.0 / count;
+			double width = 6.0 / count;
+			minY = Math.Max(minY, 0.0);
+			maxY = Math.Min(maxY, 88.0);
+			minX = Math.Max(minX, -180.0);
+			maxX = Math.Min(maxX, 180.0);
+			for (long row = (long)Math.Floor(minY / height); row * height < maxY; row++)
+			{
+				for (long column = (long)Math.Floor(minX / width); column * width < maxX; column++)
+				{
+					var sheetLineTile = new SheetLineTile();
+					CalcSheetRect(scale, (row + 0.5) * height, (column + 0.5) * width, ref sheetLineTile);
+					sheetLineTiles.Add(sheetLineTile);
+				}
+			}
+			sheetLineCache[key] = sheetLineTiles;
 			return sheetLineTiles;
 		}
 
 
 		/// <summary>
-		/// 按多边形查询列表
+		/// 按多边形查询列表：多边形外包矩形内与多边形相交的图幅
 		/// </summary>
 		/// <param name="scale"></param>
 		/// <param name="polygon"></param>
 		/// <returns></returns>
 		public static List<SheetLineTile> GetChinaSheetLineTilesByPolygon(int scale, MapRoute polygon)
 		{
-			var sheetLineTiles = new List<SheetLineTile>();
-			return sheetLineTiles;
+			RectLatLng bounds = RectLatLng.FromMapRoute(polygon);
+			// The rings are closed (first point repeated) as GEOS requires.
+			List<PointLatLng> ring = polygon.Points.Concat(polygon.Points.Take(1)).ToList();
+			return GetChinaSheetLineTilesByBounds(scale, bounds)
+				.Where(sheetLineTile => GeometryUtil.Intersects(sheetLineTile.Points.Concat(sheetLineTile.Points.Take(1)).ToList(), ring)).ToList();
 		}
 		
 		/// <summary>
@@ -107,7 +134,10 @@ namespace GalbeRo.Util
 		}
 		
 		/// <summary>
-		/// 计算矩形
+		/// 计算点所在图幅的矩形和编号（GB/T 13989 新编号）：1:100万图幅纬差 4°、经差 6°，编号为行号
+		/// A-V（自赤道起）和列号 1-60（自 180°W 起），如 J50；更大比例尺的图幅把 1:100万图幅等分为
+		/// 若干行、列，编号为 1:100万图幅号、比例尺代码和三位行号（自北向南）、三位列号（自西向东），
+		/// 如 J50D001005。落在图廓线上的点属于其北、东的图幅
 		/// </summary>
 		/// <param name="scale"></param>
 		/// <param name="lat"></param>
@@ -115,73 +145,23 @@ namespace GalbeRo.Util
 		/// <param name="sheetLineTile"></param>
 		private static void CalcSheetRect(int scale, double lat, double lng, ref SheetLineTile sheetLineTile)
 		{
-			if (scale <= 25000)
+			int count = GetSheetCount(scale);
+			double south = Math.Floor(lat / 4.0) * 4.0;
+			double west = Math.Floor(lng / 6.0) * 6.0;
+			// The small addition keeps a point given in degrees, minutes and seconds on a sheet line
+			// on that line despite the rounding of 4.0 / count.
+			int row = count - (int)Math.Floor((lat - south) / (4.0 / count) + 1e-9);
+			int column = (int)Math.Floor((lng - west) / (6.0 / count) + 1e-9) + 1;
+			double bottom = 0, top = south;
+			SplitRange(ref bottom, ref top, south + 4.0, count, count - row, 0);
+			double left = 0, right = west;
+			SplitRange(ref left, ref right, west + 6.0, count, column - 1, 0);
+			sheetLineTile.TopLeft = new PointLatLng(top, left);
+			sheetLineTile.RightBottom = new PointLatLng(bottom, right);
+			sheetLineTile.Name = SheetLineUtil.GetSheetCodeAD(scale, south) + SheetLineUtil.GetSheetCode1Or2(scale, west);
+			if (count > 1)
 			{
-				// Latitude is floored to a 0.25 degree cell and one cell is added, so
-				// RightBottom.Lat is the cell's upper edge; lat 30.1 gives 30.25 and TopLeft.Lat
-				// 30.5. Longitude is floored to 0.375 degrees, so lng 116.2 gives 116.0 and
-				// TopLeft.Lng 116.375.
-				double num = Math.Floor(lat / 0.25) * 0.25 + 0.25;
-				double num2 = Math.Floor(lng / 0.375) * 0.375;
-				sheetLineTile.RightBottom = new PointLatLng(num, num2);
-				sheetLineTile.TopLeft = new PointLatLng(num + 0.25, num2 + 0.375);
-				// Code parts receive 1000000 - scale, so a scale of 25000 passes 975000.
-				sheetLineTile.Name = SheetLineUtil.GetScaleCode(scale) + "-" + SheetLineUtil.GetSheetCodeAD((double)(1000000 - scale), sheetLineTile.RightBottom.Lat) + "-" + SheetLineUtil.GetSheetCode1To12((double)(1000000 - scale), sheetLineTile.RightBottom.Lng);
-				return;
-			}
-			if (scale <= 100000)
-			{
-				double num3 = Math.Floor(lat / 0.25) * 0.25 + 0.25;
-				// Same as the band above with 0.5 degree columns: lng 116.7 gives 116.5 to 117.0.
-				double num4 = Math.Floor(lng / 0.5) * 0.5;
-				sheetLineTile.RightBottom = new PointLatLng(num3, num4);
-				sheetLineTile.TopLeft = new PointLatLng(num3 + 0.25, num4 + 0.5);
-				sheetLineTile.Name = SheetLineUtil.GetScaleCode(scale) + "-" + SheetLineUtil.GetSheetCodeAD((double)(1000000 - scale), sheetLineTile.RightBottom.Lat) + "-" + SheetLineUtil.GetSheetCode1To12((double)(1000000 - scale), sheetLineTile.RightBottom.Lng);
-				return;
-			}
-			if (scale <= 250000)
-			{
-				// The cell height is 0.70710678118655 degrees, so lat 30.1 floors to 42 * 0.7071 =
-				// 29.6985 and the cell's upper edge is 30.4056.
-				double num5 = Math.Floor(lat / 0.70710678118655) * 0.70710678118655 + 0.70710678118655;
-				double num6 = Math.Floor(lng / 1.0) * 1.0;
-				sheetLineTile.RightBottom = new PointLatLng(num5, num6);
-				sheetLineTile.TopLeft = new PointLatLng(num5 + 0.70710678118655, num6 + 1.0);
-				sheetLineTile.Name = SheetLineUtil.GetScaleCode(scale) + "-" + SheetLineUtil.GetSheetCode1To16((double)(1000000 - scale), sheetLineTile.RightBottom.Lat) + "-" + SheetLineUtil.GetSheetCode1To8For250K((double)(1000000 - scale), sheetLineTile.RightBottom.Lng);
-				return;
-			}
-			if (scale <= 500000)
-			{
-				// The 500000 band doubles both sides: 1.4142135623731 degrees of latitude by 2
-				// degrees of longitude.
-				double num7 = Math.Floor(lat / 1.4142135623731) * 1.4142135623731 + 1.4142135623731;
-				double num8 = Math.Floor(lng / 2.0) * 2.0;
-				sheetLineTile.RightBottom = new PointLatLng(num7, num8);
-				sheetLineTile.TopLeft = new PointLatLng(num7 + 1.4142135623731, num8 + 2.0);
-				sheetLineTile.Name = SheetLineUtil.GetScaleCode(scale) + "-" + SheetLineUtil.GetSheetCodeAH((double)(1000000 - scale), sheetLineTile.RightBottom.Lat) + "-" + SheetLineUtil.GetSheetCode1To8For500K((double)(1000000 - scale), sheetLineTile.RightBottom.Lng);
-				return;
-			}
-			if (scale > 500000 && scale <= 1000000)
-			{
-				// 4 by 6 degree cells: lat 30.1 gives 32 to 36 and lng 116.2 gives 114 to 120.
-				double num9 = Math.Floor(lat / 4.0) * 4.0 + 4.0;
-				double num10 = Math.Floor(lng / 6.0) * 6.0;
-				sheetLineTile.RightBottom = new PointLatLng(num9, num10);
-				sheetLineTile.TopLeft = new PointLatLng(num9 + 4.0, num10 + 6.0);
-				// Only 1000000 reaches this branch with the test true, so it passes 1.0; every
-				// other scale in the band passes 0.
-				sheetLineTile.Name = SheetLineUtil.GetScaleCode(scale) + "-" + SheetLineUtil.GetSheetCodeAD((scale == 500000 || scale == 1000000) ? 1.0 : default(double), sheetLineTile.RightBottom.Lat) + "-" + SheetLineUtil.GetSheetCode1Or2((scale == 500000 || scale == 1000000) ? 1.0 : default(double), sheetLineTile.RightBottom.Lng);
-				return;
-			}
-			if (scale > 1000000)
-			{
-				double num11 = Math.Floor(lat / 4.0) * 4.0 + 4.0;
-				double num12 = Math.Floor(lng / 6.0) * 6.0;
-				sheetLineTile.RightBottom = new PointLatLng(num11, num12);
-				sheetLineTile.TopLeft = new PointLatLng(num11 + 4.0, num12 + 6.0);
-				// Above 1000000 the scale itself is passed to the code parts instead of 1000000 -
-				// scale.
-				sheetLineTile.Name = SheetLineUtil.GetScaleCode(scale) + "-" + SheetLineUtil.GetSheetCodeAD((double)scale, sheetLineTile.RightBottom.Lat) + "-" + SheetLineUtil.GetSheetCode1To12((double)scale, sheetLineTile.RightBottom.Lng);
+				sheetLineTile.Name += SheetLineUtil.GetScaleCode(scale) + row.ToString("000") + column.ToString("000");
 			}
 		}
 
@@ -204,92 +184,57 @@ namespace GalbeRo.Util
 		}
 		
 		/// <summary>
-		/// 计算比例尺数字标识
+		/// 比例尺（以万计）：1:100万、1:50万、1:25万、1:10万、1:5万、1:2.5万、1:1万
+		/// </summary>
+		private static readonly int[] Scales = { 100, 50, 25, 10, 5, 3, 1 };
+
+		/// <summary>
+		/// 每个比例尺在一幅 1:100万图幅中的行数（也是列数）
+		/// </summary>
+		private static readonly int[] SheetCounts = { 1, 2, 4, 12, 24, 48, 96 };
+
+		/// <summary>
+		/// 一幅 1:100万图幅按比例尺分成的行数（列数）；未知比例尺按 1:100万
+		/// </summary>
+		/// <param name="scale"></param>
+		/// <returns></returns>
+		private static int GetSheetCount(int scale)
+		{
+			int index = Array.IndexOf(Scales, scale);
+			return index < 0 ? 1 : SheetCounts[index];
+		}
+
+		/// <summary>
+		/// 计算比例尺代码：1:100万 A，1:50万 B 至 1:1万 G
 		/// </summary>
 		/// <param name="scale"></param>
 		/// <returns></returns>
 		private static string GetScaleCode(int scale)
 		{
-			return null;
+			int index = Array.IndexOf(Scales, scale);
+			return ((char)('A' + Math.Max(index, 0))).ToString();
 		}
 		
 		/// <summary>
-		/// 计算图幅编码 A-D
+		/// 计算 1:100万图幅行号 A-V：自赤道起每 4° 纬度一行
 		/// </summary>
 		/// <param name="scale"></param>
-		/// <param name="coord"></param>
+		/// <param name="coord">纬度</param>
 		/// <returns></returns>
 		private static string GetSheetCodeAD(double scale, double coord)
 		{
-			return null;
-		}
-		
-		/// <summary>
-		/// 计算图幅编码 1-16
-		/// </summary>
-		/// <param name="scale"></param>
-		/// <param name="coord"></param>
-		/// <returns></returns>
-		private static string GetSheetCode1To16(double scale, double coord)
-		{
-			return null;
-		}
-		
-		/// <summary>
-		/// 计算图幅编码 A-H
-		/// </summary>
-		/// <param name="scale"></param>
-		/// <param name="coord"></param>
-		/// <returns></returns>
-		private static string GetSheetCodeAH(double scale, double coord)
-		{
-			return null;
-		}
-
-
-		
-		/// <summary>
-		/// 计算图幅编码 1-12
-		/// </summary>
-		/// <param name="scale"></param>
-		/// <param name="coord"></param>
-		/// <returns></returns>
-		private static string GetSheetCode1To12(double scale, double coord)
-		{
-			return null;
+			return ((char)('A' + (int)Math.Floor(coord / 4.0))).ToString();
 		}
 
 		/// <summary>
-		/// 计算图幅编码 1-8
+		/// 计算 1:100万图幅列号 1-60（一位或两位）：自 180°W 起每 6° 经度一列
 		/// </summary>
 		/// <param name="scale"></param>
-		/// <param name="coord"></param>
-		/// <returns></returns>
-		private static string GetSheetCode1To8For250K(double scale, double coord)
-		{
-			return null;
-		}
-		
-		/// <summary>
-		/// 计算图幅编码 1-8
-		/// </summary>
-		/// <param name="scale"></param>
-		/// <param name="coord"></param>
-		/// <returns></returns>
-		private static string GetSheetCode1To8For500K(double scale, double coord)
-		{
-			return null;
-		}
-
-		/// <summary>
-		/// 计算图幅编码 1/2
-		/// </summary>
-		/// <param name="scale"></param>
-		/// <param name="coord"></param>
+		/// <param name="coord">经度</param>
 		/// <returns></returns>
 		private static string GetSheetCode1Or2(double scale, double coord)
 		{
-			return null;
+			return ((int)Math.Floor((coord + 180.0) / 6.0) + 1).ToString(CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -232,9 +232,11 @@ namespace GalbeRo.WindowsForms
         }
 
         /// <summary>
-        /// The top area under p that answers the mouse, or null.
+        /// The top area under p that answers the mouse, or null. For a double-click, an area that
+        /// takes none (EnableDoubleClick off, such as map sheets over a drawn area) lets it through
+        /// to the areas below.
         /// </summary>
-        private GalbeRoPolygon PolygonAt(Point p)
+        private GalbeRoPolygon PolygonAt(Point p, bool doubleClick = false)
         {
             if (!PolygonsEnabled)
             {
@@ -249,7 +251,7 @@ namespace GalbeRo.WindowsForms
                 for (int i = overlay.Polygons.Count - 1; i >= 0; i--)
                 {
                     GalbeRoPolygon polygon = overlay.Polygons[i];
-                    if (polygon.IsHitTestVisible && polygon.IsInsideLocal(p.X, p.Y))
+                    if (polygon.IsHitTestVisible && (!doubleClick || polygon.EnableDoubleClick) && polygon.IsInsideLocal(p.X, p.Y))
                     {
                         return polygon;
                     }
@@ -522,7 +524,7 @@ namespace GalbeRo.WindowsForms
             if (drawTool == DrawTool.None && OnPolygonDoubleClick != null)
             {
                 PlaceAll();
-                GalbeRoPolygon polygon = PolygonAt(e.Location);
+                GalbeRoPolygon polygon = PolygonAt(e.Location, true);
                 if (polygon != null)
                 {
                     OnPolygonDoubleClick(polygon, e);
