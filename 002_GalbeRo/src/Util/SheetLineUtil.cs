@@ -47,9 +47,16 @@ namespace GalbeRo.Util
 			maxY = Math.Min(maxY, 88.0);
 			minX = Math.Max(minX, -180.0);
 			maxX = Math.Min(maxX, 180.0);
-			for (long row = (long)Math.Floor(minY / height); row * height < maxY; row++)
+			// Sheets are counted from the equator and from 180°W; an area that only reaches a
+			// sheet line takes no sheet beyond it, a point on one takes the sheet north and east
+			// of it, as CalcSheetRect does.
+			long firstRow = (long)Math.Floor(minY / height + 1e-9);
+			long lastRow = Math.Max(firstRow, (long)Math.Ceiling(maxY / height - 1e-9) - 1);
+			long firstColumn = (long)Math.Floor(minX / width + 1e-9);
+			long lastColumn = Math.Max(firstColumn, (long)Math.Ceiling(maxX / width - 1e-9) - 1);
+			for (long row = firstRow; row <= lastRow; row++)
 			{
-				for (long column = (long)Math.Floor(minX / width); column * width < maxX; column++)
+				for (long column = firstColumn; column <= lastColumn; column++)
 				{
 					var sheetLineTile = new SheetLineTile();
 					CalcSheetRect(scale, (row + 0.5) * height, (column + 0.5) * width, ref sheetLineTile);
