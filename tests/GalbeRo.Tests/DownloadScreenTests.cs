@@ -204,7 +204,7 @@ namespace GalbeRo.Tests
             }
         }
 
-        private static void Mouse(Control control, string what, MouseButtons button, int clicks, Point p)
+        internal static void Mouse(Control control, string what, MouseButtons button, int clicks, Point p)
         {
             typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(control, new object[] { new MouseEventArgs(button, clicks, p.X, p.Y, 0) });

@@ -89,12 +89,6 @@ namespace GalbeRo.Tests
             Assert.Equal(new[] { "J49", "J50", "K49" }, SheetLineUtil.GetChinaSheetLineTilesByPolygon(100, triangle).Select(s => s.Name));
         }
 
-        private static void Mouse(Control control, string what, MouseButtons button, int clicks, Point p)
-        {
-            typeof(Control).GetMethod(what, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new MouseEventArgs(button, clicks, p.X, p.Y, 0) });
-        }
-
         private static long TileCount(GalbeRoProvider source, RectLatLng rect, int z)
         {
             GPoint topLeft = source.Projection.FromLatLngToTileXY(rect.Top, rect.Left, z);
@@ -157,10 +151,10 @@ namespace GalbeRo.Tests
                 Point c = new Point(map.Width / 2, map.Height / 2);
                 Point a = new Point(c.X - 50, c.Y - 50), b = new Point(c.X + 50, c.Y + 50);
                 UiTest.Field<ButtonX>(tab, "rectDownloadButtonX").PerformClick();
-                Mouse(map, "OnMouseDown", MouseButtons.Left, 1, a);
-                Mouse(map, "OnMouseMove", MouseButtons.Left, 0, c);
-                Mouse(map, "OnMouseMove", MouseButtons.Left, 0, b);
-                Mouse(map, "OnMouseUp", MouseButtons.Left, 1, b);
+                DownloadScreenTests.Mouse(map, "OnMouseDown", MouseButtons.Left, 1, a);
+                DownloadScreenTests.Mouse(map, "OnMouseMove", MouseButtons.Left, 0, c);
+                DownloadScreenTests.Mouse(map, "OnMouseMove", MouseButtons.Left, 0, b);
+                DownloadScreenTests.Mouse(map, "OnMouseUp", MouseButtons.Left, 1, b);
                 Application.DoEvents();
                 UiTest.Field<CheckBoxX>(tab, "useSheetLineDownloadCheckBoxX").Checked = true;
                 ComboBox scales = UiTest.Field<ComboBox>(tab, "sheetLineDownloadComboBox");
@@ -169,7 +163,7 @@ namespace GalbeRo.Tests
                 Assert.Equal(new[] { "J49", "J50", "K49", "K50" }, sheets.Polygons.Select(p => p.Title));
 
                 // A double-click on the drawn area, through the sheets over it.
-                Mouse(map, "OnMouseDoubleClick", MouseButtons.Left, 2, c);
+                DownloadScreenTests.Mouse(map, "OnMouseDoubleClick", MouseButtons.Left, 2, c);
                 DownloadTask task = null;
                 UiTest.Pump(() => (task = DownloadTaskFactory.Tasks.SingleOrDefault(t => t.Name == name)) != null
                     && task.DisplayStatus == DownloadDisplayStatus.Completed, 20000);

@@ -23,7 +23,7 @@ namespace GalbeRo.Util
 		}
 
 		/// <summary>
-		/// 按范围查询列表：范围所压盖的各图幅（北半球，行号 A-V 所及的纬度内），由南向北、由西向东
+		/// 按范围查询列表：范围所压盖的中国境内各图幅，由南向北、由西向东
 		/// </summary>
 		/// <param name="scale">比例尺分母，以万计：100、50、25、10、5、3（1:2.5万）、1</param>
 		/// <param name="minX"></param>
@@ -43,13 +43,18 @@ namespace GalbeRo.Util
 			int count = GetSheetCount(scale);
 			double height = 4.0 / count;
 			double width = 6.0 / count;
+			// China's 1:100万 sheets: rows A to N (0° to 56°N), columns 43 to 53 (72°E to 138°E).
 			minY = Math.Max(minY, 0.0);
-			maxY = Math.Min(maxY, 88.0);
-			minX = Math.Max(minX, -180.0);
-			maxX = Math.Min(maxX, 180.0);
-			// Sheets are counted from the equator and from 180°W; an area that only reaches a
-			// sheet line takes no sheet beyond it, a point on one takes the sheet north and east
-			// of it, as CalcSheetRect does.
+			maxY = Math.Min(maxY, 56.0);
+			minX = Math.Max(minX, 72.0);
+			maxX = Math.Min(maxX, 138.0);
+			if (minY > maxY || minX > maxX)
+			{
+				return sheetLineTiles;
+			}
+			// Rows and columns of sheets from the equator and from 0°; an area that only reaches a
+			// sheet line takes no sheet beyond it, a point on one takes the sheet north and east of
+			// it, as in CalcSheetRect.
 			long firstRow = (long)Math.Floor(minY / height + 1e-9);
 			long lastRow = Math.Max(firstRow, (long)Math.Ceiling(maxY / height - 1e-9) - 1);
 			long firstColumn = (long)Math.Floor(minX / width + 1e-9);
