@@ -309,6 +309,9 @@ namespace GalbeRo.Tests
                     byte[] png = tile.Data.ToArray();
                     Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "Google").Url + "/4/13/6.png"));
                     Assert.Equal(png, client.DownloadData(services.Single(s => s.Interface == "TMS").Url + "/4/13/9.png"));
+                    // The WMTS preview page, opened from a file, reads the tile matrix set from here.
+                    client.DownloadString(services.Single(s => s.Interface == "WMTS").Url + "?SERVICE=WMTS&REQUEST=GetCapabilities");
+                    Assert.Equal("*", client.ResponseHeaders["Access-Control-Allow-Origin"]);
                 }
                 Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OfflineSite", "GoogleChina", "OpenLayers", "data", "metadata.js")));
             });

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -18,13 +19,14 @@ namespace GalbeRo.Tests
     /// <summary>
     /// Tiles through the map manager from the stand-in tile server (stubs/TileServer). Each test
     /// starts its own server on a free port and reaches it through the program's proxy setting.
-    /// The server draws a tile in the colour (x % 256, y % 256, z).
+    /// The server draws a tile in the colour (x % 256, y % 256, z), and logs each request.
     /// </summary>
     public class TileFetchTests : IDisposable
     {
         readonly Process server;
         readonly string cacheDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         readonly AZMaps manager;
+        readonly ConcurrentQueue<string> requests = new ConcurrentQueue<string>();
 
         public TileFetchTests()
         {
@@ -33,10 +35,13 @@ namespace GalbeRo.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            server = Process.Start(new ProcessStartInfo("python3", $"\"{FindStub("tileserver.py")}\" --http-port {port} --https-port 0")
+            server = Process.Start(new ProcessStartInfo("python3", $"\"{FindStub("tileserver.py")}\" --http-port {port} --https-port 0 --verbose")
             {
                 UseShellExecute = false,
+                RedirectStandardError = true,
             });
+            server.ErrorDataReceived += (sender, e) => requests.Enqueue(e.Data);
+            server.BeginErrorReadLine();
             for (int i = 0; i < 100 && !Listening(port); i++)
             {
                 Thread.Sleep(50);
@@ -112,7 +117,8 @@ namespace GalbeRo.Tests
         public void AnAMapSourceOpenedAsTheMenuOpensItShowsItsTiles()
         {
             // The 开始 menu item carries the source's name and the map takes the source found by
-            // it: AMap's projection (EmptyProvider's) places the view and its tiles.
+            // it: AMap's projection (EmptyProvider's) places the view and its tiles. The hybrid
+            // asks for the satellite and the road tile of each tile.
             GalbeRoProvider provider = GalbeRoProviders.GetMapProviderByName(GalbeRoProviders.AMap.Name);
             AZMaps shared = Singleton<AZMaps>.Instance;
             AccessMode mode = shared.Mode;
@@ -128,15 +134,19 @@ namespace GalbeRo.Tests
                     form.Show();
                     map.Zoom = 8;
                     map.Position = new PointLatLng(39.9, 116.4);
-                    map.MapProvider = provider;
-                    for (int i = 0; i < 1000 && !loaded; i++)
+                    Action<GalbeRoProvider> open = source =>
                     {
+                        loaded = false;
+                        map.MapProvider = source;
+                        for (int i = 0; i < 1000 && !loaded; i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(10);
+                        }
                         Application.DoEvents();
-                        Thread.Sleep(10);
-                    }
-                    Application.DoEvents();
-
-                    Assert.True(loaded, "the tiles did not load");
+                        Assert.True(loaded, "the tiles did not load");
+                    };
+                    open(provider);
                     // Each point shows the colour of the tile under it (away from the tile's frame
                     // and text).
                     int checkedPoints = 0;
@@ -157,6 +167,12 @@ namespace GalbeRo.Tests
                         }
                     }
                     Assert.True(checkedPoints > 10);
+
+                    open(GalbeRoProviders.GetMapProviderByName(GalbeRoProviders.AHybridMap.Name));
+                    GPoint centre = provider.Projection.FromLatLngToPixel(map.Position, 8);
+                    string tile = $"x={centre.X / 256}&y={centre.Y / 256}&z=8";
+                    Assert.Contains(requests, line => line.Contains(".is.autonavi.com/appmaptile?style=6&" + tile));
+                    Assert.Contains(requests, line => line.Contains("rd0") && line.Contains("?" + tile + "&"));
                 }
             }
             finally

@@ -1,8 +1,9 @@
 // A plain tile viewer for the preview pages of a published service (no map library: the pages
 // run offline). The service is the folder the page was copied into
 // (OfflineSite/<service>/OpenLayers or OfflineSite/<service>/ArcGIS); the server address, the
-// service name, the level and, for WMTS, the tile matrix set can be changed on the page. Drag
-// the map to move it; + and - change the level.
+// service name, the level and, for WMTS, the tile matrix set can be changed on the page (the
+// set is read from the layer in the service's capabilities). Drag the map to move it; + and -
+// change the level.
 var TileViewer = (function () {
     var TILE = 256;
     var DEFAULT_ROOT = "http://localhost:8089";
@@ -132,6 +133,23 @@ var TileViewer = (function () {
             draw();
         };
         draw();
+        if (kind === "wmts" && !fields.matrixSet.value) {
+            var request = new XMLHttpRequest();
+            request.onload = function () {
+                var layers = request.responseXML ? request.responseXML.getElementsByTagNameNS("*", "Layer") : [];
+                for (var i = 0; i < layers.length; i++) {
+                    var id = layers[i].getElementsByTagNameNS("*", "Identifier")[0];
+                    var set = layers[i].getElementsByTagNameNS("*", "TileMatrixSet")[0];
+                    if (id && set && id.textContent === fields.name.value) {
+                        fields.matrixSet.value = set.textContent;
+                        draw();
+                        return;
+                    }
+                }
+            };
+            request.open("GET", serviceUrl());
+            request.send();
+        }
     }
 
     return { start: start };

@@ -16,6 +16,7 @@ namespace GalbeRo.MapProviders
 		readonly Guid id = new Guid("d44e1fab-d9a6-49e2-abf0-8f892a00284e");
 		readonly string name = "ArcGIS MapServer Hybrid";
 		 readonly string style = null;
+		readonly string runame = "高德混合图";
 
 		GalbeRoProvider[] overlays;
 		 
@@ -48,15 +49,22 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-			    return null;
+			    return runame;
 			}
 		}
 
+		/// <summary>
+		/// The satellite images under this source's own road layer.
+		/// </summary>
 		public override GalbeRoProvider[] Overlays
 		{
 			get
 			{
-				return null;
+				if (overlays == null)
+				{
+					overlays = new GalbeRoProvider[] { ASatelliteMapProvider.Instance, this };
+				}
+				return overlays;
 			}
 		}
 

@@ -17,6 +17,7 @@ namespace GalbeRo.MapProviders
 		/// initializer, so its value is "8".
 		/// </summary>
 		readonly string style = null;
+		readonly string runame = "高德街道图";
 
 
 
@@ -55,7 +56,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-			    return null;
+			    return runame;
 			}
 		}
 

@@ -166,6 +166,8 @@ namespace GalbeRo.Services.Hosting
             try
             {
                 context.Response.StatusCode = status;
+                // A preview page opened from a file reads the service's capabilities.
+                context.Response.AddHeader("Access-Control-Allow-Origin", "*");
                 if (contentType != null)
                 {
                     context.Response.ContentType = contentType;
