@@ -547,9 +547,11 @@ namespace GalbeRo.UI.MetroForms.Controls
                             // program for that file type.
                             if (File.Exists(url))
                             {
-                                this.LogHandler(string.Format(@"解析数据集[{0}]失败,请检查数据集文件是否存在!", task.Name), true, 0);
-
                                 Process.Start(new FileInfo(url).FullName);
+                            }
+                            else if (!Directory.Exists(url))
+                            {
+                                this.LogHandler(string.Format(@"解析数据集[{0}]失败,请检查数据集文件是否存在!", task.Name), true, 0);
                             }
 
                             if (!string.IsNullOrEmpty(error))
