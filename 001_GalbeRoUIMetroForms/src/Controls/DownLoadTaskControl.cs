@@ -110,7 +110,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             {
                 int value = progressBar.Value;
 
-                if (value == 100)
+                if (value < 0 || value > 100)
                 {
                     progressBar.Text = "无法评估";
                     progressBar.ColorTable = eProgressBarItemColor.Normal;
@@ -264,7 +264,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                     {
                         LogHandler(String.Format("『{0}』下载任务中，下载失败瓦片：{1}张。 ", task.Name, task.FailedCount), true, 1);
                     }
-                    if (!task.HasFailedTileToDownload())
+                    if (task.HasFailedTileToDownload())
                     {
                         WhetherDownloadFailedTiles(task);
                         return;
@@ -373,9 +373,13 @@ namespace GalbeRo.UI.MetroForms.Controls
             {
                 DataGridViewRow row = dataGridViewXTasks.SelectedRows[0];
                 var task = row.Tag as DownloadTask;
-                PromptUtilX.PromptX(this, "该下载任务已经完成了，无法再停止任务的下载。", 5, eToastPosition.MiddleCenter);
                 if (task == null)
                 {
+                    return;
+                }
+                if (task.DisplayStatus == DownloadDisplayStatus.下载完成)
+                {
+                    PromptUtilX.PromptX(this, "该下载任务已经完成了，无法再停止任务的下载。", 5, eToastPosition.MiddleCenter);
                     return;
                 }
                 // A paused task is started first and then stopped, so StopDownload is always
