@@ -244,6 +244,11 @@ namespace GalbeRo.UI.MetroForms.Controls
 		/// </summary>
 		private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			if (e.Error != null)
+			{
+				Log("构建概略失败!" + e.Error.Message);
+				return;
+			}
 			OverviewParam overviewParam = e.Result as OverviewParam;
 			if (overviewParam.IsSuc)
 			{

@@ -17,6 +17,8 @@ namespace GalbeRo.UI.MetroForms.Controls
 
         MetroCommands _Commands;
 
+        int runningWorkers;
+
         public FormatTransformControl()
         {
             formatTool = new GDALTool();
@@ -194,6 +196,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                         work.DoWork += new DoWorkEventHandler(worker_DoWork);
                         work.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
                         work.RunWorkerAsync(param);
+                        runningWorkers++;
 
                         // The busy state is set once per started file.
                         progressPic.Visible = true;
@@ -241,13 +244,24 @@ namespace GalbeRo.UI.MetroForms.Controls
 
         /// <summary>
         /// BackgroundWorker raises this on the thread that started it. It restores the idle state
-        /// after each file and logs the status line followed by the GDAL message.
+        /// once the last running file ends and logs the status line followed by the GDAL message.
         /// </summary>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            progressPic.Visible = false;
-            this.panelEx1.Cursor = Cursors.Default;
-            this.okbutton.Enabled = true;
+            runningWorkers--;
+            if (runningWorkers <= 0)
+            {
+                runningWorkers = 0;
+                progressPic.Visible = false;
+                this.panelEx1.Cursor = Cursors.Default;
+                this.okbutton.Enabled = true;
+            }
+
+            if (e.Error != null)
+            {
+                Log("转换失败！" + e.Error.Message);
+                return;
+            }
 
             var param = e.Result as TransformParam;
             if (param.IsSuc)
