@@ -75,7 +75,8 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
         {
             // Save the user's navigation setting so EndDraw puts back what was there, rather than
             // always switching navigation on.
-            mouseNavigationEnabled = GE.getOptions().getMouseNavigationEnabled();
+            if (placeMark == null)
+            { mouseNavigationEnabled = GE.getOptions().getMouseNavigationEnabled(); }
 
             // Turn off mouse navigation so dragging draws the outline instead of moving the globe.
             GE.getOptions().setMouseNavigationEnabled(0);
