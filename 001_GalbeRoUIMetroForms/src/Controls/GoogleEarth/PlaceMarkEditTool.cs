@@ -223,8 +223,7 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
             double alt = currentCoordArray.Get(0).Altitude;
             IKmlLinearRing outRing = polygon.getOuterBoundary();
 
-            // The ring is cleared before refilling, so for geometry types other than rectangle the
-            // outline ends up empty.
+            // The ring is cleared before refilling from the edited coordinates.
             outRing.getCoordinates().clear();
 
             if (cureentPlaceMarkGeoType == GoogleEarthGeometryType.RECTANGLE)
@@ -237,6 +236,14 @@ namespace GalbeRo.UI.MetroForms.Controls.GoogleEarth
                 outRing.getCoordinates().pushLatLngAlt(bounds.Top, bounds.Right, currentCoordArray.Get(0).Altitude);
                 outRing.getCoordinates().pushLatLngAlt(bounds.Bottom, bounds.Right, currentCoordArray.Get(0).Altitude);
                 outRing.getCoordinates().pushLatLngAlt(bounds.Bottom, bounds.Left, currentCoordArray.Get(0).Altitude);
+            }
+            else
+            {
+                for (int i = 0; i < currentCoordArray.GetLength(); i++)
+                {
+                    AMKmlCoord c = currentCoordArray.Get(i);
+                    outRing.getCoordinates().pushLatLngAlt(c.Latitude, c.Longtitude, c.Altitude);
+                }
             }
         }
         #endregion
