@@ -125,6 +125,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // results is indexed by queryResultList_SelectedIndexChanged. The list items must
                 // be added in the same order as results, so item i describes results[i].
                 this.results = new List<Placemark>();
+                queryResultList.Items.Clear();
                 SoSoMapProvider.Instance.GetPlacemarksByKeywords(queryText.Text, out results);
                 if (results != null && results.Count > 0)
                 {
@@ -163,6 +164,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                     return;
                 }
                 this.results = new List<Placemark>();
+                queryResultList.Items.Clear();
                 GoogleMapProvider.Instance.GetPlacemarksByKeywords(queryText.Text, out results);
                 if (results != null && results.Count > 0)
                 {
@@ -436,6 +438,10 @@ namespace GalbeRo.UI.MetroForms.Controls
 
             // The name follows the same deepest-first order, keyed on a non-empty Name instead of
             // Id. The blank entries have Name "", so both checks pick the same level.
+            if (boundaries == null)
+            {
+                return null;
+            }
             boundaries.Name = GetSelectedAdministrativeDivisionName();   
             return boundaries;
         }
@@ -541,8 +547,8 @@ namespace GalbeRo.UI.MetroForms.Controls
                     // the final redraw is skipped.
                     if (city.Id == null)
                     {
-                        CenterToAdministrativeDivisionBoundaries(false, true);
                         this.CBX_AdministrativeDivision2.Visible = false;
+                        CenterToAdministrativeDivisionBoundaries(false, true);
                         return;
                     }
                     else
