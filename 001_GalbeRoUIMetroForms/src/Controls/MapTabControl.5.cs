@@ -62,7 +62,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                     }
                     if (centerToMark)
                     {
-                        MapControl.ZoomAndCenterMarkers(graphicLayer.Id);
+                        MapControl.ZoomAndCenterMarkers(defaultMarkersLayer.Id);
                     }
                     break;
                 case GeometryType.Polyline:
@@ -266,6 +266,8 @@ namespace GalbeRo.UI.MetroForms.Controls
             Dictionary<long, int> VersionDic = new Dictionary<long, int>();
 
             GoogleMapProviderBase provider = (GalbeRoProviders.GoogleMap as GoogleMapProviderBase);
+            string oldSatelliteVersion = provider.GoogleSatelliteVersion;
+            bool oldTryCorrectVersion = provider.TryCorrectVersion;
             // Automatic version correction is turned off so each probed version is requested
             // exactly as set.
             provider.TryCorrectVersion = false;
@@ -302,6 +304,8 @@ namespace GalbeRo.UI.MetroForms.Controls
 
                 }
             }
+            provider.GoogleSatelliteVersion = oldSatelliteVersion;
+            provider.TryCorrectVersion = oldTryCorrectVersion;
             e.Result = VersionDic;
         }
 
@@ -551,7 +555,9 @@ namespace GalbeRo.UI.MetroForms.Controls
                 marker.Pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 marker.Fill = new SolidBrush(Color.FromArgb(255, Color.AliceBlue));
                 marker.Tag = i;
-                graphicLayer.Markers.Remove(marker);
+                GalbeRoMarkerEllipse existing = graphicLayer.Markers.OfType<GalbeRoMarkerEllipse>().FirstOrDefault(m => m.Position == marker.Position && Equals(m.Tag, marker.Tag));
+                if (existing != null)
+                    graphicLayer.Markers.Remove(existing);
             }
         }
         /// <summary>
