@@ -477,7 +477,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             }
             catch (Exception ex)
             {
-                PromptUtilX.ErrorX(this, "抱歉，查询POI时出现异常：" + ex.Message, 7, eToastPosition.BottomRight);
+                this.BeginInvoke(new Action(() => PromptUtilX.ErrorX(this, "抱歉，查询POI时出现异常：" + ex.Message, 7, eToastPosition.BottomRight)));
             }
         }
 
@@ -565,6 +565,11 @@ namespace GalbeRo.UI.MetroForms.Controls
 
         private void PoiQueryProgressHandler(long completedCount, long total)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<long, long>(PoiQueryProgressHandler), completedCount, total);
+                return;
+            }
             poiInfoLabel.Text = string.Format("已找到：{0}条POI，拼命查询中...", completedCount);
         }
 
@@ -648,8 +653,9 @@ namespace GalbeRo.UI.MetroForms.Controls
                     }
                     // This advances currentSearchIndex to one past the matching row. If nothing
                     // matches, it ends at the list count.
+                    int countBefore = count;
                     this.QueryByDataGridViewX(this.poiResultSearchTextBoxX.Text);
-                    if (this.currentSearchIndex >= poisQueryResult.Count)
+                    if (count == countBefore)
                     {
                         GalbeRo.UI.MetroForms.Forms.CheckBoxMsgBox form = new GalbeRo.UI.MetroForms.Forms.CheckBoxMsgBox();
                         form.SetCheckedBoxVisible(false);
