@@ -340,10 +340,9 @@ namespace GalbeRo.UI.MetroForms.Controls
                 {
                     RefreshServicesDataGrid();
                     BuildOfflineSite(availServiceProtocols);
+                    // The success prompt shows only when AddComponent returns true.
+                    PromptUtilX.PromptX(this, "服务发布成功!", 5, eToastPosition.MiddleCenter);
                 }
-
-                // The success prompt shows even when AddComponent returns false.
-                PromptUtilX.PromptX(this, "服务发布成功!", 5, eToastPosition.MiddleCenter);
             }
             catch (Exception ex)
             {
