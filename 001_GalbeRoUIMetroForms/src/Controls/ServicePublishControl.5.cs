@@ -219,7 +219,10 @@ namespace GalbeRo.UI.MetroForms.Controls
         {
             // This check prevents Process.Start from being called on a page that is missing from
             // the published folder.
-            if (System.IO.File.Exists(htmlFile) == false)
+            int hashIndex = htmlFile.IndexOf('#');
+            string htmlPath = hashIndex < 0 ? htmlFile : htmlFile.Substring(0, hashIndex);
+
+            if (System.IO.File.Exists(htmlPath) == false)
             {
                 PromptUtilX.ErrorX(this, "展示页面丢失!", 7, eToastPosition.BottomCenter);
                 return;
@@ -227,7 +230,9 @@ namespace GalbeRo.UI.MetroForms.Controls
 
             // Starting a file path opens it with the shell's associated program, which is usually
             // the default browser for .html.
-            Process.Start(new FileInfo(htmlFile).FullName);
+            Process.Start(hashIndex < 0
+                ? new FileInfo(htmlFile).FullName
+                : new Uri(new FileInfo(htmlPath).FullName).AbsoluteUri + htmlFile.Substring(hashIndex));
         }
 
         /// <summary>
