@@ -108,7 +108,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             // The text after the first "EPSG:" must be a bare integer, so a CRS such as
             // "EPSG:3857" gives 3857. A CRS without "EPSG:" fails at index 1, and a trailing
             // suffix fails int.Parse; either way the exception leaves this method.
-            int epsg = int.Parse(Regex.Split(tmsSet.SupportedCRS, "EPSG:", RegexOptions.IgnoreCase)[1]);
+            int epsg = int.Parse(Regex.Split(tmsSet.SupportedCRS, "EPSG:", RegexOptions.IgnoreCase)[1].TrimStart(':'));
 
             // The output is a flat run of "key: value," pairs with unquoted values and a trailing
             // comma after each. The page reading it depends on these key names.
@@ -311,6 +311,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                     // The reply is deserialized into RequestResult. A reply that does not map to
                     // it yields null here and takes the first branch.
                     RequestResult requestResult = JSONUtil.JSONToObject(result, typeof(RequestResult)) as RequestResult;
+                    isStart = requestResult != null && requestResult.Succed;
                     if (requestResult == null || requestResult.Succed)
                     {
                         PromptUtilX.PromptX(this, isStart ? "启动成功" : "启动失败", 5, eToastPosition.MiddleCenter);
