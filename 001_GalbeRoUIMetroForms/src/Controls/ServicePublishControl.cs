@@ -168,7 +168,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             string str1;
             // The service is installed with delayed automatic start, from the exe beside this
             // program, and is then started by SERVICE_NAME. Neither command's result is checked.
-            var cmdStr = string.Format("{0} install Delayed-Auto {1}", "Sc.exe", AppDomain.CurrentDomain.BaseDirectory + "GalbeRo.Tiles.exe");
+            var cmdStr = string.Format("{0} create {1} binPath= \"{2}\" start= delayed-auto", "Sc.exe", AZMPConstants.SERVICE_NAME, AppDomain.CurrentDomain.BaseDirectory + "GalbeRo.Tiles.exe");
             ServiceUtil.Cmd(cmdStr, false, out str1, 250);
             ServiceUtil.Cmd(string.Format("{0} start {1}", "Sc.exe", AZMPConstants.SERVICE_NAME), false, out str1, 250);
         }
@@ -200,6 +200,11 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // after the check above.
                 ServiceUtil.Cmd(string.Format("{0} stop {1}", "Sc.exe", AZMPConstants.SERVICE_NAME), false, out str, 500);
                 ServiceUtil.Cmd(string.Format("{0} delete {1}", "Sc.exe", AZMPConstants.SERVICE_NAME), false, out str, 250);
+                if (ServiceUtil.IsWindowsServiceExisted(AZMPConstants.SERVICE_NAME))
+                {
+                    PromptUtilX.WarnX(this, "删除服务时出错。" + str, 5, eToastPosition.BottomCenter);
+                    return;
+                }
                 PromptUtilX.PromptX(this, "删除服务成功。", 5, eToastPosition.MiddleCenter);
             }
             catch (Exception exp)
