@@ -108,9 +108,9 @@ namespace GalbeRo.UI.MetroForms.Forms
                     dlg.Title = "选择转出目标坐标系文件";
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
-                        // This input button writes to outProjLabel with the input prefix, and
-                        // ReadPrj with true stores the file into outPrj.
-                        ReadPrj(dlg.FileName, true, outProjLabel, "转入目标坐标系/TRANS IN：", sender);
+                        // This input button writes to inProjLabel with the input prefix, and
+                        // ReadPrj with false stores the file into inPrj.
+                        ReadPrj(dlg.FileName, false, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
                     }
                 }
             }
@@ -156,7 +156,7 @@ namespace GalbeRo.UI.MetroForms.Forms
         private void inPrjCGCS2000_Click(object sender, EventArgs e)
         {
             string csCGCS = csDir + Path.DirectorySeparatorChar + "CGCS2000.txt";
-            ReadPrj(csCGCS, true, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
+            ReadPrj(csCGCS, false, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace GalbeRo.UI.MetroForms.Forms
         private void inPrjWGS84_Click(object sender, EventArgs e)
         {
             string csWGS84 = csDir + Path.DirectorySeparatorChar + "WGS84.txt";
-            ReadPrj(csWGS84, true, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
+            ReadPrj(csWGS84, false, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace GalbeRo.UI.MetroForms.Forms
         private void inPrjXian80_Click(object sender, EventArgs e)
         {
             string csXianCoord = csDir + Path.DirectorySeparatorChar + "Xian80.txt";
-            ReadPrj(csXianCoord, true, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
+            ReadPrj(csXianCoord, false, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace GalbeRo.UI.MetroForms.Forms
         private void inPrjBeijing54_Click(object sender, EventArgs e)
         {
             string csBJCoord = csDir + Path.DirectorySeparatorChar + "Beijing54.txt";
-            ReadPrj(csBJCoord, true, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
+            ReadPrj(csBJCoord, false, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace GalbeRo.UI.MetroForms.Forms
         private void inPrjGoogleMaps_Click(object sender, EventArgs e)
         {
             string csGCJ02 = csDir + Path.DirectorySeparatorChar + "GoogleMaps.txt";
-            ReadPrj(csGCJ02, true, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
+            ReadPrj(csGCJ02, false, inProjLabel, "转入目标坐标系/TRANS IN：", sender);
         }
 
         /// <summary>
@@ -245,14 +245,15 @@ namespace GalbeRo.UI.MetroForms.Forms
         /// </summary>
         private void ReadPrj(string prjFile, bool isdstPrj, Label lable, string inoroutStr, object sender)
         {
-            // Only the output projection is stored here, when isdstPrj is true and the file text
-            // is not empty. The input-side buttons also pass true, so they overwrite outPrj rather
-            // than inPrj, while only their label and tooltip show the input side.
+            // The projection is stored here when the file text is not empty: into outPrj when
+            // isdstPrj is true, otherwise into inPrj. The input-side buttons pass false.
             var prj = File.ReadAllText(prjFile);
             if (!string.IsNullOrEmpty(prj))
             {
                 if (isdstPrj)
                     outPrj = prj.Trim();
+                else
+                    inPrj = prj.Trim();
             }
             // The tooltip shows the raw file text, even when that text is empty.
             superTooltip.SetSuperTooltip(lable,
