@@ -64,6 +64,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                         header.CreateCell(column).SetCellValue(propertyInfo.Key);
                         column++;
                     }
+                }
 
                     for (int i = 0; i < outPoints.Count; i++)
                     {
@@ -84,8 +85,8 @@ namespace GalbeRo.UI.MetroForms.Forms
                             row.CreateCell(1).SetCellValue(outPoints[i].Point.Lat);
 
                             int column2 = 2;
-                            // A point with null Properties throws here. The error is logged with
-                            // its list index and the loop moves on to the next point.
+                            // A point with null Properties gets only its coordinates written.
+                            if (outPoints[i].Properties != null)
                             foreach (KeyValuePair<string, string> propertyInfo in outPoints[i].Properties)
                             {
                                 row.CreateCell(column2).SetCellValue(propertyInfo.Value);
@@ -100,7 +101,6 @@ namespace GalbeRo.UI.MetroForms.Forms
                             LogUtil.Error(string.Format("导出Excel失败,第{0}条数据导出失败", i), e);
                         }
                     }
-                }
             }
             else if (formatNationalRadioButton.Checked)
             {
@@ -178,8 +178,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                             provinceName = fileEntity.ProviceName;
                         }
 
-                        // cityString holds the address after only the province is removed. It is
-                        // the value written to column 2.
+                        // cityString holds the address after only the province is removed.
                         string cityString = provinceString;
                         string cityName = "";
                         if (provinceString.Contains("市"))
@@ -302,7 +301,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                         IRow row = sheet.CreateRow(count + 1);
                         row.CreateCell(0).SetCellValue((double)(count + 1));
                         row.CreateCell(1).SetCellValue(area);
-                        row.CreateCell(2).SetCellValue(cityString);
+                        row.CreateCell(2).SetCellValue(provinceName);
                         row.CreateCell(3).SetCellValue(cityName);
                         row.CreateCell(4).SetCellValue(districtAndCountyName);
                         row.CreateCell(5).SetCellValue("");
