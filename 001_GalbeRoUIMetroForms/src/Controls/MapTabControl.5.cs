@@ -417,9 +417,10 @@ namespace GalbeRo.UI.MetroForms.Controls
         {
             // Splitting "113°30'45\"" gives "113", "30", "45" and a trailing empty part. The
             // result is 113 + 30/60 + 45/3600 = 113.5125, so at least degrees, minutes and seconds
-            // must be present.
+            // must be present. A leading '-' negates the whole value.
             string[] latlngs = value.Split('°', '\'', '"');
-            return Convert.ToDouble(latlngs[0]) + Convert.ToDouble(latlngs[1]) / 60 + Convert.ToDouble(latlngs[2]) / 60 / 60;
+            double latlng = Math.Abs(Convert.ToDouble(latlngs[0])) + Convert.ToDouble(latlngs[1]) / 60 + Convert.ToDouble(latlngs[2]) / 60 / 60;
+            return latlngs[0].Trim().StartsWith("-") ? -latlng : latlng;
         }
 
         /// <summary>
@@ -457,16 +458,18 @@ namespace GalbeRo.UI.MetroForms.Controls
 
         private string ChangeValue(double degree)
         {
+            string sign = string.Empty;
             if (degree < 0)
             {
+                sign = "-";
                 degree = -degree;
             }
-            // Only the magnitude is converted, so -113.5125 and 113.5125 both give "113|30|45":
+            // The sign goes before the degrees, so -113.5125 gives "-113|30|45":
             // 0.5125*60 = 30.75 gives 30 minutes, and 0.75*60 = 45 gives 45 seconds. Each part is
             // cut to an integer, not rounded.
             double d = (double)((degree - (int)degree) * 60);
             double f = (double)((d - (int)d) * 60);
-            return ((int)degree).ToString() + "|" + ((int)d).ToString() + "|" + ((int)f).ToString();
+            return sign + ((int)degree).ToString() + "|" + ((int)d).ToString() + "|" + ((int)f).ToString();
         }
 
         /// <summary>

@@ -242,14 +242,18 @@ namespace GalbeRo.UI.MetroForms.Forms
 		/// </summary>
 		string ChangeValue(double degree)
 		{
+			string sign = string.Empty;
 			if (degree < 0)
+			{
+				sign = "-";
 				degree = -degree;
+			}
 
 			double tempmin = (degree - (int)degree) * 60;
 
 			double tempsecond = (tempmin - (int)tempmin) * 60;
 
-			return (int)degree + "|" + (int)tempmin + "|" + (int)tempsecond;
+			return sign + (int)degree + "|" + (int)tempmin + "|" + (int)tempsecond;
 		}
 
 		PointLatLng GetPositionByCustom()

@@ -198,10 +198,12 @@ namespace GalbeRo.UI.MetroForms.Forms
 
         private string ChangeValue(double degree)
         {
-            // The sign is dropped, so a southern or western value comes out the same as its
-            // positive counterpart.
+            // The sign goes before the degrees, so a southern or western value keeps its
+            // hemisphere.
+            string sign = string.Empty;
             if (degree < 0.0)
             {
+                sign = "-";
                 degree = -degree;
             }
             // The fractional degrees times 60 give minutes, and the fraction of those times 60
@@ -210,7 +212,7 @@ namespace GalbeRo.UI.MetroForms.Forms
             double num3 = (degree - ((int)degree)) * 60.0;
             double num4 = (int)num3;
             double num = (num3 - ((int)num3)) * 60.0;
-            object[] objArray = new object[] { (int)degree, "|", (int)num4, "|", (int)num };
+            object[] objArray = new object[] { sign, (int)degree, "|", (int)num4, "|", (int)num };
             return string.Concat(objArray);
         }
 
