@@ -335,7 +335,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                         // reported count comes from this call only, so secondary cache deletions
                         // are not included.
                         count = mapTabControl.MapControl.Manager.PrimaryCache.DeleteOlderThan(DateTime.Now, null);
-                        if (this.SelectedMapTabControl.MapControl.Manager.SecondaryCache != null)
+                        if (mapTabControl.MapControl.Manager.SecondaryCache != null)
                         {
                             mapTabControl.MapControl.Manager.SecondaryCache.DeleteOlderThan(DateTime.Now, null);
                         }
@@ -893,7 +893,7 @@ namespace GalbeRo.UI.MetroForms.Forms
 
                     // The current map tab is reused when map switching is on, or when there is no
                     // room for another tab.
-                    if ((existTabItem != null && switchMapButtonItem.Value && existMapTabControl != null) || !CanOpenNewTab())
+                    if (existTabItem != null && existMapTabControl != null && (switchMapButtonItem.Value || !CanOpenNewTab()))
                     {
                         // The tab is renamed and retitled so it matches the new provider.
                         existTabItem.Name = "MetroTab_" + mapProvider.Name;
