@@ -64,8 +64,12 @@ namespace GalbeRo.UI.MetroForms.Forms
                 GalbeRo.MapProviders.GalbeRoProviders.SoSoMap.GetPlacemarks(point, out placemarks);
                 if (placemarks != null && placemarks.Count > 0)
                 {
-                    tempInfoLabelItem.Text = placemarks[0].Address; ;
-                    metroStatusBar.Refresh();
+                    string address = placemarks[0].Address;
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        tempInfoLabelItem.Text = address;
+                        metroStatusBar.Refresh();
+                    });
                 }
             }
             catch { }
