@@ -306,10 +306,10 @@ namespace GalbeRo.UI.MetroForms.Forms
 				GalbeRoRectangle galberoRectangle = null;
 				if (item != null)
 				{
-					// A four-point shape is turned into a rectangle from opposite corners 0 and 2.
+					// A four-point rectangle is rebuilt from opposite corners 0 and 2.
 					// Any other shape is used as a rectangle only if it already is one; otherwise
 					// it is queried as a polygon.
-					if (((MapRoute)item).Points.Count != 4)
+					if (((MapRoute)item).Points.Count != 4 || !(item is GalbeRoRectangle))
 					{
 						galberoRectangle = item as GalbeRoRectangle;
 					}
