@@ -27,10 +27,10 @@ namespace GalbeRo.UI.MetroForms.Forms
             Node node = (Node)sender;
             if (node.CheckState == CheckState.Checked)
             {
-                // When kml.dat exists in the application folder, the layer is rectified without
-                // asking. Otherwise the user is warned first, and answering No unchecks the
+                // When kml.dat does not exist in the application folder, the layer is rectified
+                // without asking. Otherwise the user is warned first, and answering No unchecks the
                 // option.
-                if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "kml.dat")
+                if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + "kml.dat")
                     || PromptUtil.Warn("当作图层使用的DAT基准文件已存在以往的矫正数据，跳过那些矫正类型一致的点，\r\n重新矫正将对一致的点重复矫正进行坐标偏移，您是否继续操作？", "提示", MessageBoxButtons.YesNo) != DialogResult.No)
                 {
                     // The rectify option sits two levels below the layer node, and the layer
