@@ -85,7 +85,7 @@ namespace GalbeRo.UI.MetroForms.Forms
             if (to.HasValue)
             {
                 GalbeRoMarkerEllipse mrk = new GalbeRoMarkerEllipse(to.Value);
-                mrk.ToolTipText = string.Format("{0}", newRoute.Distance.ToString("将鼠标移动到终点按右键结束"));
+                mrk.ToolTipText = string.Format("{0}", newRoute.Distance.ToString("N2"));
                 mrk.ToolTipMode = MarkerTooltipMode.Always;
                 newRoute.ToolTipMarker = mrk;
             }
