@@ -52,10 +52,9 @@ namespace GalbeRo.UI.MetroForms.Controls
                 {
                     minZoom = 1;
                 }
-                maxZoom = mapProvider.MaxZoom;
-                // Dynamic providers must supply MaxZoom. The arithmetic is on int?, so a null
-                // MaxZoom gives null and .Value throws. Integer division rounds down: min 0
-                // (lifted to 1) and max 18 give 1 + 17 / 2 = 9.
+                maxZoom = mapProvider.MaxZoom ?? 24;
+                // A null MaxZoom is read as 24, the same default used above. Integer division
+                // rounds down: min 0 (lifted to 1) and max 18 give 1 + 17 / 2 = 9.
                 MapControl.Zoom = (minZoom + (maxZoom - minZoom) / 2).Value;
 
                 IDynamicProvider dynamicProvider = mapProvider as IDynamicProvider;

@@ -35,11 +35,9 @@ namespace GalbeRo.UI.MetroForms.Forms
 				{
 					minZoom = 1;
 				}
-				int? maxZoom = mapProvider.MaxZoom;
+				int? maxZoom = mapProvider.MaxZoom ?? 24;
 				// The midpoint uses integer division, so min 0 (raised to 1) and max 18 give 1 +
-				// 17 / 2 = 1 + 8 = 9. MaxZoom is read raw here rather than through the 24 default,
-				// so a null maximum makes the sum null and .Value throws
-				// InvalidOperationException.
+				// 17 / 2 = 1 + 8 = 9. A null MaxZoom is read as 24, the same default used above.
 				MapControl.Zoom = (minZoom + (maxZoom - minZoom) / 2).Value;
 				IDynamicProvider dynamicMapProvider = mapProvider as IDynamicProvider;
 				// The start position is the middle of the provider's own bounds, not a fixed
