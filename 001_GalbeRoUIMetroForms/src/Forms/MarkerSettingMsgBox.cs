@@ -196,8 +196,11 @@ namespace GalbeRo.UI.MetroForms.Forms
                 layerComboBoxEx.Items.Add(ci);
             }
 
-            // This throws when the dictionary is empty, because index zero is then out of range.
-            layerComboBoxEx.SelectedIndex = 0;
+            // An empty dictionary leaves nothing selected, so a first layer can still be created.
+            if (layerComboBoxEx.Items.Count > 0)
+            {
+                layerComboBoxEx.SelectedIndex = 0;
+            }
         }
 
         /// <summary>
