@@ -360,14 +360,14 @@ namespace GalbeRo.UI.MetroForms.Forms
             this.labelX3.Name = "labelX3";
             this.labelX3.Size = new Size(0x1f, 0x12);
             this.labelX3.TabIndex = 12;
-            this.labelX3.Text = "经度";
+            this.labelX3.Text = "纬度";
             this.labelX4.AutoSize = true;
             this.labelX4.BackgroundStyle.CornerType = eCornerType.Square;
             this.labelX4.Location = new Point(0xf1, 0x2f);
             this.labelX4.Name = "labelX4";
             this.labelX4.Size = new Size(0x1f, 0x12);
             this.labelX4.TabIndex = 11;
-            this.labelX4.Text = "纬度";
+            this.labelX4.Text = "经度";
             this.G2WCheckBox.AutoSize = true;
             this.G2WCheckBox.BackgroundStyle.CornerType = eCornerType.Square;
             this.G2WCheckBox.CheckBoxStyle = eCheckBoxStyle.RadioButton;
