@@ -302,6 +302,10 @@ namespace GalbeRo.UI.MetroForms.Forms
 
             switch (mapType)
             {
+                case MapTypeTextStyle.Normal:
+                    frmMain.MapParam.MapType = MapType.Normal;
+                    break;
+
                 case MapTypeTextStyle.Street:
                     frmMain.MapParam.MapType = MapType.Street;
                     break;
