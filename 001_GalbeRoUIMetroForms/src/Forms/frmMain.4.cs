@@ -25,10 +25,10 @@ namespace GalbeRo.UI.MetroForms.Forms
         /// </summary>
         void ChangeMapSwitchUI(string mapManufacturer, string mapType)
         {
-            // The annotation option is only disabled here, never unchecked, so its checked value
-            // carries over from the previous map unless a block below sets it. The ESRI road
-            // types, Yandex-HybridMap, VBing, Tencent and Amap enable it without setting its
-            // value.
+            // The annotation option is cleared and disabled here like the other settings. The ESRI
+            // road types, Yandex-HybridMap, VBing, Tencent and Amap enable it without setting its
+            // value, so it starts unchecked.
+            map_switch_setting_annotation_checkbox.Checked = false;
             map_switch_setting_annotation_checkbox.Enabled = false;
 
             // The reset has to run before the provider blocks, because they only change the
@@ -311,8 +311,7 @@ namespace GalbeRo.UI.MetroForms.Forms
                     mapType == EMMapTypes.TencentHybrid)
                 {
                     map_switch_setting_bigfont_checkbox.Enabled = false;
-                    // Annotation becomes available, but its checked value carries over from the
-                    // previous map.
+                    // Annotation becomes available and starts unchecked from the reset.
                     map_switch_setting_annotation_checkbox.Enabled = true;
                 }
             }
