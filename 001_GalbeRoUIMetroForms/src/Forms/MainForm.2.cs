@@ -122,6 +122,7 @@ namespace GalbeRo.UI.MetroForms.Forms
             }
             catch (Exception ex)
             {
+                closeLoginWindow();
                 string msg = string.Format("初始化出现异常！");
                 LogUtil.Error(msg, ex);
                 PromptUtilX.ErrorX(this, "初始化出现异常！", 7, eToastPosition.MiddleCenter);

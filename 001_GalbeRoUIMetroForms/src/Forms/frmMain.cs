@@ -63,11 +63,12 @@ namespace GalbeRo.UI.MetroForms.Forms
                 GalbeRo.Business.Download.DownloadTaskFactory.InitDownload();
 				setLoginWindowsStatus("正在初始化用户界面...");
 				InitUI();
-                // The splash closes only when every step above succeeded.
+                // The splash closes once every step above has run.
                 closeLoginWindow();
 			}
 			catch (Exception ex)
 			{
+                closeLoginWindow();
                 string msg = string.Format("导入初始值失败");
 				LogUtil.Error(msg, ex);
                 PromptUtilX.ErrorX(this, "导入用户配置的值失败。错误信息如下:", 7, eToastPosition.MiddleCenter);
