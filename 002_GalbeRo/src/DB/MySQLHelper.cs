@@ -75,15 +75,15 @@ namespace GalbeRo.DB
         public static void Dispose()
         {
             //强行释放连接
+            MySqlConnection oldConn = conn;
+            conn = null;
             Thread disposeThread = new Thread(delegate()
             {
-                // The shared field is read on that thread, so it may have been replaced since the
-                // call.
-                if (conn != null)
+                // The connection is taken at the call, so a newer shared one is never touched here.
+                if (oldConn != null)
                 {
-                    conn.Close();
-                    conn.Dispose();
-                    conn = null;
+                    oldConn.Close();
+                    oldConn.Dispose();
                 }
             });
             disposeThread.Name = GetText(106258);
