@@ -318,9 +318,7 @@ namespace GalbeRo.DB
             {
                 // The view name is appended to the statement as is.
                 string sql = GetText(104508) + viewName;
-                ExcuteNoneQuery(conn, sql);
-
-                return true;
+                return ExcuteNoneQuery(conn, sql);
             }
             catch (Exception ex)
             {
