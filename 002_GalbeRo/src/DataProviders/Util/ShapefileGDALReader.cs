@@ -239,9 +239,13 @@ namespace GalbeRo.DataProviders.Util
                 throw new Exception(string.Format(layerNotExist, layerName));
             Layer layer = layerDictionary[layerName];
             // Only point geometries produce a result; every other type, and a missing feature or
-            // geometry, is not handled and the switch falls through to null.
+            // geometry, gives null.
             Feature feature = layer.GetFeature(fid);
+            if (feature == null)
+                return null;
             OSGeo.OGR.Geometry dotNetGeo = feature.GetGeometryRef();
+            if (dotNetGeo == null)
+                return null;
 
             switch (dotNetGeo.GetGeometryType())
             {
@@ -339,7 +343,7 @@ namespace GalbeRo.DataProviders.Util
                         listGeo = GetAllPolygons();
                         break;
                     case wkbGeometryType.wkbLineString:
-                        listGeo = GetAllPoints();
+                        listGeo = GetAllPolylines();
                         break;
                     default:
                         break;
