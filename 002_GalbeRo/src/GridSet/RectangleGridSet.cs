@@ -103,7 +103,7 @@ namespace GalbeRo.GridSet
                     yCount = i;
                     break;
                 }
-                i++;
+                i -= Math.Sign(Analyst.Grid.Size);
             }
 
             // The array sizes come from XCount/YCount, not from the loop results above. The loop
