@@ -290,6 +290,10 @@ namespace GalbeRo.MapProviders
 				return _bounds;
 			}
 			string bounds = GetMetadataItemFromDB(DBPath, "bounds");//经纬度1，纬度2 百度瓦片格式还是标准格式?
+			if ( bounds == null )
+			{
+				return _bounds;
+			}
 			// The value must hold four comma-separated numbers, passed as left, top, right,
 			// bottom. A part that fails to parse becomes 0. For example, "73.5,53.6,135.1,18.1"
 			// gives left 73.5, top 53.6, right 135.1, bottom 18.1.
