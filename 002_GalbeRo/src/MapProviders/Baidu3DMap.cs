@@ -210,7 +210,7 @@ namespace GalbeRo.MapProviders
 
             // The argument positions must line up with the numbered placeholders in UrlFormat.
             // Reordering either side changes which value lands in which query field.
-            _url = String.Format(UrlFormat, GetServerNum(pos, maxServer), City, index, x, y, Version, tag);
+            _url = String.Format(UrlFormat, index, City, tag, Version, GetServerNum(pos, maxServer), x, y);
 
           return _url;
         }
