@@ -53,7 +53,7 @@ namespace GalbeRo.MapProviders
             {
                 // Appending "&FG=2" gives hybrid tiles their own cache entries, apart from other
                 // tiles that share the same position text.
-                string key = String.Format("{0}&FG=2", pos);
+                string key = String.Format("{0}&{1}&FG=2", pos, zoom);
 
                 var img = FetchCache(key, CacheType.TileImage);
                 // A cached image returns at once. When CouldFetch is true, this also returns
@@ -109,7 +109,7 @@ namespace GalbeRo.MapProviders
                     array[array.Length - l]++;
                 }
             }
-            string url = String.Format(HybridUrlFormat, serverNum, new String(array), y);
+            string url = HybridUrlFormat.Replace("{UsingServer}", serverNum.ToString()).Replace("{X}", new String(array)).Replace("{Y}", y.ToString()).Replace("{Zoom}", zoom.ToString()).Replace("{Version}", Version);
             return url;
         }
 
