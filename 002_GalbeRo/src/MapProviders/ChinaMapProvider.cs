@@ -228,10 +228,10 @@ namespace GalbeRo.MapProviders
                 // with the matrix set's box.
                 bounds = WMTSLayer.WGS84Bounds;
                 // Corners are read as [0] = longitude and [1] = latitude: the rectangle is built
-                // from (lat = Lower[1], lng = Lower[0]) with width Upper[0]-Lower[0] and height
+                // from (lat = Upper[1], lng = Lower[0]) with width Upper[0]-Lower[0] and height
                 // Upper[1]-Lower[1], e.g. lower (100, 20) and upper (110, 30) give a 10 by 10
-                // degree box at latitude 20.
-                bounds.Intersect(new RectLatLng(TileMatrixSet.BoundingBoxs.LowerCorner[1], TileMatrixSet.BoundingBoxs.LowerCorner[0], TileMatrixSet.BoundingBoxs.UpperCorner[0] - TileMatrixSet.BoundingBoxs.LowerCorner[0], TileMatrixSet.BoundingBoxs.UpperCorner[1] - 
+                // degree box whose top edge is at latitude 30.
+                bounds.Intersect(new RectLatLng(TileMatrixSet.BoundingBoxs.UpperCorner[1], TileMatrixSet.BoundingBoxs.LowerCorner[0], TileMatrixSet.BoundingBoxs.UpperCorner[0] - TileMatrixSet.BoundingBoxs.LowerCorner[0], TileMatrixSet.BoundingBoxs.UpperCorner[1] - 
                     TileMatrixSet.BoundingBoxs.LowerCorner[1]));
             }
             return bounds;
