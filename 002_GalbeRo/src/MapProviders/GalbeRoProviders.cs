@@ -1153,10 +1153,11 @@ namespace GalbeRo.MapProviders
         /// <returns></returns>
         public static GalbeRoProvider TryGetProvider(Guid id)
         {
-            // Despite the "Try" in its name, this throws KeyNotFoundException when no provider has
-            // the given Id; it never returns null. Callers holding an Id from stored data should
-            // catch that or check first.
-            return _GUIDS[id];
+            // This returns null when no provider has the given Id. Callers holding an Id from
+            // stored data should check the result.
+            GalbeRoProvider provider;
+            _GUIDS.TryGetValue(id, out provider);
+            return provider;
         }
 
         /// <summary>
@@ -1166,9 +1167,10 @@ namespace GalbeRo.MapProviders
         /// <returns></returns>
         public static GalbeRoProvider TryGetProvider(int DbId)
         {
-            // This behaves like the Guid overload: an unknown database number throws
-            // KeyNotFoundException instead of returning null.
-            return _DbIDS[DbId];
+            // This behaves like the Guid overload: an unknown database number returns null.
+            GalbeRoProvider provider;
+            _DbIDS.TryGetValue(DbId, out provider);
+            return provider;
         }
 
         /// <summary>
@@ -1199,8 +1201,7 @@ namespace GalbeRo.MapProviders
                 }
             }
 
-            // The caller must handle a null result here, unlike the two Id lookups, which throw
-            // instead.
+            // The caller must handle a null result here, as with the two Id lookups.
             return _result;
         }
     }
