@@ -83,7 +83,7 @@ namespace GalbeRo.MapProviders
             double lv = MapProjection.iSinhByLevel(x * (-rmax), 19);
             double lh = MapProjection.iSinhByLevel(y * (-rmax) + -size, 19);
             var result = new System.Text.StringBuilder();
-            for(int k = 0; k < digits.Length; k++)
+            for(int k = 0; k < Math.Max(digits.Length, 5); k++)
             {
                 // c does not depend on k, so every pass appends the same digit.
                 var c = (uint)((long)lv ^ (long)lh ^ (uint)zoom);
