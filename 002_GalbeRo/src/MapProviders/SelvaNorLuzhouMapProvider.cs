@@ -91,7 +91,7 @@ namespace GalbeRo.MapProviders
             }
             string resultStr = result.ToString();
             // This address uses zoom itself for the level.
-            var re = string.Format(@"http://map.sccnt.com/images/Final/{0}/{1}/{2}/{3}_{1}_{2}_d38.png", resultStr[resultStr.Length - 3] + resultStr[resultStr.Length - 4], resultStr[resultStr.Length - 3], zoom, resultStr);
+            var re = string.Format(@"http://map.sccnt.com/images/Final/{0}/{1}/{2}/{3}_{1}_{2}_d38.png", resultStr[resultStr.Length - 3].ToString() + resultStr[resultStr.Length - 4], resultStr[resultStr.Length - 3], zoom, resultStr);
 
             return re;
 

@@ -90,7 +90,7 @@ namespace GalbeRo.MapProviders
             }
             string resultStr = result.ToString();
             // The address level is 7 + zoom.
-            var re = string.Format(@"http://www.nanchongsasu.gov.cn/images/Final/{0}/{2}/{3}/{3}_{1}_{2}_e29.png", resultStr[resultStr.Length - 3] + resultStr[resultStr.Length - 2], resultStr[resultStr.Length - 3], 7 + zoom, resultStr);
+            var re = string.Format(@"http://www.nanchongsasu.gov.cn/images/Final/{0}/{2}/{3}/{3}_{1}_{2}_e29.png", resultStr[resultStr.Length - 3].ToString() + resultStr[resultStr.Length - 2], resultStr[resultStr.Length - 3], 7 + zoom, resultStr);
 
             return re;
 

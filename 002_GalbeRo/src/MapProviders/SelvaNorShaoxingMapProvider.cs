@@ -97,10 +97,15 @@ namespace GalbeRo.MapProviders
                 result.Append(digits[(int)(c % (uint)digits.Length)]);
             }
             string resultStr = result.ToString();
-            var re = string.Format(@"http://www.shmetro.com/images/cache/map_cache_f/{0}/{1}/{2}/{3}/{4}_{1}_{2}_0c35.png", resultStr[resultStr.Length - 1] + resultStr[resultStr.Length - 2] + resultStr[resultStr.Length - 3], resultStr[resultStr.Length - 2], resultStr[resultStr.Length - 3], 7 + zoom, resultStr);
+            var re = string.Format(@"http://www.shmetro.com/images/cache/map_cache_f/{0}/{1}/{2}/{3}/{4}_{1}_{2}_0c35.png", CharFromEnd(resultStr, 1) + CharFromEnd(resultStr, 2) + CharFromEnd(resultStr, 3), CharFromEnd(resultStr, 2), CharFromEnd(resultStr, 3), 7 + zoom, resultStr);
 
             return re;
 
+        }
+
+        private static string CharFromEnd(string s, int n)
+        {
+            return n <= s.Length ? s[s.Length - n].ToString() : string.Empty;
         }
     }
 }

@@ -93,7 +93,7 @@ namespace GalbeRo.MapProviders
             }
             string resultStr = result.ToString();
             // This address uses zoom itself for the level, not 7 + zoom.
-            var re = string.Format(@"http://map.xmtaxi.com.cn/images/Final/{0}/{1}/{2}/{3}_{1}_{2}_d255.png", resultStr[resultStr.Length - 2] + resultStr[resultStr.Length - 3], resultStr[resultStr.Length - 3], zoom, resultStr);
+            var re = string.Format(@"http://map.xmtaxi.com.cn/images/Final/{0}/{1}/{2}/{3}_{1}_{2}_d255.png", resultStr[resultStr.Length - 2].ToString() + resultStr[resultStr.Length - 3], resultStr[resultStr.Length - 3], zoom, resultStr);
 
             return re;
 
