@@ -90,7 +90,7 @@ namespace GalbeRo.MapProviders
             }
             string resultStr = result.ToString();
             // This address uses zoom itself for the level, not 7 + zoom.
-            var re = string.Format(@"http://www.sngdt.gov.cn/map//images/Final/{0}/{1}/{2}/{3}_{1}_{2}_c31.png", resultStr[resultStr.Length - 1] + resultStr[resultStr.Length - 3], resultStr[resultStr.Length - 3], zoom, resultStr);
+            var re = string.Format(@"http://www.sngdt.gov.cn/map//images/Final/{0}/{1}/{2}/{3}_{1}_{2}_c31.png", resultStr[resultStr.Length - 1].ToString() + resultStr[Math.Max(0, resultStr.Length - 3)], resultStr[Math.Max(0, resultStr.Length - 3)], zoom, resultStr);
 
             return re;
 
