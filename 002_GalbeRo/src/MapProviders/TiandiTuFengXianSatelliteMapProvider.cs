@@ -35,9 +35,9 @@ namespace GalbeRo.MapProviders
         /// </summary>
         static TiandiTuFengXianSatelliteMapProvider()
         {
-            UrlFormat = "http://t{5}.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=fengxian_img&STYLE=fengxian_img&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={3}&TILEROW={4}&TILEMATRIX={2}";
-            SecureUrlFormat1 = "http://api.tianditu.com/fengxian_img/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=fengxian_img&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={2}&TILEROW={3}&TILEMATRIX={1}";
-            SecureUrlFormat2 = "http://api.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=fengxian_img&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={2}&TILEROW={3}&TILEMATRIX={1}";
+            UrlFormat = "http://t{3}.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=fengxian_img&STYLE=fengxian_img&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
+            SecureUrlFormat1 = "http://api.tianditu.com/fengxian_img/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=fengxian_img&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
+            SecureUrlFormat2 = "http://api.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=fengxian_img&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
             Instance = new TiandiTuFengXianSatelliteMapProvider();
         }
 
