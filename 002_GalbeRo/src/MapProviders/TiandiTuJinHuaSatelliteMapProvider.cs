@@ -69,7 +69,7 @@ namespace GalbeRo.MapProviders
             // the < 15 test first would not change results, since the bands do not overlap.
             if (zoom >= 18) 
             {
-                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             else if(zoom<15)
             {
@@ -79,7 +79,7 @@ namespace GalbeRo.MapProviders
             }
             else
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             return GetTileImageUsingHttp(url, "");
         }
