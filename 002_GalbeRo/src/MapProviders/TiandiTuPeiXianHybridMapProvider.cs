@@ -21,7 +21,7 @@ namespace GalbeRo.MapProviders
         static TiandiTuPeiXianHybridMapProvider()
         {
             UrlFormat = @"http://t{3}.tianditu.cn/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&LAYER=img&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}&tk=YOUR_TIANDITU_KEY";
-            SecureUrlFormat1 = @"http://t0.tianditu.cn/cia_w/wmts?tk=YOUR_TIANDITU_KEY&Layer=point&style=default&tilematrixset=w&Service=WMTS&Request=GetTile&Version=1.0.0&Format=tiles&TileMatrix={0}&TileRow={2}&TileCol={1}";
+            SecureUrlFormat1 = @"http://t0.tianditu.cn/cia_c/wmts?tk=YOUR_TIANDITU_KEY&Layer=point&style=default&tilematrixset=c&Service=WMTS&Request=GetTile&Version=1.0.0&Format=tiles&TileMatrix={0}&TileRow={2}&TileCol={1}";
             SecureUrlFormat2= @"http://t0.tianditu.cn/cia_c/wmts?tk=YOUR_TIANDITU_KEY&Layer=point&style=default&tilematrixset=c&Service=WMTS&Request=GetTile&Version=1.0.0&Format=tiles&TileMatrix={0}&TileRow={2}&TileCol={1}";
             // Created after the patterns are set, so an instance never sees an unset pattern.
             Instance = new TiandiTuPeiXianHybridMapProvider();
@@ -69,8 +69,8 @@ namespace GalbeRo.MapProviders
             var serverNum = GalbeRoProvider.GetServerNum(pos, 7);
             url = string.Format(UrlFormat, zoom, pos.X, pos.Y, serverNum);
 
-            // Below 15 the base pattern applies. Zoom 15 to 17 uses the tilematrixset w pattern,
-            // and 18 and above uses the tilematrixset c pattern. Both use layer point on host t0
+            // Below 15 the base pattern applies. Zoom 15 to 17 uses the first tilematrixset c pattern,
+            // and 18 and above uses the second tilematrixset c pattern. Both use layer point on host t0
             // and take {0} as the zoom, {1} as the column and {2} as the row.
             if (zoom >= 15 && zoom <= 17)
             {
