@@ -22,7 +22,7 @@ namespace GalbeRo.MapProviders
         {
             UrlFormat = @"http://t{3}.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&LAYER=img&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}&tk=YOUR_TIANDITU_KEY";
             SecureUrlFormat1 = @"http://t0.tianditu.com/DataServer?T=img_c&x={1}&y={2}&l={0}&tk=YOUR_TIANDITU_KEY";
-            SecureUrlFormat2 = @"http://t0.tianditu.com/img_w/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&STYLE=default&TILEMATRIXSET=w&FORMAT=tiles&LAYER=img&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}&tk=YOUR_TIANDITU_KEY";
+            SecureUrlFormat2 = @"http://t0.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&LAYER=img&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}&tk=YOUR_TIANDITU_KEY";
             // Instance is created only after all three patterns are assigned, because a new
             // instance may build addresses at once.
             Instance = new TiandiTuPiZhouHybridMapProvider();
