@@ -9,13 +9,13 @@ namespace GalbeRo.MapProviders
     {
         public static readonly TiandiTuPiZhouSatelliteMapProvider Instance;
         /// <summary>
-        /// {1} is the TileMatrix (zoom), {2} is TileRow and {3} is TileCol. These receive zoom, X
-        /// and Y in that order.
+        /// {0} is the server number, {1} is the TileMatrix (zoom), {2} is TileRow (Y) and {3} is
+        /// TileCol (X).
         /// </summary>
         public static string UrlFormat = "http://t{0}.tianditu.com/img_w/wmts?tk=YOUR_TIANDITU_KEY&service=wmts&request=GetTile&version=1.0.0&LAYER=img&tileMatrixSet=w&TileMatrix={1}&TileRow={2}&TileCol={3}&style=default&format=tiles";
 
         public static string SecureUrlFormat1 = "http://t4.tianditu.gov.cn/DataServer?T=img_w&x={1}&y={2}&l={0}";
-        public static string SecureUrlFormat2 = "http://t5.tianditu.gov.cn/DataServer?T=ibo_w&x={1}&y={2}&l={0}";
+        public static string SecureUrlFormat2 = "http://t5.tianditu.gov.cn/DataServer?T=ibo_c&x={1}&y={2}&l={0}";
 
         static TiandiTuPiZhouSatelliteMapProvider()
         {
@@ -57,11 +57,11 @@ namespace GalbeRo.MapProviders
 
             if (!SecureProtocol)
             {
-                // This is the default address for zooms outside 15 to 20. The server number passed
-                // as the fourth argument has no placeholder in UrlFormat.
-                url = string.Format(UrlFormat, zoom, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
+                // This is the default address for zooms outside 15 to 20. The server number fills
+                // the host placeholder in UrlFormat.
+                url = string.Format(UrlFormat, GalbeRoProvider.GetServerNum(pos, 7), zoom, pos.Y, pos.X);
 
-                // Zooms 15 to 17 use the img_w DataServer layer, and zooms 18 to 20 use the ibo_w
+                // Zooms 15 to 17 use the img_w DataServer layer, and zooms 18 to 20 use the ibo_c
                 // layer.
                 if (zoom >= 15 && zoom <= 17)
                 {
