@@ -62,6 +62,7 @@ namespace GalbeRo.MapProviders
                 layer.Substring(0, layer.Length - 2),
                 layer.Substring(layer.Length - 1),
                 zoom,
+                zoom,
                 pos.Y,
                 pos.X);
 
