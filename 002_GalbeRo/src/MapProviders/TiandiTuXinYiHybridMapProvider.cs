@@ -87,11 +87,11 @@ namespace GalbeRo.MapProviders
             // format, and 15 to 17 use the first. Below 15 the default address is kept.
             if (zoom > 17)
             {
-                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             else if (zoom >= 15)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             return GetTileImageUsingHttp(url, "");
         }
