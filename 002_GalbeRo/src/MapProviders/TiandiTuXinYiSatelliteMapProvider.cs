@@ -14,7 +14,7 @@ namespace GalbeRo.MapProviders
 
         public static string UrlFormat = @"http://t{3}.tianditu.gov.cn/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&tk=YOUR_TIANDITU_KEY&VERSION=1.0.0&LAYER=cia&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
 
-        public static string SecureUrlFormat1 = @"http://mt{1}.google.com/vt/lyrs=m@133&hl=zh-CN&gl=cn&x={0}&y={1}&z={2}&s=Galile";
+        public static string SecureUrlFormat1 = @"http://mt0.google.com/vt/lyrs=m@133&hl=zh-CN&gl=cn&x={0}&y={1}&z={2}&s=Galile";
         public static string SecureUrlFormat2 = @"http://t0.tianditu.gov.cn/DataServer?T=yx_w&x={1}&y={2}&l={0}&tk=YOUR_TIANDITU_KEY";
 
 
@@ -82,7 +82,7 @@ namespace GalbeRo.MapProviders
             // cases.
             if (zoom >= 15 && zoom <= 17)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, pos.X, pos.Y, zoom);
             }
             else if (zoom >= 18 && zoom <= 20)
             {
