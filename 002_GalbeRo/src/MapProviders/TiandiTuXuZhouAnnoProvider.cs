@@ -63,12 +63,12 @@ namespace GalbeRo.MapProviders
             // branch takes over, and below 15 the first address is kept.
             if (zoom >= 15 && zoom <= 17)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             else if (zoom > 17)
             {
                 // From zoom 18 up, the cva_w layer is requested, with the level unshifted.
-                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             return GetTileImageUsingHttp(url, "");
         }
