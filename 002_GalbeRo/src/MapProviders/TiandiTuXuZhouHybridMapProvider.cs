@@ -69,13 +69,13 @@ namespace GalbeRo.MapProviders
             url = string.Format(UrlFormat, zoom, pos.X, pos.Y, serverNum);
 
             // Zoom picks the pattern. Below 15 the base pattern stays. Zoom 15 to 17 uses the
-            // first secure pattern, and 18 and above uses the second. The secure patterns get no
-            // server number.
-            if (zoom >= 15 && zoom <= 17)
+            // first secure pattern, and 18 and above uses the second, each only when it is set.
+            // The secure patterns get no server number.
+            if (zoom >= 15 && zoom <= 17 && SecureUrlFormat1 != null)
             {
                 url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
             }
-            else if (zoom >= 18)
+            else if (zoom >= 18 && SecureUrlFormat2 != null)
             {
                 url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
             }
