@@ -19,8 +19,8 @@ namespace GalbeRo.MapProviders
         {
             // Both templates are set before Instance is created, so the instance never sees them
             // unassigned.
-            UrlFormat = "zj.tiditu.cn/zjjzditu/services/hq/MapServer/tile/{0}/{2}/{1}.jpg";
-            SecureUrlFormat1 = "tile.zjditu.cn/zjjzditu/services/hq/MapServer/tile/{0}/{2}/{1}.jpg";
+            UrlFormat = "http://zj.tiditu.cn/zjjzditu/services/hq/MapServer/tile/{0}/{2}/{1}.jpg";
+            SecureUrlFormat1 = "http://tile.zjditu.cn/zjjzditu/services/hq/MapServer/tile/{0}/{2}/{1}.jpg";
             Instance = new TiandiTuZheJiangMapProviderWithAnno();
         }
 
