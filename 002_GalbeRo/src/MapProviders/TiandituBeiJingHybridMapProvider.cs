@@ -58,7 +58,7 @@ namespace GalbeRo.MapProviders
             // The split is at 15, so zoom 14 still takes the short pattern.
             if (zoom >= 15)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             else 
             {
