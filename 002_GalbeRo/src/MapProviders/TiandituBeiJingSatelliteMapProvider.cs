@@ -18,9 +18,8 @@ namespace GalbeRo.MapProviders
         {
             // {3} is the server number. In this template pos.X fills x and pos.Y fills y.
             UrlFormat = "http://t{3}.tianditu.cn/DataServer?T=sat_w&x={1}&y={2}&l={0}";
-            // Unlike UrlFormat, this template swaps the coordinates: pos.Y fills x and pos.X fills
-            // y.
-            SecureUrlFormat1 = "https://t1.tianditu.cn/DataServer?T=sat_w&x={2}&y={1}&l={0}";
+            // Like UrlFormat, this template fills x with pos.X and y with pos.Y.
+            SecureUrlFormat1 = "https://t1.tianditu.cn/DataServer?T=sat_w&x={1}&y={2}&l={0}";
             Instance = new TiandituBeiJingSatelliteMapProvider();
         }
 
