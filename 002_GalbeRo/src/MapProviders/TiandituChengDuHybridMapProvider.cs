@@ -76,7 +76,7 @@ namespace GalbeRo.MapProviders
              }
              else
              {
-                 url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                 url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
              }
             return GetTileImageUsingHttp(url, "");
         }
