@@ -58,7 +58,7 @@ namespace GalbeRo.MapProviders
             // unshifted.
             if (zoom >8)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             return GetTileImageUsingHttp(url, "");
         }
