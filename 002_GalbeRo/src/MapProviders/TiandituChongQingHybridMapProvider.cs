@@ -91,7 +91,7 @@ namespace GalbeRo.MapProviders
             // Above zoom 6 the server's matrix level is one lower than the map zoom. For example,
             // zoom 10 requests TILEMATRIX 9.
             if (zoom > 6)
-                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y, "", GetServerNum(pos, 7));
             return GetTileImageUsingHttp(url, "");
         }
     }
