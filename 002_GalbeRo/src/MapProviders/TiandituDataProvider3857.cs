@@ -64,7 +64,7 @@ namespace GalbeRo.MapProviders
 
             if (SecureProtocol)
             {
-                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
             }
             else
             {
@@ -75,7 +75,7 @@ namespace GalbeRo.MapProviders
                 }
                 else
                 {
-                    url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y);
+                    url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
                 }
             }
 
@@ -155,7 +155,7 @@ namespace GalbeRo.MapProviders
             }
             else
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
             }
 
             return GetTileImageUsingHttp(url, "");
