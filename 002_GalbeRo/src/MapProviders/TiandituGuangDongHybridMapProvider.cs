@@ -24,8 +24,8 @@ namespace GalbeRo.MapProviders
         /// </summary>
         static TiandituGuangDongHybridMapProvider()
         {
-            UrlFormat = "http://t{5}.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=img_c&STYLE=img_c&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={3}&TILEROW={4}&TILEMATRIX={2}";
-            SecureUrlFormat1 = "http://api.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=img_c&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={2}&TILEROW={3}&TILEMATRIX={1}";
+            UrlFormat = "http://t{3}.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=img_c&STYLE=img_c&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
+            SecureUrlFormat1 = "http://api.tianditu.com/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&VERSION=1.0.0&LAYER=img_c&STYLE=default&TILEMATRIXSET=c&FORMAT=tiles&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
             Instance = new TiandituGuangDongHybridMapProvider();
         }
 
