@@ -31,7 +31,7 @@ namespace GalbeRo.MapProviders
         {
             UrlFormat = "http://mapservice.gtimg.com/maptilesv2/?mapstyle=white&x={1}&y={2}&z={0}&from=sp.lpmtsp&datatype=sat";
 
-            SecureUrlFormat1 = "http{3}://mapservice.gtimg.com/maptilesv2/?mapstyle=white&x={1}&y={2}&z={0}&from=sp.lpmtsp&datatype=sat";
+            SecureUrlFormat1 = "http://mapservice.gtimg.com/maptilesv2/?mapstyle=white&x={1}&y={2}&z={0}&from=sp.lpmtsp&datatype=sat";
 
             Instance = new TiandituGuangDongSatelliteMapProvider();
         }
