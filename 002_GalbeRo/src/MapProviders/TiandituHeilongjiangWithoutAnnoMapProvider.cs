@@ -73,13 +73,13 @@ namespace GalbeRo.MapProviders
 
             if (SecureProtocol)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
             }
             else
             {
                 if (zoom >= 6 && zoom <= 8)
                 {
-                    url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                    url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, GalbeRoProvider.GetServerNum(pos, 7));
                 }
                 else
                 {
