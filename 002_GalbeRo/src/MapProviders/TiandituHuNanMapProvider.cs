@@ -67,13 +67,13 @@ namespace GalbeRo.MapProviders
             if (zoom >= 7)
             {
                 // The server level is one below the map zoom, so zoom 10 asks for l=9.
-                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             if (zoom >= 18)
             {
                 // From zoom 18 up, this replaces the level-shifted address above, and the level is
                 // passed unshifted.
-                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             return GetTileImageUsingHttp(url, "");
         }

@@ -69,7 +69,7 @@ namespace GalbeRo.MapProviders
             // l=14. Zooms below 15 use UrlFormat.
             if (zoom >= 15)
             {               
-                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y, GetServerNum(pos, 7));
             }
 
             return GetTileImageUsingHttp(url, "");
