@@ -73,13 +73,13 @@ namespace GalbeRo.MapProviders
             // and the top levels would then get the shifted level.
             if (zoom >= 18)
             {              
-                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             else if (zoom >= 7)
             {
                 // From zoom 7 to 17 the requested level is one below the map zoom. For example,
                 // map zoom 10 asks for level 9 with the same X and Y.
-                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom - 1, pos.X, pos.Y, GetServerNum(pos, 7));
             }
             else
             {
