@@ -24,10 +24,10 @@ namespace GalbeRo.MapProviders
         /// </summary>
         static TiandituShanDongSatelliteMapProvider()
         {
-            // Format index {2} lands in the level slot and {0} in the column slot. GetTileImage
+            // Format index {0} lands in the level slot, {2} in the row slot and {1} in the column slot. GetTileImage
             // passes zoom as {0}, pos.X as {1} and pos.Y as {2}, so the path comes out as
-            // pos.Y/pos.X/zoom.
-            UrlFormat = "http://222.132.6.100:90/arcgis/rest/services/SDLocalImage/MapServer/tile/{2}/{1}/{0}";
+            // zoom/pos.Y/pos.X.
+            UrlFormat = "http://222.132.6.100:90/arcgis/rest/services/SDLocalImage/MapServer/tile/{0}/{2}/{1}";
 
             Instance = new TiandituShanDongSatelliteMapProvider();
         }
