@@ -13,7 +13,7 @@ namespace GalbeRo.MapProviders
         /// </summary>
         public static readonly TiandituXinJiangMapProvider Instance = new TiandituXinJiangMapProvider();
 
-        public static string UrlFormat = "http://t{3}.tianditu.com/img_c/wmts?Service=WMTS&Version=1.0.0&Request=GetTile&Tilematrix={0}&Layer=img&Style=default&Format=tiles&TileMatrixSet=w&TileCol={1}&TileRow={2}&tk=YOUR_TIANDITU_KEY";
+        public static string UrlFormat = "http://t{3}.tianditu.com/img_c/wmts?Service=WMTS&Version=1.0.0&Request=GetTile&Tilematrix={0}&Layer=img&Style=default&Format=tiles&TileMatrixSet=c&TileCol={1}&TileRow={2}&tk=YOUR_TIANDITU_KEY";
         /// <summary>
         /// Column and row are placed in reverse order here, TILEROW={2} before TILECOL={1}, but the
         /// argument positions still match the primary format.
