@@ -61,10 +61,9 @@ namespace GalbeRo.MapProviders
             if( Capabilities == null )
                 return null; 
 
-            // Only placeholders 0 to 2 appear, so the zoom, x and y land in l, x and y; the later
-            // arguments are never read, though computing the tile matrix identifier still indexes
-            // by zoom.
-            string url = string.Format( @"http://t4.tianditu.gov.cn/DataServer?T=img_c&x={1}&y={2}&l={0}", WMTSUrl, @"tk=YOUR_TIANDITU_TOKEN",  @"&tilematrixset=", Capabilities.Contents.Layers[ 0 ].TileMatrixSetLinks[ 0 ].TileMatrixSet.TileMatrixs[ zoom ].Identifier, pos.X, pos.Y);
+            // Only placeholders 3 to 5 appear, so the tile matrix identifier for the zoom, x and y
+            // land in l, x and y; the earlier arguments are never read.
+            string url = string.Format( @"http://t4.tianditu.gov.cn/DataServer?T=img_c&x={4}&y={5}&l={3}", WMTSUrl, @"tk=YOUR_TIANDITU_TOKEN",  @"&tilematrixset=", Capabilities.Contents.Layers[ 0 ].TileMatrixSetLinks[ 0 ].TileMatrixSet.TileMatrixs[ zoom ].Identifier, pos.X, pos.Y);
 
             return GetTileImageUsingHttp( url, "" );
         }
