@@ -12,7 +12,7 @@ namespace GalbeRo.MapProviders
     {
         public static readonly TiandituYunNanNoAnnoMapProvider Instance;
 
-        public static string UrlFormat = @"http://t{3}.tianditu.gov.cn/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&tk=YOUR_TIANDITU_KEY&VERSION=1.0.0&LAYER={1}&STYLE=default&TILEMATRIXSET=c&FORMAT=image/png&TILECOL={2}&TILEROW={3}&TILEMATRIX={0}";
+        public static string UrlFormat = @"http://t{3}.tianditu.gov.cn/img_c/wmts?SERVICE=WMTS&REQUEST=GetTile&tk=YOUR_TIANDITU_KEY&VERSION=1.0.0&LAYER=img&STYLE=default&TILEMATRIXSET=c&FORMAT=image/png&TILECOL={1}&TILEROW={2}&TILEMATRIX={0}";
 
         public static string SecureUrlFormat1 = @"http://ecn.t{0}.tiles.virtualearth.net/tiles/r{0}.jpeg?g=173&n=z";
         
