@@ -86,7 +86,7 @@ namespace GalbeRo.MapProviders
             // Both bounds are inclusive. Zoom 14 and zoom 18 keep the default address.
             if (zoom >= 15 && zoom <= 17)
             {
-                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y, "s");
             }
 
             return GetTileImageUsingHttp(url, "");
