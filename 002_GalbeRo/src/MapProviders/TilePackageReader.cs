@@ -290,9 +290,8 @@ namespace GalbeRo.MapProviders
                 this.key = name;
                 this.x = name.Substring(1, 2);
                 this.z = name.Substring(3, 4);
-                // Here y is parsed as decimal, whereas Filenames parses the same characters as
-                // hex.
-                this.y = Convert.ToInt64(name.Substring(7, 3));
+                // Here y is parsed as hex, as Filenames parses the same characters.
+                this.y = Convert.ToInt64(name.Substring(7, 3), 0x10);
             }
         }
     }
