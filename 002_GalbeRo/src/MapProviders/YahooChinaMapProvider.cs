@@ -6,7 +6,7 @@ namespace GalbeRo.MapProviders
         public static readonly YahooChinaMapProvider Instance;
         public string Version;
 
-        private readonly Guid id = Guid.NewGuid();
+        private readonly Guid id = new Guid("A40A4B2D-65C6-5E92-CB5A-2B432CC7C9D0");
         private readonly string name = "YahooChinaMap";
         private readonly string cnname = "雅虎中国地图";
         static readonly string urlFormat;
