@@ -87,8 +87,9 @@ namespace GalbeRo.Network
             // follows.
             bytes.AddRange(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)Querys.Count)));
             bytes.AddRange(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)ResouceRecords.Count)));
-            bytes.AddRange(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(授权资源记录数)));
-            bytes.AddRange(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(额外资源记录数)));
+            // No authority or additional records are written, so those counts are zero.
+            bytes.AddRange(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)0)));
+            bytes.AddRange(BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)0)));
 
             for (int i = 0; i < Querys.Count; i++)
             {
