@@ -34,26 +34,46 @@ namespace GalbeRo.Network
 					EndPoint client = DNSServer;
 					int read = this.socket.ReceiveFrom(buff, ref client);
 					string queryid = BitConverter.ToString(buff, 0, read);
-					if (!this.cache.ContainsKey(queryid))
+					bool cached;
+					lock (this.cache)
+					{
+						cached = this.cache.ContainsKey(queryid);
+					}
+					if (!cached)
 					{
 						this.taskFactory.StartNew(delegate
 						{
 							using (Socket server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
 							{
 								server.SendTo(buff, 0, read, SocketFlags.None, DNSServer);
-								int length = server.Receive(buff, SocketFlags.None);
-								byte[] answer = new byte[length];
-								Array.Copy(buff, answer, length);
-								if (!this.cache.ContainsKey(queryid))
+								byte[] reply = new byte[1024];
+								EndPoint from;
+								int length;
+								do
 								{
-									this.cache.Add(queryid, answer);
+									from = new IPEndPoint(IPAddress.Any, 0);
+									length = server.ReceiveFrom(reply, ref from);
+								}
+								while (!from.Equals(DNSServer) || length < 2 || reply[0] != buff[0] || reply[1] != buff[1]);
+								byte[] answer = new byte[length];
+								Array.Copy(reply, answer, length);
+								lock (this.cache)
+								{
+									if (!this.cache.ContainsKey(queryid))
+									{
+										this.cache.Add(queryid, answer);
+									}
 								}
 								this.socket.SendTo(answer, client);
 							}
 						});
 						continue;
 					}
-					byte[] bytes = this.cache[queryid];
+					byte[] bytes;
+					lock (this.cache)
+					{
+						bytes = this.cache[queryid];
+					}
 					bytes[0] = buff[0];
 					bytes[1] = buff[1];
 					this.socket.SendTo(bytes, client);
