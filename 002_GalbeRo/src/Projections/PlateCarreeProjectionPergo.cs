@@ -70,7 +70,6 @@ namespace GalbeRo.Projections
 		public override PointLatLng FromPixelToLatLng(long x, long y, int zoom)
 		{
 			double lat = MaxLatitude - (double)y / Math.Pow(2.0, zoom) * 180.0;
-			lat = (4.0 * Math.Atan(Math.Pow(Math.E, lat * 6.283185307179586 / 360.0)) - 6.283185307179586) * 180.0 / 6.283185307179586;
 			PointLatLng result = default(PointLatLng);
 			result.Lat = lat;
 			// Only latitude is clipped, so x outside 0..2^zoom gives a longitude beyond ±180.
