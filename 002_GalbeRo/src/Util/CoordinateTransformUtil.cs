@@ -196,8 +196,8 @@ namespace GalbeRo.Util
             // gives 30 + (15 + 36/60)/60 = 30.26. Fewer than three dot-separated parts throws.
             string[] str = value.Split('.');
             tDegree = int.Parse(str[0].Substring(0, str[0].Length - 1));
-            tMinute = int.Parse(str[1]);
-            tSecond = double.Parse(str[2].Substring(0, str[2].Length - 2));
+            tMinute = int.Parse(str[1].Substring(0, str[1].Length - 1));
+            tSecond = double.Parse(str[2].Substring(0, str[2].Length - 3));
 
             // Only E or N counts as positive; any other final character, including a missing
             // letter, makes the value negative.
