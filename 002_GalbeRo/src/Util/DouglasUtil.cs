@@ -79,7 +79,7 @@ namespace GalbeRo.Util
                     Compress(from, this.Points[index]);
                 }
 
-                if (this.Points[index].State != "pass" && this.Points[index].State != "remove")
+                if (this.Points[index].State == "pass")
                 {
                     this.Points[index].State = "pass";
                     Compress(this.Points[index], to);
