@@ -118,9 +118,8 @@ namespace GalbeRo.Util
         /// <param name="filePath">路径</param>
         public static void WriteToFile(IWorkbook workBook, string filePath)
         {
-            // OpenOrCreate does not truncate, so an existing longer file keeps its trailing bytes
-            // after the new content.
-            var writeStream = System.IO.File.Open(filePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
+            // Create truncates an existing file, so no older bytes remain after the new content.
+            var writeStream = System.IO.File.Open(filePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
 
             if (workBook != null)
                 workBook.Write(writeStream);
@@ -156,21 +155,22 @@ namespace GalbeRo.Util
                     #region 解析属性名称
                     for (short i = 0; i < property.Cells.Count; i++)
                     {
+                        var col = (short)property.Cells[i].ColumnIndex;
                         var pname = property.Cells[i].ToString();
                         if (pname == string.Empty)
                             continue;
                         // The longitude and latitude columns are left out of the properties even
                         // when they have titles.
-                        if (xIndex == i || yIndex == i)
+                        if (xIndex == col || yIndex == col)
                             continue;
                         var final = pname.ToLower();
                         // Any header beginning with "name" in any letter case, or with "名称", is
                         // stored under the single title "名称"; a second such column would throw on
                         // the duplicate key.
                         if (final.StartsWith("name") || final.StartsWith("名称"))
-                            propIndex.Add(i, "名称");
+                            propIndex.Add(col, "名称");
                         else
-                            propIndex.Add(i, pname);
+                            propIndex.Add(col, pname);
                     }
                     #endregion
                 }
