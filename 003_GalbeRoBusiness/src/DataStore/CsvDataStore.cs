@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using GalbeRo.CommonTypes;
@@ -26,7 +27,7 @@ namespace GalbeRo.Business.DataStore
         {
             // false overwrites any existing file.
             _sw = new StreamWriter(_mPath, false, Encoding.UTF8);
-            var str = _mDownloadDataType == DownloadDataType.Elevation ? "X,Y,Z" : "WKT";
+            var str = _mDownloadDataType == DownloadDataType.Elevation ? "X,Y,Z" : "Type,Height,WKT";
             _sw.Write("{0}\r\n", str);
             erroMessage = string.Empty;
             return true;
@@ -34,9 +35,9 @@ namespace GalbeRo.Business.DataStore
 
         public void StoreElevation(ElevationItem item)
         {
-            // Values use the current culture, so a decimal comma would split a number into two
+            // Values use the invariant culture, so a decimal comma cannot split a number into two
             // columns.
-            _sw.Write("{0},{1},{2}\r\n", item.X, item.Y, item.Z);
+            _sw.Write(string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}\r\n", item.X, item.Y, item.Z));
         }
 
         public void StoreBuilding(BuildingItem item)
@@ -45,7 +46,7 @@ namespace GalbeRo.Business.DataStore
             var values = feature.Geo2wkT();
             // Empty WKT skips the row.
             if (!string.IsNullOrEmpty(values))
-                _sw.Write("{0},{1},{2}\r\n", feature.GeometryType, item.Height, values);
+                _sw.Write(string.Format(CultureInfo.InvariantCulture, "{0},{1},\"{2}\"\r\n", feature.GeometryType, item.Height, values));
         }
 
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 namespace GalbeRo.Business.GoogleEarth
 {
@@ -34,7 +35,7 @@ namespace GalbeRo.Business.GoogleEarth
 		/// 数据存储
 		/// </summary>
 		public void Storage(ElevationItem item){
-			writer.WriteLine("{0},{1},{2}",item.X,item.Y,item.Z);
+			writer.WriteLine(string.Format(CultureInfo.InvariantCulture,"{0},{1},{2}",item.X,item.Y,item.Z));
 		}
 		/// <summary>
 		/// 释放资源
