@@ -149,7 +149,7 @@ namespace GalbeRo.Business.DataStore
             // Layer is synced before the data source so pending features reach the file.
             if (_lyr != null) _lyr.SyncToDisk();
             if (_drv != null) _drv.Dispose();
-            if (_ds != null) _ds.SyncToDisk();
+            if (_ds != null) { _ds.SyncToDisk(); _ds.Dispose(); }
         }
 
         private void ReadCssFile()
