@@ -126,11 +126,11 @@ namespace GalbeRo.Business.Download
         /// <returns></returns>
         public bool GreaterThan(DownloadTile tile)
         {
-            // Unlike LessThan, this compares X directly with no wrap-around handling, so the two
-            // methods can disagree for tiles far apart.
+            // Mirrors LessThan with the same wrap-around handling, so the two methods agree for
+            // tiles far apart.
             if (tile.Z == this.Z)
             {
-                if (this.X > tile.X)
+                if (tile.LessThan(this))
                 {
                     return true;
                 }
