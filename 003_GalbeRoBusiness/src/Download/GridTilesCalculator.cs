@@ -90,6 +90,7 @@ namespace GalbeRo.Business.Download
                 for (long i = LTTile.Y; i <= RBTile.Y; i++)
                 {
                     List<TileSegment> TileSegments = CaculateRowTiles(task, i, z);
+                    TileSegments.Add(new TileSegment { Row = i, StartColumn = LTTile.X, EndColumn = RBTile.X });
                     if (task.StoringMode == DownloadStoringMode.eStoringModeImage)
                     {
                         levelTM.Add(TileSegments);
