@@ -49,7 +49,7 @@ namespace GalbeRo.Business.Download
 
         /// <summary>
         /// Returns the tile for an index inside the first segment whose Start..End range holds it.
-        /// The tile is built from segment.Start + index, not index - Start. An index outside every
+        /// The tile is built from the index itself, which already includes Start. An index outside every
         /// segment yields EndTile.
         /// </summary>
         public DownloadTile GetTile(long index)
@@ -60,7 +60,7 @@ namespace GalbeRo.Business.Download
                 segment = TileSegments[i];
                 if (segment.Start <= index && segment.End >= index)
                 {
-                    return new DownloadTile(segment.Level, segment.Start + index);
+                    return new DownloadTile(segment.Level, index);
                 }
             }
             return EndTile;
