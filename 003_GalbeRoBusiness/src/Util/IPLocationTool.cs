@@ -94,7 +94,7 @@ namespace GalbeRo.Business.Util
                 Stream streamReceive = request.GetResponse().GetResponseStream();
                 StreamReader reader = new StreamReader(streamReceive, Encoding.Default);
                 string result = reader.ReadToEnd();
-                int start = result.IndexOf("<strong>") + 9;
+                int start = result.IndexOf("<strong>") + 8;
                 int end = result.IndexOf("</strong>", start);
                 AddressIP = result.Substring(start, end - start);
                 reader.Close();
