@@ -15,7 +15,7 @@ namespace GalbeRo.Business.Util
 				string ThisAssembly = Assembly.GetExecutingAssembly().FullName;
 				Type typeToDeserialize=null;
 				//对站点进行序列化中
-				if (typeName.Contains("SharpKml"))
+				if (typeName.Contains("SharpKml") && !typeName.Contains("SharpKml.Dom"))
 				{
 					typeName=typeName.Replace("SharpKml","SharpKml.Dom");
 				}
