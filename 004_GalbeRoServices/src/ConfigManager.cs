@@ -328,11 +328,11 @@ namespace GalbeRo.Services
                 Monitor.Enter(syncRoot, ref lockTaken);
                 // Returns null for an absent setting. The query is run twice, both times under the
                 // lock.
-                if (settingAndComponents.SelectSingleNode("//services/setting[name=" + ToXPathLiteral(settingName) + "]") == null)
+                if (settingAndComponents.SelectSingleNode("//services/settings/setting[name=" + ToXPathLiteral(settingName) + "]") == null)
                 {
                     return null;
                 }
-                innerText = settingAndComponents.SelectSingleNode("//services/setting[name=" + ToXPathLiteral(settingName) + "]").SelectSingleNode("value").InnerText;
+                innerText = settingAndComponents.SelectSingleNode("//services/settings/setting[name=" + ToXPathLiteral(settingName) + "]").SelectSingleNode("value").InnerText;
             }
             finally
             {
@@ -349,10 +349,9 @@ namespace GalbeRo.Services
             try
             {
                 Monitor.Enter(syncRoot, ref lockTaken);
-                // Existence is checked under //services/setting, but new settings are appended
-                // under //services/settings, so a setting added here is not found by this query
-                // afterwards. The change is not saved to the config file.
-                if (settingAndComponents.SelectSingleNode("//services/setting[name=" + ToXPathLiteral(settingName) + "]") == null)
+                // Existence is checked under //services/settings, where new settings are appended,
+                // so this query finds them afterwards. The change is saved to the config file.
+                if (settingAndComponents.SelectSingleNode("//services/settings/setting[name=" + ToXPathLiteral(settingName) + "]") == null)
                 {
                     XmlNode node = settingAndComponents.CreateElement("setting");
                     node.AppendChild(settingAndComponents.CreateElement("name")).AppendChild(settingAndComponents.CreateTextNode(settingName));
@@ -363,8 +362,9 @@ namespace GalbeRo.Services
                 {
                     // Replaces the value text in place. InnerText assignment drops any child
                     // markup of the value element.
-                    settingAndComponents.SelectSingleNode("//services/setting[name=" + ToXPathLiteral(settingName) + "]").SelectSingleNode("value").InnerText = value;
+                    settingAndComponents.SelectSingleNode("//services/settings/setting[name=" + ToXPathLiteral(settingName) + "]").SelectSingleNode("value").InnerText = value;
                 }
+                settingAndComponents.Save(GalbeRoCoreWSConfig.ConfigFile);
             }
             finally
             {
