@@ -60,16 +60,13 @@ namespace GalbeRo.Services.Interfaces.WMTS
                         // The suffix makes a failed capabilities document and a good one use
                         // different cache keys.
                         cachedKey += (cap == null) ? "-error" : "-ignore";
-                        proccessGetCapabilities(Params, XmlStreamAssembler.ToStream(cap));
-                        break;
+                        return proccessGetCapabilities(Params, XmlStreamAssembler.ToStream(cap));
                     }
                 default:
                     {
                         return BadRequestResponse("RequestNotSupported","Operation is not supported, supported operations: GetTile|GetCapabilities");
                     }
             }
-
-            return null;
         }
 
         public Stream RestfullGetCapabilities(string version)
@@ -80,9 +77,7 @@ namespace GalbeRo.Services.Interfaces.WMTS
 
             var cap = RequestGetCapabilitiesOperation(HttpContext.Current.Request.Url, XDocument.Load(RequestParamsDictionaryPhysicalPath["getcapabilities"]), Params.SelectedLayer.Equals("all"), ServiceProperties, Params.FormatParam.Equals("image/jpeg", StringComparison.OrdinalIgnoreCase));
             cachedKey += (cap == null) ? "-error" : "-ignore";
-            proccessGetCapabilities(Params, XmlStreamAssembler.ToStream(cap));
-
-            return null;
+            return proccessGetCapabilities(Params, XmlStreamAssembler.ToStream(cap));
         }
 
         public Stream RestfullGetTile(string layer, string style, string tileMatrixSet,
@@ -149,6 +144,10 @@ namespace GalbeRo.Services.Interfaces.WMTS
             String cachedKey = "WMTS_" + Params.Operation + "_" + String.Join("_", parametersDict.Select(s => s.Key + "=" + s.Value.Trim()));
 
             Stream responseStream = ContainerCache.OutputCache.Fetch(cachedKey) as Stream;
+            if (responseStream is MemoryStream)
+            {
+                responseStream = new MemoryStream(((MemoryStream)responseStream).ToArray());
+            }
             if (responseStream == null)
             {
                 // When the format holds a ';', only the part after the last ';' is kept, so
