@@ -95,7 +95,7 @@ namespace GalbeRo.WindowsForms.Markers
                                     LocalPosition.Y -= 32;
                                     g.DrawImage(GalbeRoResource.iLobby, LocalPosition);
                                     LocalPosition.X += 32;
-                                    LocalPosition.Y += 64;
+                                    LocalPosition.Y += 32;
                                 }
                                 catch
                                 {}
@@ -107,7 +107,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iCnpro, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "visai":
@@ -116,7 +116,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iVisai, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "nort_photon":
@@ -125,7 +125,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iNort_photon, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "redcube":
@@ -134,7 +134,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iRedcube, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "ecotel":
@@ -143,7 +143,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iEcotel, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "gasstation":
@@ -152,7 +152,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iGasstation, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "globuscom":
@@ -161,7 +161,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iGlobuscom, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "eurotransstroi":
@@ -170,7 +170,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iEurotransstroi, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "euroazstroy":
@@ -179,7 +179,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iEuroazstroy, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "azrastroy":
@@ -188,7 +188,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iAzrastroy, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             case "vera":
@@ -197,7 +197,7 @@ namespace GalbeRo.WindowsForms.Markers
                                 LocalPosition.Y -= 32;
                                 g.DrawImage(GalbeRoResource.iVera, LocalPosition);
                                 LocalPosition.X += 32;
-                                LocalPosition.Y += 64;
+                                LocalPosition.Y += 32;
                                 break;
                             }
                             default:
@@ -210,7 +210,7 @@ namespace GalbeRo.WindowsForms.Markers
                                     LocalPosition.Y -= 32;
                                     g.DrawImage(GalbeRoResource.iPosition, LocalPosition);
                                     LocalPosition.X += 32;
-                                    LocalPosition.Y += 64;
+                                    LocalPosition.Y += 32;
                                 }
                                 catch
                                 {}
