@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -69,7 +70,7 @@ namespace MBTilesViewer
                     for (int i = 0; i < parts.Length; i++)
                     {
                         double d;
-                        if (!double.TryParse(parts[i], out d))
+                        if (!double.TryParse(parts[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d))
                         {
                             MessageBox.Show(string.Format("The MBTiles cache file {0} has invalid bounds in the metadata.", tileFile));
                         }
