@@ -506,6 +506,15 @@ namespace GalbeRo.Tests
             // Polygon: drawn for download, double-clicked and given to a POI search. (The map
             // went to the first place found; it is brought back.)
             Assert.Equal(new PointLatLng(39.9925, 116.3055), map.Position);
+
+            // 搜索 in the results selects the last row; searching on reaches the end and asks.
+            Field<TextBoxX>("poiResultSearchTextBoxX").Text = "清华";
+            answers.On<CheckBoxMsgBox>(f => f.Close());
+            Click("poiResultSearchButtonX_Click");
+            Assert.True(grid.Rows[1].Selected);
+            Click("poiResultSearchButtonX_Click");
+            Assert.Equal(0, answers.Pending);
+
             map.Position = new PointLatLng(39.998, 116.316);
             Pump();
             Click("polyDownloadButtonX_Click");
