@@ -173,6 +173,8 @@ namespace GalbeRo.Tests
                 Pump(() => row() != null && Equals(row().Cells["ProgressBar"].Value, 100) && dialogs.Count > 0);
                 Assert.Equal(DownloadDisplayStatus.Completed, task.DisplayStatus);
                 Assert.Equal(100, row().Cells["ProgressBar"].Value);
+                rows.Refresh();
+                Assert.Equal("100%", ((DataGridViewProgressBarXColumn)rows.Columns["ProgressBar"]).Text);
                 Assert.Equal(string.Format("{0}/0/{0}", total), row().Cells["countsColumn"].Value);
                 Assert.Equal(new[] { "确认提示" }, dialogs);
 
