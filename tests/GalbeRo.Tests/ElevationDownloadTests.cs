@@ -186,6 +186,8 @@ namespace GalbeRo.Tests
 
                     // A double click on it opens the download's parameter form with its bounds.
                     Mouse(browser, "OnMouseDoubleClick", MouseButtons.Left, 2, 330, 140);
+                    // The rectangle and both its corner marks leave the globe.
+                    Assert.Equal(0, tab.GE.getFeatures().getChildNodes().getLength());
                     Assert.True(UiTest.Pump(() => OpenForm<InputDownloadParameterForm>() != null && OpenForm<InputDownloadParameterForm>().IsHandleCreated), "no parameter form");
                     InputDownloadParameterForm parameters = OpenForm<InputDownloadParameterForm>();
                     RectLatLng asked = (RectLatLng)parameters.Invoke(new Func<RectLatLng>(() => parameters.LatLngBounds));
