@@ -462,6 +462,35 @@ namespace GalbeRo.Tests
         }
 
         [Fact]
+        public void AnExportTakesTheInputCrsFromTheInputButtonsAndWritesPointsWithoutProperties()
+        {
+            Func<FileEntity> points = () => new FileEntity { Points = new List<PointLatLngWithProperty> { new PointLatLngWithProperty { Point = new PointLatLng(39.9925, 116.3055) }, new PointLatLngWithProperty { Point = new PointLatLng(31.24, 121.49) } } };
+
+            // The output system picked first stays when the input system is picked after it.
+            string shp = Path.Combine(dir, "in-after-out.shp");
+            answers.On<ExportFileForm>(f => ExportWith(f, "shpRadioButton", shp, g =>
+            {
+                FieldOf<CheckBox>(g, "projTransformCheckBox").Checked = true;
+                Invoke(g, "outPrjGoogleMaps_Click", FieldOf<object>(g, "outPrjGoogleMaps"), EventArgs.Empty);
+                Invoke(g, "inPrjWGS84_Click", FieldOf<object>(g, "inPrjWGS84"), EventArgs.Empty);
+            }));
+            new ExportFileForm(points()).ShowDialog();
+            var reader = new GalbeRo.DataProviders.Util.ShapefileGDALReader(shp);
+            Assert.Contains("Pseudo-Mercator", reader.GetWKT(reader.GetLayers()[0]));
+
+            // Points without properties still get their coordinates in the Excel file.
+            string xls = Path.Combine(dir, "bare.xls");
+            answers.On<ExportFileForm>(f => ExportWith(f, "excelRadioButton", xls, g => { }));
+            new ExportFileForm(points()).ShowDialog();
+            using (var stream = File.OpenRead(xls))
+            {
+                NPOI.SS.UserModel.ISheet written = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                Assert.Equal(2, written.LastRowNum);
+                Assert.Equal(31.24, written.GetRow(2).GetCell(1).NumericCellValue, 9);
+            }
+        }
+
+        [Fact]
         public void PoiSearchByRegionRectangleAndPolygonFillsTheGridAndALayer()
         {
             Click("barPOIDownload_Click");
