@@ -491,6 +491,17 @@ namespace GalbeRo.Tests
         }
 
         [Fact]
+        public void ASouthWesternPointKeepsItsHemispheresInDmsForm()
+        {
+            Field<TextBoxX>("lngCurrentText").Text = "-73.9857";
+            Field<TextBoxX>("latCurrentText").Text = "-33.8688";
+            Click("latlngFormatChange_Click");
+            Click("gotoButton_Click");
+            Assert.Equal(-33.8688, tab.MapControl.Position.Lat, 3);
+            Assert.Equal(-73.9857, tab.MapControl.Position.Lng, 3);
+        }
+
+        [Fact]
         public void PoiSearchByRegionRectangleAndPolygonFillsTheGridAndALayer()
         {
             Click("barPOIDownload_Click");
