@@ -209,6 +209,47 @@ namespace GalbeRo.Tests
             Assert.Empty(sources.Where(p => !fetches(p)).Select(p => p.GetType().Name));
         }
 
+        [Fact]
+        public void TheRegionalTiandituSourcesFetchTheTileAskedAtEachOfTheirLevels()
+        {
+            // Each source at a zoom where its own address is used, with the level it sends.
+            manager.Mode = AccessMode.ServerOnly;
+            var pos = new GPoint(21, 9);
+            Func<Tuple<GalbeRoProvider, int, int>, bool> fetches = s =>
+            {
+                PureImage tile = manager.GetImageFrom(s.Item1, pos, s.Item2, out Exception error);
+                return tile != null && Pixel(tile) == Color.FromArgb(21, 9, s.Item3);
+            };
+            var sources = new[] {
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituAnHuiAnnoMapProvider.Instance, 6, 6),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituAnHuiAnnoMapProvider.Instance, 12, 5),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituBeiJingNoAnnoMapProvider.Instance, 9, 9),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituGuangDongHybridMapProvider.Instance, 7, 7),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituGuangDongSatelliteMapProvider.Instance, 7, 7),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituChengDuSatelliteMapProvider.Instance, 9, 9),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituChongQingHybridMapProvider.Instance, 9, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituChongQingTerrainMapProvider.Instance, 9, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituBeiJingMapProvider.Instance, 9, 9),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituHeilongjiangWithoutAnnoMapProvider.Instance, 7, 7),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituHuNanMapProvider.Instance, 9, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituHuNanMapProvider.Instance, 18, 18),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituXinJiangNoAnnoMapProvider.Instance, 16, 15),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuZheJiangMapProviderWithAnno.Instance, 8, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituShanDongSatelliteMapProvider.Instance, 8, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandituYunNanNoAnnoMapProvider.Instance, 6, 6),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuFengXianSatelliteMapProvider.Instance, 8, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuShanDongSatelliteHybridMapProvider.Instance, 8, 8),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXinYiSatelliteMapProvider.Instance, 15, 15),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXuZhouAnnoProvider.Instance, 15, 15),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXuZhouHybridMapProvider.Instance, 15, 15),
+            };
+            Assert.Empty(sources.Where(s => !fetches(s)).Select(s => s.Item1.GetType().Name + " " + s.Item2));
+
+            // Straight from the host, which start.sh points at its server (https only).
+            GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;
+            Assert.True(fetches(Tuple.Create<GalbeRoProvider, int, int>(TiandituBeiJingSatelliteMapProvider.Instance, 15, 15)));
+        }
+
         void StopServer()
         {
             if (!server.HasExited)
