@@ -51,5 +51,22 @@ namespace GalbeRo.Tests
             }
             Assert.Null(provider.GetTileImage(new GPoint(13, 7), 4));
         }
+
+        [Fact]
+        public void AFileWithoutBoundsGivesEmptyBounds()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".azdb");
+            using (var conn = new SQLiteConnection("Data Source=" + path))
+            using (var cmd = new SQLiteCommand("CREATE TABLE metadata (name TEXT, value TEXT);", conn))
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            var provider = new AZDBMapProvider();
+            provider.Initialize(new AZDBMapProviderSetting { AZDBFile = path });
+
+            Assert.True(provider.GetBounds().IsEmpty);
+        }
     }
 }
