@@ -137,6 +137,27 @@ namespace GalbeRo.Tests
             Assert.Equal(499, ReadPoints(large).Count);
         }
 
+        [Fact]
+        public void TheCsvKeepsItsPointsUnderADecimalCommaCulture()
+        {
+            string csv = Path.Combine(folder, "komma.csv");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                IElevationSet set = ElevationSetFactory.GetInstance(new ElevationSetParameter { DataSource = csv });
+                string msg;
+                Assert.True(set.Init(out msg), msg);
+                set.Storage(new ElevationItem { X = 116.5, Y = 39.25, Z = 43.5 });
+                set.Dispose();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { 116.5, 39.25, 43.5 }, ReadPoints(csv).Single());
+        }
+
         /// <summary>
         /// Calls a mouse handler of the browser as the window system would.
         /// </summary>
