@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using FC.GEPluginCtrls;
 using GalbeRo.Business.GoogleEarth;
 using GalbeRo.CommonTypes;
+using GalbeRo.GridSet;
 using GalbeRo.UI.MetroForms.Controls.GoogleEarth;
 using GalbeRo.Util;
 using Xunit;
@@ -156,6 +157,16 @@ namespace GalbeRo.Tests
                 CultureInfo.CurrentCulture = culture;
             }
             Assert.Equal(new[] { 116.5, 39.25, 43.5 }, ReadPoints(csv).Single());
+        }
+
+        [Fact]
+        public void AGridSetOverAStripThinnerThanHalfACellLiesAtTheStrip()
+        {
+            // A strip 0.1 m high in the lower half of a row of 10 m cells: its cell lies within
+            // one cell of it.
+            Point2D origin = new Point2D(0, 0);
+            IGridSet grids = new RectangleGridSet(origin, 10, new BoundingBox(0, -14.9, 1, -14.8));
+            Assert.InRange(grids.Get(0).GetBounds(origin, 10).Center.Y, -24.9, -4.8);
         }
 
         /// <summary>
