@@ -61,6 +61,8 @@ namespace GalbeRo.Tests
                 Assert.Equal(points[i, 0], p.X);
                 Assert.Equal(points[i, 1], p.Y);
             }
+            // A feature id past the last gives no feature.
+            Assert.Empty(provider.GetFeature("pois", points.GetLength(0)));
         }
     }
 }
