@@ -321,6 +321,18 @@ namespace GalbeRo.Tests
         }
 
         [Fact]
+        public void AnExcelSheetInDegreesMinutesAndSecondsGivesItsPoints()
+        {
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            NPOI.SS.UserModel.IRow row = book.CreateSheet("点").CreateRow(0);
+            row.CreateCell(0).SetCellValue("116°.18'.36''E");
+            row.CreateCell(1).SetCellValue("39°.59'.24''N");
+            PointLatLngWithProperty point = ExcelUtil.GetPointsFromOneSheet(book.GetSheetAt(0), 0, 1, new Dictionary<short, string>()).Single();
+            Assert.Equal(116.31, point.Point.Lng, 9);
+            Assert.Equal(39.99, point.Point.Lat, 9);
+        }
+
+        [Fact]
         public void TheLayerTreeHidesConvertsShiftsAndDeletesALayer()
         {
             var beida = new PointLatLngWithProperty { Point = new PointLatLng(39.9925, 116.3055), Properties = new Dictionary<string, string>() };
