@@ -23,7 +23,7 @@ namespace GalbeRo.Services
         /// <summary>
         /// Vendor entries by lower-cased vendor name.
         /// </summary>
-        private static Dictionary<string, GalbeRoProvider> yunvQQCjt;
+        private static Dictionary<string, GalbeRoProvider> providers;
 
         /// <summary>
         /// The entry ConfigManager keeps for an online map vendor: which vendor, and the API key
@@ -67,7 +67,7 @@ namespace GalbeRo.Services
                 }
                 settingAndComponents = document;
                 components.Clear();
-                yunvQQCjt.Clear();
+                providers.Clear();
             }
             finally
             {

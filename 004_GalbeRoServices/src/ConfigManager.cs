@@ -24,7 +24,7 @@ namespace GalbeRo.Services
         static ConfigManager()
         {
             components = new Dictionary<string, ComponentBase>();
-            yunvQQCjt = new Dictionary<string, GalbeRoProvider>();
+            providers = new Dictionary<string, GalbeRoProvider>();
             syncRoot = new object();
         }
 
@@ -148,7 +148,7 @@ namespace GalbeRo.Services
         /// </summary>
         public static GalbeRoProvider GetProvider(string providerName)
         {
-            return yunvQQCjt[providerName.ToLower()];
+            return providers[providerName.ToLower()];
         }
         public static GalbeRoProvider GetProvider(ComponentBase component)
         {
@@ -158,9 +158,9 @@ namespace GalbeRo.Services
                 Monitor.Enter(syncRoot, ref lockTaken);
                 // Cache keys are lower-cased vendor names, matching
                 // provider.vendorName.ToString().ToLower() used when adding.
-                if (yunvQQCjt.ContainsKey(component.Provider.ToLower()))
+                if (providers.ContainsKey(component.Provider.ToLower()))
                 {
-                    return yunvQQCjt[component.Provider.ToLower()];
+                    return providers[component.Provider.ToLower()];
                 }
                 // Looked up before the enum check, so the XML setting must exist for a valid
                 // vendor name, or the apikey read below throws.
@@ -173,7 +173,7 @@ namespace GalbeRo.Services
                     GalbeRoProvider provider = new GalbeRoProvider((EnumItems.MapProvider)Enum.Parse(typeof(EnumItems.MapProvider), component.Provider, true), node.SelectSingleNode("apikey").InnerText);
                     // Add throws if the key is already present. The ContainsKey check above, done
                     // under the same lock, keeps this from happening here.
-                    yunvQQCjt.Add(provider.vendorName.ToString().ToLower(), provider);
+                    providers.Add(provider.vendorName.ToString().ToLower(), provider);
                     return provider;
                 }
                 return null;
@@ -204,7 +204,7 @@ namespace GalbeRo.Services
                     GalbeRoProvider provider = new GalbeRoProvider((EnumItems.MapProvider)Enum.Parse(typeof(EnumItems.MapProvider), providerInfo.ProviderName, true), providerInfo.ApiKey);
                     // Add throws if this vendor is already cached. The XML has already been saved
                     // by then, so the file and the cache can differ after that exception.
-                    yunvQQCjt.Add(provider.vendorName.ToString().ToLower(), provider);
+                    providers.Add(provider.vendorName.ToString().ToLower(), provider);
                 }
             }
             finally
@@ -226,7 +226,7 @@ namespace GalbeRo.Services
                 // the entry is absent.
                 node.ParentNode.RemoveChild(node);
                 settingAndComponents.Save(GalbeRoCoreWSConfig.ConfigFile);
-                yunvQQCjt.Remove(providerName.ToLower());
+                providers.Remove(providerName.ToLower());
             }
             finally
             {
