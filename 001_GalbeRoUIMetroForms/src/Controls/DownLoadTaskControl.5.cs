@@ -12,7 +12,7 @@ namespace GalbeRo.UI.MetroForms.Controls
 {
     public partial class DownLoadTaskControl : UserControl
     {
-        private sealed partial class k
+        private sealed partial class FailedTilesPrompt
         {
             /// <summary>
             /// Asks whether to re-fetch the failed tiles of this task. When the auto-download
@@ -20,7 +20,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             /// </summary>
             public void PromptDownloadFailedTiles()
             {
-                if (bw.menuAutoDownload.Value)
+                if (owner.menuAutoDownload.Value)
                 {
                     DownloadTaskFactory.DownloadFailedTiles(task);
                     return;
@@ -30,9 +30,9 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // example "Roads: 12" followed by a newline.
                 string info = string.Format("{0}: {1}{2}", task.Name, task.FailedCountFromDB, Environment.NewLine);
                 AlertBalloon balloon = new AlertBalloon();
-                Rectangle workingArea = Screen.GetWorkingArea(bw);
+                Rectangle workingArea = Screen.GetWorkingArea(owner);
                 // Puts the balloon in the bottom-right corner of the working area of the screen
-                // that shows bw, so it stays clear of the taskbar.
+                // that shows owner, so it stays clear of the taskbar.
                 balloon.Location = new Point(workingArea.Right - balloon.Width, workingArea.Bottom - balloon.Height);
                 balloon.AutoClose = true;
                 balloon.AutoCloseTimeOut = 60;
@@ -52,7 +52,7 @@ namespace GalbeRo.UI.MetroForms.Controls
                 // later prompts skip the balloon.
                 if (balloon.Checked)
                 {
-                    bw.menuAutoDownload.Value = true;
+                    owner.menuAutoDownload.Value = true;
                 }
 
                 DownloadTaskFactory.DownloadFailedTiles(task);

@@ -91,9 +91,9 @@ namespace GalbeRo.UI.MetroForms.Controls
 
         #endregion
 
-        private sealed partial class k
+        private sealed partial class FailedTilesPrompt
         {
-            public DownLoadTaskControl bw;
+            public DownLoadTaskControl owner;
             public DownloadTask task;
         }
     }
