@@ -10,11 +10,11 @@ namespace GalbeRo.MapProviders
 	{
 		public static readonly ErdasApolloArtificialMapProvider Instance;
 
-		readonly Guid dvmG5Ppw70;
+		readonly Guid id;
 
-		readonly string jHYGjFBJWR;
+		readonly string name;
 
-		readonly string la0GCxOGeQ;
+		readonly string cnName;
 
 		/// <summary>
 		/// The private constructor leaves Instance as the only object of this type.
@@ -32,7 +32,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return dvmG5Ppw70;
+				return id;
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return jHYGjFBJWR;
+				return name;
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return la0GCxOGeQ;
+				return cnName;
 			}
 		}
 

@@ -10,11 +10,11 @@ namespace GalbeRo.MapProviders
 	{
 		public static readonly ErdasApolloCroplandMapProvider Instance;
 
-		readonly Guid A6jGdEonrW;
+		readonly Guid id;
 
-		readonly string X47Gpf2I5Y;
+		readonly string name;
 
-		readonly string H9iGtAdGZp;
+		readonly string cnName;
 
 		/// <summary>
 		/// The private constructor leaves Instance as the only object of this type.
@@ -32,7 +32,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return A6jGdEonrW;
+				return id;
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return X47Gpf2I5Y;
+				return name;
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return H9iGtAdGZp;
+				return cnName;
 			}
 		}
 

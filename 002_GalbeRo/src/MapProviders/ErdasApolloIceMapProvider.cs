@@ -10,11 +10,11 @@ namespace GalbeRo.MapProviders
 	{
 		public static readonly ErdasApolloIceMapProvider Instance;
 
-		readonly Guid Fj2G8K69Bq;
+		readonly Guid id;
 
-		readonly string GauGiJeb1O;
+		readonly string name;
 
-		readonly string YKeGTs9OpG;
+		readonly string cnName;
 
 		/// <summary>
 		/// The private constructor leaves Instance as the only object of this type.
@@ -32,7 +32,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return Fj2G8K69Bq;
+				return id;
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return GauGiJeb1O;
+				return name;
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return YKeGTs9OpG;
+				return cnName;
 			}
 		}
 

@@ -10,11 +10,11 @@ namespace GalbeRo.MapProviders
 	{
 		public static readonly ErdasApolloWetlandMapProvider Instance;
 
-		readonly Guid f5iGDxYEHE;
+		readonly Guid id;
 
-		readonly string a0CGrKmr8w;
+		readonly string name;
 
-		readonly string FCxGAIxLcW;
+		readonly string cnName;
 
 		/// <summary>
 		/// The private constructor leaves Instance as the only object of this type.
@@ -32,7 +32,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return f5iGDxYEHE;
+				return id;
 			}
 		}
 
@@ -40,7 +40,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return a0CGrKmr8w;
+				return name;
 			}
 		}
 
@@ -48,7 +48,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return FCxGAIxLcW;
+				return cnName;
 			}
 		}
 
