@@ -10,11 +10,11 @@ namespace GalbeRo.MapProviders
 	{
 		public static readonly SelvaNorYongkangMapProvider Instance;
 
-		readonly Guid F48GZIpQcW;
+		readonly Guid id;
 
-		readonly string nMVGoJ3bJE;
+		readonly string name;
 
-		readonly string e11Gg5xiNU;
+		readonly string cnName;
 
 		static SelvaNorYongkangMapProvider()
 		{
@@ -25,7 +25,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return F48GZIpQcW;
+				return id;
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return nMVGoJ3bJE;
+				return name;
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return e11Gg5xiNU;
+				return cnName;
 			}
 		}
 

@@ -10,11 +10,11 @@ namespace GalbeRo.MapProviders
 	{
 		public static readonly SelvaNorZhangjiajie2MapProvider Instance;
 
-		readonly Guid TCZGfLxGAy;
+		readonly Guid id;
 
-		readonly string U1FGFufu6G;
+		readonly string name;
 
-		readonly string H7WGXG5tXE;
+		readonly string cnName;
 
 		static SelvaNorZhangjiajie2MapProvider()
 		{
@@ -25,7 +25,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return TCZGfLxGAy;
+				return id;
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return U1FGFufu6G;
+				return name;
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace GalbeRo.MapProviders
 		{
 			get
 			{
-				return H7WGXG5tXE;
+				return cnName;
 			}
 		}
 
