@@ -44,10 +44,10 @@ namespace GalbeRo.MapProviders
         }
 
 
-        string MakeTileImageUrl(GPoint a, int b, string i)
+        string MakeTileImageUrl(GPoint pos, int zoom, string language)
         {
 // Zoom comes first here, then column and row: pos (3, 5) at zoom 12 gives assets_12_3_5.mudb.
-return "http://ecd.e-dushi.com/data"+string.Format(@"/assets/assets_{0}_{1}_{2}.mudb", b, a.X, a.Y);
+return "http://ecd.e-dushi.com/data"+string.Format(@"/assets/assets_{0}_{1}_{2}.mudb", zoom, pos.X, pos.Y);
         }
     }
 }

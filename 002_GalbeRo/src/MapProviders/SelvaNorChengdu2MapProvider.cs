@@ -46,29 +46,29 @@ namespace GalbeRo.MapProviders
             return MyImage.FromUrl(url, this.RefererUrl);
         }
 
-        string MakeTileImageUrl(GPoint a, int b, string i)
+        string MakeTileImageUrl(GPoint pos, int zoom, string language)
         {
             // For zoom 5, c = 1 << 4 = 16 and y0 = 16 >> 1 = 8.
-            long c = (long)1 << (b - 1);
+            long c = (long)1 << (zoom - 1);
             int y0 = (int)c >> 1;
             // Shifts the tile position by y0. For example, at zoom 5 the tile (10, 12) becomes x =
             // 2, y = 4.
-            long x = (long)(a.X - y0), y = (long)(a.Y - y0);
+            long x = (long)(pos.X - y0), y = (long)(pos.Y - y0);
             string lang = e2Language.AllProperty[e2Language.Index];
             // The satellite type is checked before the annotation type. Every other map type falls
             // through to the street address.
             if (MapType == MapType.DelChinaSatellite)
             {
-                return string.Format(sMapUrlFormat, c, y, x, b);
+                return string.Format(sMapUrlFormat, c, y, x, zoom);
             }
 
             if (MapType == MapType.AnnoChinaSatellite)
             {
                 return string.Format("https://webst04.is.autonavi.com/appmaptile?style=8&ltype=11&lang={0}&size=1&scale=1&z={3}&x={1}&y={2}",
-                    lang, x, y, b);
+                    lang, x, y, zoom);
             }
 
-            return string.Format(gMapUrlFormat, c, y, x, b);
+            return string.Format(gMapUrlFormat, c, y, x, zoom);
         }
         #endregion
     }

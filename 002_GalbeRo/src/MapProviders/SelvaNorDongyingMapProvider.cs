@@ -45,11 +45,11 @@ namespace GalbeRo.MapProviders
 
 
 
-        string MakeTileImageUrl(GPoint a, int b, string i)
+        string MakeTileImageUrl(GPoint pos, int zoom, string language)
         {
             // Tiles sit in zoom/column/row folders: pos (3, 5) at zoom 12 gives /data/12/3/5.b3dm
             // over HTTPS.
-            return "https://edy.e-dushi.com" + string.Format("/data/{0}/{1}/{2}.b3dm", b, a.X, a.Y);
+            return "https://edy.e-dushi.com" + string.Format("/data/{0}/{1}/{2}.b3dm", zoom, pos.X, pos.Y);
         }
     }
 }

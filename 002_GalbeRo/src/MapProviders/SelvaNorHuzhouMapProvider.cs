@@ -45,11 +45,11 @@ namespace GalbeRo.MapProviders
 
 
 
-        string MakeTileImageUrl(GPoint a, int b, string i)
+        string MakeTileImageUrl(GPoint pos, int zoom, string language)
         {
             // Placeholders go in the order column, row, zoom, so pos (3, 5) at zoom 12 requests
             // tile_3_5_12.mudb; the other cities put zoom first.
-            return "http://ebhz.e-dushi.com/HuzhouModel"+string.Format("/Data/tile_{0}_{1}_{2}.mudb", a.X, a.Y, b);
+            return "http://ebhz.e-dushi.com/HuzhouModel"+string.Format("/Data/tile_{0}_{1}_{2}.mudb", pos.X, pos.Y, zoom);
         }
     }
 }

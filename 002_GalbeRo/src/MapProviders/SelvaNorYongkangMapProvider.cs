@@ -55,9 +55,9 @@ namespace GalbeRo.MapProviders
 		/// Zoom goes into the query twice, as Z and as L, so both must change together. Tile X=5,
 		/// Y=3, zoom 12 gives X=5&amp;Y=3&amp;Z=12&amp;K=&amp;L=12.
 		/// </summary>
-		string MakeTileImageUrl(GPoint a, int b, string i)
+		string MakeTileImageUrl(GPoint pos, int zoom, string language)
 		{
-			return string.Format("http://dsn.tianditu.gov.cn/maps/yazhongqu?REQUEST=GetTile&X={0}&Y={1}&Z={2}&K={3}&L=" + b.ToString(), a.X, a.Y, b, i);
+			return string.Format("http://dsn.tianditu.gov.cn/maps/yazhongqu?REQUEST=GetTile&X={0}&Y={1}&Z={2}&K={3}&L=" + zoom.ToString(), pos.X, pos.Y, zoom, language);
 		}
 	}
 }

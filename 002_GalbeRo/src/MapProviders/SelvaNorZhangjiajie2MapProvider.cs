@@ -56,9 +56,9 @@ namespace GalbeRo.MapProviders
 		/// Zoom appears as both Z and L. Tile X=7, Y=2, zoom 10 gives
 		/// X=7&amp;Y=2&amp;Z=10&amp;K=&amp;L=10.
 		/// </summary>
-		string MakeTileImageUrl(GPoint a, int b, string i)
+		string MakeTileImageUrl(GPoint pos, int zoom, string language)
 		{
-			return string.Format("http://dsn.tianditu.gov.cn/maps/zhangjiajie?REQUEST=GetTile&X={0}&Y={1}&Z={2}&K={3}&L=" + b.ToString(), a.X, a.Y, b, i);
+			return string.Format("http://dsn.tianditu.gov.cn/maps/zhangjiajie?REQUEST=GetTile&X={0}&Y={1}&Z={2}&K={3}&L=" + zoom.ToString(), pos.X, pos.Y, zoom, language);
 		}
 	}
 }
