@@ -51,7 +51,7 @@ namespace GalbeRo.MapProviders
             return null;
         }
 
-        private string GetChunkURL(GPoint a, int b, string i)
+        private string GetChunkURL(GPoint pos, int zoom, string language)
         {
             return null;
         }
