@@ -75,12 +75,12 @@ namespace GalbeRo.MapProviders
          return GetTileImageUsingHttp(GetTileUrl(pos, zoom, LanguageStr));
       }
 
-      string GetTileUrl(GPoint a, int b, string i)
+      string GetTileUrl(GPoint pos, int zoom, string language)
       {
 
          // Placeholders: {0} server number, {1} zoom, {2} X, {3} Y. Invariant culture keeps the
          // digits independent of the machine's locale.
-         return string.Format(CultureInfo.InvariantCulture, UrlFormat, GetServerNum((a), 3), b, (a).X, (a).Y);
+         return string.Format(CultureInfo.InvariantCulture, UrlFormat, GetServerNum((pos), 3), zoom, (pos).X, (pos).Y);
       }
       #region UnmanagedCode
       static int GetServerNum(GPoint pos, int max)

@@ -97,14 +97,14 @@ namespace GalbeRo.MapProviders
 
         /// <summary>
         /// The placeholders jump from {1} to {3}, so GetServerNum must stay as the third argument
-        /// to keep p.X at {3} and p.Y at {4}. For example, with i = "h/", zoom 5 and p = (10, 20),
+        /// to keep p.X at {3} and p.Y at {4}. For example, with prefix = "h/", zoom 5 and p = (10, 20),
         /// the result is "h/map/tempImage.az?z=5&amp;x=10&amp;y=20".
         /// </summary>
-        private string GetUrl(GPoint p, int zoom, string i)
+        private string GetUrl(GPoint p, int zoom, string prefix)
         {
             return string.Format(
                "{0}map/tempImage.az?z={1}&x={3}&y={4}",
-               i,
+               prefix,
                zoom,
                GetServerNum(p, 2), p.X, p.Y);
         }
@@ -149,14 +149,14 @@ namespace GalbeRo.MapProviders
 
         /// <summary>
         /// The same argument layout as the other providers: the server number takes index {2}, so X
-        /// and Y stay at {3} and {4}. Only the path segment after the prefix i differs between
+        /// and Y stay at {3} and {4}. Only the path segment after the prefix differs between
         /// cities.
         /// </summary>
-        private string GetUrl(GPoint p, int zoom, string i)
+        private string GetUrl(GPoint p, int zoom, string prefix)
         {
             return string.Format(
                "{0}XJJYBG/Map/getTile.az?z={1}&x={3}&y={4}",
-               i,
+               prefix,
                zoom,
                GetServerNum(p, 2), p.X, p.Y);
         }
@@ -203,11 +203,11 @@ namespace GalbeRo.MapProviders
         /// Keep the argument order in step with the placeholder indices. Inserting or removing an
         /// argument before p.X shifts which value lands in x and y.
         /// </summary>
-        private string GetUrl(GPoint p, int zoom, string i)
+        private string GetUrl(GPoint p, int zoom, string prefix)
         {
             return string.Format(
                "{0}GDZUP/Map/getTile.az?z={1}&x={3}&y={4}",
-                i,
+                prefix,
                zoom,
                 GetServerNum(p, 2), p.X, p.Y);
         }
@@ -252,14 +252,14 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// The tile path is the only city-specific part of the URL. The prefix i is prepended as
+        /// The tile path is the only city-specific part of the URL. The prefix is prepended as
         /// given with no separator added, so it must end with whatever separator the path needs.
         /// </summary>
-        private string GetUrl(GPoint p, int zoom, string i)
+        private string GetUrl(GPoint p, int zoom, string prefix)
         {
             return string.Format(
                "{0}SYXJ/Map/getTile.az?z={1}&x={3}&y={4}",
-               i,
+               prefix,
                zoom,
                GetServerNum(p, 2), p.X, p.Y);
         }
@@ -306,11 +306,11 @@ namespace GalbeRo.MapProviders
         /// zoom is formatted as a plain integer at {1}, and the server number is chosen from 2
         /// servers by the base GetServerNum for the tile position p.
         /// </summary>
-        private string GetUrl(GPoint p, int zoom, string i)
+        private string GetUrl(GPoint p, int zoom, string prefix)
         {
             return string.Format(
                "{0}NX3D/Map/getTile.az?z={1}&x={3}&y={4}",
-               i,
+               prefix,
                zoom,
                 GetServerNum(p, 2), p.X, p.Y);
         }

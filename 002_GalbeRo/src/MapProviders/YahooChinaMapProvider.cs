@@ -45,7 +45,7 @@ namespace GalbeRo.MapProviders
             return oo;
         }
 
-        private string GetEncString(GPoint a, int b)
+        private string GetEncString(GPoint pos, int zoom)
         {
             return null;
         }
