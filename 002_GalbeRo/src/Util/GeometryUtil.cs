@@ -432,25 +432,25 @@ namespace GalbeRo.Util
         }
 
         // 计算经纬度是否在多边形内。
-        private static bool IsPointInPolygon(PointLatLng a, List<PointLatLng> b)
+        private static bool IsPointInPolygon(PointLatLng latLng, List<PointLatLng> polygon)
 		{
 			// A null or empty boundary never contains a point.
-			if (b == null || b.Count == 0) return false;
+			if (polygon == null || polygon.Count == 0) return false;
 			int count = 0;
-			var point = new PointLatLng(a.Lat, a.Lng);
+			var point = new PointLatLng(latLng.Lat, latLng.Lng);
 			// Even-odd rule: an odd count of eastward ray crossings means inside. A point found on
 			// an edge returns true at once.
-			for (int i = 1; i < b.Count; i++)
+			for (int i = 1; i < polygon.Count; i++)
 			{
-				var line = GetRayCrossing(b[i - 1], b[i], point);
+				var line = GetRayCrossing(polygon[i - 1], polygon[i], point);
 				if (line == 0) return true;
 				if (line == 1) count++;
 			}
 			// Adds the closing edge only when the ring does not already repeat its first point, so
 			// a closed ring's last edge is not counted twice.
-			if (b[0] != b[b.Count - 1])
+			if (polygon[0] != polygon[polygon.Count - 1])
 			{
-				var line = GetRayCrossing(b[b.Count - 1], b[0], point);
+				var line = GetRayCrossing(polygon[polygon.Count - 1], polygon[0], point);
 				if (line == 0) return true;
 				if (line == 1) count++;
 			}
