@@ -463,31 +463,31 @@ namespace GalbeRo.Util
 		}
 
         // 判断从第三点向东的射线与第一、二点构成的边的关系：0 在边上，1 相交，其他不相交。
-        private static int GetRayCrossing(PointLatLng a, PointLatLng b, PointLatLng i)
+        private static int GetRayCrossing(PointLatLng start, PointLatLng end, PointLatLng point)
 		{
             //Lng 表示东西经度 （横）
             //Lat 表示南北纬度 （纵）
 			Double x1, x2, x3, y1, y2;
-			var a_b = new PointLatLng(a.Lat, a.Lng);
-			var b_b = new PointLatLng(b.Lat, b.Lng);
-			//交换a,b的位置，使得a.x<b.x
-			if (a_b.Lat > b_b.Lat)
+			var first = new PointLatLng(start.Lat, start.Lng);
+			var second = new PointLatLng(end.Lat, end.Lng);
+			//交换first,second的位置，使得first.x<second.x
+			if (first.Lat > second.Lat)
 			{
 				// Orders the endpoints by latitude so that x1 <= x3 in the tests below.
-				var z_b = a_b;
-				a_b = b_b;
-				b_b = z_b;
+				var swap = first;
+				first = second;
+				second = swap;
 			}
-			x1 = a_b.Lat;
-			x2 = i.Lat;
-			x3 = b_b.Lat;
-			y1 = a_b.Lng;
-			y2 = i.Lng;
+			x1 = first.Lat;
+			x2 = point.Lat;
+			x3 = second.Lat;
+			y1 = first.Lng;
+			y2 = point.Lng;
 			// Return codes 2 and 3 both mean "no crossing" to the caller; only 0 (on edge) and 1
 			// (crossing) are acted on.
 			if (y1 == y2)
 			{
-				if (a_b.Lng == b_b.Lng)
+				if (first.Lng == second.Lng)
 				{
 					return (2);
 				}
@@ -500,7 +500,7 @@ namespace GalbeRo.Util
 					return (0);
 				}
 			}
-			//如果a的纬度（x）=i的纬度（x'）则就是点a, 射线经过顶点a
+			//如果first的纬度（x）=point的纬度（x'）则就是点first, 射线经过顶点first
 			if (y1 == y2)
 			{
 				if (x1 == x2)
@@ -508,19 +508,19 @@ namespace GalbeRo.Util
 					return (0);
 				}
 			}
-			//如果b的纬度（x）=i的纬度（x'）则就是点b, 射线经过顶点b
+			//如果second的纬度（x）=point的纬度（x'）则就是点second, 射线经过顶点second
 			if (x2 == x3)
 			{
-				if (y2 == b_b.Lng)
+				if (y2 == second.Lng)
 				{
 					return (0);
 				}
 			}
-			//a的纬度x<i的纬度x'<b的纬度y
+			//first的纬度x<point的纬度x'<second的纬度y
 			if (x1 < x2 && x2 < x3)
 			{
 				//边在该纬度处的经度
-				double crossLng = y1 + (x2 - x1) * (b_b.Lng - y1) / (x3 - x1);
+				double crossLng = y1 + (x2 - x1) * (second.Lng - y1) / (x3 - x1);
 				// Longitude of the edge at the point's latitude; it counts as a crossing only when
 				// it lies east of the point. E.g. edge (lat 0, lng 0)–(lat 2, lng 4) at lat 1
 				// gives crossLng 2.
