@@ -345,11 +345,11 @@ namespace GalbeRo.Business.Download
             return tileSegments;
         }
 
-        private bool IsBetweenLatitudes(PointLatLng a, PointLatLng b, double c)
+        private bool IsBetweenLatitudes(PointLatLng a, PointLatLng b, double latitude)
         {
             // The check is inclusive and works whichever of the two points has the larger
             // latitude.
-            if (a.Lat <= c && c <= b.Lat || b.Lat <= c && c <= a.Lat)
+            if (a.Lat <= latitude && latitude <= b.Lat || b.Lat <= latitude && latitude <= a.Lat)
             {
                 return true;
             }
