@@ -163,13 +163,13 @@ namespace GalbeRo.Business.Download
             StartThread();
         }
 
-        private void LogMessage(string o)
+        private void LogMessage(string message)
         {
-            System.Diagnostics.Trace.WriteLine(o);
+            System.Diagnostics.Trace.WriteLine(message);
             LogDelegate log = LogEvent;
             if (log != null)
             {
-                log(o, false, 0);
+                log(message, false, 0);
             }
         }
 
