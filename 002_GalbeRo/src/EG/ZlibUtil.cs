@@ -16,13 +16,13 @@ namespace GalbeRo.EG
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private MemoryStream CopyToMemory(Stream a)
+		private MemoryStream CopyToMemory(Stream source)
 		{
 			return null;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void CopyStream(Stream a, Stream b)
+		private void CopyStream(Stream source, Stream destination)
 		{
 		}
 
