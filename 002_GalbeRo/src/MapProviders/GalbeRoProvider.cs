@@ -316,9 +316,9 @@ namespace GalbeRo.MapProviders
          return Name;
       }
 
-      private bool IsSameProvider(GalbeRoProvider a)
+      private bool IsSameProvider(GalbeRoProvider other)
       {
-         return Id == a.Id;
+         return Id == other.Id;
       }
    }
 }
