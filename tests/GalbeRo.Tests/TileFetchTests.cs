@@ -192,7 +192,7 @@ namespace GalbeRo.Tests
                 return tile != null && Pixel(tile) == Color.FromArgb(215, 99, 8);
             };
 
-            // The cache sources of extracted.cs name a fixed IP address: the proxy setting reaches them.
+            // The cache sources of SelvaNorCacheMapProviders.cs name a fixed IP address: the proxy setting reaches them.
             GalbeRoProvider[] cacheSources = { SelvaNorJiaxingMapProvider.Instance, SelvaNorJiandeMapProvider.Instance,
                 SelvaNorHuhehaote2MapProvider.Instance, SelvaNorHuzhou2MapProvider.Instance, SelvaNorHz2MapProvider.Instance };
             Assert.Empty(cacheSources.Where(p => !fetches(p)).Select(p => p.GetType().Name));
