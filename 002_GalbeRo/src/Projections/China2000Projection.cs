@@ -2,6 +2,7 @@ namespace GalbeRo.Projections
 {
     using GalbeRo;
     using GalbeRo.CommonTypes;
+    using GalbeRo.Util;
     using System.Runtime.CompilerServices;
 
     /// <summary>
@@ -49,7 +50,7 @@ namespace GalbeRo.Projections
         /// The CGCS2000 ellipsoid: the WGS84 semi-major axis with flattening 1/298.257222101.
         /// </summary>
         public override double Axis =>
-            6378137.0;
+            StuffConstants.R_EARTH;
 
         public override double Flattening =>
             1.0 / 298.257222101;

@@ -1,4 +1,5 @@
 using System;
+using GalbeRo.Util;
 
 namespace GalbeRo
 {
@@ -34,7 +35,7 @@ namespace GalbeRo
 
         public override double Axis
         {
-            get { return 6378137.0; }
+            get { return StuffConstants.R_EARTH; }
         }
 
         public override double Flattening
