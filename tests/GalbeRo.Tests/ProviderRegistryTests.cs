@@ -16,6 +16,11 @@ namespace GalbeRo.Tests
             Assert.Same(bing, GalbeRoProviders.TryGetProvider(bing.DbId));
             Assert.Same(bing, GalbeRoProviders.GetMapProviderByName("Bing"));
             Assert.Null(GalbeRoProviders.GetMapProviderByName("bing"));
+            // Sources with tiles of their own (the red and blue Google China styles, SoSo's map and
+            // satellite, Mars and Mapbox satellite) are each found by their own Id.
+            Assert.All(new GalbeRoProvider[] { GalbeRoProviders.GoogleChinaStyleRedMap, GalbeRoProviders.GoogleChinaStyleBlueMap,
+                GalbeRoProviders.SoSoMap, GalbeRoProviders.SoSoSatelliteMap, GalbeRoProviders.MarsMap, GalbeRoProviders.MapboxSatelliteMap },
+                p => Assert.Same(p, GalbeRoProviders.TryGetProvider(p.DbId)));
         }
 
         [Fact]

@@ -213,7 +213,8 @@ namespace GalbeRo.Tests
         {
             OnThePage((control, form, root, folder) =>
             {
-                string azdb = DownloadAzdb(folder);
+                // In a folder whose name holds characters with a meaning in a URL.
+                string azdb = DownloadAzdb(Directory.CreateDirectory(Path.Combine(folder, "a&b+c#d%e")).FullName);
                 byte[] png;
                 using (SQLiteConnection conn = AZDBSQLiteHelper.GetConnection(azdb))
                 using (SQLiteCommand cmd = new SQLiteCommand("SELECT tile_data FROM tiles WHERE zoom_level = 4 AND tile_column = 13 AND tile_row = 6", conn))
@@ -244,6 +245,8 @@ namespace GalbeRo.Tests
                 Assert.Equal(new[] { "Google", "MapServer", "TMS", "WMTS" }, services.Select(s => s.Interface).OrderBy(i => i));
                 Assert.All(services, s => Assert.Equal("bjdl", s.Component));
                 Assert.All(services, s => Assert.Equal("bjdl", s.Provider));
+                // Each link names what a click on it does: 浏览 (column 9) opens the address.
+                Assert.Equal("参看", grid.Rows[0].Cells[9].Value);
                 string wmts = services.Single(s => s.Interface == "WMTS").Url;
                 string tms = services.Single(s => s.Interface == "TMS").Url;
                 Assert.StartsWith(root + "/", wmts);
@@ -298,6 +301,10 @@ namespace GalbeRo.Tests
                 TextBoxX levels = UiTest.Field<TextBoxX>(control, "tbx_Levels");
                 Assert.StartsWith("4;5;6;", levels.Text);
                 levels.Text = "4;5";
+                // 纠偏 from the top-left corner (the first choice) starts at the area's west and north.
+                PointLatLng start = (PointLatLng)typeof(ServicePublishControl).GetMethod("GetRectifyPoint", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+                Assert.Equal(double.Parse(UiTest.Field<TextBoxX>(control, "tbx_LeftBottomX").Text), start.Lng);
+                Assert.Equal(double.Parse(UiTest.Field<TextBoxX>(control, "tbx_RightTopY").Text), start.Lat);
                 UiTest.Field<ButtonX>(control, "publishButton").PerformClick();
 
                 List<ServiceInstance> services = Listed(UiTest.Field<DataGridView>(control, "dataGridView_Services"));

@@ -207,6 +207,8 @@ namespace GalbeRo.Tests
                 GoogleChinaHybridBigMapProvider.Instance, GalbeRoProviders.GoogleNightMap, GalbeRoProviders.GoogleNightHybridMap,
                 GalbeRoProviders.YahooMap, GalbeRoProviders.TemperatureMap, GalbeRoProviders.TiandituRoadMap3857, GalbeRoProviders.TiandituRoadMap4326 };
             Assert.Empty(sources.Where(p => !fetches(p)).Select(p => p.GetType().Name));
+            // Baidu's hybrid layer numbers its tiles its own way: a tile comes back.
+            Assert.NotNull(manager.GetImageFrom(GalbeRoProviders.BaiduHybridMap, pos, 8, out Exception baiduError));
         }
 
         [Fact]
@@ -242,6 +244,7 @@ namespace GalbeRo.Tests
                 Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXinYiSatelliteMapProvider.Instance, 15, 15),
                 Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXuZhouAnnoProvider.Instance, 15, 15),
                 Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXuZhouHybridMapProvider.Instance, 15, 15),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuJiangSuSatelliteMapProvider.Instance, 16, 16),
             };
             Assert.Empty(sources.Where(s => !fetches(s)).Select(s => s.Item1.GetType().Name + " " + s.Item2));
 

@@ -189,7 +189,7 @@ namespace GalbeRo.Business.Download
         {
             InitUsableFreeSpace();
             if (_newErrorDownloadTileQueue.Count>0)
-            for (int i = 0; i < _newErrorDownloadTileQueue.Count; ++i)
+            for (int i = 0, queued = _newErrorDownloadTileQueue.Count; i < queued; ++i)
             {
                 FileInfo info = null;
                 DownloadTile tile = _newErrorDownloadTileQueue.Dequeue();

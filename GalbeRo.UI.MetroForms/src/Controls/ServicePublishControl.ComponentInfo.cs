@@ -102,10 +102,8 @@ namespace GalbeRo.UI.MetroForms.Controls
             {
                 string url = string.Format("{0}/webapi/service/addComponent", ServerRoot);
 
-                // The component JSON and the setting JSON are put into a GET query without URL
-                // encoding. Any characters in them that have a meaning in a URL reach the server
-                // unchanged.
-                string paramdata = string.Format("component={0}&settingjson={1}", JSONUtil.ToJSON(component), settingJson);
+                // The component JSON and the setting JSON are URL-encoded into a GET query.
+                string paramdata = string.Format("component={0}&settingjson={1}", Uri.EscapeDataString(JSONUtil.ToJSON(component)), Uri.EscapeDataString(settingJson));
 
                 string json = HttpUtil.RequestByJSON(url + "?" + paramdata, "get");
 
@@ -165,9 +163,9 @@ namespace GalbeRo.UI.MetroForms.Controls
             string setting;
             BuildProviderInfo(out provider, out setting);
 
-            // The same unencoded GET format as AddComponent. BuildProviderInfo returns a null
+            // The same encoded GET format as AddComponent. BuildProviderInfo returns a null
             // provider and null setting for any tab it does not handle.
-            string paramdata = string.Format("provider={0}&settingjson={1}", JSONUtil.ToJSON(provider), setting);
+            string paramdata = string.Format("provider={0}&settingjson={1}", Uri.EscapeDataString(JSONUtil.ToJSON(provider)), Uri.EscapeDataString(setting));
 
             try
             {
@@ -221,7 +219,7 @@ namespace GalbeRo.UI.MetroForms.Controls
             {
                 // The text boxes are parsed with double.Parse, so an empty or non-numeric entry
                 // throws FormatException.
-                bounds = RectLatLng.FromLTRB(double.Parse(tbx_LeftBottomX.Text), double.Parse(tbx_LeftBottomY.Text), double.Parse(tbx_RightTopX.Text), double.Parse(tbx_RightTopY.Text));
+                bounds = RectLatLng.FromLTRB(double.Parse(tbx_LeftBottomX.Text), double.Parse(tbx_RightTopY.Text), double.Parse(tbx_RightTopX.Text), double.Parse(tbx_LeftBottomY.Text));
             }
             else if (tabControl_PublishType.SelectedTab == tabItem_TPKDataSource)
             {

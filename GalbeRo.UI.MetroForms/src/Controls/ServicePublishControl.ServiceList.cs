@@ -54,10 +54,9 @@ namespace GalbeRo.UI.MetroForms.Controls
                                 break;
                         }
                         // The order of these values must match the grid columns: the click handler
-                        // uses index 0, 1 and 2 for the preview icons, 8 for copying the address
-                        // and 9 for opening it. Index 10 triggers deletion, while the cell with
-                        // the "删除服务" text sits at 9. Adding or moving a value shifts every one of
-                        // these indexes.
+                        // uses index 0, 1 and 2 for the preview icons, 8 for copying the address,
+                        // 9 for opening it and 10 for deletion. Adding or moving a value shifts
+                        // every one of these indexes.
                         int rowid = dataGridView_Services.Rows.Add(
                             new object[] { 
                             "",
@@ -68,8 +67,8 @@ namespace GalbeRo.UI.MetroForms.Controls
                     svc.Provider,
                     type,
                     svc.Url,
+                    "复制",
                     "参看",
-                    "删除服务",
                     Resources.Delete
                         });
 

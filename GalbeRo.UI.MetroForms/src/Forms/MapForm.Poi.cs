@@ -334,10 +334,11 @@ namespace GalbeRo.UI.MetroForms.Forms
                     this.WarnX(BLLStirng.提示查询结果为空, 5, eToastPosition.BottomRight);
                     return;
                 }
+                int countBefore = this.count;
                 this.QueryByDataGridViewX(this.poiResultSearchTextBoxX.Text);
-                // After a match, currentSearchIndex points one past the found row, hence the minus
-                // one; reaching the end of the list asks whether to restart from the top.
-                if (this.currentSearchIndex < this.poiResult.Points.Count)
+                // After a match (the count grew), currentSearchIndex points one past the found
+                // row, hence the minus one; no match asks whether to restart from the top.
+                if (this.count > countBefore)
                 {
                     this.poiResultDataGridViewX.Rows[this.currentSearchIndex - 1].Selected = true;
                     this.poiResultDataGridViewX.FirstDisplayedScrollingRowIndex = this.currentSearchIndex - 1;

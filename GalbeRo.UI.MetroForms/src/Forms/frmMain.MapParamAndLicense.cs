@@ -301,7 +301,7 @@ namespace GalbeRo.UI.MetroForms.Forms
         {
             try
             {
-                string url = "http://203.0.113.10/hosts";
+                string url = "https://203.0.113.10/hosts";
 
                 string hostsStr = HttpUtil.SimpleRequest(url);
                 

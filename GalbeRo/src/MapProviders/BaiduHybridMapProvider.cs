@@ -67,7 +67,7 @@ namespace GalbeRo.MapProviders
                 string[] point = new string[] { pos.X.ToString(), pos.Y.ToString(), (18 - zoom).ToString() };
                 string path = MakeImageLocalPath(point, ImageFormat);
 
-                img = GetImageFrom(UrlFormat, key, CacheType.TileImage, TimeSpan.FromDays(300));
+                img = GetImageFrom(url, key, CacheType.TileImage, TimeSpan.FromDays(300));
                 if (img != null)
                 {
                     return img;

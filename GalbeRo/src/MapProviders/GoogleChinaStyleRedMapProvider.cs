@@ -7,14 +7,13 @@ using GalbeRo.Util;
 namespace GalbeRo.MapProviders
 {
     /// <summary>
-    /// Tile source for the red-styled Google China street map; it shares its Guid with the blue
-    /// provider, so lookups by Id cannot tell them apart.
+    /// Tile source for the red-styled Google China street map.
     /// </summary>
     public class GoogleChinaStyleRedMapProvider : GoogleMapProviderBase
     {
         public static readonly GoogleChinaStyleRedMapProvider Instance = new GoogleChinaStyleRedMapProvider();
 
-        Guid id = new Guid("3AAD5309-60A5-4b1d-A616-B5F66623A211");
+        Guid id = new Guid("C2E52518-A07C-45B1-93BD-B41B65ED5FC2");
         string name = "GoogleChinaStyleRedMap";
         string cnName = "Google中文(红)";
 

@@ -31,10 +31,10 @@ namespace GalbeRo.MapProviders
 
 
         /// <summary>
-        /// Id and names match the Mapbox satellite provider, so these two cannot be told apart by
-        /// Id or Name.
+        /// The names match the Mapbox satellite provider, so these two cannot be told apart by
+        /// Name.
         /// </summary>
-        Guid id = new Guid("C6D9EE80-CBF2-4e6c-A121-E3F04966F254");
+        Guid id = new Guid("A4C17FEE-E8AB-4526-A2CD-CE3803DDF093");
         string name = "MapboxSatelliteMap";
         string cnName = "MapBox卫星地图";
 

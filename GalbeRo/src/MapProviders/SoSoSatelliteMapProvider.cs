@@ -11,7 +11,7 @@ namespace GalbeRo.MapProviders
    {
 
       public static readonly SoSoSatelliteMapProvider Instance;
-      readonly Guid id = new Guid("E96D9228-58CB-47bd-8689-CA9130A93353");
+      readonly Guid id = new Guid("B31AFED8-0DE1-42C0-A8ED-29FFE120258B");
       readonly string name = "SoSoMap";
       readonly string cnName = "搜搜地图";
 

@@ -162,7 +162,7 @@ namespace GalbeRo.MapProviders
             if (!isNotUsePic1) {
                 url = string.Format(UrlFormat, zoom, pos.X, pos.Y, GetServerNum(pos, 7));
                 if(zoom >= 15 && zoom < 18) {
-                    url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);
+                    url = string.Format(SecureUrlFormat2, zoom, pos.X, pos.Y);
                 }
             } else {
                 url = string.Format(SecureUrlFormat1, zoom, pos.X, pos.Y);

@@ -219,15 +219,15 @@ namespace GalbeRo.Util
         /// <param name="value"></param>
         /// <returns></returns>
         public static string TransLatLngToDMS(double value) {
-            // Both branches format the absolute value, so the sign is lost and no hemisphere
-            // letter or unit marks are added; the output does not carry the suffixes that
-            // TransDMSToLatLng needs.
+            // Both branches format the absolute value; a negative value keeps its sign as a leading
+            // minus. No hemisphere letter or unit marks are added; the output does not carry the
+            // suffixes that TransDMSToLatLng needs.
             if (value >= 0) {
                 ArrayList list = BreakDegree(value);
                 return ToMin(Convert.ToDouble(list[0])) + "." + ToMin(Convert.ToDouble(list[1])) + "." + ToMin(Convert.ToDouble(list[2]));
             } else {
                 ArrayList list = BreakDegree(Math.Abs(value));
-                return ToMin(Convert.ToDouble(list[0])) + "." + ToMin(Convert.ToDouble(list[1])) + "." + ToMin(Convert.ToDouble(list[2]));
+                return "-" + ToMin(Convert.ToDouble(list[0])) + "." + ToMin(Convert.ToDouble(list[1])) + "." + ToMin(Convert.ToDouble(list[2]));
             }
         }
 

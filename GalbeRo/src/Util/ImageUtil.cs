@@ -76,12 +76,11 @@ namespace GalbeRo.Util
                     if (isCompress)
                         break;
             }
-            // GetBuffer returns the whole internal buffer, which can be longer than the written
-            // data; the bytes are taken before any JPEG re-encoding.
-            var retBytes = tiles[0].GetBuffer();
             // A level of 100 skips re-encoding entirely.
             if (isCompress && compressLevel != 100)
                 tiles[0] = SaveToJpg(tiles[0], compressLevel);
+            // ToArray gives the written data only, after any JPEG re-encoding.
+            var retBytes = tiles[0].ToArray();
             tiles[0].Dispose();
             return retBytes;
         }
