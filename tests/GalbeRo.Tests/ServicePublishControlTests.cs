@@ -263,6 +263,8 @@ namespace GalbeRo.Tests
                 Assert.StartsWith("capaUrl: " + wmts + ",", metadata);
                 Assert.Contains(",cID: EPSG_3857_2Levels,srid: 3857,epsg: 3857,dpi: 96,Format: image/png,", metadata);
                 Assert.Contains(",LOD1: ", metadata);
+                // It opens on the middle of the area, which the capabilities give as a WGS84 box.
+                Assert.Contains(",defaultLng: 116.5,defaultLat: 40.254", metadata);
 
                 // A click on the delete column (its confirmation box is answered) deletes the
                 // clicked row's service, the last row each time.

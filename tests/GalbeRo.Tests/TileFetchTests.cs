@@ -245,8 +245,11 @@ namespace GalbeRo.Tests
                 Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXuZhouAnnoProvider.Instance, 15, 15),
                 Tuple.Create<GalbeRoProvider, int, int>(TiandiTuXuZhouHybridMapProvider.Instance, 15, 15),
                 Tuple.Create<GalbeRoProvider, int, int>(TiandiTuJiangSuSatelliteMapProvider.Instance, 16, 16),
+                Tuple.Create<GalbeRoProvider, int, int>(TiandiTuPiZhouSatelliteMapProvider.Instance, 8, 8),
             };
             Assert.Empty(sources.Where(s => !fetches(s)).Select(s => s.Item1.GetType().Name + " " + s.Item2));
+            // Pizhou's satellite asks for the geographic grid (_c) that its tiles are placed on.
+            Assert.Contains(requests, line => line.Contains("/img_c/wmts?") && line.Contains("&tileMatrixSet=c&TileMatrix=8&"));
 
             // Straight from the host, which start.sh points at its server (https only).
             GalbeRoProvider.WebProxy = EmptyWebProxy.Instance;

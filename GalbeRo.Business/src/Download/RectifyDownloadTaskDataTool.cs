@@ -181,7 +181,7 @@ namespace GalbeRo.Business.Download
 
 
         /// <summary>
-        /// Works through the error queue once: each tile is dequeued and, if it has no usable file,
+        /// Works through the error queue once: each tile is dequeued and, if it has a usable file,
         /// copied or encrypted into the X/Y folder layout. A tile that throws goes to the download
         /// queue instead.
         /// </summary>
@@ -233,9 +233,9 @@ namespace GalbeRo.Business.Download
 
                     _totalProcessedCount++;
                     s_suceesTileCount++;
-                    // A missing or zero-length file marks a broken tile; the free space is
+                    // Only a tile with a usable (non-empty) file is copied; the free space is
                     // refreshed here, minus the space already set aside.
-                    if (info == null || info.Length == 0)
+                    if (info != null && info.Length > 0)
                     {
                         _usableFreeSpace = DiskHelper.GetFreeSpace(_downloadTask.DataStoreConfig.RootPath) - _totalUnusableFreeSpace;
 

@@ -202,9 +202,9 @@ namespace GalbeRo.UI.MetroForms.Controls
 			// count until it falls to 4096 or below, adding 4, 8, 16 and so on each time. Example:
 			// 1000 x 1000 gives 1,000,000 pixels, so the count starts at 500,000. After seven
 			// halvings it reaches 3,906, giving the levels 4, 8, 16, 32, 64, 128 and 256.
-			int num = imagePixelSize[0] * imagePixelSize[1];
+			long num = (long)imagePixelSize[0] * imagePixelSize[1];
 			int num2 = 4096;
-			int num3 = num / 2;
+			long num3 = num / 2;
 			int num4 = 0;
 			// Because this is a do-while loop, the result always holds at least level 4, even for
 			// small images.

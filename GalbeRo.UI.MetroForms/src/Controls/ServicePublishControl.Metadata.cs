@@ -143,8 +143,8 @@ namespace GalbeRo.UI.MetroForms.Controls
             var centerLatLng = center;
             BoundingBox wgs84Bbox;
             // The tile extent prefers the first bounding box in the layer's own CRS and otherwise
-            // uses the WGS84 box. In the second case tileBbox stays a new, empty box, and the
-            // centre below is taken from it.
+            // uses the WGS84 box. In the second case tileBbox is the WGS84 box in the service's
+            // CRS (projected for 3857), so the centre below is taken from it.
             if (layer.BoundingBoxes != null && layer.BoundingBoxes.Count > 0)
             {
                 tileBbox = layer.BoundingBoxes[0];
@@ -160,6 +160,11 @@ namespace GalbeRo.UI.MetroForms.Controls
                 sb.Append(string.Format("tileLeftX: {0},tileBottomY: {1},tileRightX: {2},tileTopY: {3},",
                     wgs84Bbox.Left, wgs84Bbox.Bottom,
                     wgs84Bbox.Right, wgs84Bbox.Top));
+                tileBbox = epsg != 3857 ? wgs84Bbox : new BoundingBox
+                {
+                    LowerCorner = SphericalMercatorProjection.Instance.GetProjectedPoint(new PointLatLng(wgs84Bbox.Bottom, wgs84Bbox.Left)),
+                    UpperCorner = SphericalMercatorProjection.Instance.GetProjectedPoint(new PointLatLng(wgs84Bbox.Top, wgs84Bbox.Right))
+                };
             }
 
             // The full extent is written only when the layer publishes a WGS84 box, so the full*

@@ -9,7 +9,7 @@ namespace GalbeRo.MapProviders
     {
         public static readonly SelvaNorChangchun2MapProvider Instance;
 
-        private readonly Guid _id = new Guid("8283CC22-D873-11dd-A448-CE32C9135F5D");
+        private readonly Guid _id = new Guid("21FE4D69-D141-4734-966F-49DFAD6A3AA1");
         readonly string gMapUrlFormat = "http://203.0.113.10:9090/eduSDK";
         readonly string sMapUrlFormat = "http://203.0.113.10:9090/eduSDK";
 

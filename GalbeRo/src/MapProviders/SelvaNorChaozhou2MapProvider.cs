@@ -8,7 +8,7 @@ namespace GalbeRo.MapProviders
     {
         public static readonly SelvaNorChaozhou2MapProvider Instance;
 
-        private readonly Guid _id = new Guid("8283CC22-D873-11dd-A448-CE32C9135F5D");
+        private readonly Guid _id = new Guid("78F0CDD2-034C-4745-964C-AF800D1669BC");
         readonly string gMapUrlFormat = "http://203.0.113.12:8081/eduSDK";
         readonly string sMapUrlFormat = "http://203.0.113.12:8081/eduSDK";
 

@@ -9,7 +9,7 @@ namespace GalbeRo.MapProviders
     {
         public static readonly SelvaNorChengde2MapProvider Instance;
 
-        private readonly Guid _id = new Guid("8283CC22-D873-11dd-A448-CE32C9135F5D");
+        private readonly Guid _id = new Guid("A8CA2C37-4889-4680-BF1A-405A8A6BED0E");
         readonly string gMapUrlFormat = "http://203.0.113.11:8081/MapRender4D/eduSDK";
         readonly string sMapUrlFormat = "http://203.0.113.11:8081/MapRender4D/eduSDK";
 

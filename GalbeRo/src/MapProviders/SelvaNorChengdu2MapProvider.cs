@@ -9,7 +9,7 @@ namespace GalbeRo.MapProviders
     {
         public static readonly SelvaNorChengdu2MapProvider Instance;
 
-        private readonly Guid _id = new Guid("8283CC22-D873-11dd-A448-CE32C9135F5D");
+        private readonly Guid _id = new Guid("1204B1BD-A967-4A11-ACA6-D2E654FF13A3");
         readonly string gMapUrlFormat = "http://203.0.113.10:9090/eduSDK";
         readonly string sMapUrlFormat = "http://203.0.113.10:9090/eduSDK";
 

@@ -8,7 +8,7 @@ namespace GalbeRo.MapProviders
     {
         public static readonly SelvaNorDalian2MapProvider Instance;
 
-        private readonly Guid _id = new Guid("8283CC22-D873-11dd-A448-CE32C9135F5D");
+        private readonly Guid _id = new Guid("43A26415-2B89-42F0-ABC6-C0FB7EAF5877");
         readonly string gMapUrlFormat = "http://203.0.113.11:8081/MapRender4D/eduSDK";
         readonly string sMapUrlFormat = "http://203.0.113.11:8081/MapRender4D/eduSDK";
 

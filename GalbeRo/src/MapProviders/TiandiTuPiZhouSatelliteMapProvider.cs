@@ -12,9 +12,9 @@ namespace GalbeRo.MapProviders
         /// {0} is the server number, {1} is the TileMatrix (zoom), {2} is TileRow (Y) and {3} is
         /// TileCol (X).
         /// </summary>
-        public static string UrlFormat = "http://t{0}.tianditu.com/img_w/wmts?tk=YOUR_TIANDITU_KEY&service=wmts&request=GetTile&version=1.0.0&LAYER=img&tileMatrixSet=w&TileMatrix={1}&TileRow={2}&TileCol={3}&style=default&format=tiles";
+        public static string UrlFormat = "http://t{0}.tianditu.com/img_c/wmts?tk=YOUR_TIANDITU_KEY&service=wmts&request=GetTile&version=1.0.0&LAYER=img&tileMatrixSet=c&TileMatrix={1}&TileRow={2}&TileCol={3}&style=default&format=tiles";
 
-        public static string SecureUrlFormat1 = "http://t4.tianditu.gov.cn/DataServer?T=img_w&x={1}&y={2}&l={0}";
+        public static string SecureUrlFormat1 = "http://t4.tianditu.gov.cn/DataServer?T=img_c&x={1}&y={2}&l={0}";
         public static string SecureUrlFormat2 = "http://t5.tianditu.gov.cn/DataServer?T=ibo_c&x={1}&y={2}&l={0}";
 
         static TiandiTuPiZhouSatelliteMapProvider()
@@ -26,7 +26,8 @@ namespace GalbeRo.MapProviders
         public override Guid Id => id;
 
         /// <summary>
-        /// Tiles are placed using the WGS84 projection.
+        /// Tiles are placed using the WGS84 projection, the geographic (_c) grid that every layer
+        /// here asks for, as does the hybrid source that draws over this one.
         /// </summary>
         public override PureProjection Projection => WGS84Projection.Instance;
 
@@ -61,7 +62,7 @@ namespace GalbeRo.MapProviders
                 // the host placeholder in UrlFormat.
                 url = string.Format(UrlFormat, GalbeRoProvider.GetServerNum(pos, 7), zoom, pos.Y, pos.X);
 
-                // Zooms 15 to 17 use the img_w DataServer layer, and zooms 18 to 20 use the ibo_c
+                // Zooms 15 to 17 use the img_c DataServer layer, and zooms 18 to 20 use the ibo_c
                 // layer.
                 if (zoom >= 15 && zoom <= 17)
                 {

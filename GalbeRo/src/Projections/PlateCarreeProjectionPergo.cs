@@ -58,22 +58,22 @@ namespace GalbeRo.Projections
 		{
 			lat = Clip(lat, 0.0 - MaxLatitude, MaxLatitude);
 			lng = Clip(lng, 0.0 - MaxLongitude, MaxLongitude);
-			// The result is a fraction of 2^zoom and is not scaled by the tile size; the cast
-			// truncates it. For example, lat 0 at zoom 1 gives 85.05112878/180*2 ≈ 0.945, so y is
-			// 0.
-			double y = (MaxLatitude - lat) / 180.0 * Math.Pow(2.0, zoom);
-			double x = (lng + MaxLongitude) / 360.0 * Math.Pow(2.0, zoom);
+			// Pixels of the 2^(zoom+1) by 2^zoom tile grid, so a pixel spans the same degrees both
+			// ways; the cast truncates. For example, lat 0 at zoom 1 gives 85.05112878/180*2*256
+			// ≈ 241.9, so y is 241.
+			double y = (MaxLatitude - lat) / 180.0 * Math.Pow(2.0, zoom) * TileSize.Height;
+			double x = (lng + MaxLongitude) / 360.0 * Math.Pow(2.0, zoom + 1) * TileSize.Width;
 			return new GPoint((long)x, (long)y);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override PointLatLng FromPixelToLatLng(long x, long y, int zoom)
 		{
-			double lat = MaxLatitude - (double)y / Math.Pow(2.0, zoom) * 180.0;
+			double lat = MaxLatitude - (double)y / (Math.Pow(2.0, zoom) * TileSize.Height) * 180.0;
 			PointLatLng result = default(PointLatLng);
 			result.Lat = lat;
-			// Only latitude is clipped, so x outside 0..2^zoom gives a longitude beyond ±180.
-			result.Lng = (double)x / Math.Pow(2.0, zoom) * 360.0 - MaxLongitude;
+			// Only latitude is clipped, so x outside the grid gives a longitude beyond ±180.
+			result.Lng = (double)x / (Math.Pow(2.0, zoom + 1) * TileSize.Width) * 360.0 - MaxLongitude;
 			result.Lat = Clip(result.Lat, 0.0 - MaxLatitude, MaxLatitude);
 			return result;
 		}

@@ -626,20 +626,20 @@ namespace GalbeRo.Util
 
         public static string Request(string url, string method = "get", string referer = "", string charset = "")
         {
-            HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
-            request.Timeout = TimeoutMs;
-            request.Method = method;
-            request.ContentType = "text/html; charset=UTF-8";
-            request.UserAgent = UserAgent;
-            if (!string.IsNullOrEmpty(referer))
-            {
-                request.Referer = referer;
-            }
             int t = 0;
-            // Up to three attempts reuse the same request object. A successful read returns
-            // immediately.
+            // Up to three attempts, each with a request of its own, as a sent request can't be
+            // sent again. A successful read returns immediately.
             for (int i = 0; i < 3; ++i)
             {
+                HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(url);
+                request.Timeout = TimeoutMs;
+                request.Method = method;
+                request.ContentType = "text/html; charset=UTF-8";
+                request.UserAgent = UserAgent;
+                if (!string.IsNullOrEmpty(referer))
+                {
+                    request.Referer = referer;
+                }
                 try
                 {
                     using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())

@@ -280,12 +280,12 @@ namespace GalbeRo.Util
                         }
                     }
                 }
-                // With no match this throws and the catch returns the error text.
+                // With no match this throws and the catch returns an empty address.
                 return table.Rows[0]["ip"].ToString();
             }
-            catch (Exception Err)
+            catch (Exception)
             {
-                return Err.Message;
+                return string.Empty;
             }
         }
     }

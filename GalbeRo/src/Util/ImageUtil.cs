@@ -168,8 +168,8 @@ namespace GalbeRo.Util
             }
 
             // Second lock requests 32bpp ARGB, so the tightly packed array must match that stride
-            // for rows to line up.
-            bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            // for rows to line up; it is locked for writing, so the copy is kept at unlock.
+            bmpData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
             Marshal.Copy(pixelImage, 0, bmpData.Scan0, pixelImage.Length);
             bmp.UnlockBits(bmpData);
             return null;
