@@ -66,12 +66,19 @@ namespace GalbeRo.MapProviders
         }
 
         /// <summary>
-        /// Returns a one-element array whose single entry is never assigned in this class, so it
-        /// holds null. Callers that walk it must expect a null entry.
+        /// The Google satellite images under this road layer, as for the Chinese hybrid; the array
+        /// is filled on first read and then reused.
         /// </summary>
         public override GalbeRoProvider[] Overlays
         {
-            get { return _overlays; }
+            get
+            {
+                if (_overlays[0] == null)
+                {
+                    _overlays = new GalbeRoProvider[] { GoogleSatelliteMapProvider.Instance, this };
+                }
+                return _overlays;
+            }
         }
 
         /// <summary>

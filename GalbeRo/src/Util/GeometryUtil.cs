@@ -56,13 +56,13 @@ namespace GalbeRo.Util
         public static double GetLength(List<PointLatLng> polygon)
         {
             double sum = 0;
-            for (int i = 0, len = polygon.Count; i < len; ++i)
+            for (int i = 0, len = polygon.Count; i < len - 1; ++i)
             {
                 var p1 = polygon[i];
-                // The modulo closes the ring by joining the last point back to the first. If the
-                // list already repeats its first point, that extra segment has zero length and
-                // adds nothing. A single point also yields 0.
-                var p2 = polygon[(i + 1) % len];
+                // Each point is joined to the next one only, so an open line gets its length; a
+                // ring gives its perimeter when the list repeats its first point at the end. A
+                // single point yields 0.
+                var p2 = polygon[i + 1];
                 var d1 = (p2.Lng - p1.Lng) * Math.PI / 180;
                 var d2 = (p2.Lat - p1.Lat) * Math.PI / 180;
                 var r1 = p1.Lat * Math.PI / 180;

@@ -225,15 +225,22 @@ namespace GalbeRo.Util
         /// <returns></returns>
         public static byte[] MakeShaderEffect(byte[] tileBytes, VisualStyle style)
         {
-            // Negative inverts every byte of the encoded file, headers included, not decoded
-            // pixels.
+            // Negative inverts the colours of the decoded pixels, alpha kept, and saves the tile
+            // again as the other styles do.
             if (style.Style == VisualStyle.StyleMode.Negative)
             {
-                for (int i = 0; i < tileBytes.Length; i++)
+                using (var image = Image.FromStream(new MemoryStream(tileBytes)))
+                using (var bitmap = new Bitmap(image))
                 {
-                    tileBytes[i] = (byte)(255 - tileBytes[i]);
+                    for (int i = 0; i < bitmap.Width * bitmap.Height; i++)
+                    {
+                        Color c = bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width);
+                        bitmap.SetPixel(i % bitmap.Width, i / bitmap.Width, Color.FromArgb(c.A, 255 - c.R, 255 - c.G, 255 - c.B));
+                    }
+                    MemoryStream negative = new MemoryStream();
+                    bitmap.Save(negative, style.PngSaveFormat ? ImageFormat.Png : ImageFormat.Jpeg);
+                    return negative.ToArray();
                 }
-                return tileBytes;
             }
             //内存图像，图像的真实数据是存在内存中的一个Bitmap文件byte数组而已。
             MemoryStream memstream = new MemoryStream(tileBytes);
@@ -404,9 +411,10 @@ namespace GalbeRo.Util
                     graphics.SmoothingMode = SmoothingMode.AntiAlias;//设置平滑处理
                     graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;//设置模式为高质量双线性
 
-                    // Each polygon is unioned into the clip and cleared to transparent; the clip
-                    // still holds the union when the image is drawn, so the image only lands
-                    // inside the polygons.
+                    // The clip starts empty and each polygon is unioned into it and cleared to
+                    // transparent; the clip still holds the union when the image is drawn, so the
+                    // image only lands inside the polygons.
+                    graphics.SetClip(Rectangle.Empty);
                     foreach (var item in path)
                     {
                         System.Drawing.Drawing2D.GraphicsPath p = new System.Drawing.Drawing2D.GraphicsPath();
@@ -469,7 +477,7 @@ namespace GalbeRo.Util
                         int p_byte = 4;
 
                         Color oldColor;
-                        Color newColor = Color.FromArgb(0, Color.Empty);//透明色
+                        Color newColor;
 
                         for (int i = 0; i < height; i++)
                         {
@@ -485,6 +493,9 @@ namespace GalbeRo.Util
                                 //获取原图象素的颜色
                                 oldColor = Color.FromArgb(data2[3 + index1], data2[2 + index1],
                                      data2[1 + index1], data2[index1]);
+                                // Each pixel starts from the requested colour; the branches below
+                                // clear only this pixel's working copy.
+                                newColor = color;
 
                                 // Color.Name is "0" for a fully zero ARGB value, so fully
                                 // transparent black is skipped.
@@ -582,8 +593,8 @@ namespace GalbeRo.Util
             graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
             graphics.InterpolationMode = InterpolationMode.NearestNeighbor;//设置模式为最近邻插值
 
-            // Polygons are unioned into the clip, so Clear and DrawImage only affect the interior
-            // of the polygons.
+            // Polygons are unioned into a clip that starts empty, so Clear and DrawImage only
+            // affect the interior of the polygons.
             Action<Point[]> addPoint = delegate(Point[] points)
             {
                 GraphicsPath polygonPath = new GraphicsPath();
@@ -595,6 +606,7 @@ namespace GalbeRo.Util
 
             if (path != null && path.Length > 0)
             {
+                graphics.SetClip(Rectangle.Empty);
                 foreach (Point[] points in path)
                 {
                     addPoint(points);
@@ -673,9 +685,9 @@ namespace GalbeRo.Util
                 return img;
             }
 
-            // 32bppRgb has no real alpha channel in GDI+, so the alpha bytes written below do not
-            // become transparency when the bitmap is drawn.
-            Bitmap bitmap = new Bitmap(img.Width, img.Height, PixelFormat.Format32bppRgb);
+            // 32bppArgb, so the alpha bytes written below become transparency when the bitmap is
+            // drawn.
+            Bitmap bitmap = new Bitmap(img.Width, img.Height, PixelFormat.Format32bppArgb);
             // 得到原始图下的GDI+绘图表面
             Graphics graphics = Graphics.FromImage(bitmap);
             graphics.SmoothingMode = SmoothingMode.AntiAlias;//设置平滑处理
@@ -697,6 +709,7 @@ namespace GalbeRo.Util
 
             if (path != null && path.Length > 0)
             {
+                graphics.SetClip(Rectangle.Empty);
                 foreach (Point[] points in path)
                 {
                     addPoint(points);
@@ -730,13 +743,14 @@ namespace GalbeRo.Util
                         // wraps, so 0 becomes 254.
                         if (j != img.Width - 1)
                         {
-                            data[1 + (j + 1) * 4 + stride] = (byte)(data[1 + (j + 1) * 4 + stride] - 2);
-                            data[stride + (j + 1) * 4] = (byte)(data[stride + (j + 1) * 4] - 2);
-                            data[2 + (j + 1) * 4 + stride] = (byte)(data[2 + (j + 1) * 4 + stride] - 2);
-                            data[3 + (j + 1) * 4 + stride] = (byte)(data[3 + (j + 1) * 4 + stride] - 2);
+                            data[1 + 4 + stride] = (byte)(data[1 + 4 + stride] - 2);
+                            data[stride + 4] = (byte)(data[stride + 4] - 2);
+                            data[2 + 4 + stride] = (byte)(data[2 + 4 + stride] - 2);
+                            data[3 + 4 + stride] = (byte)(data[3 + 4 + stride] - 2);
                         }
 
-                        data[3 + j * 4 + stride] = 0;
+                        data[3 + stride] = 0;
+                        stride += 4;
                         continue;
                     }
                     stride += 4;
