@@ -232,10 +232,13 @@ namespace GalbeRo.Util
                 using (var image = Image.FromStream(new MemoryStream(tileBytes)))
                 using (var bitmap = new Bitmap(image))
                 {
-                    for (int i = 0; i < bitmap.Width * bitmap.Height; i++)
+                    for (int y = 0; y < bitmap.Height; y++)
                     {
-                        Color c = bitmap.GetPixel(i % bitmap.Width, i / bitmap.Width);
-                        bitmap.SetPixel(i % bitmap.Width, i / bitmap.Width, Color.FromArgb(c.A, 255 - c.R, 255 - c.G, 255 - c.B));
+                        for (int x = 0; x < bitmap.Width; x++)
+                        {
+                            Color c = bitmap.GetPixel(x, y);
+                            bitmap.SetPixel(x, y, Color.FromArgb(c.A, 255 - c.R, 255 - c.G, 255 - c.B));
+                        }
                     }
                     MemoryStream negative = new MemoryStream();
                     bitmap.Save(negative, style.PngSaveFormat ? ImageFormat.Png : ImageFormat.Jpeg);
